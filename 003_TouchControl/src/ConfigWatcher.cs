@@ -1,0 +1,39 @@
+using System.IO;
+using TouchControl.Properties;
+
+namespace TouchControl
+{
+    class ConfigWatcher : FileSystemWatcher
+    {
+        public ConfigWatcher()
+        {
+            string configPath = Settings.Default.ConfigDataPath;
+            if (Directory.Exists(configPath))
+            {
+                Path = configPath;
+                // Only .xml files at the top level. Scripts, pages and images have their own
+                // watchers.
+                Filter = "*.xml";
+                Changed += OnChanged;
+                Created += OnChanged;
+                Deleted += OnChanged;
+                Renamed += OnRenamed;
+                EnableRaisingEvents = true;
+            }
+        }
+        /// <summary>
+        /// Raised on a thread-pool thread. It only sets the rebuild flag.
+        /// </summary>
+        private static void OnChanged(object source, FileSystemEventArgs e)
+        {
+            DeviceConfig.instance.generateNewConfig = true;
+        }
+        /// <summary>
+        /// A rename also counts as a change that needs a rebuild.
+        /// </summary>
+        private static void OnRenamed(object source, RenamedEventArgs e)
+        {
+            DeviceConfig.instance.generateNewConfig = true;
+        }
+    }
+}
