@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using ZeroconfService;
-using IRControl;
 
 /********************* DEVICE CONFIGURATION  **********************/
 

@@ -14,7 +14,7 @@ namespace TouchControl
             // A ListView sender only reloads the current layout. It does not toggle the designer.
             if (sender != null && sender.GetType() == typeof(ListView))
             {
-                deviceLayout.LoadLayout(sender);
+                deviceLayout.LoadLayout(sender, false);
                 return;
             }
             if (designerVisible) // If the designer is currently showing
@@ -186,7 +186,7 @@ namespace TouchControl
                 }
                 else
                 {
-                    newLayout.LoadLayout(designer);
+                    newLayout.LoadLayout(designer, false);
                 }
 
                 newLayout.Width = newLayout.currentDeviceLayout.Width;

@@ -1,4 +1,3 @@
-using SharpTools;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,8 +14,6 @@ using System.Web.Script.Serialization;
 using System.Windows.Forms;
 using ZeroconfService;
 using System.Net.NetworkInformation;
-using USBUIRTWrapper;
-using Whios.MessageBoxes;
 
 namespace TouchControl
 {

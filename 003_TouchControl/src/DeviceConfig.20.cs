@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Net;
 using System.Text;
 using System.Windows.Forms;
-using IRC2Control;
 using System.Runtime.Serialization.Json;
 using System.IO;
 using System.Net.Sockets;

@@ -17,9 +17,6 @@ namespace TouchControl
     using System.Web;
     using System.Windows.Forms;
 
-    using USBUIRTWrapper;
-    using IRControl;
-    using IRC2Control;
 
     using Ionic.Zip;
 

@@ -7,8 +7,6 @@ namespace TouchControl
 {
     public partial class DeviceConfig : Form
     {
-        internal LocalEcho localEchoForm;
-
         internal void LocalEcho(string message)
         {
             // Messages are dropped when echo is off or no window exists.

@@ -1597,7 +1597,7 @@ namespace TouchControl
 
                                     // attempt to send it as UDP
                                     UdpClient udpClient = new UdpClient();
-                                    udpClient.Connect(IPAddress.Broadcast, 8850);
+                                    udpClient.Connect(System.Net.IPAddress.Broadcast, 8850);
                                     udpClient.EnableBroadcast = true;
                                     udpClient.Send(sendBytes, sendBytes.Length);
                                     udpClient.Close();

@@ -12,12 +12,9 @@ using System.Threading;
 using System.Web;
 using System.Windows.Forms;
 using Ionic.Zip;
-using IRControl;
-using USBUIRTWrapper;
 using ZeroconfService;
-using IRC2Control;
 using System.Collections;
-using static IRC2Control.IRC2Wrapper;
+using static TouchControl.IRC2Wrapper;
 
 
 namespace TouchControl

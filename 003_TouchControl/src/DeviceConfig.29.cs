@@ -539,7 +539,7 @@ namespace TouchControl
                 // The placeholder is added first so the lists return to an unselected state after
                 // the import changed them.
                 cbCurrentLocation.Items.Add("Select location...");
-                List<string> locations = xmlParser.XmlGetLocations(true);
+                ArrayList locations = xmlParser.XmlGetLocations(true);
                 foreach (string location in locations)
                 {
                     cbCurrentLocation.Items.Add(location);
@@ -550,7 +550,7 @@ namespace TouchControl
 
                 cbCurrentActivity.Items.Clear();
                 cbCurrentActivity.Items.Add("Select activity...");
-                List<string> activities = xmlParser.XmlGetAllActivities();
+                ArrayList activities = xmlParser.XmlGetAllActivities();
                 foreach (string activity in activities)
                 {
                     cbCurrentActivity.Items.Add(activity + "+"); //include all activities

@@ -8,9 +8,6 @@ using System.IO;
 using System.Resources;
 using System.Globalization;
 using Ionic.Zip;
-using DNSNetMDNSLib;
-using Zeroconf;
-using IRC2Control;
 
 namespace TouchControl
 {

@@ -10,12 +10,9 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Diagnostics;
 using System.Web;
-using TouchControl.ComponentModel;
-using IRC2Control;
 using System.IO.Ports;
 using Ionic.Zip;
 using System.Security.Policy;
-using USBUIRTWrapper;
 
 namespace TouchControl
 {

@@ -4,7 +4,6 @@ using System.Collections.Specialized;
 using System.Drawing;
 using System.Windows.Forms;
 using Ionic.Zip;
-using USBUIRTWrapper;
 
 namespace TouchControl {
 	public partial class DeviceConfig : System.Windows.Forms.Form {

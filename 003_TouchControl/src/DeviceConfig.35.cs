@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Collections;
-using IRPlugin;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.Web;

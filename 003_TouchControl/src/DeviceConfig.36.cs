@@ -6,7 +6,6 @@ using System.Text;
 using System.Threading;
 using System.Web.UI;
 using System.Windows.Forms;
-using IRC2Control;
 // =======================================================================
 //---EVENT HANDLERS---
 

@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using System.Drawing.Drawing2D;
-using IRControl;
-using MessageBoxApi;
 
 namespace TouchControl
 {

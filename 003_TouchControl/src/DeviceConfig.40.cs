@@ -9,10 +9,6 @@ using System.Runtime.Serialization.Json;
 using System.Text;
 using System.Web;
 using System.Windows.Forms;
-using IRLib;
-using IRLib.ProtocolAnalysers;
-using IRLib.Protocols;
-using TouchControl.JSON_classes;
 
 namespace TouchControl
 {

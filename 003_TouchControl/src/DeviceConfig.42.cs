@@ -13,61 +13,6 @@ namespace TouchControl
 {
     public partial class DeviceConfig : System.Windows.Forms.Form
     {
-        internal static DeviceConfig instance;
-        internal XmlParser xmlParser;
-        /// <summary>
-        /// Set only by SendDeviceExport and read by ExportSharedDevice after a successful upload.
-        /// </summary>
-        private bool duplicateSharedDevice = false;
-
-        private System.ComponentModel.IContainer components;
-        internal MenuStrip menuStrip1;
-        internal Panel pnlMain;
-        private ColumnHeader Device;
-        private DeviceLayout deviceLayout;
-        
-        internal ComboBox cbCurrentLocation;
-        
-
-        internal Button btnAddLayoutButton;
-        internal Button btnSaveLayout;
-
-        private RadioButton rbHttpRequestMethodPost;
-        private RadioButton rbHttpRequestMethodGet;
-        private RadioButton rbHttpRequestMethodPut;
-        private CheckBox cbHttpRequestHTTPS;
-
-        private Panel pnlShareDevice;
-        private TextBox txtShareDeviceDescription;
-        private Label lblShareDeviceActivity;
-        private CheckBox cbShareDeviceExternalScript;
-        private CheckedListBox clbShareDeviceExternalScriptFiles;
-        private Button btnLocationColor;
-        private ContextMenuStrip locationColorMenuStrip;
-        private ToolStripMenuItem locationBlackMenuItem;
-        private ToolStripMenuItem locationWhiteMenuItem;
-        private ToolStripMenuItem locationBlueMenuItem;
-        private ToolStripMenuItem locationRedMenuItem;
-        private ToolStripMenuItem locationGreenMenuItem;
-        private ToolStripMenuItem locationYellowMenuItem;
-        private ToolStripMenuItem locationOrangeMenuItem;
-        private ToolStripMenuItem locationPurpleMenuItem;
-        private ToolStripMenuItem locationBrownMenuItem;
-        private ToolStripMenuItem locationCyanMenuItem;
-        private ToolStripMenuItem locationMagentaMenuItem;
-        private ToolStripMenuItem locationGrayMenuItem;
-        private ToolStripMenuItem locationLightGrayMenuItem;
-        private ToolStripMenuItem locationDarkGrayMenuItem;
-        private ToolStripMenuItem locationClearMenuItem;
-        private ToolStripMenuItem locationCustomMenuItem;
-        private ToolStripTextBox locationCustomTextBox;
-        private TextBox txtIFTTTKey;
-        private CheckBox cbEnableIFTTT;
-        private CheckBox cbHttpRequestIFTTT;
-        private RadioButton rbIftttJSON;
-        private RadioButton rbIftttValues;
-        private TextBox txtIftttJSON;
-
         private void ExportSharedDevice(string name, string description, bool includeScript, bool includeProperties, ArrayList includedScriptFiles)
         {
             // This checks the text box rather than the description argument, so an empty box
@@ -208,7 +153,7 @@ namespace TouchControl
 
             if (cbShareDeviceExternalScript.Checked)
             {
-                string[][] customScriptFiles = xmlParser.XmlGetCustomScriptFiles();
+                ArrayList customScriptFiles = xmlParser.XmlGetCustomScriptFiles();
 
                 foreach (string[] customScript in customScriptFiles)
                 {

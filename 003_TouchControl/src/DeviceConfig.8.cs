@@ -4,10 +4,10 @@ using System.Windows.Forms;
 using System.Security.Cryptography;
 using System.Linq;
 using System.Text;
-using IRC2Wrapper;
 using System.Web;
 using System.Runtime.InteropServices;
 using Ionic.Zip;
+using static TouchControl.IRC2Wrapper;
 
 namespace TouchControl
     {

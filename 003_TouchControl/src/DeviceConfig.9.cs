@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using System.IO.Ports;
-using IRControl;
-using Schweer.MessageBoxManager;
 
 
 namespace TouchControl

@@ -6,8 +6,6 @@ using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using System.Web;
 using System.Windows.Forms;
-using IRControl;
-using IRC2Control;
 
 namespace TouchControl
 {

@@ -351,6 +351,9 @@ namespace TouchControl
 
 		private bool shouldEnableAfterExecuteGrp;
 
+		/// <summary>
+		/// Set only by SendDeviceExport and read by ExportSharedDevice after a successful upload.
+		/// </summary>
 		private bool duplicateSharedDevice;
 
 		private bool duplicateSharedActivity;

@@ -10,11 +10,7 @@ using System.Threading;
 using System.Net.Sockets;
 using Microsoft.Win32;
 using System.Diagnostics;
-using MessageBoxManager;
 using System.Runtime.Serialization.Formatters.Binary;
-using USBUIRTWrapper;
-using IRC2Wrapper;
-using com.irtrans;
 
 namespace TouchControl
 {

@@ -8,19 +8,12 @@ using System.Threading;
 using System.Web;
 using System.Windows.Forms;
 using Ionic.Zip;
-using IRControl;
 using System.Reflection;
-using System.IO.Compression;
 
 namespace TouchControl
 {
     public partial class DeviceLayout : Panel
     {
-        /// <summary>
-        /// Static, so the selection is shared by every DeviceLayout instance.
-        /// </summary>
-        internal static ArrayList multiSelButtons = new ArrayList();
-
         internal static void UndoCurrentChanges(object sender)
         {
             if (MessageBox.Show("Undo all current changes to this layout?", "TouchControl Server", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)

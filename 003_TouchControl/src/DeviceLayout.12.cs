@@ -456,11 +456,6 @@ namespace TouchControl
         }
         #endregion
 
-        /// <summary>
-        /// List of multi selected buttons
-        /// </summary>
-        static internal ArrayList multiSelButtons;
-
         /// <summary> 
         /// Clean up any resources being used.
         /// </summary>

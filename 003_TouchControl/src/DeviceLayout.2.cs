@@ -9,12 +9,6 @@ namespace TouchControl
     {
         #region Variables
 
-        /// <summary>
-        /// This is shared by every DeviceLayout and holds the ImageButtons picked by a rubber-band
-        /// drag.
-        /// </summary>
-        internal static ArrayList multiSelButtons;
-
         #endregion Variables
 
         /// <summary>

@@ -7,8 +7,6 @@ namespace TouchControl {
 	public partial class DeviceLayout : Panel {
 		#region Properties
 
-		internal static ArrayList multiSelButtons;
-
 		#endregion Properties
 
 		/// <summary>

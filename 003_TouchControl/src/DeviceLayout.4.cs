@@ -9,8 +9,6 @@ namespace TouchControl
 {
 	public partial class DeviceLayout : System.Windows.Forms.Panel
 	{
-        internal static System.Collections.ArrayList multiSelButtons = new System.Collections.ArrayList();
-
 		private void newButton_MouseUp(object sender, MouseEventArgs e)
 		{
             quickDrag = false;

@@ -2,14 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Linq;
-using MessageBoxManager;
 
 namespace TouchControl
 {
     public partial class DeviceLayout : System.Windows.Forms.Panel
     {
-        internal System.Windows.Forms.Label lblButtonInfo;
-
         private void newButtonControl1_MouseMove(object sender, MouseEventArgs e)
         {
             if (((Control)sender).Parent == null) return;

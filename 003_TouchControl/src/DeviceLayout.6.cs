@@ -682,10 +682,5 @@ namespace TouchControl
             }
         }
 
-        /// <summary>
-        /// Static, so one selection list is shared by every DeviceLayout instance. It holds
-        /// ImageButton items.
-        /// </summary>
-        internal static ArrayList multiSelButtons = new ArrayList();
     }
 }

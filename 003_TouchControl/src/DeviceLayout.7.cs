@@ -9,12 +9,6 @@ namespace TouchControl
     public partial class DeviceLayout : Panel
     {
         /// <summary>
-        /// Shared by all layouts. Holds the buttons in the current multi-selection; cloneButton
-        /// also uses it briefly to rotate a single new button.
-        /// </summary>
-        internal static ArrayList multiSelButtons;
-
-        /// <summary>
         /// Builds a new button from the dropped list item (name, type, remote and repeat columns)
         /// and the look and size of clonedButton. If clonedButton is null, nothing is added. Errors
         /// are shown in a message box rather than thrown, and droppedItem is cleared in every case.

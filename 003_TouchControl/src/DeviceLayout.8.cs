@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Net.Sockets;
 using Ionic.Zip;
 using ZeroconfService;
-using MessageBoxManager;
 
 namespace TouchControl
 {
@@ -15,12 +14,6 @@ namespace TouchControl
     /// </summary>
 	public partial class DeviceLayout : System.Windows.Forms.Panel
     {
-        /// <summary>
-        /// Shared by every layout instance. Pasted buttons are collected here as the current
-        /// multi-selection.
-        /// </summary>
-        internal static ArrayList multiSelButtons = new ArrayList();
-
         /// <summary>
         /// Load a single saved button into the current layout, or into its
         /// parent group, tracking buttons that fall outside the background.

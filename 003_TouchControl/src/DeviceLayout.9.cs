@@ -7,20 +7,12 @@ using System.Runtime.Serialization.Formatters.Binary;
 using Ionic.Zip;
 using Settings = TouchControl.Properties.Settings;
 using System.Web;
-using USBUIRTWrapper;
 using ZeroconfService;
-using IRC2Control;
 
 namespace TouchControl
 {
     public partial class DeviceLayout : System.Windows.Forms.Panel
     {
-        /// <summary>
-        /// Shared by all layouts. An empty list means the handlers act on currentButton alone, and
-        /// every element is cast to ImageButton when iterated.
-        /// </summary>
-        internal static ArrayList multiSelButtons;
-
         /// <summary>
         /// Upper-case digits, so ColorToHexString always emits "A"–"F", never lower case.
         /// </summary>

@@ -1200,7 +1200,7 @@ namespace TouchControl
 
             }
 
-            string[][] buttons = xmlParser.XmlLoadActivityButtons(location, activity);
+            ArrayList buttons = xmlParser.XmlLoadActivityButtons(location, activity);
 
             foreach (string[] temp in buttons)
             {

@@ -3,8 +3,6 @@ using System.Net.Sockets;
 using System.Xml;
 using System.Windows.Forms;
 
-using IRControl;
-using IRC2Wrapper;
 
 namespace TouchControl
 {

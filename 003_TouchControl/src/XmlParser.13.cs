@@ -4,7 +4,6 @@ using System.Text;
 using System.Xml;
 using System.Web.Security;
 using System.Collections;
-using USBUIRTWrapper;
 using System.Collections.Generic;
 using Ionic.Zip;
 

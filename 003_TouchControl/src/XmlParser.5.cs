@@ -1,15 +1,11 @@
 using System;
-using IRC2Wrapper;
 using System.IO;
 using System.Collections;
 using System.Xml;
-using IRControlGlobal;
 using System.Windows.Forms;
-using ToggleCode;
 using System.Web.UI;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
-using Request;
 
 namespace TouchControl
 {

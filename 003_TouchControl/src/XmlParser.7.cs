@@ -1,8 +1,8 @@
-using IRC2Wrapper;
 using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using static TouchControl.IRC2Wrapper;
 
 namespace TouchControl
 {

@@ -6,7 +6,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using Ionic.Zip;
 
-using IODerivative;
 
 
 namespace TouchControl
