@@ -28,7 +28,8 @@ namespace TouchControl
         /// <returns>Whether the API exists</returns>
         public static bool Irc2Exists()
         {
-            return Type.GetTypeFromProgID(IRC2PROGID) != null;
+            // Mono has no COM: there GetTypeFromProgID throws NotImplementedException.
+            try { return Type.GetTypeFromProgID(IRC2PROGID) != null; } catch (NotImplementedException) { return false; }
         }
 
         /// <summary>
@@ -41,7 +42,7 @@ namespace TouchControl
 
             try
             {
-                if ((t = Type.GetTypeFromProgID(IRC2PROGID)) == null)
+                if (!Irc2Exists() || (t = Type.GetTypeFromProgID(IRC2PROGID)) == null)
                 {
                     // Null, rather than an empty config, means the automation interface is not
                     // registered; callers must tell these apart.

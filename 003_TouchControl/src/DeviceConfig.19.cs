@@ -191,8 +191,8 @@ namespace TouchControl
         private void onnlineHelpToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Process.Start with a web address hands it to the shell, which opens it in the
-            // default browser.
-            Process.Start("http://www.remote-vendor.example");
+            // default browser. Where no browser can be started (Mono without one), the address is shown.
+            try { Process.Start("http://www.remote-vendor.example"); } catch (System.ComponentModel.Win32Exception) { MessageBox.Show("Please open http://www.remote-vendor.example in a browser.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Information); }
         }
 
         /// <summary>

@@ -320,11 +320,12 @@ namespace TouchControl
 
         internal void blockSleep()
         {
-            SetThreadExecutionState(EXECUTION_STATE.ES_SYSTEM_REQUIRED | EXECUTION_STATE.ES_AWAYMODE_REQUIRED | EXECUTION_STATE.ES_CONTINUOUS);
+            // Where the system has no SetThreadExecutionState (kernel32), serving goes on without it.
+            try { SetThreadExecutionState(EXECUTION_STATE.ES_SYSTEM_REQUIRED | EXECUTION_STATE.ES_AWAYMODE_REQUIRED | EXECUTION_STATE.ES_CONTINUOUS); } catch (TypeLoadException) { }
         }
         internal void allowSleep()
         {
-            SetThreadExecutionState(EXECUTION_STATE.ES_CONTINUOUS);
+            try { SetThreadExecutionState(EXECUTION_STATE.ES_CONTINUOUS); } catch (TypeLoadException) { }
         }
 
         private void ForceUpdateConfigMenuItem_Click(object sender, EventArgs e)

@@ -732,7 +732,7 @@ namespace TouchControl
                                     }
                                     else if (result == DialogResult.Retry)
                                     {
-                                        System.Diagnostics.Process.Start("explorer", archiveFolder);
+                                        try { System.Diagnostics.Process.Start("explorer", archiveFolder); } catch (System.ComponentModel.Win32Exception) { MessageBox.Show(archiveFolder, "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Information); }
                                     }
                                     MessageBoxManager.Unregister();
                                 }

@@ -797,7 +797,7 @@ namespace TouchControl
 
         private void lnkDeviceExportDestination_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start("http://www.vendor-docs.example/apps/documents");
+            try { System.Diagnostics.Process.Start("http://www.vendor-docs.example/apps/documents"); } catch (System.ComponentModel.Win32Exception) { MessageBox.Show("Please open http://www.vendor-docs.example/apps/documents in a browser.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Information); }
         }
 
         private void downloadToolStripMenuItem_Click(object sender, EventArgs e)

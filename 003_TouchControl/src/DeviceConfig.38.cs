@@ -62,10 +62,8 @@ namespace TouchControl
 
         private void editToolStripMenuItem_Opening(object sender, EventArgs e)
         {
-            // GetKeyState sets its high bit while the key is down. -128 means down and not
-            // toggled; -127 means down and toggled. The hidden menu items appear only when Ctrl is
-            // held as the menu opens.
-            if ((GetKeyState((int)Keys.ControlKey) == -127 || GetKeyState((int)Keys.ControlKey) == -128))
+            // The hidden menu items appear only when Ctrl is held as the menu opens.
+            if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
             {
                 nodejsScriptToolStripMenuItem.Visible = true;
                 txtNodeScriptFile.Text = Settings.Default.NodeScript;
