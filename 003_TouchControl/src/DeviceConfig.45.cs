@@ -23,7 +23,7 @@ namespace TouchControl
             try
             {
                 string name = Settings.Default.ZeroConfName != null && Settings.Default.ZeroConfName != "" ? Settings.Default.ZeroConfName : Environment.MachineName;
-                publishService = new ZeroconfService.NetService("", "_touchcontrol._tcp.", name, Convert.ToInt32(Settings.Default.HostPort));
+                publishService = new ZeroconfService.NetService("", "_touchcontrol._tcp", name, Convert.ToInt32(Settings.Default.HostPort));
                 publishService.Publish();
                 mPublishing = true;
             }
