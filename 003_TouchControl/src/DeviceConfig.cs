@@ -84,13 +84,13 @@ namespace TouchControl
 		/// This collection is a view onto its ListBox's selection, not a snapshot. Its contents
 		/// follow later selection changes in that list box.
 		/// </summary>
-		private ListBox.SelectedObjectCollection selectedButtonPacks;
+		internal ListBox.SelectedObjectCollection selectedButtonPacks;
 
 		/// <summary>
 		/// Like the selection collection, this reads through to its ListBox's items. Changes to the
 		/// list box show up here and the other way round.
 		/// </summary>
-		private ListBox.ObjectCollection currentButtonPacks;
+		internal ListBox.ObjectCollection currentButtonPacks;
 
 		private int selectedButton;
 
