@@ -144,8 +144,13 @@ namespace TouchControl
 
                         if (context.Request.Url.AbsoluteUri.ToLower().Contains("/grabber"))
                         {
-                            byte[] outArray = null;
-                            if (TouchControl.Properties.Settings.Default.ShowGrabberNotRunning)
+                            // A running grabber serves the grab; otherwise the "not running" reply.
+                            byte[] outArray = (grabber != null) ? grabber.GrabImage(0) : null;
+                            if (outArray != null && outArray.Length > 0)
+                            {
+                                context.Response.ContentType = "image/jpeg";
+                            }
+                            else if (TouchControl.Properties.Settings.Default.ShowGrabberNotRunning)
                             {
                                 try
                                 {
@@ -163,7 +168,7 @@ namespace TouchControl
 
                             context.Response.StatusCode = 200;
                             context.Response.StatusDescription = "OK";
-                            if (TouchControl.Properties.Settings.Default.ShowGrabberNotRunning)
+                            if (outArray != null && outArray.Length > 0)
                             {
                                 context.Response.OutputStream.Write(outArray, 0, outArray.Length);
                                 context.Response.OutputStream.Flush();
