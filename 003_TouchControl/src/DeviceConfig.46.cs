@@ -63,7 +63,7 @@ namespace TouchControl
                 }
                 upgrades.Sort(Comparer<string[]>.Create((a, b) => parseVersion(a[0]).CompareTo(parseVersion(b[0]))));
 
-                StringBuilder message = new StringBuilder("TouchControl Server " + ((string[])upgrades[upgrades.Count - 1])[0] + " is available (you have " + productVersion + ").\r\n\r\n");
+                StringBuilder message = new StringBuilder("TouchControl Server " + ((string[])upgrades[upgrades.Count - 1])[0] + " is available (you have " + current + ").\r\n\r\n");
                 foreach (string[] upgrade in upgrades)
                 {
                     message.Append(upgrade[0] + ": " + upgrade[2] + "\r\n");
