@@ -999,8 +999,7 @@ namespace TouchControl
                 origBorderColor = buttonBorderColor;
                 buttonBorderColor = Color.Transparent;
 
-                RECT rect = new RECT();
-                GetWindowRect(this.currentSavingButton.Handle, ref rect);
+                Rectangle rect = currentSavingButton.RectangleToScreen(currentSavingButton.ClientRectangle);
 
                 String buttonImageFile = "touchcontrol_button_" + imageName + ".jpg";
                 // The path is built with or without a separator depending on whether
@@ -1025,7 +1024,7 @@ namespace TouchControl
                 refreshGroup(currentSavingButton);
                 Application.DoEvents();
 
-                Bitmap btmp = new Bitmap(rect.Right - rect.Left, rect.Bottom - rect.Top, System.Drawing.Imaging.PixelFormat.Format64bppArgb);
+                Bitmap btmp = new Bitmap(rect.Right - rect.Left, rect.Bottom - rect.Top, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                 Graphics gfxScreenshot = Graphics.FromImage(btmp);
 
                 gfxScreenshot.CopyFromScreen(rect.Left, rect.Top, 0, 0, new Size(rect.Right - rect.Left, rect.Bottom - rect.Top), CopyPixelOperation.SourceCopy);
@@ -1101,7 +1100,7 @@ namespace TouchControl
         {
             this.menuButton.LinkedToTemplate = !linkTemplateToolStripMenuItem.Checked;
 
-            saveGroupToolStripMenuItem.Enabled = !this.currentButton.LinkedToTemplate;
+            saveGroupToolStripMenuItem.Enabled = !this.menuButton.LinkedToTemplate;
 
             // While linked, member buttons are disabled so they cannot be edited apart from the
             // template.

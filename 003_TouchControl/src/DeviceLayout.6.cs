@@ -112,6 +112,7 @@ namespace TouchControl
                 {
                     ib.Top = currentButton.Top;
                 }
+                markLayoutChanged();
             }
         }
 
@@ -125,6 +126,7 @@ namespace TouchControl
                     // a 30-high button gets Top 110.
                     ib.Top = (currentButton.Top + currentButton.Height) - ib.Height;
                 }
+                markLayoutChanged();
             }
         }
 
@@ -136,6 +138,7 @@ namespace TouchControl
                 {
                     ib.Left = currentButton.Left;
                 }
+                markLayoutChanged();
             }
         }
 
@@ -149,6 +152,7 @@ namespace TouchControl
                     // 20-wide button gets Left 110.
                     ib.Left = (currentButton.Left + currentButton.Width) - ib.Width;
                 }
+                markLayoutChanged();
             }
         }
 

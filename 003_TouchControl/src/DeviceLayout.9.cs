@@ -53,6 +53,7 @@ namespace TouchControl
                     // The normalised value, with its "#", is written back so the box shows what
                     // was stored.
                     txtCustomBackgroundColor.Text = currentButton.buttonPack;
+                    clearBackgroundMenuItem.Checked = false;
                     blackBackgroundMenuItem.Checked = false;
                     whiteBackgroundMenuItem.Checked = false;
                     blueBackgroundMenuItem.Checked = false;
@@ -711,8 +712,24 @@ namespace TouchControl
                 ConfigForm.lblNavBar.Text = ConfigForm.lblNavBar.Text + "*";
             }            
         }
+        /// <summary>
+        /// The rotate panel turns the buttons in multiSelButtons, so a button outside the selection
+        /// becomes the selection.
+        /// </summary>
         private void rotateToolStripMenuItem1_Click(object sender, EventArgs e)
         {
+            if (!(multiSelButtons.Count > 0 && currentButton.multiSelect))
+            {
+                clearMultiSelectButtons(null, null);
+                currentButton.multiSelect = true;
+                multiSelButtons.Add(currentButton);
+                currentButton.Invalidate();
+            }
+            buttonRotate = true;
+            configForm.pnlMain.Visible = false;
+            configForm.menuStrip1.Enabled = false;
+            configForm.pnlRotateButtons.Visible = true;
+            configForm.pnlRotateButtons.BringToFront();
         }
     }
 }
