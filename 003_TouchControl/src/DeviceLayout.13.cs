@@ -735,8 +735,9 @@ namespace TouchControl
 
         /// <summary>
         /// Captures the layout from the screen, as saveButtonImage does for a button, and stores
-        /// it as layouts/touchcontrol_remote_Location^Activity[@2x].jpg in the iPhone (0) or iPad
-        /// (1) layouts archive, or in the hidden layouts archive for an inactive activity. The
+        /// it as layouts/touchcontrol_remote_Location^Activity[@2x].jpg (@2x when retina) in the
+        /// iPhone (0) or iPad (1) layouts archive, or in the hidden layouts archive for an inactive
+        /// activity. Other variants of the name are dropped, as the picker takes @2x first. The
         /// template picker (DeviceConfig.15.cs) reads it from there. A failure does not stop the
         /// layout save that calls this.
         /// </summary>
