@@ -37,10 +37,52 @@ namespace TouchControl {
             }
         }
 
+        internal static System.Drawing.Bitmap bluearrowdown {
+            get {
+                object obj = ResourceManager.GetObject("bluearrowdown", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap bluearrowleft {
+            get {
+                object obj = ResourceManager.GetObject("bluearrowleft", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap bluearrowright {
+            get {
+                object obj = ResourceManager.GetObject("bluearrowright", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap bluearrowup {
+            get {
+                object obj = ResourceManager.GetObject("bluearrowup", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static byte[] fbbutton {
             get {
                 object obj = ResourceManager.GetObject("fbbutton", resourceCulture);
                 return ((byte[])(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap grabbernotrunning {
+            get {
+                object obj = ResourceManager.GetObject("grabbernotrunning", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap grid_image {
+            get {
+                object obj = ResourceManager.GetObject("grid_image", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -51,15 +93,153 @@ namespace TouchControl {
             }
         }
         
+        internal static System.Drawing.Bitmap largebluebutton4 {
+            get {
+                object obj = ResourceManager.GetObject("largebluebutton4", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap largedarkbutton4 {
+            get {
+                object obj = ResourceManager.GetObject("largedarkbutton4", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static string masterxml {
             get {
                 return ResourceManager.GetString("masterxml", resourceCulture);
             }
         }
-
+        
+        internal static string masterxmlsort {
+            get {
+                return ResourceManager.GetString("masterxmlsort", resourceCulture);
+            }
+        }
+        
+        internal static string masterxmlsortbylocation {
+            get {
+                return ResourceManager.GetString("masterxmlsortbylocation", resourceCulture);
+            }
+        }
+        
         internal static string masterxmlsortipservers {
             get {
                 return ResourceManager.GetString("masterxmlsortipservers", resourceCulture);
+            }
+        }
+        
+        internal static System.Drawing.Bitmap navbarbackground {
+            get {
+                object obj = ResourceManager.GetObject("navbarbackground", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap nolayoutimage {
+            get {
+                object obj = ResourceManager.GetObject("nolayoutimage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap slider_design {
+            get {
+                object obj = ResourceManager.GetObject("slider_design", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap spinner_image {
+            get {
+                object obj = ResourceManager.GetObject("spinner_image", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap table_image {
+            get {
+                object obj = ResourceManager.GetObject("table_image", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static byte[] tcwebremotecache {
+            get {
+                object obj = ResourceManager.GetObject("tcwebremotecache", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        internal static string tcwebremotecss {
+            get {
+                return ResourceManager.GetString("tcwebremotecss", resourceCulture);
+            }
+        }
+        
+        internal static string tcwebremotejs {
+            get {
+                return ResourceManager.GetString("tcwebremotejs", resourceCulture);
+            }
+        }
+        
+        internal static System.Drawing.Icon touchcontrolicon {
+            get {
+                object obj = ResourceManager.GetObject("touchcontrolicon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        internal static string touchxmlbuttonsort {
+            get {
+                return ResourceManager.GetString("touchxmlbuttonsort", resourceCulture);
+            }
+        }
+        
+        internal static string touchxmlsort {
+            get {
+                return ResourceManager.GetString("touchxmlsort", resourceCulture);
+            }
+        }
+        
+        internal static string touchxmlsortbylocation {
+            get {
+                return ResourceManager.GetString("touchxmlsortbylocation", resourceCulture);
+            }
+        }
+        
+        internal static string touchxmlsortbylocationandactivityname {
+            get {
+                return ResourceManager.GetString("touchxmlsortbylocationandactivityname", resourceCulture);
+            }
+        }
+        
+        internal static string touchxmlsortindex {
+            get {
+                return ResourceManager.GetString("touchxmlsortindex", resourceCulture);
+            }
+        }
+        
+        internal static System.Drawing.Bitmap webremotebg_2x {
+            get {
+                object obj = ResourceManager.GetObject("webremotebg_2x", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap webremotebutton1 {
+            get {
+                object obj = ResourceManager.GetObject("webremotebutton1", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap webremotebutton2 {
+            get {
+                object obj = ResourceManager.GetObject("webremotebutton2", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
     }
