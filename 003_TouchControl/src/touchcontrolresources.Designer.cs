@@ -112,7 +112,7 @@ namespace TouchControl {
                 return ResourceManager.GetString("masterxml", resourceCulture);
             }
         }
-        
+
         internal static string masterxmlsort {
             get {
                 return ResourceManager.GetString("masterxmlsort", resourceCulture);
