@@ -176,7 +176,7 @@ namespace TouchControl
 
                         currentLocalEndPoint = context.Request.LocalEndPoint;
 
-                        string clientIPAddress = context.Request.UserHostName.Substring(0, context.Request.UserHostName.IndexOf(":"));
+                        string clientIPAddress = context.Request.UserHostName.Split(':')[0];
                         string clientPort = context.Request.UserHostName.Substring(context.Request.UserHostName.IndexOf(":") + 1);
 
                         NameValueCollection headerValues = context.Request.Headers;
@@ -206,7 +206,7 @@ namespace TouchControl
                         }
                         else if (context.Request.RawUrl.ToLower().IndexOf("getserverstate") > 0)
                         {
-                            string[] keys = context.Request.QueryString.AllKeys;
+                            string[] keys = HttpUtility.UrlDecode(context.Request.Url.Query.TrimStart('?')).Split(new char[] { '&' }, StringSplitOptions.RemoveEmptyEntries);
                             List<string> rStr = new List<string>();
 
                             foreach (string key in keys)
@@ -386,6 +386,12 @@ namespace TouchControl
 
                                 currentRequest = "";
                             }
+                            else
+                            {
+                                // another request for the archive is running: the client retries
+                                context.Response.StatusCode = 503;
+                                context.Response.Close();
+                            }
 
                             return;
                         }
@@ -438,6 +444,12 @@ namespace TouchControl
                                 }
 
                                 currentRequest = "";
+                            }
+                            else
+                            {
+                                // another request for the archive is running: the client retries
+                                context.Response.StatusCode = 503;
+                                context.Response.Close();
                             }
                             return;
                         }
@@ -555,6 +567,12 @@ namespace TouchControl
                                 }
 
                                 currentRequest = "";
+                            }
+                            else
+                            {
+                                // another request for the archive is running: the client retries
+                                context.Response.StatusCode = 503;
+                                context.Response.Close();
                             }
 
                             if (this.InvokeRequired)
@@ -998,6 +1016,8 @@ namespace TouchControl
                                 byte[] outArray = Encoding.UTF8.GetBytes(sbReturn.ToString());
                                 context.Response.OutputStream.Write(outArray, 0, outArray.Length);
                                 context.Response.Close();
+
+                                return;
                             }
                             else if (context.Request.RawUrl.ToLower().IndexOf("getactivities") > 0)
                             {
@@ -1115,6 +1135,8 @@ namespace TouchControl
                                 byte[] outArray = Encoding.UTF8.GetBytes(sbReturn.ToString());
                                 context.Response.OutputStream.Write(outArray, 0, outArray.Length);
                                 context.Response.Close();
+
+                                return;
                             }
                             else if (context.Request.RawUrl.ToLower().IndexOf("getdevices") > 0)
                             {
@@ -1185,6 +1207,8 @@ namespace TouchControl
                                 byte[] outArray = Encoding.UTF8.GetBytes(sbReturn.ToString());
                                 context.Response.OutputStream.Write(outArray, 0, outArray.Length);
                                 context.Response.Close();
+
+                                return;
                             }
                             else if (context.Request.RawUrl.ToLower().IndexOf("getbuttons") > 0)
                             {
@@ -1313,6 +1337,8 @@ namespace TouchControl
                                 byte[] outArray = Encoding.UTF8.GetBytes(sbReturn.ToString());
                                 context.Response.OutputStream.Write(outArray, 0, outArray.Length);
                                 context.Response.Close();
+
+                                return;
                             }
                             else if (context.Request.RawUrl.ToLower().IndexOf("getbutton") > 0)
                             {
@@ -1387,6 +1413,8 @@ namespace TouchControl
                                 byte[] outArray = Encoding.UTF8.GetBytes(sbReturn.ToString());
                                 context.Response.OutputStream.Write(outArray, 0, outArray.Length);
                                 context.Response.Close();
+
+                                return;
                             }
                             else if (context.Request.RawUrl.ToLower().IndexOf("executebutton") > 0)
                             {
@@ -1608,10 +1636,16 @@ namespace TouchControl
                                 Console.WriteLine(ex.Message);
                                 // we failed, not much we can do
                             }
+
+                            context.Response.StatusCode = 200;
+                            context.Response.Close();
+
+                            return;
                         }
 
                         if (context.Request.RawUrl.ToLower().IndexOf("executecommand") > 0 || context.Request.RawUrl.ToLower().IndexOf("executeircommand") > 0)
                         {
+                            service.TestCode = "";
                             if (headerValues["x-touchcontrol_commandtype"] != null && headerValues["x-touchcontrol_commandtype"].ToLower().StartsWith("cmd"))
                             {
                                 service.ExecuteCommand(headerValues["x-touchcontrol_commandtype"].Contains("<"), false);

@@ -299,7 +299,7 @@ namespace TouchControl
 
 		private ScriptEditWatcher scriptEditWatcher;
 
-		private Dictionary<string, string> serverState;
+		internal Dictionary<string, string> serverState = new Dictionary<string, string>();
 
 		private ListView.ListViewItemCollection currentAllDevicesItems;
 
