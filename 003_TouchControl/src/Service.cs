@@ -424,8 +424,8 @@ namespace TouchControl
         /// <summary>
         /// The client configuration: the master locations, the local activities with every
         /// button's definition from the master (type, text, code, scripts, combined properties),
-        /// the master devices when deviceFunctions is set, the IP servers with their proxy,
-        /// heartbeat and bypass settings, and the master javascript, properties and templates.
+        /// the master devices when deviceFunctions is set, the IP servers with their heartbeat
+        /// and bypass settings, and the master javascript, properties and templates.
         /// </summary>
         private byte[] BuildConfigXml(bool deviceFunctions)
         {
@@ -472,30 +472,15 @@ namespace TouchControl
                 ImportSection(root, master, "devices");
             }
 
+            // servers keep their stored attributes (proxy included); only enabled heartbeats are
+            // listed
             XmlElement servers = (XmlElement)root.AppendChild(config.CreateElement("ipservers"));
-            ArrayList proxies = parser.XmlGetIPServersWithProxy();
             ArrayList heartbeats = parser.XmlGetIPServersWithHeartbeat();
             ArrayList bypasses = parser.XmlGetIPServersWithBypass();
             foreach (XmlElement masterServer in master.SelectNodes("ipservers/server"))
             {
                 XmlElement server = (XmlElement)servers.AppendChild(config.ImportNode(masterServer, false));
                 string serverName = server.GetAttribute("name");
-                string ip = server.GetAttribute("ip");
-                if (ip.Contains(":"))
-                {
-                    ip = ip.Substring(ip.IndexOf(':') + 1);
-                }
-
-                // proxy entries are "ip" (true), "ip:internal" or "ip:both"
-                server.RemoveAttribute("proxy");
-                foreach (string proxy in proxies)
-                {
-                    if (proxy == ip || proxy.StartsWith(ip + ":"))
-                    {
-                        server.SetAttribute("proxy", proxy == ip ? "true" : proxy.Substring(ip.Length + 1));
-                        break;
-                    }
-                }
                 // rows: name, ip, port, port3g, interval, data
                 foreach (string[] heartbeat in heartbeats)
                 {
@@ -1330,7 +1315,7 @@ namespace TouchControl
                 }
                 else if (keyValue[0].Trim().ToLower() == "httpauth" && keyValue[1].Contains(":"))
                 {
-                    string[] credentials = keyValue[1].Split(':');
+                    string[] credentials = keyValue[1].Split(new char[] { ':' }, 2);
                     httpWebRequest.PreAuthenticate = true;
                     CredentialCache credentialCache = new CredentialCache();
                     credentialCache.Add(httpWebRequest.RequestUri, "Basic", new NetworkCredential(credentials[0], credentials[1]));
