@@ -17,7 +17,7 @@ using TouchControl.Properties;
 namespace TouchControl
 {
     /// <summary>
-    /// Runs button commands (USB-UIRT, Global Caché, iRTrans, event servers, HTTP, command line,
+    /// Runs button commands (USB-UIRT, Global Cache, iRTrans, event servers, HTTP, command line,
     /// AutoHotKey, IRCommand2 and macros of these) and serves the clients their configuration and
     /// archives. Local callers set TestCode; the HTTP listener sets Context and leaves TestCode ""
     /// when the command travels in the request body.
@@ -55,7 +55,7 @@ namespace TouchControl
         }
 
         /// <summary>
-        /// Socket to the default event server, used for event steps that name no host.
+        /// The socket to the default event server.
         /// </summary>
         internal RemoteSocket rsock { get; set; }
 
@@ -160,7 +160,7 @@ namespace TouchControl
         }
 
         /// <summary>
-        /// Sends [UDP%]host:port[:port3g]:code to an event server, a Global Caché or an iRTrans
+        /// Sends [UDP%]host:port[:port3g]:code to an event server, a Global Cache or an iRTrans
         /// box and returns the reply when feedback is wanted.
         /// </summary>
         internal string ExecuteET(bool waitForFeedback, bool isGC, bool isTrans, bool useUdp, bool callerReplies)
@@ -941,6 +941,11 @@ namespace TouchControl
         private string RunIr(string code)
         {
             code = Decrypted(code.Replace("=_=", "~").Trim());
+            if (code.StartsWith("{"))
+            {
+                // {press}/{macrostart} text and client-side commands are no IR codes
+                return "";
+            }
             int repeat = IrRepeat > 0 ? IrRepeat : 1;
             int hash = code.LastIndexOf('#');
             int count;
@@ -1170,7 +1175,7 @@ namespace TouchControl
         }
 
         /// <summary>
-        /// The pooled socket for host:port; the default event server's socket is rsock.
+        /// The socket for host:port: rsock for the default event server, otherwise the pooled one.
         /// </summary>
         private RemoteSocket GetSocket(string host, string port, bool isGC, bool isTrans)
         {
@@ -1179,7 +1184,7 @@ namespace TouchControl
             {
                 if (rsock == null)
                 {
-                    rsock = new RemoteSocket();
+                    rsock = new RemoteSocket(host, port);
                 }
                 return rsock;
             }
