@@ -181,7 +181,7 @@ namespace TouchControl
 
                         currentLocalEndPoint = context.Request.LocalEndPoint;
 
-                        string clientIPAddress = context.Request.UserHostName.Substring(0, context.Request.UserHostName.IndexOf(":"));
+                        string clientIPAddress = context.Request.UserHostName.Split(':')[0];
                         string clientPort = context.Request.UserHostName.Substring(context.Request.UserHostName.IndexOf(":") + 1);
 
                         NameValueCollection headerValues = context.Request.Headers;
@@ -211,7 +211,7 @@ namespace TouchControl
                         }
                         else if (context.Request.RawUrl.ToLower().IndexOf("getserverstate") > 0)
                         {
-                            string[] keys = context.Request.QueryString.AllKeys;
+                            string[] keys = HttpUtility.UrlDecode(context.Request.Url.Query.TrimStart('?')).Split(new char[] { '&' }, StringSplitOptions.RemoveEmptyEntries);
                             List<string> rStr = new List<string>();
 
                             foreach (string key in keys)
@@ -391,6 +391,12 @@ namespace TouchControl
 
                                 currentRequest = "";
                             }
+                            else
+                            {
+                                // another request for the archive is running: the client retries
+                                context.Response.StatusCode = 503;
+                                context.Response.Close();
+                            }
 
                             return;
                         }
@@ -443,6 +449,12 @@ namespace TouchControl
                                 }
 
                                 currentRequest = "";
+                            }
+                            else
+                            {
+                                // another request for the archive is running: the client retries
+                                context.Response.StatusCode = 503;
+                                context.Response.Close();
                             }
                             return;
                         }
@@ -560,6 +572,12 @@ namespace TouchControl
                                 }
 
                                 currentRequest = "";
+                            }
+                            else
+                            {
+                                // another request for the archive is running: the client retries
+                                context.Response.StatusCode = 503;
+                                context.Response.Close();
                             }
 
                             if (this.InvokeRequired)
@@ -1003,6 +1021,8 @@ namespace TouchControl
                                 byte[] outArray = Encoding.UTF8.GetBytes(sbReturn.ToString());
                                 context.Response.OutputStream.Write(outArray, 0, outArray.Length);
                                 context.Response.Close();
+
+                                return;
                             }
                             else if (context.Request.RawUrl.ToLower().IndexOf("getactivities") > 0)
                             {
@@ -1120,6 +1140,8 @@ namespace TouchControl
                                 byte[] outArray = Encoding.UTF8.GetBytes(sbReturn.ToString());
                                 context.Response.OutputStream.Write(outArray, 0, outArray.Length);
                                 context.Response.Close();
+
+                                return;
                             }
                             else if (context.Request.RawUrl.ToLower().IndexOf("getdevices") > 0)
                             {
@@ -1190,6 +1212,8 @@ namespace TouchControl
                                 byte[] outArray = Encoding.UTF8.GetBytes(sbReturn.ToString());
                                 context.Response.OutputStream.Write(outArray, 0, outArray.Length);
                                 context.Response.Close();
+
+                                return;
                             }
                             else if (context.Request.RawUrl.ToLower().IndexOf("getbuttons") > 0)
                             {
@@ -1318,6 +1342,8 @@ namespace TouchControl
                                 byte[] outArray = Encoding.UTF8.GetBytes(sbReturn.ToString());
                                 context.Response.OutputStream.Write(outArray, 0, outArray.Length);
                                 context.Response.Close();
+
+                                return;
                             }
                             else if (context.Request.RawUrl.ToLower().IndexOf("getbutton") > 0)
                             {
@@ -1392,6 +1418,8 @@ namespace TouchControl
                                 byte[] outArray = Encoding.UTF8.GetBytes(sbReturn.ToString());
                                 context.Response.OutputStream.Write(outArray, 0, outArray.Length);
                                 context.Response.Close();
+
+                                return;
                             }
                             else if (context.Request.RawUrl.ToLower().IndexOf("executebutton") > 0)
                             {
@@ -1613,10 +1641,16 @@ namespace TouchControl
                                 Console.WriteLine(ex.Message);
                                 // we failed, not much we can do
                             }
+
+                            context.Response.StatusCode = 200;
+                            context.Response.Close();
+
+                            return;
                         }
 
                         if (context.Request.RawUrl.ToLower().IndexOf("executecommand") > 0 || context.Request.RawUrl.ToLower().IndexOf("executeircommand") > 0)
                         {
+                            service.TestCode = "";
                             if (headerValues["x-touchcontrol_commandtype"] != null && headerValues["x-touchcontrol_commandtype"].ToLower().StartsWith("cmd"))
                             {
                                 service.ExecuteCommand(headerValues["x-touchcontrol_commandtype"].Contains("<"), false);
