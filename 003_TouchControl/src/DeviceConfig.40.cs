@@ -126,7 +126,7 @@ namespace TouchControl
 							{
 								try
 								{
-									stream = new MemoryStream(wc.DownloadData(this.GCIRDBBaseUrl + "codesets/" + cleanGCIRDBString(selectedGCIRDBModelID) + "?output=direct&apikey=" + GCIRDBApiKey));
+									stream = new MemoryStream(wc.DownloadData(GCIRDBBaseUrl + "codesets/" + cleanGCIRDBString(selectedGCIRDBModelID) + "?output=direct&apikey=" + GCIRDBApiKey));
 									s      = new DataContractJsonSerializer(typeof(List<GCIRDBCode>));
 									codes  = (List<GCIRDBCode>)s.ReadObject(stream);
 									
@@ -415,7 +415,7 @@ namespace TouchControl
 									MemoryStream stream = null;
 									try
 									{
-										stream              = new MemoryStream(wc.DownloadData(this.GCIRDBBaseUrl + "codesets/" + cleanGCIRDBString(selectedGCIRDBModelID) + "/functions/" + cleanGCIRDBString(item.Text) + "/codes?output=direct&apikey=" + GCIRDBApiKey));
+										stream              = new MemoryStream(wc.DownloadData(GCIRDBBaseUrl + "codesets/" + cleanGCIRDBString(selectedGCIRDBModelID) + "/functions/" + cleanGCIRDBString(item.Text) + "/codes?output=direct&apikey=" + GCIRDBApiKey));
 										DataContractJsonSerializer s = new DataContractJsonSerializer(typeof (GCIRDBCode));
 										code                         = (GCIRDBCode) s.ReadObject(stream);
 									}
