@@ -251,6 +251,7 @@ namespace TouchControl
             if (dlg.FileNames.Length > 0)
             {
                 fileName = dlg.FileName;
+                importIconFiles = dlg.FileNames;
 
                 pnlImportIcons.BringToFront();
                 pnlImportIcons.Visible = true;
@@ -258,6 +259,7 @@ namespace TouchControl
                 menuStrip1.Enabled = false;
                 deviceLayout.Enabled = false;
 
+                cbImportIconFolders.Items.Clear();
                 foreach (string iFolder in xmlParser.GetButtonIconFolders())
                 {
                     cbImportIconFolders.Items.Add(iFolder);

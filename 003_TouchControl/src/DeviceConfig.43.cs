@@ -253,13 +253,14 @@ namespace TouchControl
         private InternalScriptCatalogue internalScript = new InternalScriptCatalogue();
 
         /// <summary>
-        /// Sorts ListView rows on the text of one column. The order starts as None, which keeps
-        /// the rows as they were added, until a column header is clicked.
+        /// Sorts ListView rows on the text of one column, ignoring case. It starts ascending on
+        /// the first column: a list with a sorter is sorted as rows are added, and an order of
+        /// None would leave equal rows in no particular order.
         /// </summary>
         internal class ListSorter : IComparer
         {
             internal int SortColumn = 0;
-            internal SortOrder Order = SortOrder.None;
+            internal SortOrder Order = SortOrder.Ascending;
 
             public int Compare(object x, object y)
             {

@@ -912,10 +912,10 @@ namespace TouchControl
 				string currentDefaultDevice = xmlParser.XmlGetDefaultIPDevice(lstAllDevices.SelectedItems[0].Text);
 				lblCurrentDefaultDevice.Text = currentDefaultDevice;
 
-				// Preselects the device's current default host by matching the first column.
+				// Preselects the device's current default host by matching the name column.
 				foreach (ListViewItem item in lstSelectDefaultDevice.Items)
 				{
-					if (item.SubItems[0].Text == currentDefaultDevice)
+					if (item.SubItems[1].Text == currentDefaultDevice)
 					{
 						item.Selected = true;
 						lstSelectDefaultDevice.EnsureVisible(item.Index);
