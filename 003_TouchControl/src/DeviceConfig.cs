@@ -58,6 +58,23 @@ namespace TouchControl
 		/// </summary>
 		internal static DeviceConfig instance;
 
+		public DeviceConfig()
+		{
+			// Remote, the file watchers and the designer reach this window through instance, so it
+			// is set before anything else runs.
+			instance = this;
+			productVersion = Application.ProductVersion;
+			InitializeComponent();
+			irBroadcastLog = new List<string>();
+			lstButtons.ListViewItemSorter = buttonListSorter;
+			lstDevices.ListViewItemSorter = activityDevicesListSorter;
+			lstAllDevices.ListViewItemSorter = allDevicesListSorter;
+			lstAvailableMacroDevices.ListViewItemSorter = availableMacroDevicesListSorter;
+			lstAvailableMacroButtons.ListViewItemSorter = availableMacroButtonsListSorter;
+			// GotFocus is not offered by the designer, so it is attached here.
+			txtRTDeviceSearch.GotFocus += txtDeviceSearch_GotFocus;
+		}
+
 		internal Process nodeProc;
 
 		public bool isService;
