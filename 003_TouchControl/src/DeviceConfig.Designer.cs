@@ -2402,7 +2402,7 @@ namespace TouchControl
             // 
             // btnAddDevice
             // 
-            this.btnAddDevice.Location = new System.Drawing.Point(8, 307);
+            this.btnAddDevice.Location = new System.Drawing.Point(8, 320);
             this.btnAddDevice.Name = "btnAddDevice";
             this.btnAddDevice.Size = new System.Drawing.Size(110, 23);
             this.btnAddDevice.TabIndex = 15;
@@ -2414,15 +2414,15 @@ namespace TouchControl
             // 
             this.lstDevices.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.Device});
-            this.lstDevices.View = System.Windows.Forms.View.Details;
-            this.lstDevices.OwnerDraw = true;
             this.lstDevices.FullRowSelect = true;
-            this.lstDevices.MultiSelect = false;
             this.lstDevices.HideSelection = false;
-            this.lstDevices.Location = new System.Drawing.Point(295, 112);
+            this.lstDevices.Location = new System.Drawing.Point(295, 135);
+            this.lstDevices.MultiSelect = false;
             this.lstDevices.Name = "lstDevices";
-            this.lstDevices.Size = new System.Drawing.Size(235, 170);
+            this.lstDevices.OwnerDraw = true;
+            this.lstDevices.Size = new System.Drawing.Size(235, 160);
             this.lstDevices.TabIndex = 12;
+            this.lstDevices.View = System.Windows.Forms.View.Details;
             this.lstDevices.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.lstDevices_ItemSelectionChanged);
             this.lstDevices.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.lstDevices_ColumnClick);
             this.lstDevices.DrawItem += new System.Windows.Forms.DrawListViewItemEventHandler(this.lstViewDevices_DrawItem);
@@ -2434,15 +2434,15 @@ namespace TouchControl
             this.Button,
             this.Type,
             this.Data});
-            this.lstButtons.View = System.Windows.Forms.View.Details;
-            this.lstButtons.OwnerDraw = true;
             this.lstButtons.FullRowSelect = true;
-            this.lstButtons.MultiSelect = false;
             this.lstButtons.HideSelection = false;
-            this.lstButtons.Location = new System.Drawing.Point(8, 336);
+            this.lstButtons.Location = new System.Drawing.Point(8, 349);
+            this.lstButtons.MultiSelect = false;
             this.lstButtons.Name = "lstButtons";
-            this.lstButtons.Size = new System.Drawing.Size(522, 160);
+            this.lstButtons.OwnerDraw = true;
+            this.lstButtons.Size = new System.Drawing.Size(522, 150);
             this.lstButtons.TabIndex = 17;
+            this.lstButtons.View = System.Windows.Forms.View.Details;
             this.lstButtons.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.lstButtons_ItemSelectionChanged);
             this.lstButtons.MouseClick += new System.Windows.Forms.MouseEventHandler(this.lstButtons_MouseClick);
             this.lstButtons.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.lstButtons_MouseDoubleClick);
@@ -2467,7 +2467,7 @@ namespace TouchControl
             // btnAddButton
             // 
             this.btnAddButton.Enabled = false;
-            this.btnAddButton.Location = new System.Drawing.Point(8, 502);
+            this.btnAddButton.Location = new System.Drawing.Point(8, 505);
             this.btnAddButton.Name = "btnAddButton";
             this.btnAddButton.Size = new System.Drawing.Size(100, 23);
             this.btnAddButton.TabIndex = 18;
@@ -2593,7 +2593,7 @@ namespace TouchControl
             // 
             // btnRemoveDevice
             // 
-            this.btnRemoveDevice.Location = new System.Drawing.Point(124, 307);
+            this.btnRemoveDevice.Location = new System.Drawing.Point(124, 320);
             this.btnRemoveDevice.Name = "btnRemoveDevice";
             this.btnRemoveDevice.Size = new System.Drawing.Size(110, 23);
             this.btnRemoveDevice.TabIndex = 16;
@@ -2604,7 +2604,7 @@ namespace TouchControl
             // btnRemoveButton
             // 
             this.btnRemoveButton.Enabled = false;
-            this.btnRemoveButton.Location = new System.Drawing.Point(114, 502);
+            this.btnRemoveButton.Location = new System.Drawing.Point(114, 505);
             this.btnRemoveButton.Name = "btnRemoveButton";
             this.btnRemoveButton.Size = new System.Drawing.Size(100, 23);
             this.btnRemoveButton.TabIndex = 19;
@@ -2614,6 +2614,8 @@ namespace TouchControl
             // 
             // pnlLearnCode
             // 
+            this.pnlLearnCode.Controls.Add(this.pnlMacroPauseCount);
+            this.pnlLearnCode.Controls.Add(this.pnlIRMacroScript);
             this.pnlLearnCode.Controls.Add(this.lblLearnButton);
             this.pnlLearnCode.Controls.Add(this.rbIRCodeType);
             this.pnlLearnCode.Controls.Add(this.rbIRButtonMacroType);
@@ -2638,7 +2640,6 @@ namespace TouchControl
             this.pnlLearnCode.Controls.Add(this.btnMoveReleaseButtonTo);
             this.pnlLearnCode.Controls.Add(this.btnMoveReleaseButtonFrom);
             this.pnlLearnCode.Controls.Add(this.lstIncludedMacroButtons);
-            this.pnlLearnCode.Controls.Add(this.pnlMacroPauseCount);
             this.pnlLearnCode.Controls.Add(this.lstIncludedPressButton);
             this.pnlLearnCode.Controls.Add(this.lstIncludedReleaseButton);
             this.pnlLearnCode.Controls.Add(this.lblPressReleaseTestHelp);
@@ -2646,7 +2647,6 @@ namespace TouchControl
             this.pnlLearnCode.Controls.Add(this.btnLearnDone);
             this.pnlLearnCode.Controls.Add(this.btnCancelLearning);
             this.pnlLearnCode.Controls.Add(this.btnMacroShowHideScript);
-            this.pnlLearnCode.Controls.Add(this.pnlIRMacroScript);
             this.pnlLearnCode.Location = new System.Drawing.Point(0, 24);
             this.pnlLearnCode.Name = "pnlLearnCode";
             this.pnlLearnCode.Size = new System.Drawing.Size(548, 554);
@@ -2677,9 +2677,9 @@ namespace TouchControl
             this.txtLearnedCode.Location = new System.Drawing.Point(8, 50);
             this.txtLearnedCode.Multiline = true;
             this.txtLearnedCode.Name = "txtLearnedCode";
+            this.txtLearnedCode.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtLearnedCode.Size = new System.Drawing.Size(530, 60);
             this.txtLearnedCode.TabIndex = 4;
-            this.txtLearnedCode.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // btnStartLearning
             // 
@@ -2866,7 +2866,7 @@ namespace TouchControl
             this.lblNewConfigName.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblNewConfigName.Location = new System.Drawing.Point(8, 8);
             this.lblNewConfigName.Name = "lblNewConfigName";
-            this.lblNewConfigName.Size = new System.Drawing.Size(80, 13);
+            this.lblNewConfigName.Size = new System.Drawing.Size(92, 13);
             this.lblNewConfigName.TabIndex = 0;
             this.lblNewConfigName.Text = "New activity";
             // 
@@ -2987,9 +2987,9 @@ namespace TouchControl
             // 
             this.cbConfigActive.AutoSize = true;
             this.cbConfigActive.Enabled = false;
-            this.cbConfigActive.Location = new System.Drawing.Point(477, 10);
+            this.cbConfigActive.Location = new System.Drawing.Point(462, 10);
             this.cbConfigActive.Name = "cbConfigActive";
-            this.cbConfigActive.Size = new System.Drawing.Size(67, 17);
+            this.cbConfigActive.Size = new System.Drawing.Size(75, 17);
             this.cbConfigActive.TabIndex = 5;
             this.cbConfigActive.Text = "Visible";
             this.cbConfigActive.UseVisualStyleBackColor = true;
@@ -3062,7 +3062,7 @@ namespace TouchControl
             // 
             this.btnDesignLayout.Image = touchcontrolresources.bluearrowright;
             this.btnDesignLayout.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.btnDesignLayout.Location = new System.Drawing.Point(430, 502);
+            this.btnDesignLayout.Location = new System.Drawing.Point(430, 505);
             this.btnDesignLayout.Name = "btnDesignLayout";
             this.btnDesignLayout.Size = new System.Drawing.Size(100, 23);
             this.btnDesignLayout.TabIndex = 22;
@@ -3088,17 +3088,17 @@ namespace TouchControl
             // 
             // stopServerToolStripMenuItem
             // 
-            this.stopServerToolStripMenuItem.Visible = false;
             this.stopServerToolStripMenuItem.Enabled = false;
             this.stopServerToolStripMenuItem.Name = "stopServerToolStripMenuItem";
             this.stopServerToolStripMenuItem.Text = "S&top Server";
+            this.stopServerToolStripMenuItem.Visible = false;
             this.stopServerToolStripMenuItem.Click += new System.EventHandler(this.stopServerToolStripMenuItem_Click);
             // 
             // lstButtonPacks
             // 
-            this.lstButtonPacks.SelectionMode = System.Windows.Forms.SelectionMode.MultiExtended;
             this.lstButtonPacks.Location = new System.Drawing.Point(8, 214);
             this.lstButtonPacks.Name = "lstButtonPacks";
+            this.lstButtonPacks.SelectionMode = System.Windows.Forms.SelectionMode.MultiExtended;
             this.lstButtonPacks.Size = new System.Drawing.Size(300, 150);
             this.lstButtonPacks.TabIndex = 10;
             this.lstButtonPacks.SelectedIndexChanged += new System.EventHandler(this.lstButtonPacks_SelectedIndexChanged);
@@ -3109,7 +3109,7 @@ namespace TouchControl
             this.label7.AutoSize = true;
             this.label7.Location = new System.Drawing.Point(8, 195);
             this.label7.Name = "label7";
-            this.label7.Size = new System.Drawing.Size(86, 13);
+            this.label7.Size = new System.Drawing.Size(99, 13);
             this.label7.TabIndex = 9;
             this.label7.Text = "Button packs:";
             // 
@@ -3145,9 +3145,9 @@ namespace TouchControl
             // 
             this.pnlButtonImageContainer.Controls.Add(this.tableLayoutPanel1);
             this.pnlButtonImageContainer.Controls.Add(this.tableLayoutPanel2);
+            this.pnlButtonImageContainer.AutoScroll = true;
             this.pnlButtonImageContainer.Location = new System.Drawing.Point(553, 36);
             this.pnlButtonImageContainer.Name = "pnlButtonImageContainer";
-            this.pnlButtonImageContainer.AutoScroll = true;
             this.pnlButtonImageContainer.Size = new System.Drawing.Size(318, 480);
             this.pnlButtonImageContainer.TabIndex = 11;
             this.pnlButtonImageContainer.Visible = false;
@@ -3156,9 +3156,9 @@ namespace TouchControl
             // 
             this.tableLayoutPanel1.AutoSize = true;
             this.tableLayoutPanel1.ColumnCount = 1;
-            this.tableLayoutPanel1.RowCount = 0;
             this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
+            this.tableLayoutPanel1.RowCount = 0;
             this.tableLayoutPanel1.Size = new System.Drawing.Size(300, 10);
             this.tableLayoutPanel1.TabIndex = 0;
             // 
@@ -3178,8 +3178,8 @@ namespace TouchControl
             // 
             this.notifyIcon1.ContextMenuStrip = this.trayContextMenuStrip1;
             this.notifyIcon1.Icon = touchcontrolresources.touchcontrolicon;
-            this.notifyIcon1.Visible = true;
             this.notifyIcon1.Text = "TouchControl Server";
+            this.notifyIcon1.Visible = true;
             this.notifyIcon1.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.notifyIcon1_MouseDoubleClick);
             // 
             // trayContextMenuStrip1
@@ -3228,15 +3228,15 @@ namespace TouchControl
             // 
             this.lstAllDevices.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader1});
-            this.lstAllDevices.View = System.Windows.Forms.View.Details;
-            this.lstAllDevices.OwnerDraw = true;
             this.lstAllDevices.FullRowSelect = true;
-            this.lstAllDevices.MultiSelect = false;
             this.lstAllDevices.HideSelection = false;
-            this.lstAllDevices.Location = new System.Drawing.Point(8, 112);
+            this.lstAllDevices.Location = new System.Drawing.Point(8, 135);
+            this.lstAllDevices.MultiSelect = false;
             this.lstAllDevices.Name = "lstAllDevices";
-            this.lstAllDevices.Size = new System.Drawing.Size(235, 170);
+            this.lstAllDevices.OwnerDraw = true;
+            this.lstAllDevices.Size = new System.Drawing.Size(235, 160);
             this.lstAllDevices.TabIndex = 9;
+            this.lstAllDevices.View = System.Windows.Forms.View.Details;
             this.lstAllDevices.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.lstAllDevices_ItemSelectionChanged);
             this.lstAllDevices.MouseClick += new System.Windows.Forms.MouseEventHandler(this.lstAllDevices_MouseClick);
             this.lstAllDevices.MouseUp += new System.Windows.Forms.MouseEventHandler(this.lstAllDevices_MouseUp);
@@ -3255,7 +3255,7 @@ namespace TouchControl
             // btnMoveDeviceTo
             // 
             this.btnMoveDeviceTo.Enabled = false;
-            this.btnMoveDeviceTo.Location = new System.Drawing.Point(249, 167);
+            this.btnMoveDeviceTo.Location = new System.Drawing.Point(249, 190);
             this.btnMoveDeviceTo.Name = "btnMoveDeviceTo";
             this.btnMoveDeviceTo.Size = new System.Drawing.Size(40, 23);
             this.btnMoveDeviceTo.TabIndex = 10;
@@ -3266,7 +3266,7 @@ namespace TouchControl
             // btnMoveDeviceFrom
             // 
             this.btnMoveDeviceFrom.Enabled = false;
-            this.btnMoveDeviceFrom.Location = new System.Drawing.Point(249, 196);
+            this.btnMoveDeviceFrom.Location = new System.Drawing.Point(249, 219);
             this.btnMoveDeviceFrom.Name = "btnMoveDeviceFrom";
             this.btnMoveDeviceFrom.Size = new System.Drawing.Size(40, 23);
             this.btnMoveDeviceFrom.TabIndex = 11;
@@ -3280,7 +3280,7 @@ namespace TouchControl
             this.label11.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label11.Location = new System.Drawing.Point(8, 8);
             this.label11.Name = "label11";
-            this.label11.Size = new System.Drawing.Size(80, 13);
+            this.label11.Size = new System.Drawing.Size(92, 13);
             this.label11.TabIndex = 0;
             this.label11.Text = "New location";
             // 
@@ -3368,10 +3368,10 @@ namespace TouchControl
             // cbCurrentActivity
             // 
             this.cbCurrentActivity.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbCurrentActivity.MaxDropDownItems = 20;
             this.cbCurrentActivity.Location = new System.Drawing.Point(296, 8);
+            this.cbCurrentActivity.MaxDropDownItems = 20;
             this.cbCurrentActivity.Name = "cbCurrentActivity";
-            this.cbCurrentActivity.Size = new System.Drawing.Size(175, 21);
+            this.cbCurrentActivity.Size = new System.Drawing.Size(160, 21);
             this.cbCurrentActivity.TabIndex = 4;
             this.cbCurrentActivity.SelectedIndexChanged += new System.EventHandler(this.cbCurrentActivity_SelectedIndexChanged);
             this.cbCurrentActivity.Click += new System.EventHandler(this.cbCurrentActivity_Click);
@@ -3422,12 +3422,12 @@ namespace TouchControl
             // 
             this.lblNavBar.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblNavBar.ForeColor = System.Drawing.Color.White;
-            this.lblNavBar.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lblNavBar.Location = new System.Drawing.Point(26, 2);
             this.lblNavBar.Name = "lblNavBar";
             this.lblNavBar.Size = new System.Drawing.Size(286, 32);
             this.lblNavBar.TabIndex = 12;
             this.lblNavBar.Text = "";
+            this.lblNavBar.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // btnCancelLayoutButton
             // 
@@ -3446,7 +3446,7 @@ namespace TouchControl
             this.lblNewDevice.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblNewDevice.Location = new System.Drawing.Point(8, 8);
             this.lblNewDevice.Name = "lblNewDevice";
-            this.lblNewDevice.Size = new System.Drawing.Size(68, 13);
+            this.lblNewDevice.Size = new System.Drawing.Size(78, 13);
             this.lblNewDevice.TabIndex = 0;
             this.lblNewDevice.Text = "New device";
             // 
@@ -3456,7 +3456,7 @@ namespace TouchControl
             this.label17.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label17.Location = new System.Drawing.Point(8, 34);
             this.label17.Name = "label17";
-            this.label17.Size = new System.Drawing.Size(37, 13);
+            this.label17.Size = new System.Drawing.Size(43, 13);
             this.label17.TabIndex = 4;
             this.label17.Text = "Type:";
             // 
@@ -3491,7 +3491,7 @@ namespace TouchControl
             this.label20.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label20.Location = new System.Drawing.Point(8, 8);
             this.label20.Name = "label20";
-            this.label20.Size = new System.Drawing.Size(117, 13);
+            this.label20.Size = new System.Drawing.Size(134, 13);
             this.label20.TabIndex = 0;
             this.label20.Text = "Duplicate activity";
             // 
@@ -3551,7 +3551,7 @@ namespace TouchControl
             this.rbButtonTypeLink.AutoSize = true;
             this.rbButtonTypeLink.Location = new System.Drawing.Point(0, 38);
             this.rbButtonTypeLink.Name = "rbButtonTypeLink";
-            this.rbButtonTypeLink.Size = new System.Drawing.Size(48, 17);
+            this.rbButtonTypeLink.Size = new System.Drawing.Size(54, 17);
             this.rbButtonTypeLink.TabIndex = 1;
             this.rbButtonTypeLink.Text = "Link";
             this.rbButtonTypeLink.UseVisualStyleBackColor = true;
@@ -3561,7 +3561,7 @@ namespace TouchControl
             this.rbButtonTypeIR.AutoSize = true;
             this.rbButtonTypeIR.Location = new System.Drawing.Point(0, 0);
             this.rbButtonTypeIR.Name = "rbButtonTypeIR";
-            this.rbButtonTypeIR.Size = new System.Drawing.Size(104, 17);
+            this.rbButtonTypeIR.Size = new System.Drawing.Size(117, 17);
             this.rbButtonTypeIR.TabIndex = 0;
             this.rbButtonTypeIR.Text = "IR (USB-UIRT)";
             this.rbButtonTypeIR.UseVisualStyleBackColor = true;
@@ -3607,16 +3607,16 @@ namespace TouchControl
             this.pnlRenameLocation.Controls.Add(this.btnConfirmRenameLocation);
             this.pnlRenameLocation.Controls.Add(this.btnCancelRenameLocation);
             this.pnlRenameLocation.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.pnlRenameLocation.Location = new System.Drawing.Point(93, 64);
+            this.pnlRenameLocation.Location = new System.Drawing.Point(88, 64);
             this.pnlRenameLocation.Name = "pnlRenameLocation";
-            this.pnlRenameLocation.Size = new System.Drawing.Size(362, 84);
+            this.pnlRenameLocation.Size = new System.Drawing.Size(372, 84);
             this.pnlRenameLocation.TabIndex = 21;
             this.pnlRenameLocation.Visible = false;
             // 
             // lblRenameLocationName
             // 
             this.lblRenameLocationName.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblRenameLocationName.Location = new System.Drawing.Point(119, 8);
+            this.lblRenameLocationName.Location = new System.Drawing.Point(134, 8);
             this.lblRenameLocationName.Name = "lblRenameLocationName";
             this.lblRenameLocationName.Size = new System.Drawing.Size(230, 13);
             this.lblRenameLocationName.TabIndex = 1;
@@ -3628,7 +3628,7 @@ namespace TouchControl
             this.label25.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label25.Location = new System.Drawing.Point(8, 8);
             this.label25.Name = "label25";
-            this.label25.Size = new System.Drawing.Size(105, 13);
+            this.label25.Size = new System.Drawing.Size(120, 13);
             this.label25.TabIndex = 0;
             this.label25.Text = "Rename location:";
             // 
@@ -3687,16 +3687,16 @@ namespace TouchControl
             this.pnlRenameActivity.Controls.Add(this.btnConfirmRenameActivity);
             this.pnlRenameActivity.Controls.Add(this.btnCancelRenameActivity);
             this.pnlRenameActivity.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.pnlRenameActivity.Location = new System.Drawing.Point(93, 64);
+            this.pnlRenameActivity.Location = new System.Drawing.Point(88, 64);
             this.pnlRenameActivity.Name = "pnlRenameActivity";
-            this.pnlRenameActivity.Size = new System.Drawing.Size(362, 85);
+            this.pnlRenameActivity.Size = new System.Drawing.Size(372, 85);
             this.pnlRenameActivity.TabIndex = 22;
             this.pnlRenameActivity.Visible = false;
             // 
             // lblRenameActivityName
             // 
             this.lblRenameActivityName.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblRenameActivityName.Location = new System.Drawing.Point(119, 8);
+            this.lblRenameActivityName.Location = new System.Drawing.Point(134, 8);
             this.lblRenameActivityName.Name = "lblRenameActivityName";
             this.lblRenameActivityName.Size = new System.Drawing.Size(230, 13);
             this.lblRenameActivityName.TabIndex = 1;
@@ -3708,7 +3708,7 @@ namespace TouchControl
             this.label27.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label27.Location = new System.Drawing.Point(8, 8);
             this.label27.Name = "label27";
-            this.label27.Size = new System.Drawing.Size(105, 13);
+            this.label27.Size = new System.Drawing.Size(120, 13);
             this.label27.TabIndex = 0;
             this.label27.Text = "Rename activity:";
             // 
@@ -3772,23 +3772,23 @@ namespace TouchControl
             this.lblIRTransmitRepeat.AutoSize = true;
             this.lblIRTransmitRepeat.Location = new System.Drawing.Point(170, 119);
             this.lblIRTransmitRepeat.Name = "lblIRTransmitRepeat";
-            this.lblIRTransmitRepeat.Size = new System.Drawing.Size(105, 13);
+            this.lblIRTransmitRepeat.Size = new System.Drawing.Size(120, 13);
             this.lblIRTransmitRepeat.TabIndex = 7;
             this.lblIRTransmitRepeat.Text = "Transmit repeat:";
             // 
             // nudLearnRepeatFactor
             // 
+            this.nudLearnRepeatFactor.Location = new System.Drawing.Point(296, 116);
             this.nudLearnRepeatFactor.Maximum = 100;
-            this.nudLearnRepeatFactor.Value = 1;
-            this.nudLearnRepeatFactor.Location = new System.Drawing.Point(281, 116);
             this.nudLearnRepeatFactor.Name = "nudLearnRepeatFactor";
             this.nudLearnRepeatFactor.Size = new System.Drawing.Size(55, 20);
             this.nudLearnRepeatFactor.TabIndex = 8;
+            this.nudLearnRepeatFactor.Value = 1;
             // 
             // btnDefineCommand
             // 
             this.btnDefineCommand.Enabled = false;
-            this.btnDefineCommand.Location = new System.Drawing.Point(220, 502);
+            this.btnDefineCommand.Location = new System.Drawing.Point(220, 505);
             this.btnDefineCommand.Name = "btnDefineCommand";
             this.btnDefineCommand.Size = new System.Drawing.Size(100, 23);
             this.btnDefineCommand.TabIndex = 20;
@@ -3800,9 +3800,9 @@ namespace TouchControl
             // 
             this.rbButtonTypeCommand.AutoSize = true;
             this.rbButtonTypeCommand.Checked = true;
-            this.rbButtonTypeCommand.Location = new System.Drawing.Point(106, 0);
+            this.rbButtonTypeCommand.Location = new System.Drawing.Point(119, 0);
             this.rbButtonTypeCommand.Name = "rbButtonTypeCommand";
-            this.rbButtonTypeCommand.Size = new System.Drawing.Size(67, 17);
+            this.rbButtonTypeCommand.Size = new System.Drawing.Size(75, 17);
             this.rbButtonTypeCommand.TabIndex = 1;
             this.rbButtonTypeCommand.Text = "Command";
             this.rbButtonTypeCommand.UseVisualStyleBackColor = true;
@@ -3867,18 +3867,18 @@ namespace TouchControl
             this.txtButtonCommand.Location = new System.Drawing.Point(8, 56);
             this.txtButtonCommand.Multiline = true;
             this.txtButtonCommand.Name = "txtButtonCommand";
+            this.txtButtonCommand.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtButtonCommand.Size = new System.Drawing.Size(530, 57);
             this.txtButtonCommand.TabIndex = 3;
-            this.txtButtonCommand.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtButtonCommand.DragOver += new System.Windows.Forms.DragEventHandler(this.txtButtonCommand_DragOver);
             this.txtButtonCommand.DragDrop += new System.Windows.Forms.DragEventHandler(this.txtButtonCommand_DragDrop);
             // 
             // rbButtonTypeUrl
             // 
             this.rbButtonTypeUrl.AutoSize = true;
-            this.rbButtonTypeUrl.Location = new System.Drawing.Point(50, 38);
+            this.rbButtonTypeUrl.Location = new System.Drawing.Point(56, 38);
             this.rbButtonTypeUrl.Name = "rbButtonTypeUrl";
-            this.rbButtonTypeUrl.Size = new System.Drawing.Size(42, 17);
+            this.rbButtonTypeUrl.Size = new System.Drawing.Size(47, 17);
             this.rbButtonTypeUrl.TabIndex = 2;
             this.rbButtonTypeUrl.Text = "URL";
             this.rbButtonTypeUrl.UseVisualStyleBackColor = true;
@@ -3889,7 +3889,7 @@ namespace TouchControl
             this.cbIrc2.AutoSize = true;
             this.cbIrc2.Location = new System.Drawing.Point(270, 94);
             this.cbIrc2.Name = "cbIrc2";
-            this.cbIrc2.Size = new System.Drawing.Size(110, 17);
+            this.cbIrc2.Size = new System.Drawing.Size(124, 17);
             this.cbIrc2.TabIndex = 10;
             this.cbIrc2.Text = "Use IRCommand2";
             this.cbIrc2.UseVisualStyleBackColor = true;
@@ -3899,7 +3899,7 @@ namespace TouchControl
             this.cbNewVersionCheck.AutoSize = true;
             this.cbNewVersionCheck.Location = new System.Drawing.Point(8, 237);
             this.cbNewVersionCheck.Name = "cbNewVersionCheck";
-            this.cbNewVersionCheck.Size = new System.Drawing.Size(241, 17);
+            this.cbNewVersionCheck.Size = new System.Drawing.Size(271, 17);
             this.cbNewVersionCheck.TabIndex = 18;
             this.cbNewVersionCheck.Text = "Check for a new version at start-up";
             this.cbNewVersionCheck.UseVisualStyleBackColor = true;
@@ -3939,7 +3939,7 @@ namespace TouchControl
             this.cbMinimizeToTray.AutoSize = true;
             this.cbMinimizeToTray.Location = new System.Drawing.Point(8, 260);
             this.cbMinimizeToTray.Name = "cbMinimizeToTray";
-            this.cbMinimizeToTray.Size = new System.Drawing.Size(228, 17);
+            this.cbMinimizeToTray.Size = new System.Drawing.Size(257, 17);
             this.cbMinimizeToTray.TabIndex = 19;
             this.cbMinimizeToTray.Text = "Minimize to the notification area";
             this.cbMinimizeToTray.UseVisualStyleBackColor = true;
@@ -3957,9 +3957,9 @@ namespace TouchControl
             // cbMouseKeyboardControl
             // 
             this.cbMouseKeyboardControl.AutoSize = true;
-            this.cbMouseKeyboardControl.Location = new System.Drawing.Point(455, 31);
+            this.cbMouseKeyboardControl.Location = new System.Drawing.Point(166, 54);
             this.cbMouseKeyboardControl.Name = "cbMouseKeyboardControl";
-            this.cbMouseKeyboardControl.Size = new System.Drawing.Size(110, 17);
+            this.cbMouseKeyboardControl.Size = new System.Drawing.Size(124, 17);
             this.cbMouseKeyboardControl.TabIndex = 9;
             this.cbMouseKeyboardControl.Text = "Mouse/keyboard";
             this.cbMouseKeyboardControl.UseVisualStyleBackColor = true;
@@ -3993,9 +3993,9 @@ namespace TouchControl
             // rbOpenKeyboard
             // 
             this.rbOpenKeyboard.AutoSize = true;
-            this.rbOpenKeyboard.Location = new System.Drawing.Point(188, 0);
+            this.rbOpenKeyboard.Location = new System.Drawing.Point(198, 0);
             this.rbOpenKeyboard.Name = "rbOpenKeyboard";
-            this.rbOpenKeyboard.Size = new System.Drawing.Size(104, 17);
+            this.rbOpenKeyboard.Size = new System.Drawing.Size(117, 17);
             this.rbOpenKeyboard.TabIndex = 2;
             this.rbOpenKeyboard.Text = "Open keyboard";
             this.rbOpenKeyboard.UseVisualStyleBackColor = true;
@@ -4003,9 +4003,9 @@ namespace TouchControl
             // rbButtonOpenMousePad
             // 
             this.rbButtonOpenMousePad.AutoSize = true;
-            this.rbButtonOpenMousePad.Location = new System.Drawing.Point(298, 0);
+            this.rbButtonOpenMousePad.Location = new System.Drawing.Point(321, 0);
             this.rbButtonOpenMousePad.Name = "rbButtonOpenMousePad";
-            this.rbButtonOpenMousePad.Size = new System.Drawing.Size(110, 17);
+            this.rbButtonOpenMousePad.Size = new System.Drawing.Size(124, 17);
             this.rbButtonOpenMousePad.TabIndex = 3;
             this.rbButtonOpenMousePad.Text = "Open mouse pad";
             this.rbButtonOpenMousePad.UseVisualStyleBackColor = true;
@@ -4016,7 +4016,7 @@ namespace TouchControl
             this.rbDoNothing.Checked = true;
             this.rbDoNothing.Location = new System.Drawing.Point(96, 0);
             this.rbDoNothing.Name = "rbDoNothing";
-            this.rbDoNothing.Size = new System.Drawing.Size(86, 17);
+            this.rbDoNothing.Size = new System.Drawing.Size(96, 17);
             this.rbDoNothing.TabIndex = 1;
             this.rbDoNothing.Text = "Do nothing";
             this.rbDoNothing.UseVisualStyleBackColor = true;
@@ -4025,9 +4025,9 @@ namespace TouchControl
             // 
             this.tableLayoutPanel2.AutoSize = true;
             this.tableLayoutPanel2.ColumnCount = 2;
-            this.tableLayoutPanel2.RowCount = 0;
             this.tableLayoutPanel2.Location = new System.Drawing.Point(0, 0);
             this.tableLayoutPanel2.Name = "tableLayoutPanel2";
+            this.tableLayoutPanel2.RowCount = 0;
             this.tableLayoutPanel2.Size = new System.Drawing.Size(300, 10);
             this.tableLayoutPanel2.TabIndex = 1;
             this.tableLayoutPanel2.Visible = false;
@@ -4035,9 +4035,9 @@ namespace TouchControl
             // rbButtonTypeAHK
             // 
             this.rbButtonTypeAHK.AutoSize = true;
-            this.rbButtonTypeAHK.Location = new System.Drawing.Point(175, 0);
+            this.rbButtonTypeAHK.Location = new System.Drawing.Point(196, 0);
             this.rbButtonTypeAHK.Name = "rbButtonTypeAHK";
-            this.rbButtonTypeAHK.Size = new System.Drawing.Size(86, 17);
+            this.rbButtonTypeAHK.Size = new System.Drawing.Size(96, 17);
             this.rbButtonTypeAHK.TabIndex = 2;
             this.rbButtonTypeAHK.Text = "AutoHotKey";
             this.rbButtonTypeAHK.UseVisualStyleBackColor = true;
@@ -4045,6 +4045,7 @@ namespace TouchControl
             // 
             // pnlAHKScript
             // 
+            this.pnlAHKScript.Controls.Add(this.pnlAHKRecordHelp);
             this.pnlAHKScript.Controls.Add(this.lblAHKScriptButton);
             this.pnlAHKScript.Controls.Add(this.label19);
             this.pnlAHKScript.Controls.Add(this.cbAHKHotKeyMode);
@@ -4053,7 +4054,6 @@ namespace TouchControl
             this.pnlAHKScript.Controls.Add(this.btnAHKRecord);
             this.pnlAHKScript.Controls.Add(this.btnAHKTest);
             this.pnlAHKScript.Controls.Add(this.btnClearAHKScript);
-            this.pnlAHKScript.Controls.Add(this.pnlAHKRecordHelp);
             this.pnlAHKScript.Controls.Add(this.cbAHKFeedbackScript);
             this.pnlAHKScript.Controls.Add(this.btnAHKFBScriptEdit);
             this.pnlAHKScript.Controls.Add(this.txtAHKFeedbackScript);
@@ -4076,7 +4076,7 @@ namespace TouchControl
             this.label19.AutoSize = true;
             this.label19.Location = new System.Drawing.Point(8, 30);
             this.label19.Name = "label19";
-            this.label19.Size = new System.Drawing.Size(117, 13);
+            this.label19.Size = new System.Drawing.Size(134, 13);
             this.label19.TabIndex = 1;
             this.label19.Text = "AutoHotKey script:";
             // 
@@ -4102,15 +4102,15 @@ namespace TouchControl
             // 
             // txtAHKScript
             // 
-            this.txtAHKScript.AllowDrop = true;
             this.txtAHKScript.AcceptsTab = true;
-            this.txtAHKScript.WordWrap = false;
-            this.txtAHKScript.ScrollBars = System.Windows.Forms.ScrollBars.Both;
+            this.txtAHKScript.AllowDrop = true;
             this.txtAHKScript.Location = new System.Drawing.Point(8, 56);
             this.txtAHKScript.Multiline = true;
             this.txtAHKScript.Name = "txtAHKScript";
+            this.txtAHKScript.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.txtAHKScript.Size = new System.Drawing.Size(530, 150);
             this.txtAHKScript.TabIndex = 4;
+            this.txtAHKScript.WordWrap = false;
             this.txtAHKScript.DragOver += new System.Windows.Forms.DragEventHandler(this.txtAHKScript_DragOver);
             this.txtAHKScript.DragDrop += new System.Windows.Forms.DragEventHandler(this.txtAHKScript_DragDrop);
             // 
@@ -4140,7 +4140,7 @@ namespace TouchControl
             this.rbIRCodeType.Checked = true;
             this.rbIRCodeType.Location = new System.Drawing.Point(8, 27);
             this.rbIRCodeType.Name = "rbIRCodeType";
-            this.rbIRCodeType.Size = new System.Drawing.Size(67, 17);
+            this.rbIRCodeType.Size = new System.Drawing.Size(75, 17);
             this.rbIRCodeType.TabIndex = 1;
             this.rbIRCodeType.Text = "IR code";
             this.rbIRCodeType.UseVisualStyleBackColor = true;
@@ -4150,15 +4150,15 @@ namespace TouchControl
             // 
             this.lstAvailableMacroDevices.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader2});
-            this.lstAvailableMacroDevices.View = System.Windows.Forms.View.Details;
-            this.lstAvailableMacroDevices.OwnerDraw = true;
             this.lstAvailableMacroDevices.FullRowSelect = true;
-            this.lstAvailableMacroDevices.MultiSelect = false;
             this.lstAvailableMacroDevices.HideSelection = false;
             this.lstAvailableMacroDevices.Location = new System.Drawing.Point(8, 145);
+            this.lstAvailableMacroDevices.MultiSelect = false;
             this.lstAvailableMacroDevices.Name = "lstAvailableMacroDevices";
+            this.lstAvailableMacroDevices.OwnerDraw = true;
             this.lstAvailableMacroDevices.Size = new System.Drawing.Size(200, 120);
             this.lstAvailableMacroDevices.TabIndex = 9;
+            this.lstAvailableMacroDevices.View = System.Windows.Forms.View.Details;
             this.lstAvailableMacroDevices.Visible = false;
             this.lstAvailableMacroDevices.SelectedIndexChanged += new System.EventHandler(this.lstAvailableMacroDevices_SelectedIndexChanged);
             this.lstAvailableMacroDevices.Click += new System.EventHandler(this.lstAvailableMacroDevices_Click);
@@ -4174,9 +4174,9 @@ namespace TouchControl
             // rbIRButtonMacroType
             // 
             this.rbIRButtonMacroType.AutoSize = true;
-            this.rbIRButtonMacroType.Location = new System.Drawing.Point(81, 27);
+            this.rbIRButtonMacroType.Location = new System.Drawing.Point(89, 27);
             this.rbIRButtonMacroType.Name = "rbIRButtonMacroType";
-            this.rbIRButtonMacroType.Size = new System.Drawing.Size(55, 17);
+            this.rbIRButtonMacroType.Size = new System.Drawing.Size(61, 17);
             this.rbIRButtonMacroType.TabIndex = 2;
             this.rbIRButtonMacroType.Text = "Macro";
             this.rbIRButtonMacroType.UseVisualStyleBackColor = true;
@@ -4209,15 +4209,15 @@ namespace TouchControl
             this.lstIncludedMacroButtons.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader3,
             this.columnHeader5});
-            this.lstIncludedMacroButtons.View = System.Windows.Forms.View.Details;
-            this.lstIncludedMacroButtons.OwnerDraw = true;
             this.lstIncludedMacroButtons.FullRowSelect = true;
-            this.lstIncludedMacroButtons.MultiSelect = false;
             this.lstIncludedMacroButtons.HideSelection = false;
             this.lstIncludedMacroButtons.Location = new System.Drawing.Point(8, 325);
+            this.lstIncludedMacroButtons.MultiSelect = false;
             this.lstIncludedMacroButtons.Name = "lstIncludedMacroButtons";
+            this.lstIncludedMacroButtons.OwnerDraw = true;
             this.lstIncludedMacroButtons.Size = new System.Drawing.Size(350, 130);
             this.lstIncludedMacroButtons.TabIndex = 23;
+            this.lstIncludedMacroButtons.View = System.Windows.Forms.View.Details;
             this.lstIncludedMacroButtons.Visible = false;
             this.lstIncludedMacroButtons.Click += new System.EventHandler(this.lstIncludedMacroButtons_Click);
             this.lstIncludedMacroButtons.MouseUp += new System.Windows.Forms.MouseEventHandler(this.lstIncludedMacroButtons_MouseUp);
@@ -4235,15 +4235,15 @@ namespace TouchControl
             // 
             this.lstAvailableMacroButtons.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader4});
-            this.lstAvailableMacroButtons.View = System.Windows.Forms.View.Details;
-            this.lstAvailableMacroButtons.OwnerDraw = true;
             this.lstAvailableMacroButtons.FullRowSelect = true;
-            this.lstAvailableMacroButtons.MultiSelect = false;
             this.lstAvailableMacroButtons.HideSelection = false;
             this.lstAvailableMacroButtons.Location = new System.Drawing.Point(214, 145);
+            this.lstAvailableMacroButtons.MultiSelect = false;
             this.lstAvailableMacroButtons.Name = "lstAvailableMacroButtons";
+            this.lstAvailableMacroButtons.OwnerDraw = true;
             this.lstAvailableMacroButtons.Size = new System.Drawing.Size(324, 120);
             this.lstAvailableMacroButtons.TabIndex = 10;
+            this.lstAvailableMacroButtons.View = System.Windows.Forms.View.Details;
             this.lstAvailableMacroButtons.Visible = false;
             this.lstAvailableMacroButtons.Click += new System.EventHandler(this.lstAvailableMacroButtons_Click);
             this.lstAvailableMacroButtons.KeyDown += new System.Windows.Forms.KeyEventHandler(this.lstAvailableMacroButtons_KeyDown);
@@ -4293,7 +4293,7 @@ namespace TouchControl
             this.pnlAHKRecordHelp.BackColor = System.Drawing.Color.LightYellow;
             this.pnlAHKRecordHelp.Location = new System.Drawing.Point(251, 212);
             this.pnlAHKRecordHelp.Name = "pnlAHKRecordHelp";
-            this.pnlAHKRecordHelp.Size = new System.Drawing.Size(224, 21);
+            this.pnlAHKRecordHelp.Size = new System.Drawing.Size(254, 21);
             this.pnlAHKRecordHelp.TabIndex = 8;
             this.pnlAHKRecordHelp.Visible = false;
             // 
@@ -4303,7 +4303,7 @@ namespace TouchControl
             this.label14.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label14.Location = new System.Drawing.Point(4, 4);
             this.label14.Name = "label14";
-            this.label14.Size = new System.Drawing.Size(216, 13);
+            this.label14.Size = new System.Drawing.Size(246, 13);
             this.label14.TabIndex = 0;
             this.label14.Text = "Recording... press Ctrl+Q to stop.";
             // 
@@ -4330,14 +4330,14 @@ namespace TouchControl
             // 
             // tbButtonRotation
             // 
-            this.tbButtonRotation.Minimum = -180;
-            this.tbButtonRotation.Maximum = 180;
-            this.tbButtonRotation.TickFrequency = 15;
             this.tbButtonRotation.LargeChange = 15;
             this.tbButtonRotation.Location = new System.Drawing.Point(8, 27);
+            this.tbButtonRotation.Maximum = 180;
+            this.tbButtonRotation.Minimum = -180;
             this.tbButtonRotation.Name = "tbButtonRotation";
             this.tbButtonRotation.Size = new System.Drawing.Size(400, 45);
             this.tbButtonRotation.TabIndex = 1;
+            this.tbButtonRotation.TickFrequency = 15;
             this.tbButtonRotation.VisibleChanged += new System.EventHandler(this.tbButtonRotation_VisibleChanged);
             this.tbButtonRotation.Scroll += new System.EventHandler(this.tbButtonRotation_Scroll);
             this.tbButtonRotation.MouseUp += new System.Windows.Forms.MouseEventHandler(this.tbButtonRotation_MouseUp);
@@ -4361,7 +4361,7 @@ namespace TouchControl
             this.label30.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label30.Location = new System.Drawing.Point(8, 8);
             this.label30.Name = "label30";
-            this.label30.Size = new System.Drawing.Size(173, 13);
+            this.label30.Size = new System.Drawing.Size(197, 13);
             this.label30.TabIndex = 0;
             this.label30.Text = "Rotate the selected buttons";
             // 
@@ -4384,9 +4384,9 @@ namespace TouchControl
             // rbButtonTypeET
             // 
             this.rbButtonTypeET.AutoSize = true;
-            this.rbButtonTypeET.Location = new System.Drawing.Point(263, 0);
+            this.rbButtonTypeET.Location = new System.Drawing.Point(294, 0);
             this.rbButtonTypeET.Name = "rbButtonTypeET";
-            this.rbButtonTypeET.Size = new System.Drawing.Size(86, 17);
+            this.rbButtonTypeET.Size = new System.Drawing.Size(96, 17);
             this.rbButtonTypeET.TabIndex = 3;
             this.rbButtonTypeET.Text = "EventGhost";
             this.rbButtonTypeET.UseVisualStyleBackColor = true;
@@ -4474,9 +4474,9 @@ namespace TouchControl
             this.txtETCommand.Location = new System.Drawing.Point(8, 54);
             this.txtETCommand.Multiline = true;
             this.txtETCommand.Name = "txtETCommand";
+            this.txtETCommand.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtETCommand.Size = new System.Drawing.Size(530, 57);
             this.txtETCommand.TabIndex = 4;
-            this.txtETCommand.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // pnlArrangeActivities
             // 
@@ -4500,7 +4500,7 @@ namespace TouchControl
             this.label34.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label34.Location = new System.Drawing.Point(8, 8);
             this.label34.Name = "label34";
-            this.label34.Size = new System.Drawing.Size(117, 13);
+            this.label34.Size = new System.Drawing.Size(134, 13);
             this.label34.TabIndex = 0;
             this.label34.Text = "Arrange activities";
             // 
@@ -4522,9 +4522,9 @@ namespace TouchControl
             // rbArrangeByActivity
             // 
             this.rbArrangeByActivity.AutoSize = true;
-            this.rbArrangeByActivity.Location = new System.Drawing.Point(106, 27);
+            this.rbArrangeByActivity.Location = new System.Drawing.Point(117, 27);
             this.rbArrangeByActivity.Name = "rbArrangeByActivity";
-            this.rbArrangeByActivity.Size = new System.Drawing.Size(92, 17);
+            this.rbArrangeByActivity.Size = new System.Drawing.Size(103, 17);
             this.rbArrangeByActivity.TabIndex = 2;
             this.rbArrangeByActivity.Text = "By activity";
             this.rbArrangeByActivity.UseVisualStyleBackColor = true;
@@ -4536,7 +4536,7 @@ namespace TouchControl
             this.rbArrangeByLocation.Checked = true;
             this.rbArrangeByLocation.Location = new System.Drawing.Point(8, 27);
             this.rbArrangeByLocation.Name = "rbArrangeByLocation";
-            this.rbArrangeByLocation.Size = new System.Drawing.Size(92, 17);
+            this.rbArrangeByLocation.Size = new System.Drawing.Size(103, 17);
             this.rbArrangeByLocation.TabIndex = 1;
             this.rbArrangeByLocation.Text = "By location";
             this.rbArrangeByLocation.UseVisualStyleBackColor = true;
@@ -4572,7 +4572,7 @@ namespace TouchControl
             this.label36.AutoSize = true;
             this.label36.Location = new System.Drawing.Point(0, 0);
             this.label36.Name = "label36";
-            this.label36.Size = new System.Drawing.Size(68, 13);
+            this.label36.Size = new System.Drawing.Size(78, 13);
             this.label36.TabIndex = 0;
             this.label36.Text = "Locations:";
             // 
@@ -4581,7 +4581,7 @@ namespace TouchControl
             this.label35.AutoSize = true;
             this.label35.Location = new System.Drawing.Point(216, 0);
             this.label35.Name = "label35";
-            this.label35.Size = new System.Drawing.Size(74, 13);
+            this.label35.Size = new System.Drawing.Size(85, 13);
             this.label35.TabIndex = 1;
             this.label35.Text = "Activities:";
             // 
@@ -4638,7 +4638,7 @@ namespace TouchControl
             this.label37.AutoSize = true;
             this.label37.Location = new System.Drawing.Point(0, 0);
             this.label37.Name = "label37";
-            this.label37.Size = new System.Drawing.Size(74, 13);
+            this.label37.Size = new System.Drawing.Size(85, 13);
             this.label37.TabIndex = 0;
             this.label37.Text = "Activities:";
             // 
@@ -4723,7 +4723,7 @@ namespace TouchControl
             this.label38.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label38.Location = new System.Drawing.Point(8, 8);
             this.label38.Name = "label38";
-            this.label38.Size = new System.Drawing.Size(111, 13);
+            this.label38.Size = new System.Drawing.Size(127, 13);
             this.label38.TabIndex = 0;
             this.label38.Text = "Export activities";
             // 
@@ -4768,11 +4768,11 @@ namespace TouchControl
             // cbExportActivityIncludeBackground
             // 
             this.cbExportActivityIncludeBackground.AutoSize = true;
-            this.cbExportActivityIncludeBackground.Checked = true;
             this.cbExportActivityIncludeBackground.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.cbExportActivityIncludeBackground.Checked = true;
             this.cbExportActivityIncludeBackground.Location = new System.Drawing.Point(8, 283);
             this.cbExportActivityIncludeBackground.Name = "cbExportActivityIncludeBackground";
-            this.cbExportActivityIncludeBackground.Size = new System.Drawing.Size(160, 17);
+            this.cbExportActivityIncludeBackground.Size = new System.Drawing.Size(180, 17);
             this.cbExportActivityIncludeBackground.TabIndex = 2;
             this.cbExportActivityIncludeBackground.Text = "Include the background";
             this.cbExportActivityIncludeBackground.UseVisualStyleBackColor = true;
@@ -4780,11 +4780,11 @@ namespace TouchControl
             // cbExportActivityIncludeButtons
             // 
             this.cbExportActivityIncludeButtons.AutoSize = true;
-            this.cbExportActivityIncludeButtons.Checked = true;
             this.cbExportActivityIncludeButtons.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.cbExportActivityIncludeButtons.Location = new System.Drawing.Point(174, 283);
+            this.cbExportActivityIncludeButtons.Checked = true;
+            this.cbExportActivityIncludeButtons.Location = new System.Drawing.Point(194, 283);
             this.cbExportActivityIncludeButtons.Name = "cbExportActivityIncludeButtons";
-            this.cbExportActivityIncludeButtons.Size = new System.Drawing.Size(179, 17);
+            this.cbExportActivityIncludeButtons.Size = new System.Drawing.Size(201, 17);
             this.cbExportActivityIncludeButtons.TabIndex = 3;
             this.cbExportActivityIncludeButtons.Text = "Include the button images";
             this.cbExportActivityIncludeButtons.UseVisualStyleBackColor = true;
@@ -4874,8 +4874,8 @@ namespace TouchControl
             // 
             // cbImportActivityName
             // 
-            this.cbImportActivityName.Checked = true;
             this.cbImportActivityName.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.cbImportActivityName.Checked = true;
             this.cbImportActivityName.Location = new System.Drawing.Point(8, 56);
             this.cbImportActivityName.Name = "cbImportActivityName";
             this.cbImportActivityName.Size = new System.Drawing.Size(90, 17);
@@ -4899,7 +4899,7 @@ namespace TouchControl
             this.label41.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label41.Location = new System.Drawing.Point(8, 8);
             this.label41.Name = "label41";
-            this.label41.Size = new System.Drawing.Size(99, 13);
+            this.label41.Size = new System.Drawing.Size(113, 13);
             this.label41.TabIndex = 0;
             this.label41.Text = "Import activity";
             // 
@@ -4913,7 +4913,7 @@ namespace TouchControl
             // 
             // lblImportFileName
             // 
-            this.lblImportFileName.Location = new System.Drawing.Point(113, 8);
+            this.lblImportFileName.Location = new System.Drawing.Point(127, 8);
             this.lblImportFileName.Name = "lblImportFileName";
             this.lblImportFileName.Size = new System.Drawing.Size(400, 13);
             this.lblImportFileName.TabIndex = 1;
@@ -4928,8 +4928,8 @@ namespace TouchControl
             // 
             // cbImportLocationName
             // 
-            this.cbImportLocationName.Checked = true;
             this.cbImportLocationName.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.cbImportLocationName.Checked = true;
             this.cbImportLocationName.Location = new System.Drawing.Point(8, 29);
             this.cbImportLocationName.Name = "cbImportLocationName";
             this.cbImportLocationName.Size = new System.Drawing.Size(90, 17);
@@ -4966,7 +4966,7 @@ namespace TouchControl
             this.cbImportLayoutOnly.AutoSize = true;
             this.cbImportLayoutOnly.Location = new System.Drawing.Point(280, 82);
             this.cbImportLayoutOnly.Name = "cbImportLayoutOnly";
-            this.cbImportLayoutOnly.Size = new System.Drawing.Size(160, 17);
+            this.cbImportLayoutOnly.Size = new System.Drawing.Size(180, 17);
             this.cbImportLayoutOnly.TabIndex = 11;
             this.cbImportLayoutOnly.Text = "Import the layout only";
             this.cbImportLayoutOnly.UseVisualStyleBackColor = true;
@@ -5012,9 +5012,9 @@ namespace TouchControl
             // rbButtonTypeGesturePad
             // 
             this.rbButtonTypeGesturePad.AutoSize = true;
-            this.rbButtonTypeGesturePad.Location = new System.Drawing.Point(288, 0);
+            this.rbButtonTypeGesturePad.Location = new System.Drawing.Point(322, 0);
             this.rbButtonTypeGesturePad.Name = "rbButtonTypeGesturePad";
-            this.rbButtonTypeGesturePad.Size = new System.Drawing.Size(92, 17);
+            this.rbButtonTypeGesturePad.Size = new System.Drawing.Size(103, 17);
             this.rbButtonTypeGesturePad.TabIndex = 4;
             this.rbButtonTypeGesturePad.Text = "Gesture Pad";
             this.rbButtonTypeGesturePad.UseVisualStyleBackColor = true;
@@ -5022,6 +5022,7 @@ namespace TouchControl
             // 
             // pnlDefineGesturePad
             // 
+            this.pnlDefineGesturePad.Controls.Add(this.pnlSelectGestureAction);
             this.pnlDefineGesturePad.Controls.Add(this.lblDefineGesturePad);
             this.pnlDefineGesturePad.Controls.Add(this.cbGestureSwipeUp);
             this.pnlDefineGesturePad.Controls.Add(this.btnGestureSwipeUpAction);
@@ -5073,7 +5074,6 @@ namespace TouchControl
             this.pnlDefineGesturePad.Controls.Add(this.nudGPRepeatInterval);
             this.pnlDefineGesturePad.Controls.Add(this.btnConfirmGesturePad);
             this.pnlDefineGesturePad.Controls.Add(this.btnCancelGesturePad);
-            this.pnlDefineGesturePad.Controls.Add(this.pnlSelectGestureAction);
             this.pnlDefineGesturePad.Location = new System.Drawing.Point(0, 24);
             this.pnlDefineGesturePad.Name = "pnlDefineGesturePad";
             this.pnlDefineGesturePad.Size = new System.Drawing.Size(548, 554);
@@ -5165,7 +5165,7 @@ namespace TouchControl
             this.lblGestureSwipeRightAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureSwipeRightAction.Location = new System.Drawing.Point(145, 117);
             this.lblGestureSwipeRightAction.Name = "lblGestureSwipeRightAction";
-            this.lblGestureSwipeRightAction.Size = new System.Drawing.Size(250, 13);
+            this.lblGestureSwipeRightAction.Size = new System.Drawing.Size(240, 13);
             this.lblGestureSwipeRightAction.TabIndex = 18;
             this.lblGestureSwipeRightAction.Text = "";
             // 
@@ -5174,7 +5174,7 @@ namespace TouchControl
             this.lblGestureSwipeLeftAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureSwipeLeftAction.Location = new System.Drawing.Point(145, 88);
             this.lblGestureSwipeLeftAction.Name = "lblGestureSwipeLeftAction";
-            this.lblGestureSwipeLeftAction.Size = new System.Drawing.Size(250, 13);
+            this.lblGestureSwipeLeftAction.Size = new System.Drawing.Size(240, 13);
             this.lblGestureSwipeLeftAction.TabIndex = 13;
             this.lblGestureSwipeLeftAction.Text = "";
             // 
@@ -5183,7 +5183,7 @@ namespace TouchControl
             this.lblGestureSwipeDownAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureSwipeDownAction.Location = new System.Drawing.Point(145, 59);
             this.lblGestureSwipeDownAction.Name = "lblGestureSwipeDownAction";
-            this.lblGestureSwipeDownAction.Size = new System.Drawing.Size(250, 13);
+            this.lblGestureSwipeDownAction.Size = new System.Drawing.Size(240, 13);
             this.lblGestureSwipeDownAction.TabIndex = 8;
             this.lblGestureSwipeDownAction.Text = "";
             // 
@@ -5192,7 +5192,7 @@ namespace TouchControl
             this.lblGestureSwipeUpAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureSwipeUpAction.Location = new System.Drawing.Point(145, 30);
             this.lblGestureSwipeUpAction.Name = "lblGestureSwipeUpAction";
-            this.lblGestureSwipeUpAction.Size = new System.Drawing.Size(250, 13);
+            this.lblGestureSwipeUpAction.Size = new System.Drawing.Size(240, 13);
             this.lblGestureSwipeUpAction.TabIndex = 3;
             this.lblGestureSwipeUpAction.Text = "";
             // 
@@ -5232,7 +5232,7 @@ namespace TouchControl
             // lblGestureSwipeRightActionType
             // 
             this.lblGestureSwipeRightActionType.AutoSize = true;
-            this.lblGestureSwipeRightActionType.Location = new System.Drawing.Point(401, 117);
+            this.lblGestureSwipeRightActionType.Location = new System.Drawing.Point(8, 0);
             this.lblGestureSwipeRightActionType.Name = "lblGestureSwipeRightActionType";
             this.lblGestureSwipeRightActionType.Size = new System.Drawing.Size(10, 13);
             this.lblGestureSwipeRightActionType.TabIndex = 19;
@@ -5242,7 +5242,7 @@ namespace TouchControl
             // lblGestureSwipeLeftActionType
             // 
             this.lblGestureSwipeLeftActionType.AutoSize = true;
-            this.lblGestureSwipeLeftActionType.Location = new System.Drawing.Point(401, 88);
+            this.lblGestureSwipeLeftActionType.Location = new System.Drawing.Point(8, 0);
             this.lblGestureSwipeLeftActionType.Name = "lblGestureSwipeLeftActionType";
             this.lblGestureSwipeLeftActionType.Size = new System.Drawing.Size(10, 13);
             this.lblGestureSwipeLeftActionType.TabIndex = 14;
@@ -5252,7 +5252,7 @@ namespace TouchControl
             // lblGestureSwipeDownActionType
             // 
             this.lblGestureSwipeDownActionType.AutoSize = true;
-            this.lblGestureSwipeDownActionType.Location = new System.Drawing.Point(401, 59);
+            this.lblGestureSwipeDownActionType.Location = new System.Drawing.Point(8, 0);
             this.lblGestureSwipeDownActionType.Name = "lblGestureSwipeDownActionType";
             this.lblGestureSwipeDownActionType.Size = new System.Drawing.Size(10, 13);
             this.lblGestureSwipeDownActionType.TabIndex = 9;
@@ -5262,7 +5262,7 @@ namespace TouchControl
             // lblGestureSwipeUpActionType
             // 
             this.lblGestureSwipeUpActionType.AutoSize = true;
-            this.lblGestureSwipeUpActionType.Location = new System.Drawing.Point(401, 30);
+            this.lblGestureSwipeUpActionType.Location = new System.Drawing.Point(8, 0);
             this.lblGestureSwipeUpActionType.Name = "lblGestureSwipeUpActionType";
             this.lblGestureSwipeUpActionType.Size = new System.Drawing.Size(10, 13);
             this.lblGestureSwipeUpActionType.TabIndex = 4;
@@ -5360,7 +5360,7 @@ namespace TouchControl
             // lblGestureSingleTapActionType
             // 
             this.lblGestureSingleTapActionType.AutoSize = true;
-            this.lblGestureSingleTapActionType.Location = new System.Drawing.Point(401, 204);
+            this.lblGestureSingleTapActionType.Location = new System.Drawing.Point(8, 0);
             this.lblGestureSingleTapActionType.Name = "lblGestureSingleTapActionType";
             this.lblGestureSingleTapActionType.Size = new System.Drawing.Size(10, 13);
             this.lblGestureSingleTapActionType.TabIndex = 36;
@@ -5372,7 +5372,7 @@ namespace TouchControl
             this.lblGestureSingleTapAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureSingleTapAction.Location = new System.Drawing.Point(145, 204);
             this.lblGestureSingleTapAction.Name = "lblGestureSingleTapAction";
-            this.lblGestureSingleTapAction.Size = new System.Drawing.Size(250, 13);
+            this.lblGestureSingleTapAction.Size = new System.Drawing.Size(240, 13);
             this.lblGestureSingleTapAction.TabIndex = 35;
             this.lblGestureSingleTapAction.Text = "";
             // 
@@ -5413,16 +5413,16 @@ namespace TouchControl
             this.pnlActivityConfig.Controls.Add(this.cbMouseKeyboardControl);
             this.pnlActivityConfig.Location = new System.Drawing.Point(8, 54);
             this.pnlActivityConfig.Name = "pnlActivityConfig";
-            this.pnlActivityConfig.Size = new System.Drawing.Size(569, 52);
+            this.pnlActivityConfig.Size = new System.Drawing.Size(343, 75);
             this.pnlActivityConfig.TabIndex = 8;
             this.pnlActivityConfig.Visible = false;
             // 
             // rbActivityTypePad
             // 
             this.rbActivityTypePad.AutoSize = true;
-            this.rbActivityTypePad.Location = new System.Drawing.Point(71, 6);
+            this.rbActivityTypePad.Location = new System.Drawing.Point(78, 6);
             this.rbActivityTypePad.Name = "rbActivityTypePad";
-            this.rbActivityTypePad.Size = new System.Drawing.Size(48, 17);
+            this.rbActivityTypePad.Size = new System.Drawing.Size(54, 17);
             this.rbActivityTypePad.TabIndex = 1;
             this.rbActivityTypePad.Text = "iPad";
             this.rbActivityTypePad.UseVisualStyleBackColor = true;
@@ -5433,7 +5433,7 @@ namespace TouchControl
             this.rbActivityTypePhone.AutoSize = true;
             this.rbActivityTypePhone.Location = new System.Drawing.Point(4, 6);
             this.rbActivityTypePhone.Name = "rbActivityTypePhone";
-            this.rbActivityTypePhone.Size = new System.Drawing.Size(61, 17);
+            this.rbActivityTypePhone.Size = new System.Drawing.Size(68, 17);
             this.rbActivityTypePhone.TabIndex = 0;
             this.rbActivityTypePhone.Text = "iPhone";
             this.rbActivityTypePhone.UseVisualStyleBackColor = true;
@@ -5486,7 +5486,7 @@ namespace TouchControl
             this.lblGestureRotateRightAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureRotateRightAction.Location = new System.Drawing.Point(145, 175);
             this.lblGestureRotateRightAction.Name = "lblGestureRotateRightAction";
-            this.lblGestureRotateRightAction.Size = new System.Drawing.Size(250, 13);
+            this.lblGestureRotateRightAction.Size = new System.Drawing.Size(240, 13);
             this.lblGestureRotateRightAction.TabIndex = 29;
             this.lblGestureRotateRightAction.Text = "";
             // 
@@ -5495,14 +5495,14 @@ namespace TouchControl
             this.lblGestureRotateLeftAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureRotateLeftAction.Location = new System.Drawing.Point(145, 146);
             this.lblGestureRotateLeftAction.Name = "lblGestureRotateLeftAction";
-            this.lblGestureRotateLeftAction.Size = new System.Drawing.Size(250, 13);
+            this.lblGestureRotateLeftAction.Size = new System.Drawing.Size(240, 13);
             this.lblGestureRotateLeftAction.TabIndex = 23;
             this.lblGestureRotateLeftAction.Text = "";
             // 
             // lblGestureRotateRightActionType
             // 
             this.lblGestureRotateRightActionType.AutoSize = true;
-            this.lblGestureRotateRightActionType.Location = new System.Drawing.Point(401, 175);
+            this.lblGestureRotateRightActionType.Location = new System.Drawing.Point(8, 0);
             this.lblGestureRotateRightActionType.Name = "lblGestureRotateRightActionType";
             this.lblGestureRotateRightActionType.Size = new System.Drawing.Size(10, 13);
             this.lblGestureRotateRightActionType.TabIndex = 30;
@@ -5512,7 +5512,7 @@ namespace TouchControl
             // lblGestureRotateLeftActionType
             // 
             this.lblGestureRotateLeftActionType.AutoSize = true;
-            this.lblGestureRotateLeftActionType.Location = new System.Drawing.Point(401, 146);
+            this.lblGestureRotateLeftActionType.Location = new System.Drawing.Point(8, 0);
             this.lblGestureRotateLeftActionType.Name = "lblGestureRotateLeftActionType";
             this.lblGestureRotateLeftActionType.Size = new System.Drawing.Size(10, 13);
             this.lblGestureRotateLeftActionType.TabIndex = 24;
@@ -5522,9 +5522,9 @@ namespace TouchControl
             // rbButtonTypeLabel
             // 
             this.rbButtonTypeLabel.AutoSize = true;
-            this.rbButtonTypeLabel.Location = new System.Drawing.Point(169, 38);
+            this.rbButtonTypeLabel.Location = new System.Drawing.Point(189, 38);
             this.rbButtonTypeLabel.Name = "rbButtonTypeLabel";
-            this.rbButtonTypeLabel.Size = new System.Drawing.Size(55, 17);
+            this.rbButtonTypeLabel.Size = new System.Drawing.Size(61, 17);
             this.rbButtonTypeLabel.TabIndex = 4;
             this.rbButtonTypeLabel.Text = "Label";
             this.rbButtonTypeLabel.UseVisualStyleBackColor = true;
@@ -5655,7 +5655,7 @@ namespace TouchControl
             this.label18.AutoSize = true;
             this.label18.Location = new System.Drawing.Point(200, 285);
             this.label18.Name = "label18";
-            this.label18.Size = new System.Drawing.Size(130, 13);
+            this.label18.Size = new System.Drawing.Size(148, 13);
             this.label18.TabIndex = 47;
             this.label18.Text = "Repeat interval (s):";
             // 
@@ -5663,8 +5663,8 @@ namespace TouchControl
             // 
             this.nudGPRepeatInterval.DecimalPlaces = 2;
             this.nudGPRepeatInterval.Increment = 0.1M;
+            this.nudGPRepeatInterval.Location = new System.Drawing.Point(354, 282);
             this.nudGPRepeatInterval.Maximum = 60;
-            this.nudGPRepeatInterval.Location = new System.Drawing.Point(336, 282);
             this.nudGPRepeatInterval.Name = "nudGPRepeatInterval";
             this.nudGPRepeatInterval.Size = new System.Drawing.Size(60, 20);
             this.nudGPRepeatInterval.TabIndex = 48;
@@ -5674,7 +5674,7 @@ namespace TouchControl
             this.cbScaleiPad.AutoSize = true;
             this.cbScaleiPad.Location = new System.Drawing.Point(4, 31);
             this.cbScaleiPad.Name = "cbScaleiPad";
-            this.cbScaleiPad.Size = new System.Drawing.Size(104, 17);
+            this.cbScaleiPad.Size = new System.Drawing.Size(117, 17);
             this.cbScaleiPad.TabIndex = 4;
             this.cbScaleiPad.Text = "Scale on iPad";
             this.cbScaleiPad.UseVisualStyleBackColor = true;
@@ -5705,9 +5705,9 @@ namespace TouchControl
             // rbButtonTypeWeb
             // 
             this.rbButtonTypeWeb.AutoSize = true;
-            this.rbButtonTypeWeb.Location = new System.Drawing.Point(94, 38);
+            this.rbButtonTypeWeb.Location = new System.Drawing.Point(105, 38);
             this.rbButtonTypeWeb.Name = "rbButtonTypeWeb";
-            this.rbButtonTypeWeb.Size = new System.Drawing.Size(73, 17);
+            this.rbButtonTypeWeb.Size = new System.Drawing.Size(82, 17);
             this.rbButtonTypeWeb.TabIndex = 3;
             this.rbButtonTypeWeb.Text = "Web View";
             this.rbButtonTypeWeb.UseVisualStyleBackColor = true;
@@ -5718,7 +5718,7 @@ namespace TouchControl
             this.rbButtonTypeGC.AutoSize = true;
             this.rbButtonTypeGC.Location = new System.Drawing.Point(0, 19);
             this.rbButtonTypeGC.Name = "rbButtonTypeGC";
-            this.rbButtonTypeGC.Size = new System.Drawing.Size(98, 17);
+            this.rbButtonTypeGC.Size = new System.Drawing.Size(110, 17);
             this.rbButtonTypeGC.TabIndex = 4;
             this.rbButtonTypeGC.Text = "Global Caché";
             this.rbButtonTypeGC.UseVisualStyleBackColor = true;
@@ -5726,6 +5726,10 @@ namespace TouchControl
             // 
             // pnlGCCommand
             // 
+            this.pnlGCCommand.Controls.Add(this.pnlLearnGCCommand);
+            this.pnlGCCommand.Controls.Add(this.pnlGCSerialCommand);
+            this.pnlGCCommand.Controls.Add(this.pnlSelectGCImportButton);
+            this.pnlGCCommand.Controls.Add(this.pnlFindGCCommand);
             this.pnlGCCommand.Controls.Add(this.lblGCButtonName);
             this.pnlGCCommand.Controls.Add(this.rbGCCommandIR);
             this.pnlGCCommand.Controls.Add(this.rbGCCommandSerial);
@@ -5753,10 +5757,6 @@ namespace TouchControl
             this.pnlGCCommand.Controls.Add(this.btnAddGCHost);
             this.pnlGCCommand.Controls.Add(this.btnConfirmGCCommand);
             this.pnlGCCommand.Controls.Add(this.btnCancelGCCommand);
-            this.pnlGCCommand.Controls.Add(this.pnlLearnGCCommand);
-            this.pnlGCCommand.Controls.Add(this.pnlGCSerialCommand);
-            this.pnlGCCommand.Controls.Add(this.pnlSelectGCImportButton);
-            this.pnlGCCommand.Controls.Add(this.pnlFindGCCommand);
             this.pnlGCCommand.Location = new System.Drawing.Point(0, 24);
             this.pnlGCCommand.Name = "pnlGCCommand";
             this.pnlGCCommand.Size = new System.Drawing.Size(548, 554);
@@ -5765,7 +5765,7 @@ namespace TouchControl
             // 
             // btnTestGCCommand
             // 
-            this.btnTestGCCommand.Location = new System.Drawing.Point(332, 140);
+            this.btnTestGCCommand.Location = new System.Drawing.Point(341, 140);
             this.btnTestGCCommand.Name = "btnTestGCCommand";
             this.btnTestGCCommand.Size = new System.Drawing.Size(75, 23);
             this.btnTestGCCommand.TabIndex = 11;
@@ -5802,7 +5802,7 @@ namespace TouchControl
             // 
             // btnClearGCCommand
             // 
-            this.btnClearGCCommand.Location = new System.Drawing.Point(413, 140);
+            this.btnClearGCCommand.Location = new System.Drawing.Point(422, 140);
             this.btnClearGCCommand.Name = "btnClearGCCommand";
             this.btnClearGCCommand.Size = new System.Drawing.Size(75, 23);
             this.btnClearGCCommand.TabIndex = 12;
@@ -5825,15 +5825,15 @@ namespace TouchControl
             this.txtGCCommand.Location = new System.Drawing.Point(8, 54);
             this.txtGCCommand.Multiline = true;
             this.txtGCCommand.Name = "txtGCCommand";
+            this.txtGCCommand.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtGCCommand.Size = new System.Drawing.Size(530, 80);
             this.txtGCCommand.TabIndex = 6;
-            this.txtGCCommand.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // btnLearnGCCommand
             // 
             this.btnLearnGCCommand.Location = new System.Drawing.Point(8, 140);
             this.btnLearnGCCommand.Name = "btnLearnGCCommand";
-            this.btnLearnGCCommand.Size = new System.Drawing.Size(75, 23);
+            this.btnLearnGCCommand.Size = new System.Drawing.Size(76, 23);
             this.btnLearnGCCommand.TabIndex = 7;
             this.btnLearnGCCommand.Text = "Learn...";
             this.btnLearnGCCommand.UseVisualStyleBackColor = true;
@@ -5851,9 +5851,9 @@ namespace TouchControl
             // 
             // btnImportGCCommand
             // 
-            this.btnImportGCCommand.Location = new System.Drawing.Point(89, 140);
+            this.btnImportGCCommand.Location = new System.Drawing.Point(90, 140);
             this.btnImportGCCommand.Name = "btnImportGCCommand";
-            this.btnImportGCCommand.Size = new System.Drawing.Size(75, 23);
+            this.btnImportGCCommand.Size = new System.Drawing.Size(83, 23);
             this.btnImportGCCommand.TabIndex = 8;
             this.btnImportGCCommand.Text = "Import...";
             this.btnImportGCCommand.UseVisualStyleBackColor = true;
@@ -5879,7 +5879,7 @@ namespace TouchControl
             this.pnlSelectGCImportButton.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pnlSelectGCImportButton.Location = new System.Drawing.Point(8, 171);
             this.pnlSelectGCImportButton.Name = "pnlSelectGCImportButton";
-            this.pnlSelectGCImportButton.Size = new System.Drawing.Size(530, 290);
+            this.pnlSelectGCImportButton.Size = new System.Drawing.Size(530, 269);
             this.pnlSelectGCImportButton.TabIndex = 29;
             this.pnlSelectGCImportButton.Visible = false;
             // 
@@ -5896,27 +5896,27 @@ namespace TouchControl
             this.label55.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label55.Location = new System.Drawing.Point(8, 8);
             this.label55.Name = "label55";
-            this.label55.Size = new System.Drawing.Size(185, 13);
+            this.label55.Size = new System.Drawing.Size(211, 13);
             this.label55.TabIndex = 0;
             this.label55.Text = "Import a Global Caché command";
             // 
             // nudImportGCConnector
             // 
-            this.nudImportGCConnector.Maximum = 255;
-            this.nudImportGCConnector.Value = 1;
             this.nudImportGCConnector.Location = new System.Drawing.Point(79, 212);
+            this.nudImportGCConnector.Maximum = 255;
             this.nudImportGCConnector.Name = "nudImportGCConnector";
             this.nudImportGCConnector.Size = new System.Drawing.Size(55, 20);
             this.nudImportGCConnector.TabIndex = 10;
+            this.nudImportGCConnector.Value = 1;
             // 
             // nudImportGCModule
             // 
-            this.nudImportGCModule.Maximum = 255;
-            this.nudImportGCModule.Value = 1;
             this.nudImportGCModule.Location = new System.Drawing.Point(79, 186);
+            this.nudImportGCModule.Maximum = 255;
             this.nudImportGCModule.Name = "nudImportGCModule";
             this.nudImportGCModule.Size = new System.Drawing.Size(55, 20);
             this.nudImportGCModule.TabIndex = 6;
+            this.nudImportGCModule.Value = 1;
             // 
             // label60
             // 
@@ -5940,7 +5940,7 @@ namespace TouchControl
             this.label61.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label61.Location = new System.Drawing.Point(8, 8);
             this.label61.Name = "label61";
-            this.label61.Size = new System.Drawing.Size(99, 13);
+            this.label61.Size = new System.Drawing.Size(113, 13);
             this.label61.TabIndex = 0;
             this.label61.Text = "Serial command:";
             // 
@@ -5969,9 +5969,9 @@ namespace TouchControl
             this.tbGCCCFImport.Location = new System.Drawing.Point(270, 50);
             this.tbGCCCFImport.Multiline = true;
             this.tbGCCCFImport.Name = "tbGCCCFImport";
+            this.tbGCCCFImport.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.tbGCCCFImport.Size = new System.Drawing.Size(250, 130);
             this.tbGCCCFImport.TabIndex = 4;
-            this.tbGCCCFImport.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // rbGCImportButton
             // 
@@ -5979,7 +5979,7 @@ namespace TouchControl
             this.rbGCImportButton.Checked = true;
             this.rbGCImportButton.Location = new System.Drawing.Point(8, 27);
             this.rbGCImportButton.Name = "rbGCImportButton";
-            this.rbGCImportButton.Size = new System.Drawing.Size(110, 17);
+            this.rbGCImportButton.Size = new System.Drawing.Size(124, 17);
             this.rbGCImportButton.TabIndex = 1;
             this.rbGCImportButton.Text = "From a button:";
             this.rbGCImportButton.UseVisualStyleBackColor = true;
@@ -5989,7 +5989,7 @@ namespace TouchControl
             this.rbGCImportCCF.AutoSize = true;
             this.rbGCImportCCF.Location = new System.Drawing.Point(270, 27);
             this.rbGCImportCCF.Name = "rbGCImportCCF";
-            this.rbGCImportCCF.Size = new System.Drawing.Size(123, 17);
+            this.rbGCImportCCF.Size = new System.Drawing.Size(138, 17);
             this.rbGCImportCCF.TabIndex = 2;
             this.rbGCImportCCF.Text = "From a CCF code:";
             this.rbGCImportCCF.UseVisualStyleBackColor = true;
@@ -6024,7 +6024,7 @@ namespace TouchControl
             this.pnlLearnGCCommand.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pnlLearnGCCommand.Location = new System.Drawing.Point(8, 171);
             this.pnlLearnGCCommand.Name = "pnlLearnGCCommand";
-            this.pnlLearnGCCommand.Size = new System.Drawing.Size(530, 290);
+            this.pnlLearnGCCommand.Size = new System.Drawing.Size(530, 267);
             this.pnlLearnGCCommand.TabIndex = 27;
             this.pnlLearnGCCommand.Visible = false;
             // 
@@ -6033,9 +6033,9 @@ namespace TouchControl
             this.tbGCLearnedCommand.Location = new System.Drawing.Point(8, 27);
             this.tbGCLearnedCommand.Multiline = true;
             this.tbGCLearnedCommand.Name = "tbGCLearnedCommand";
+            this.tbGCLearnedCommand.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.tbGCLearnedCommand.Size = new System.Drawing.Size(510, 70);
             this.tbGCLearnedCommand.TabIndex = 1;
-            this.tbGCLearnedCommand.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.tbGCLearnedCommand.TextChanged += new System.EventHandler(this.tbGCLearnedCommand_TextChanged);
             // 
             // label59
@@ -6072,30 +6072,30 @@ namespace TouchControl
             // 
             // nudGCLearnRepeat
             // 
-            this.nudGCLearnRepeat.Maximum = 100;
-            this.nudGCLearnRepeat.Value = 1;
             this.nudGCLearnRepeat.Location = new System.Drawing.Point(323, 103);
+            this.nudGCLearnRepeat.Maximum = 100;
             this.nudGCLearnRepeat.Name = "nudGCLearnRepeat";
             this.nudGCLearnRepeat.Size = new System.Drawing.Size(55, 20);
             this.nudGCLearnRepeat.TabIndex = 7;
+            this.nudGCLearnRepeat.Value = 1;
             // 
             // nudGCLearnConnector
             // 
-            this.nudGCLearnConnector.Maximum = 255;
-            this.nudGCLearnConnector.Value = 1;
             this.nudGCLearnConnector.Location = new System.Drawing.Point(79, 184);
+            this.nudGCLearnConnector.Maximum = 255;
             this.nudGCLearnConnector.Name = "nudGCLearnConnector";
             this.nudGCLearnConnector.Size = new System.Drawing.Size(55, 20);
             this.nudGCLearnConnector.TabIndex = 18;
+            this.nudGCLearnConnector.Value = 1;
             // 
             // nudGCLearnModule
             // 
-            this.nudGCLearnModule.Maximum = 255;
-            this.nudGCLearnModule.Value = 1;
             this.nudGCLearnModule.Location = new System.Drawing.Point(79, 158);
+            this.nudGCLearnModule.Maximum = 255;
             this.nudGCLearnModule.Name = "nudGCLearnModule";
             this.nudGCLearnModule.Size = new System.Drawing.Size(55, 20);
             this.nudGCLearnModule.TabIndex = 14;
+            this.nudGCLearnModule.Value = 1;
             // 
             // btnPerformGCLearn
             // 
@@ -6136,25 +6136,25 @@ namespace TouchControl
             // 
             // lblUirtSuccess
             // 
-            this.lblUirtSuccess.ForeColor = System.Drawing.Color.White;
             this.lblUirtSuccess.BackColor = System.Drawing.Color.Black;
-            this.lblUirtSuccess.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblUirtSuccess.ForeColor = System.Drawing.Color.White;
             this.lblUirtSuccess.Location = new System.Drawing.Point(395, 8);
             this.lblUirtSuccess.Name = "lblUirtSuccess";
             this.lblUirtSuccess.Size = new System.Drawing.Size(70, 20);
             this.lblUirtSuccess.TabIndex = 2;
             this.lblUirtSuccess.Text = "USB-UIRT";
+            this.lblUirtSuccess.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lblUirtSuccess.Visible = false;
             // 
             // pnlRenameImportButtonPack
             // 
-            this.pnlRenameImportButtonPack.Controls.Add(this.label67);
-            this.pnlRenameImportButtonPack.Controls.Add(this.lblImportRenameFile);
-            this.pnlRenameImportButtonPack.Controls.Add(this.lblImportButtonPackName);
             this.pnlRenameImportButtonPack.Controls.Add(this.lblImportScriptFileName);
             this.pnlRenameImportButtonPack.Controls.Add(this.txtRenameImportScriptFile);
             this.pnlRenameImportButtonPack.Controls.Add(this.lblRenameJs);
             this.pnlRenameImportButtonPack.Controls.Add(this.txtRenameImportButtonPack);
+            this.pnlRenameImportButtonPack.Controls.Add(this.label67);
+            this.pnlRenameImportButtonPack.Controls.Add(this.lblImportRenameFile);
+            this.pnlRenameImportButtonPack.Controls.Add(this.lblImportButtonPackName);
             this.pnlRenameImportButtonPack.Controls.Add(this.btnRenameImportButtonPack);
             this.pnlRenameImportButtonPack.Controls.Add(this.btnCancelRenameImportButtonPack);
             this.pnlRenameImportButtonPack.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
@@ -6166,7 +6166,7 @@ namespace TouchControl
             // 
             // lblImportButtonPackName
             // 
-            this.lblImportButtonPackName.Location = new System.Drawing.Point(82, 27);
+            this.lblImportButtonPackName.Location = new System.Drawing.Point(92, 27);
             this.lblImportButtonPackName.Name = "lblImportButtonPackName";
             this.lblImportButtonPackName.Size = new System.Drawing.Size(250, 13);
             this.lblImportButtonPackName.TabIndex = 2;
@@ -6178,7 +6178,7 @@ namespace TouchControl
             this.lblImportRenameFile.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblImportRenameFile.Location = new System.Drawing.Point(8, 27);
             this.lblImportRenameFile.Name = "lblImportRenameFile";
-            this.lblImportRenameFile.Size = new System.Drawing.Size(68, 13);
+            this.lblImportRenameFile.Size = new System.Drawing.Size(78, 13);
             this.lblImportRenameFile.TabIndex = 1;
             this.lblImportRenameFile.Text = "ButtonPack";
             // 
@@ -6293,7 +6293,7 @@ namespace TouchControl
             // 
             // btnEditGCCommand
             // 
-            this.btnEditGCCommand.Location = new System.Drawing.Point(251, 140);
+            this.btnEditGCCommand.Location = new System.Drawing.Point(260, 140);
             this.btnEditGCCommand.Name = "btnEditGCCommand";
             this.btnEditGCCommand.Size = new System.Drawing.Size(75, 23);
             this.btnEditGCCommand.TabIndex = 10;
@@ -6316,13 +6316,14 @@ namespace TouchControl
             this.cbAnimateLayout.AutoSize = true;
             this.cbAnimateLayout.Location = new System.Drawing.Point(8, 31);
             this.cbAnimateLayout.Name = "cbAnimateLayout";
-            this.cbAnimateLayout.Size = new System.Drawing.Size(172, 17);
+            this.cbAnimateLayout.Size = new System.Drawing.Size(194, 17);
             this.cbAnimateLayout.TabIndex = 1;
             this.cbAnimateLayout.Text = "Animate the layout panel";
             this.cbAnimateLayout.UseVisualStyleBackColor = true;
             // 
             // pnlAddIPServerDevice
             // 
+            this.pnlAddIPServerDevice.Controls.Add(this.pnlMultiPeerInterface);
             this.pnlAddIPServerDevice.Controls.Add(this.lblNewIPSrvDevSettings);
             this.pnlAddIPServerDevice.Controls.Add(this.rbSrvDevTypeEvent);
             this.pnlAddIPServerDevice.Controls.Add(this.rbSrvDevTypeGC100);
@@ -6337,7 +6338,6 @@ namespace TouchControl
             this.pnlAddIPServerDevice.Controls.Add(this.txtSrvDevName);
             this.pnlAddIPServerDevice.Controls.Add(this.lblSrvDevAddress);
             this.pnlAddIPServerDevice.Controls.Add(this.txtSrvDevAddress);
-            this.pnlAddIPServerDevice.Controls.Add(this.pnlMultiPeerInterface);
             this.pnlAddIPServerDevice.Controls.Add(this.label72);
             this.pnlAddIPServerDevice.Controls.Add(this.nudSrvDevPort);
             this.pnlAddIPServerDevice.Controls.Add(this.label73);
@@ -6384,7 +6384,7 @@ namespace TouchControl
             this.lblNewIPSrvDevSettings.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblNewIPSrvDevSettings.Location = new System.Drawing.Point(8, 8);
             this.lblNewIPSrvDevSettings.Name = "lblNewIPSrvDevSettings";
-            this.lblNewIPSrvDevSettings.Size = new System.Drawing.Size(173, 13);
+            this.lblNewIPSrvDevSettings.Size = new System.Drawing.Size(197, 13);
             this.lblNewIPSrvDevSettings.TabIndex = 0;
             this.lblNewIPSrvDevSettings.Text = "New Interface Host Settings";
             // 
@@ -6398,10 +6398,10 @@ namespace TouchControl
             // 
             // label72
             // 
-            this.label72.Location = new System.Drawing.Point(8, 151);
+            this.label72.Location = new System.Drawing.Point(8, 128);
             this.label72.Name = "label72";
             this.label72.Size = new System.Drawing.Size(110, 13);
-            this.label72.TabIndex = 15;
+            this.label72.TabIndex = 14;
             this.label72.Text = "LAN port:";
             // 
             // rbSrvDevTypeEvent
@@ -6409,7 +6409,7 @@ namespace TouchControl
             this.rbSrvDevTypeEvent.AutoSize = true;
             this.rbSrvDevTypeEvent.Location = new System.Drawing.Point(8, 27);
             this.rbSrvDevTypeEvent.Name = "rbSrvDevTypeEvent";
-            this.rbSrvDevTypeEvent.Size = new System.Drawing.Size(86, 17);
+            this.rbSrvDevTypeEvent.Size = new System.Drawing.Size(96, 17);
             this.rbSrvDevTypeEvent.TabIndex = 1;
             this.rbSrvDevTypeEvent.Text = "EventGhost";
             this.rbSrvDevTypeEvent.UseVisualStyleBackColor = true;
@@ -6417,18 +6417,18 @@ namespace TouchControl
             // 
             // nudSrvDevPort
             // 
+            this.nudSrvDevPort.Location = new System.Drawing.Point(124, 125);
             this.nudSrvDevPort.Maximum = 65535;
-            this.nudSrvDevPort.Location = new System.Drawing.Point(124, 148);
             this.nudSrvDevPort.Name = "nudSrvDevPort";
             this.nudSrvDevPort.Size = new System.Drawing.Size(70, 20);
-            this.nudSrvDevPort.TabIndex = 16;
+            this.nudSrvDevPort.TabIndex = 15;
             // 
             // rbSrvDevTypeOther
             // 
             this.rbSrvDevTypeOther.AutoSize = true;
-            this.rbSrvDevTypeOther.Location = new System.Drawing.Point(351, 50);
+            this.rbSrvDevTypeOther.Location = new System.Drawing.Point(391, 50);
             this.rbSrvDevTypeOther.Name = "rbSrvDevTypeOther";
-            this.rbSrvDevTypeOther.Size = new System.Drawing.Size(55, 17);
+            this.rbSrvDevTypeOther.Size = new System.Drawing.Size(61, 17);
             this.rbSrvDevTypeOther.TabIndex = 9;
             this.rbSrvDevTypeOther.Text = "Other";
             this.rbSrvDevTypeOther.UseVisualStyleBackColor = true;
@@ -6437,9 +6437,9 @@ namespace TouchControl
             // rbSrvDevTypeRequest
             // 
             this.rbSrvDevTypeRequest.AutoSize = true;
-            this.rbSrvDevTypeRequest.Location = new System.Drawing.Point(301, 27);
+            this.rbSrvDevTypeRequest.Location = new System.Drawing.Point(332, 27);
             this.rbSrvDevTypeRequest.Name = "rbSrvDevTypeRequest";
-            this.rbSrvDevTypeRequest.Size = new System.Drawing.Size(98, 17);
+            this.rbSrvDevTypeRequest.Size = new System.Drawing.Size(110, 17);
             this.rbSrvDevTypeRequest.TabIndex = 5;
             this.rbSrvDevTypeRequest.Text = "HTTP Request";
             this.rbSrvDevTypeRequest.UseVisualStyleBackColor = true;
@@ -6448,9 +6448,9 @@ namespace TouchControl
             // rbSrvDevTypeGC100
             // 
             this.rbSrvDevTypeGC100.AutoSize = true;
-            this.rbSrvDevTypeGC100.Location = new System.Drawing.Point(100, 27);
+            this.rbSrvDevTypeGC100.Location = new System.Drawing.Point(110, 27);
             this.rbSrvDevTypeGC100.Name = "rbSrvDevTypeGC100";
-            this.rbSrvDevTypeGC100.Size = new System.Drawing.Size(61, 17);
+            this.rbSrvDevTypeGC100.Size = new System.Drawing.Size(68, 17);
             this.rbSrvDevTypeGC100.TabIndex = 2;
             this.rbSrvDevTypeGC100.Text = "GC-100";
             this.rbSrvDevTypeGC100.UseVisualStyleBackColor = true;
@@ -6458,46 +6458,46 @@ namespace TouchControl
             // 
             // label73
             // 
-            this.label73.Location = new System.Drawing.Point(200, 151);
+            this.label73.Location = new System.Drawing.Point(200, 128);
             this.label73.Name = "label73";
             this.label73.Size = new System.Drawing.Size(60, 13);
-            this.label73.TabIndex = 17;
+            this.label73.TabIndex = 16;
             this.label73.Text = "WAN port:";
             // 
             // btnCancelSrvDevSettings
             // 
-            this.btnCancelSrvDevSettings.Location = new System.Drawing.Point(89, 376);
+            this.btnCancelSrvDevSettings.Location = new System.Drawing.Point(89, 353);
             this.btnCancelSrvDevSettings.Name = "btnCancelSrvDevSettings";
             this.btnCancelSrvDevSettings.Size = new System.Drawing.Size(75, 23);
-            this.btnCancelSrvDevSettings.TabIndex = 39;
+            this.btnCancelSrvDevSettings.TabIndex = 38;
             this.btnCancelSrvDevSettings.Text = "Cancel";
             this.btnCancelSrvDevSettings.UseVisualStyleBackColor = true;
             this.btnCancelSrvDevSettings.Click += new System.EventHandler(this.btnCancelSrvDevSettings_Click);
             // 
             // btnSaveSrvDevSettings
             // 
-            this.btnSaveSrvDevSettings.Location = new System.Drawing.Point(8, 376);
+            this.btnSaveSrvDevSettings.Location = new System.Drawing.Point(8, 353);
             this.btnSaveSrvDevSettings.Name = "btnSaveSrvDevSettings";
             this.btnSaveSrvDevSettings.Size = new System.Drawing.Size(75, 23);
-            this.btnSaveSrvDevSettings.TabIndex = 38;
+            this.btnSaveSrvDevSettings.TabIndex = 37;
             this.btnSaveSrvDevSettings.Text = "Save";
             this.btnSaveSrvDevSettings.UseVisualStyleBackColor = true;
             this.btnSaveSrvDevSettings.Click += new System.EventHandler(this.btnSaveSrvDevSettings_Click);
             // 
             // nudSrvDev3GPort
             // 
+            this.nudSrvDev3GPort.Location = new System.Drawing.Point(266, 125);
             this.nudSrvDev3GPort.Maximum = 65535;
-            this.nudSrvDev3GPort.Location = new System.Drawing.Point(266, 148);
             this.nudSrvDev3GPort.Name = "nudSrvDev3GPort";
             this.nudSrvDev3GPort.Size = new System.Drawing.Size(70, 20);
-            this.nudSrvDev3GPort.TabIndex = 18;
+            this.nudSrvDev3GPort.TabIndex = 17;
             // 
             // label74
             // 
-            this.label74.Location = new System.Drawing.Point(8, 200);
+            this.label74.Location = new System.Drawing.Point(8, 177);
             this.label74.Name = "label74";
             this.label74.Size = new System.Drawing.Size(110, 13);
-            this.label74.TabIndex = 22;
+            this.label74.TabIndex = 21;
             this.label74.Text = "Protocol:";
             // 
             // pnlIPServersAndDevices
@@ -6520,7 +6520,7 @@ namespace TouchControl
             this.label80.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label80.Location = new System.Drawing.Point(8, 8);
             this.label80.Name = "label80";
-            this.label80.Size = new System.Drawing.Size(111, 13);
+            this.label80.Size = new System.Drawing.Size(127, 13);
             this.label80.TabIndex = 0;
             this.label80.Text = "Interface Manager";
             // 
@@ -6576,15 +6576,15 @@ namespace TouchControl
             listViewGroup6,
             listViewGroup7,
             listViewGroup8});
-            this.lstIPServersAndDevices.View = System.Windows.Forms.View.Details;
             this.lstIPServersAndDevices.CheckBoxes = true;
             this.lstIPServersAndDevices.FullRowSelect = true;
-            this.lstIPServersAndDevices.MultiSelect = false;
             this.lstIPServersAndDevices.HideSelection = false;
             this.lstIPServersAndDevices.Location = new System.Drawing.Point(8, 27);
+            this.lstIPServersAndDevices.MultiSelect = false;
             this.lstIPServersAndDevices.Name = "lstIPServersAndDevices";
             this.lstIPServersAndDevices.Size = new System.Drawing.Size(530, 440);
             this.lstIPServersAndDevices.TabIndex = 1;
+            this.lstIPServersAndDevices.View = System.Windows.Forms.View.Details;
             this.lstIPServersAndDevices.MouseUp += new System.Windows.Forms.MouseEventHandler(this.lstIPServersAndDevices_MouseUp);
             // 
             // IPAddress
@@ -6694,6 +6694,7 @@ namespace TouchControl
             // 
             // pnlHttpRequest
             // 
+            this.pnlHttpRequest.Controls.Add(this.pnlHttpRequestIFTTT);
             this.pnlHttpRequest.Controls.Add(this.lblHttpRequest);
             this.pnlHttpRequest.Controls.Add(this.label82);
             this.pnlHttpRequest.Controls.Add(this.cbHttpRequestHost);
@@ -6722,7 +6723,6 @@ namespace TouchControl
             this.pnlHttpRequest.Controls.Add(this.txtHTTPPostScript);
             this.pnlHttpRequest.Controls.Add(this.btnConfirmHttpRequest);
             this.pnlHttpRequest.Controls.Add(this.btnCancelHttpRequest);
-            this.pnlHttpRequest.Controls.Add(this.pnlHttpRequestIFTTT);
             this.pnlHttpRequest.Location = new System.Drawing.Point(0, 24);
             this.pnlHttpRequest.Name = "pnlHttpRequest";
             this.pnlHttpRequest.Size = new System.Drawing.Size(548, 554);
@@ -6787,9 +6787,9 @@ namespace TouchControl
             this.txtHttpRequestQuery.Location = new System.Drawing.Point(64, 111);
             this.txtHttpRequestQuery.Multiline = true;
             this.txtHttpRequestQuery.Name = "txtHttpRequestQuery";
+            this.txtHttpRequestQuery.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtHttpRequestQuery.Size = new System.Drawing.Size(410, 60);
             this.txtHttpRequestQuery.TabIndex = 14;
-            this.txtHttpRequestQuery.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtHttpRequestQuery.TextChanged += new System.EventHandler(this.txtHttpRequestQuery_TextChanged);
             // 
             // txtHttpRequestPath
@@ -6822,9 +6822,9 @@ namespace TouchControl
             // rbButtonTypeHttpRequest
             // 
             this.rbButtonTypeHttpRequest.AutoSize = true;
-            this.rbButtonTypeHttpRequest.Location = new System.Drawing.Point(169, 19);
+            this.rbButtonTypeHttpRequest.Location = new System.Drawing.Point(189, 19);
             this.rbButtonTypeHttpRequest.Name = "rbButtonTypeHttpRequest";
-            this.rbButtonTypeHttpRequest.Size = new System.Drawing.Size(98, 17);
+            this.rbButtonTypeHttpRequest.Size = new System.Drawing.Size(110, 17);
             this.rbButtonTypeHttpRequest.TabIndex = 6;
             this.rbButtonTypeHttpRequest.Text = "HTTP Request";
             this.rbButtonTypeHttpRequest.UseVisualStyleBackColor = true;
@@ -6843,9 +6843,9 @@ namespace TouchControl
             // rbHttpRequestMethodPost
             // 
             this.rbHttpRequestMethodPost.AutoSize = true;
-            this.rbHttpRequestMethodPost.Location = new System.Drawing.Point(112, 58);
+            this.rbHttpRequestMethodPost.Location = new System.Drawing.Point(117, 58);
             this.rbHttpRequestMethodPost.Name = "rbHttpRequestMethodPost";
-            this.rbHttpRequestMethodPost.Size = new System.Drawing.Size(48, 17);
+            this.rbHttpRequestMethodPost.Size = new System.Drawing.Size(54, 17);
             this.rbHttpRequestMethodPost.TabIndex = 8;
             this.rbHttpRequestMethodPost.Text = "POST";
             this.rbHttpRequestMethodPost.UseVisualStyleBackColor = true;
@@ -6857,7 +6857,7 @@ namespace TouchControl
             this.rbHttpRequestMethodGet.Checked = true;
             this.rbHttpRequestMethodGet.Location = new System.Drawing.Point(64, 58);
             this.rbHttpRequestMethodGet.Name = "rbHttpRequestMethodGet";
-            this.rbHttpRequestMethodGet.Size = new System.Drawing.Size(42, 17);
+            this.rbHttpRequestMethodGet.Size = new System.Drawing.Size(47, 17);
             this.rbHttpRequestMethodGet.TabIndex = 7;
             this.rbHttpRequestMethodGet.Text = "GET";
             this.rbHttpRequestMethodGet.UseVisualStyleBackColor = true;
@@ -6878,7 +6878,7 @@ namespace TouchControl
             this.cbBlockSleep.AutoSize = true;
             this.cbBlockSleep.Location = new System.Drawing.Point(8, 142);
             this.cbBlockSleep.Name = "cbBlockSleep";
-            this.cbBlockSleep.Size = new System.Drawing.Size(303, 17);
+            this.cbBlockSleep.Size = new System.Drawing.Size(341, 17);
             this.cbBlockSleep.TabIndex = 12;
             this.cbBlockSleep.Text = "Keep the computer awake while the server runs";
             this.cbBlockSleep.UseVisualStyleBackColor = true;
@@ -6907,9 +6907,9 @@ namespace TouchControl
             // rbSrvDevTypeITach
             // 
             this.rbSrvDevTypeITach.AutoSize = true;
-            this.rbSrvDevTypeITach.Location = new System.Drawing.Point(167, 27);
+            this.rbSrvDevTypeITach.Location = new System.Drawing.Point(184, 27);
             this.rbSrvDevTypeITach.Name = "rbSrvDevTypeITach";
-            this.rbSrvDevTypeITach.Size = new System.Drawing.Size(55, 17);
+            this.rbSrvDevTypeITach.Size = new System.Drawing.Size(61, 17);
             this.rbSrvDevTypeITach.TabIndex = 3;
             this.rbSrvDevTypeITach.Text = "iTach";
             this.rbSrvDevTypeITach.UseVisualStyleBackColor = true;
@@ -6918,9 +6918,9 @@ namespace TouchControl
             // rbGCCommandSerial
             // 
             this.rbGCCommandSerial.AutoSize = true;
-            this.rbGCCommandSerial.Location = new System.Drawing.Point(50, 29);
+            this.rbGCCommandSerial.Location = new System.Drawing.Point(54, 29);
             this.rbGCCommandSerial.Name = "rbGCCommandSerial";
-            this.rbGCCommandSerial.Size = new System.Drawing.Size(61, 17);
+            this.rbGCCommandSerial.Size = new System.Drawing.Size(68, 17);
             this.rbGCCommandSerial.TabIndex = 2;
             this.rbGCCommandSerial.Text = "Serial";
             this.rbGCCommandSerial.UseVisualStyleBackColor = true;
@@ -6932,7 +6932,7 @@ namespace TouchControl
             this.rbGCCommandIR.Checked = true;
             this.rbGCCommandIR.Location = new System.Drawing.Point(8, 29);
             this.rbGCCommandIR.Name = "rbGCCommandIR";
-            this.rbGCCommandIR.Size = new System.Drawing.Size(36, 17);
+            this.rbGCCommandIR.Size = new System.Drawing.Size(40, 17);
             this.rbGCCommandIR.TabIndex = 1;
             this.rbGCCommandIR.Text = "IR";
             this.rbGCCommandIR.UseVisualStyleBackColor = true;
@@ -6947,7 +6947,7 @@ namespace TouchControl
             this.pnlGCSerialCommand.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pnlGCSerialCommand.Location = new System.Drawing.Point(8, 171);
             this.pnlGCSerialCommand.Name = "pnlGCSerialCommand";
-            this.pnlGCSerialCommand.Size = new System.Drawing.Size(530, 290);
+            this.pnlGCSerialCommand.Size = new System.Drawing.Size(530, 264);
             this.pnlGCSerialCommand.TabIndex = 28;
             this.pnlGCSerialCommand.Visible = false;
             // 
@@ -6956,9 +6956,9 @@ namespace TouchControl
             this.tbGCSerialCommand.Location = new System.Drawing.Point(8, 27);
             this.tbGCSerialCommand.Multiline = true;
             this.tbGCSerialCommand.Name = "tbGCSerialCommand";
+            this.tbGCSerialCommand.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.tbGCSerialCommand.Size = new System.Drawing.Size(510, 200);
             this.tbGCSerialCommand.TabIndex = 1;
-            this.tbGCSerialCommand.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // btnSaveGCSerial
             // 
@@ -6985,7 +6985,7 @@ namespace TouchControl
             this.cbETFeedbackScript.AutoSize = true;
             this.cbETFeedbackScript.Location = new System.Drawing.Point(8, 148);
             this.cbETFeedbackScript.Name = "cbETFeedbackScript";
-            this.cbETFeedbackScript.Size = new System.Drawing.Size(123, 17);
+            this.cbETFeedbackScript.Size = new System.Drawing.Size(138, 17);
             this.cbETFeedbackScript.TabIndex = 7;
             this.cbETFeedbackScript.Text = "Feedback Script:";
             this.cbETFeedbackScript.UseVisualStyleBackColor = true;
@@ -6996,25 +6996,25 @@ namespace TouchControl
             this.txtETFeedbackScript.Location = new System.Drawing.Point(8, 175);
             this.txtETFeedbackScript.Multiline = true;
             this.txtETFeedbackScript.Name = "txtETFeedbackScript";
+            this.txtETFeedbackScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtETFeedbackScript.Size = new System.Drawing.Size(530, 50);
             this.txtETFeedbackScript.TabIndex = 9;
-            this.txtETFeedbackScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // txtHTTPFeedbackScript
             // 
             this.txtHTTPFeedbackScript.Location = new System.Drawing.Point(8, 242);
             this.txtHTTPFeedbackScript.Multiline = true;
             this.txtHTTPFeedbackScript.Name = "txtHTTPFeedbackScript";
+            this.txtHTTPFeedbackScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtHTTPFeedbackScript.Size = new System.Drawing.Size(530, 50);
             this.txtHTTPFeedbackScript.TabIndex = 19;
-            this.txtHTTPFeedbackScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbHTTPFeedbackScript
             // 
             this.cbHTTPFeedbackScript.AutoSize = true;
             this.cbHTTPFeedbackScript.Location = new System.Drawing.Point(8, 215);
             this.cbHTTPFeedbackScript.Name = "cbHTTPFeedbackScript";
-            this.cbHTTPFeedbackScript.Size = new System.Drawing.Size(123, 17);
+            this.cbHTTPFeedbackScript.Size = new System.Drawing.Size(138, 17);
             this.cbHTTPFeedbackScript.TabIndex = 17;
             this.cbHTTPFeedbackScript.Text = "Feedback Script:";
             this.cbHTTPFeedbackScript.UseVisualStyleBackColor = true;
@@ -7025,16 +7025,16 @@ namespace TouchControl
             this.txtGCFeedbackScript.Location = new System.Drawing.Point(8, 198);
             this.txtGCFeedbackScript.Multiline = true;
             this.txtGCFeedbackScript.Name = "txtGCFeedbackScript";
+            this.txtGCFeedbackScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtGCFeedbackScript.Size = new System.Drawing.Size(530, 50);
             this.txtGCFeedbackScript.TabIndex = 15;
-            this.txtGCFeedbackScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbGCFeedbackScript
             // 
             this.cbGCFeedbackScript.AutoSize = true;
             this.cbGCFeedbackScript.Location = new System.Drawing.Point(8, 171);
             this.cbGCFeedbackScript.Name = "cbGCFeedbackScript";
-            this.cbGCFeedbackScript.Size = new System.Drawing.Size(123, 17);
+            this.cbGCFeedbackScript.Size = new System.Drawing.Size(138, 17);
             this.cbGCFeedbackScript.TabIndex = 13;
             this.cbGCFeedbackScript.Text = "Feedback Script:";
             this.cbGCFeedbackScript.UseVisualStyleBackColor = true;
@@ -7066,16 +7066,16 @@ namespace TouchControl
             this.txtAHKFeedbackScript.Location = new System.Drawing.Point(8, 270);
             this.txtAHKFeedbackScript.Multiline = true;
             this.txtAHKFeedbackScript.Name = "txtAHKFeedbackScript";
+            this.txtAHKFeedbackScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtAHKFeedbackScript.Size = new System.Drawing.Size(530, 50);
             this.txtAHKFeedbackScript.TabIndex = 11;
-            this.txtAHKFeedbackScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbAHKFeedbackScript
             // 
             this.cbAHKFeedbackScript.AutoSize = true;
             this.cbAHKFeedbackScript.Location = new System.Drawing.Point(8, 243);
             this.cbAHKFeedbackScript.Name = "cbAHKFeedbackScript";
-            this.cbAHKFeedbackScript.Size = new System.Drawing.Size(123, 17);
+            this.cbAHKFeedbackScript.Size = new System.Drawing.Size(138, 17);
             this.cbAHKFeedbackScript.TabIndex = 9;
             this.cbAHKFeedbackScript.Text = "Feedback Script:";
             this.cbAHKFeedbackScript.UseVisualStyleBackColor = true;
@@ -7086,7 +7086,7 @@ namespace TouchControl
             this.cbAHKHotKeyMode.AutoSize = true;
             this.cbAHKHotKeyMode.Location = new System.Drawing.Point(150, 29);
             this.cbAHKHotKeyMode.Name = "cbAHKHotKeyMode";
-            this.cbAHKHotKeyMode.Size = new System.Drawing.Size(92, 17);
+            this.cbAHKHotKeyMode.Size = new System.Drawing.Size(103, 17);
             this.cbAHKHotKeyMode.TabIndex = 2;
             this.cbAHKHotKeyMode.Text = "Hotkey mode";
             this.cbAHKHotKeyMode.UseVisualStyleBackColor = true;
@@ -7095,20 +7095,20 @@ namespace TouchControl
             // nudWebViewRefreshInterval
             // 
             this.nudWebViewRefreshInterval.Enabled = false;
-            this.nudWebViewRefreshInterval.Minimum = 1;
+            this.nudWebViewRefreshInterval.Location = new System.Drawing.Point(131, 390);
             this.nudWebViewRefreshInterval.Maximum = 3600;
-            this.nudWebViewRefreshInterval.Value = 5;
-            this.nudWebViewRefreshInterval.Location = new System.Drawing.Point(118, 390);
+            this.nudWebViewRefreshInterval.Minimum = 1;
             this.nudWebViewRefreshInterval.Name = "nudWebViewRefreshInterval";
-            this.nudWebViewRefreshInterval.Size = new System.Drawing.Size(55, 20);
+            this.nudWebViewRefreshInterval.Size = new System.Drawing.Size(50, 20);
             this.nudWebViewRefreshInterval.TabIndex = 17;
+            this.nudWebViewRefreshInterval.Value = 5;
             // 
             // label76
             // 
             this.label76.AutoSize = true;
-            this.label76.Location = new System.Drawing.Point(179, 393);
+            this.label76.Location = new System.Drawing.Point(187, 393);
             this.label76.Name = "label76";
-            this.label76.Size = new System.Drawing.Size(12, 13);
+            this.label76.Size = new System.Drawing.Size(15, 13);
             this.label76.TabIndex = 18;
             this.label76.Text = "s";
             // 
@@ -7118,7 +7118,7 @@ namespace TouchControl
             this.cbWebViewAutoRefresh.Enabled = false;
             this.cbWebViewAutoRefresh.Location = new System.Drawing.Point(8, 392);
             this.cbWebViewAutoRefresh.Name = "cbWebViewAutoRefresh";
-            this.cbWebViewAutoRefresh.Size = new System.Drawing.Size(104, 17);
+            this.cbWebViewAutoRefresh.Size = new System.Drawing.Size(117, 17);
             this.cbWebViewAutoRefresh.TabIndex = 16;
             this.cbWebViewAutoRefresh.Text = "Refresh every";
             this.cbWebViewAutoRefresh.UseVisualStyleBackColor = true;
@@ -7127,9 +7127,9 @@ namespace TouchControl
             // rbGCCommandRelay
             // 
             this.rbGCCommandRelay.AutoSize = true;
-            this.rbGCCommandRelay.Location = new System.Drawing.Point(117, 29);
+            this.rbGCCommandRelay.Location = new System.Drawing.Point(128, 29);
             this.rbGCCommandRelay.Name = "rbGCCommandRelay";
-            this.rbGCCommandRelay.Size = new System.Drawing.Size(55, 17);
+            this.rbGCCommandRelay.Size = new System.Drawing.Size(61, 17);
             this.rbGCCommandRelay.TabIndex = 3;
             this.rbGCCommandRelay.Text = "Relay";
             this.rbGCCommandRelay.UseVisualStyleBackColor = true;
@@ -7145,8 +7145,8 @@ namespace TouchControl
             // 
             // nudGCRelayState
             // 
-            this.nudGCRelayState.Maximum = 255;
             this.nudGCRelayState.Location = new System.Drawing.Point(71, 0);
+            this.nudGCRelayState.Maximum = 255;
             this.nudGCRelayState.Name = "nudGCRelayState";
             this.nudGCRelayState.Size = new System.Drawing.Size(55, 20);
             this.nudGCRelayState.TabIndex = 1;
@@ -7154,9 +7154,9 @@ namespace TouchControl
             // rbGCRelayGetState
             // 
             this.rbGCRelayGetState.AutoSize = true;
-            this.rbGCRelayGetState.Location = new System.Drawing.Point(217, 2);
+            this.rbGCRelayGetState.Location = new System.Drawing.Point(227, 2);
             this.rbGCRelayGetState.Name = "rbGCRelayGetState";
-            this.rbGCRelayGetState.Size = new System.Drawing.Size(79, 17);
+            this.rbGCRelayGetState.Size = new System.Drawing.Size(89, 17);
             this.rbGCRelayGetState.TabIndex = 3;
             this.rbGCRelayGetState.Text = "Get state";
             this.rbGCRelayGetState.UseVisualStyleBackColor = true;
@@ -7167,7 +7167,7 @@ namespace TouchControl
             this.rbGCRelaySetState.Checked = true;
             this.rbGCRelaySetState.Location = new System.Drawing.Point(132, 2);
             this.rbGCRelaySetState.Name = "rbGCRelaySetState";
-            this.rbGCRelaySetState.Size = new System.Drawing.Size(79, 17);
+            this.rbGCRelaySetState.Size = new System.Drawing.Size(89, 17);
             this.rbGCRelaySetState.TabIndex = 2;
             this.rbGCRelaySetState.Text = "Set state";
             this.rbGCRelaySetState.UseVisualStyleBackColor = true;
@@ -7176,9 +7176,9 @@ namespace TouchControl
             // rbIPServerDeviceUDP
             // 
             this.rbIPServerDeviceUDP.AutoSize = true;
-            this.rbIPServerDeviceUDP.Location = new System.Drawing.Point(48, 0);
+            this.rbIPServerDeviceUDP.Location = new System.Drawing.Point(53, 0);
             this.rbIPServerDeviceUDP.Name = "rbIPServerDeviceUDP";
-            this.rbIPServerDeviceUDP.Size = new System.Drawing.Size(42, 17);
+            this.rbIPServerDeviceUDP.Size = new System.Drawing.Size(47, 17);
             this.rbIPServerDeviceUDP.TabIndex = 1;
             this.rbIPServerDeviceUDP.Text = "UDP";
             this.rbIPServerDeviceUDP.UseVisualStyleBackColor = true;
@@ -7190,7 +7190,7 @@ namespace TouchControl
             this.rbIPServerDeviceTCP.Checked = true;
             this.rbIPServerDeviceTCP.Location = new System.Drawing.Point(0, 0);
             this.rbIPServerDeviceTCP.Name = "rbIPServerDeviceTCP";
-            this.rbIPServerDeviceTCP.Size = new System.Drawing.Size(42, 17);
+            this.rbIPServerDeviceTCP.Size = new System.Drawing.Size(47, 17);
             this.rbIPServerDeviceTCP.TabIndex = 0;
             this.rbIPServerDeviceTCP.Text = "TCP";
             this.rbIPServerDeviceTCP.UseVisualStyleBackColor = true;
@@ -7200,10 +7200,10 @@ namespace TouchControl
             // 
             this.panel2.Controls.Add(this.rbIPServerDeviceTCP);
             this.panel2.Controls.Add(this.rbIPServerDeviceUDP);
-            this.panel2.Location = new System.Drawing.Point(124, 200);
+            this.panel2.Location = new System.Drawing.Point(124, 177);
             this.panel2.Name = "panel2";
-            this.panel2.Size = new System.Drawing.Size(90, 17);
-            this.panel2.TabIndex = 23;
+            this.panel2.Size = new System.Drawing.Size(100, 17);
+            this.panel2.TabIndex = 22;
             // 
             // gbButtonSettings
             // 
@@ -7222,22 +7222,22 @@ namespace TouchControl
             // 
             // udButtonRepeatInterval
             // 
-            this.udButtonRepeatInterval.Enabled = false;
             this.udButtonRepeatInterval.DecimalPlaces = 2;
+            this.udButtonRepeatInterval.Enabled = false;
             this.udButtonRepeatInterval.Increment = 0.1M;
+            this.udButtonRepeatInterval.Location = new System.Drawing.Point(212, 20);
             this.udButtonRepeatInterval.Maximum = 3600;
-            this.udButtonRepeatInterval.Value = 0.1M;
-            this.udButtonRepeatInterval.Location = new System.Drawing.Point(191, 20);
             this.udButtonRepeatInterval.Name = "udButtonRepeatInterval";
             this.udButtonRepeatInterval.Size = new System.Drawing.Size(60, 20);
             this.udButtonRepeatInterval.TabIndex = 2;
+            this.udButtonRepeatInterval.Value = 0.1M;
             // 
             // cbButtonFeedback
             // 
             this.cbButtonFeedback.AutoSize = true;
             this.cbButtonFeedback.Location = new System.Drawing.Point(8, 22);
             this.cbButtonFeedback.Name = "cbButtonFeedback";
-            this.cbButtonFeedback.Size = new System.Drawing.Size(73, 17);
+            this.cbButtonFeedback.Size = new System.Drawing.Size(82, 17);
             this.cbButtonFeedback.TabIndex = 0;
             this.cbButtonFeedback.Text = "Feedback";
             this.cbButtonFeedback.UseVisualStyleBackColor = true;
@@ -7245,18 +7245,18 @@ namespace TouchControl
             // label62
             // 
             this.label62.AutoSize = true;
-            this.label62.Location = new System.Drawing.Point(257, 23);
+            this.label62.Location = new System.Drawing.Point(278, 23);
             this.label62.Name = "label62";
-            this.label62.Size = new System.Drawing.Size(49, 13);
+            this.label62.Size = new System.Drawing.Size(57, 13);
             this.label62.TabIndex = 3;
             this.label62.Text = "seconds";
             // 
             // cbButtonRepeat
             // 
             this.cbButtonRepeat.AutoSize = true;
-            this.cbButtonRepeat.Location = new System.Drawing.Point(87, 22);
+            this.cbButtonRepeat.Location = new System.Drawing.Point(96, 22);
             this.cbButtonRepeat.Name = "cbButtonRepeat";
-            this.cbButtonRepeat.Size = new System.Drawing.Size(98, 17);
+            this.cbButtonRepeat.Size = new System.Drawing.Size(110, 17);
             this.cbButtonRepeat.TabIndex = 1;
             this.cbButtonRepeat.Text = "Repeat every";
             this.cbButtonRepeat.UseVisualStyleBackColor = true;
@@ -7265,9 +7265,9 @@ namespace TouchControl
             // rbIRButtonPressRelease
             // 
             this.rbIRButtonPressRelease.AutoSize = true;
-            this.rbIRButtonPressRelease.Location = new System.Drawing.Point(142, 27);
+            this.rbIRButtonPressRelease.Location = new System.Drawing.Point(156, 27);
             this.rbIRButtonPressRelease.Name = "rbIRButtonPressRelease";
-            this.rbIRButtonPressRelease.Size = new System.Drawing.Size(104, 17);
+            this.rbIRButtonPressRelease.Size = new System.Drawing.Size(117, 17);
             this.rbIRButtonPressRelease.TabIndex = 3;
             this.rbIRButtonPressRelease.Text = "Press/Release";
             this.rbIRButtonPressRelease.UseVisualStyleBackColor = true;
@@ -7278,15 +7278,15 @@ namespace TouchControl
             this.lstIncludedReleaseButton.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader8,
             this.columnHeader9});
-            this.lstIncludedReleaseButton.View = System.Windows.Forms.View.Details;
-            this.lstIncludedReleaseButton.OwnerDraw = true;
             this.lstIncludedReleaseButton.FullRowSelect = true;
-            this.lstIncludedReleaseButton.MultiSelect = false;
             this.lstIncludedReleaseButton.HideSelection = false;
             this.lstIncludedReleaseButton.Location = new System.Drawing.Point(275, 325);
+            this.lstIncludedReleaseButton.MultiSelect = false;
             this.lstIncludedReleaseButton.Name = "lstIncludedReleaseButton";
+            this.lstIncludedReleaseButton.OwnerDraw = true;
             this.lstIncludedReleaseButton.Size = new System.Drawing.Size(255, 130);
             this.lstIncludedReleaseButton.TabIndex = 26;
+            this.lstIncludedReleaseButton.View = System.Windows.Forms.View.Details;
             this.lstIncludedReleaseButton.Visible = false;
             this.lstIncludedReleaseButton.Click += new System.EventHandler(this.lstIncludedReleaseButton_Click);
             this.lstIncludedReleaseButton.DoubleClick += new System.EventHandler(this.lstIncludedReleaseButton_DoubleClick);
@@ -7309,15 +7309,15 @@ namespace TouchControl
             this.lstIncludedPressButton.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader6,
             this.columnHeader7});
-            this.lstIncludedPressButton.View = System.Windows.Forms.View.Details;
-            this.lstIncludedPressButton.OwnerDraw = true;
             this.lstIncludedPressButton.FullRowSelect = true;
-            this.lstIncludedPressButton.MultiSelect = false;
             this.lstIncludedPressButton.HideSelection = false;
             this.lstIncludedPressButton.Location = new System.Drawing.Point(8, 325);
+            this.lstIncludedPressButton.MultiSelect = false;
             this.lstIncludedPressButton.Name = "lstIncludedPressButton";
+            this.lstIncludedPressButton.OwnerDraw = true;
             this.lstIncludedPressButton.Size = new System.Drawing.Size(255, 130);
             this.lstIncludedPressButton.TabIndex = 25;
+            this.lstIncludedPressButton.View = System.Windows.Forms.View.Details;
             this.lstIncludedPressButton.Visible = false;
             this.lstIncludedPressButton.Click += new System.EventHandler(this.lstIncludedPressButton_Click);
             this.lstIncludedPressButton.DoubleClick += new System.EventHandler(this.lstIncludedPressButton_DoubleClick);
@@ -7384,7 +7384,7 @@ namespace TouchControl
             this.rbButtonTypeMacro.AutoSize = true;
             this.rbButtonTypeMacro.Location = new System.Drawing.Point(0, 0);
             this.rbButtonTypeMacro.Name = "rbButtonTypeMacro";
-            this.rbButtonTypeMacro.Size = new System.Drawing.Size(73, 17);
+            this.rbButtonTypeMacro.Size = new System.Drawing.Size(82, 17);
             this.rbButtonTypeMacro.TabIndex = 0;
             this.rbButtonTypeMacro.Text = "IR Macro";
             this.rbButtonTypeMacro.UseVisualStyleBackColor = true;
@@ -7394,7 +7394,7 @@ namespace TouchControl
             this.lblPressReleaseTestHelp.AutoSize = true;
             this.lblPressReleaseTestHelp.Location = new System.Drawing.Point(8, 461);
             this.lblPressReleaseTestHelp.Name = "lblPressReleaseTestHelp";
-            this.lblPressReleaseTestHelp.Size = new System.Drawing.Size(322, 13);
+            this.lblPressReleaseTestHelp.Size = new System.Drawing.Size(365, 13);
             this.lblPressReleaseTestHelp.TabIndex = 27;
             this.lblPressReleaseTestHelp.Text = "Test sends the Press macro, then the Release macro.";
             this.lblPressReleaseTestHelp.Visible = false;
@@ -7507,11 +7507,11 @@ namespace TouchControl
             // 
             this.cbWebViewZoom.AutoSize = true;
             this.cbWebViewZoom.Enabled = false;
-            this.cbWebViewZoom.Location = new System.Drawing.Point(411, 392);
+            this.cbWebViewZoom.Location = new System.Drawing.Point(426, 392);
             this.cbWebViewZoom.Name = "cbWebViewZoom";
-            this.cbWebViewZoom.Size = new System.Drawing.Size(92, 17);
+            this.cbWebViewZoom.Size = new System.Drawing.Size(54, 17);
             this.cbWebViewZoom.TabIndex = 21;
-            this.cbWebViewZoom.Text = "Zoom to fit";
+            this.cbWebViewZoom.Text = "Zoom";
             this.cbWebViewZoom.UseVisualStyleBackColor = true;
             this.cbWebViewZoom.CheckedChanged += new System.EventHandler(this.cbWebViewZoom_CheckedChanged);
             // 
@@ -7529,9 +7529,9 @@ namespace TouchControl
             // 
             // showScreenGrabberToolStripMenuItem
             // 
-            this.showScreenGrabberToolStripMenuItem.Visible = false;
             this.showScreenGrabberToolStripMenuItem.Name = "showScreenGrabberToolStripMenuItem";
             this.showScreenGrabberToolStripMenuItem.Text = "Show Screen &Grabber";
+            this.showScreenGrabberToolStripMenuItem.Visible = false;
             this.showScreenGrabberToolStripMenuItem.Click += new System.EventHandler(this.showScreenGrabberToolStripMenuItem_Click);
             // 
             // toolStripSeparator6
@@ -7561,7 +7561,7 @@ namespace TouchControl
             this.cbStartGrabber.AutoSize = true;
             this.cbStartGrabber.Location = new System.Drawing.Point(8, 283);
             this.cbStartGrabber.Name = "cbStartGrabber";
-            this.cbStartGrabber.Size = new System.Drawing.Size(272, 17);
+            this.cbStartGrabber.Size = new System.Drawing.Size(306, 17);
             this.cbStartGrabber.TabIndex = 20;
             this.cbStartGrabber.Text = "Start the screen grabber with the server";
             this.cbStartGrabber.UseVisualStyleBackColor = true;
@@ -7569,9 +7569,9 @@ namespace TouchControl
             // rbButtonTypeSpinner
             // 
             this.rbButtonTypeSpinner.AutoSize = true;
-            this.rbButtonTypeSpinner.Location = new System.Drawing.Point(138, 0);
+            this.rbButtonTypeSpinner.Location = new System.Drawing.Point(154, 0);
             this.rbButtonTypeSpinner.Name = "rbButtonTypeSpinner";
-            this.rbButtonTypeSpinner.Size = new System.Drawing.Size(67, 17);
+            this.rbButtonTypeSpinner.Size = new System.Drawing.Size(75, 17);
             this.rbButtonTypeSpinner.TabIndex = 2;
             this.rbButtonTypeSpinner.Text = "Spinner";
             this.rbButtonTypeSpinner.UseVisualStyleBackColor = true;
@@ -7580,9 +7580,9 @@ namespace TouchControl
             // rbButtonTypeSlider
             // 
             this.rbButtonTypeSlider.AutoSize = true;
-            this.rbButtonTypeSlider.Location = new System.Drawing.Point(75, 0);
+            this.rbButtonTypeSlider.Location = new System.Drawing.Point(84, 0);
             this.rbButtonTypeSlider.Name = "rbButtonTypeSlider";
-            this.rbButtonTypeSlider.Size = new System.Drawing.Size(61, 17);
+            this.rbButtonTypeSlider.Size = new System.Drawing.Size(68, 17);
             this.rbButtonTypeSlider.TabIndex = 1;
             this.rbButtonTypeSlider.Text = "Slider";
             this.rbButtonTypeSlider.UseVisualStyleBackColor = true;
@@ -7599,7 +7599,7 @@ namespace TouchControl
             this.pnlCompositeButtons.Controls.Add(this.rbButtonTypeHttpRequest);
             this.pnlCompositeButtons.Location = new System.Drawing.Point(0, 0);
             this.pnlCompositeButtons.Name = "pnlCompositeButtons";
-            this.pnlCompositeButtons.Size = new System.Drawing.Size(349, 36);
+            this.pnlCompositeButtons.Size = new System.Drawing.Size(390, 36);
             this.pnlCompositeButtons.TabIndex = 0;
             // 
             // pnlPrimaryButtons
@@ -7617,7 +7617,7 @@ namespace TouchControl
             this.pnlPrimaryButtons.Controls.Add(this.pnlAuxButtons);
             this.pnlPrimaryButtons.Location = new System.Drawing.Point(8, 53);
             this.pnlPrimaryButtons.Name = "pnlPrimaryButtons";
-            this.pnlPrimaryButtons.Size = new System.Drawing.Size(380, 93);
+            this.pnlPrimaryButtons.Size = new System.Drawing.Size(425, 93);
             this.pnlPrimaryButtons.TabIndex = 5;
             // 
             // pnlAuxButtons
@@ -7629,7 +7629,7 @@ namespace TouchControl
             this.pnlAuxButtons.Controls.Add(this.rbButtonTypeGesturePad);
             this.pnlAuxButtons.Location = new System.Drawing.Point(0, 76);
             this.pnlAuxButtons.Name = "pnlAuxButtons";
-            this.pnlAuxButtons.Size = new System.Drawing.Size(380, 17);
+            this.pnlAuxButtons.Size = new System.Drawing.Size(425, 17);
             this.pnlAuxButtons.TabIndex = 10;
             // 
             // grpAfterExecuteButton
@@ -7640,11 +7640,12 @@ namespace TouchControl
             this.grpAfterExecuteButton.Controls.Add(this.rbButtonOpenMousePad);
             this.grpAfterExecuteButton.Location = new System.Drawing.Point(8, 416);
             this.grpAfterExecuteButton.Name = "grpAfterExecuteButton";
-            this.grpAfterExecuteButton.Size = new System.Drawing.Size(408, 17);
+            this.grpAfterExecuteButton.Size = new System.Drawing.Size(445, 17);
             this.grpAfterExecuteButton.TabIndex = 22;
             // 
             // pnlDefineSpinner
             // 
+            this.pnlDefineSpinner.Controls.Add(this.pnlSpinnerScript);
             this.pnlDefineSpinner.Controls.Add(this.lblSpinnerButtonName);
             this.pnlDefineSpinner.Controls.Add(this.rbSpinnerTypeNumeric09);
             this.pnlDefineSpinner.Controls.Add(this.label96);
@@ -7692,10 +7693,9 @@ namespace TouchControl
             this.pnlDefineSpinner.Controls.Add(this.btnConfirmSpinnerButtonConfig);
             this.pnlDefineSpinner.Controls.Add(this.btnCancelSpinnerButtonConfig);
             this.pnlDefineSpinner.Controls.Add(this.btnSpinnerShowHideScript);
-            this.pnlDefineSpinner.Controls.Add(this.pnlSpinnerScript);
+            this.pnlDefineSpinner.AutoScroll = true;
             this.pnlDefineSpinner.Location = new System.Drawing.Point(0, 24);
             this.pnlDefineSpinner.Name = "pnlDefineSpinner";
-            this.pnlDefineSpinner.AutoScroll = true;
             this.pnlDefineSpinner.Size = new System.Drawing.Size(548, 554);
             this.pnlDefineSpinner.TabIndex = 67;
             this.pnlDefineSpinner.Visible = false;
@@ -7803,13 +7803,13 @@ namespace TouchControl
             // 
             // nudSpinnerN09Sections
             // 
-            this.nudSpinnerN09Sections.Minimum = 1;
-            this.nudSpinnerN09Sections.Maximum = 10;
-            this.nudSpinnerN09Sections.Value = 1;
             this.nudSpinnerN09Sections.Location = new System.Drawing.Point(185, 27);
+            this.nudSpinnerN09Sections.Maximum = 10;
+            this.nudSpinnerN09Sections.Minimum = 1;
             this.nudSpinnerN09Sections.Name = "nudSpinnerN09Sections";
             this.nudSpinnerN09Sections.Size = new System.Drawing.Size(50, 20);
             this.nudSpinnerN09Sections.TabIndex = 3;
+            this.nudSpinnerN09Sections.Value = 1;
             // 
             // label99
             // 
@@ -7821,29 +7821,29 @@ namespace TouchControl
             // 
             // nudSpinnerMMInc
             // 
-            this.nudSpinnerMMInc.Minimum = 1;
-            this.nudSpinnerMMInc.Maximum = 1000000;
-            this.nudSpinnerMMInc.Value = 1;
             this.nudSpinnerMMInc.Location = new System.Drawing.Point(374, 54);
+            this.nudSpinnerMMInc.Maximum = 1000000;
+            this.nudSpinnerMMInc.Minimum = 1;
             this.nudSpinnerMMInc.Name = "nudSpinnerMMInc";
             this.nudSpinnerMMInc.Size = new System.Drawing.Size(60, 20);
             this.nudSpinnerMMInc.TabIndex = 12;
+            this.nudSpinnerMMInc.Value = 1;
             // 
             // nudSpinnerMMMax
             // 
-            this.nudSpinnerMMMax.Minimum = -1000000;
-            this.nudSpinnerMMMax.Maximum = 1000000;
-            this.nudSpinnerMMMax.Value = 1;
             this.nudSpinnerMMMax.Location = new System.Drawing.Point(267, 54);
+            this.nudSpinnerMMMax.Maximum = 1000000;
+            this.nudSpinnerMMMax.Minimum = -1000000;
             this.nudSpinnerMMMax.Name = "nudSpinnerMMMax";
             this.nudSpinnerMMMax.Size = new System.Drawing.Size(65, 20);
             this.nudSpinnerMMMax.TabIndex = 10;
+            this.nudSpinnerMMMax.Value = 1;
             // 
             // nudSpinnerMMMin
             // 
-            this.nudSpinnerMMMin.Minimum = -1000000;
-            this.nudSpinnerMMMin.Maximum = 1000000;
             this.nudSpinnerMMMin.Location = new System.Drawing.Point(160, 54);
+            this.nudSpinnerMMMin.Maximum = 1000000;
+            this.nudSpinnerMMMin.Minimum = -1000000;
             this.nudSpinnerMMMin.Name = "nudSpinnerMMMin";
             this.nudSpinnerMMMin.Size = new System.Drawing.Size(65, 20);
             this.nudSpinnerMMMin.TabIndex = 8;
@@ -7883,9 +7883,9 @@ namespace TouchControl
             // rbSpinnerMMTypeBars
             // 
             this.rbSpinnerMMTypeBars.AutoSize = true;
-            this.rbSpinnerMMTypeBars.Location = new System.Drawing.Point(73, 0);
+            this.rbSpinnerMMTypeBars.Location = new System.Drawing.Point(81, 0);
             this.rbSpinnerMMTypeBars.Name = "rbSpinnerMMTypeBars";
-            this.rbSpinnerMMTypeBars.Size = new System.Drawing.Size(48, 17);
+            this.rbSpinnerMMTypeBars.Size = new System.Drawing.Size(54, 17);
             this.rbSpinnerMMTypeBars.TabIndex = 1;
             this.rbSpinnerMMTypeBars.Text = "Bars";
             this.rbSpinnerMMTypeBars.UseVisualStyleBackColor = true;
@@ -7896,7 +7896,7 @@ namespace TouchControl
             this.rbSpinnerMMTypeNumbers.Checked = true;
             this.rbSpinnerMMTypeNumbers.Location = new System.Drawing.Point(0, 0);
             this.rbSpinnerMMTypeNumbers.Name = "rbSpinnerMMTypeNumbers";
-            this.rbSpinnerMMTypeNumbers.Size = new System.Drawing.Size(67, 17);
+            this.rbSpinnerMMTypeNumbers.Size = new System.Drawing.Size(75, 17);
             this.rbSpinnerMMTypeNumbers.TabIndex = 0;
             this.rbSpinnerMMTypeNumbers.Text = "Numbers";
             this.rbSpinnerMMTypeNumbers.UseVisualStyleBackColor = true;
@@ -7907,11 +7907,12 @@ namespace TouchControl
             this.grpMMType.Controls.Add(this.rbSpinnerMMTypeBars);
             this.grpMMType.Location = new System.Drawing.Point(75, 107);
             this.grpMMType.Name = "grpMMType";
-            this.grpMMType.Size = new System.Drawing.Size(121, 17);
+            this.grpMMType.Size = new System.Drawing.Size(135, 17);
             this.grpMMType.TabIndex = 18;
             // 
             // pnlDefineSlider
             // 
+            this.pnlDefineSlider.Controls.Add(this.pnlSliderScript);
             this.pnlDefineSlider.Controls.Add(this.lblSliderButtonName);
             this.pnlDefineSlider.Controls.Add(this.rbSliderButtonExec);
             this.pnlDefineSlider.Controls.Add(this.label104);
@@ -7946,7 +7947,6 @@ namespace TouchControl
             this.pnlDefineSlider.Controls.Add(this.btnConfirmSliderButtonConfig);
             this.pnlDefineSlider.Controls.Add(this.btnCancelSliderButtonConfig);
             this.pnlDefineSlider.Controls.Add(this.btnSliderShowHideScript);
-            this.pnlDefineSlider.Controls.Add(this.pnlSliderScript);
             this.pnlDefineSlider.Location = new System.Drawing.Point(0, 24);
             this.pnlDefineSlider.Name = "pnlDefineSlider";
             this.pnlDefineSlider.Size = new System.Drawing.Size(548, 554);
@@ -7959,7 +7959,7 @@ namespace TouchControl
             this.rbSliderButtonExec.Checked = true;
             this.rbSliderButtonExec.Location = new System.Drawing.Point(8, 27);
             this.rbSliderButtonExec.Name = "rbSliderButtonExec";
-            this.rbSliderButtonExec.Size = new System.Drawing.Size(179, 17);
+            this.rbSliderButtonExec.Size = new System.Drawing.Size(201, 17);
             this.rbSliderButtonExec.TabIndex = 1;
             this.rbSliderButtonExec.Text = "One button gets the value";
             this.rbSliderButtonExec.UseVisualStyleBackColor = true;
@@ -7970,7 +7970,7 @@ namespace TouchControl
             this.rbSliderMultiExec.AutoSize = true;
             this.rbSliderMultiExec.Location = new System.Drawing.Point(8, 77);
             this.rbSliderMultiExec.Name = "rbSliderMultiExec";
-            this.rbSliderMultiExec.Size = new System.Drawing.Size(160, 17);
+            this.rbSliderMultiExec.Size = new System.Drawing.Size(180, 17);
             this.rbSliderMultiExec.TabIndex = 6;
             this.rbSliderMultiExec.Text = "Left and right buttons";
             this.rbSliderMultiExec.UseVisualStyleBackColor = true;
@@ -7978,30 +7978,30 @@ namespace TouchControl
             // 
             // nudSliderInc
             // 
-            this.nudSliderInc.Minimum = 1;
-            this.nudSliderInc.Maximum = 1000000;
-            this.nudSliderInc.Value = 1;
             this.nudSliderInc.Location = new System.Drawing.Point(74, 230);
+            this.nudSliderInc.Maximum = 1000000;
+            this.nudSliderInc.Minimum = 1;
             this.nudSliderInc.Name = "nudSliderInc";
             this.nudSliderInc.Size = new System.Drawing.Size(80, 20);
             this.nudSliderInc.TabIndex = 25;
+            this.nudSliderInc.Value = 1;
             // 
             // nudSliderMax
             // 
-            this.nudSliderMax.Minimum = -1000000;
-            this.nudSliderMax.Maximum = 1000000;
-            this.nudSliderMax.Value = 1;
             this.nudSliderMax.Location = new System.Drawing.Point(226, 204);
+            this.nudSliderMax.Maximum = 1000000;
+            this.nudSliderMax.Minimum = -1000000;
             this.nudSliderMax.Name = "nudSliderMax";
             this.nudSliderMax.Size = new System.Drawing.Size(80, 20);
             this.nudSliderMax.TabIndex = 23;
+            this.nudSliderMax.Value = 1;
             this.nudSliderMax.ValueChanged += new System.EventHandler(this.nudSliderMax_ValueChanged);
             // 
             // nudSliderMin
             // 
-            this.nudSliderMin.Minimum = -1000000;
-            this.nudSliderMin.Maximum = 1000000;
             this.nudSliderMin.Location = new System.Drawing.Point(74, 204);
+            this.nudSliderMin.Maximum = 1000000;
+            this.nudSliderMin.Minimum = -1000000;
             this.nudSliderMin.Name = "nudSliderMin";
             this.nudSliderMin.Size = new System.Drawing.Size(80, 20);
             this.nudSliderMin.TabIndex = 21;
@@ -8010,9 +8010,9 @@ namespace TouchControl
             // cbSliderButtonExecButton
             // 
             this.cbSliderButtonExecButton.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbSliderButtonExecButton.Location = new System.Drawing.Point(347, 50);
+            this.cbSliderButtonExecButton.Location = new System.Drawing.Point(332, 50);
             this.cbSliderButtonExecButton.Name = "cbSliderButtonExecButton";
-            this.cbSliderButtonExecButton.Size = new System.Drawing.Size(200, 21);
+            this.cbSliderButtonExecButton.Size = new System.Drawing.Size(185, 21);
             this.cbSliderButtonExecButton.TabIndex = 5;
             this.cbSliderButtonExecButton.SelectedIndexChanged += new System.EventHandler(this.cbSliderButtonExecButton_SelectedIndexChanged);
             // 
@@ -8021,7 +8021,7 @@ namespace TouchControl
             this.cbSliderButtonExecDevice.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbSliderButtonExecDevice.Location = new System.Drawing.Point(90, 50);
             this.cbSliderButtonExecDevice.Name = "cbSliderButtonExecDevice";
-            this.cbSliderButtonExecDevice.Size = new System.Drawing.Size(200, 21);
+            this.cbSliderButtonExecDevice.Size = new System.Drawing.Size(185, 21);
             this.cbSliderButtonExecDevice.TabIndex = 3;
             this.cbSliderButtonExecDevice.SelectedIndexChanged += new System.EventHandler(this.cbSliderButtonExecDevice_SelectedIndexChanged);
             // 
@@ -8035,7 +8035,7 @@ namespace TouchControl
             // 
             // label106
             // 
-            this.label106.Location = new System.Drawing.Point(296, 53);
+            this.label106.Location = new System.Drawing.Point(281, 53);
             this.label106.Name = "label106";
             this.label106.Size = new System.Drawing.Size(45, 13);
             this.label106.TabIndex = 4;
@@ -8096,20 +8096,20 @@ namespace TouchControl
             // 
             // cbSliderButtonMultiLeftButton
             // 
-            this.cbSliderButtonMultiLeftButton.Enabled = false;
             this.cbSliderButtonMultiLeftButton.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbSliderButtonMultiLeftButton.Location = new System.Drawing.Point(347, 100);
+            this.cbSliderButtonMultiLeftButton.Enabled = false;
+            this.cbSliderButtonMultiLeftButton.Location = new System.Drawing.Point(332, 100);
             this.cbSliderButtonMultiLeftButton.Name = "cbSliderButtonMultiLeftButton";
-            this.cbSliderButtonMultiLeftButton.Size = new System.Drawing.Size(200, 21);
+            this.cbSliderButtonMultiLeftButton.Size = new System.Drawing.Size(185, 21);
             this.cbSliderButtonMultiLeftButton.TabIndex = 10;
             // 
             // cbSliderButtonMultiLeftDevice
             // 
-            this.cbSliderButtonMultiLeftDevice.Enabled = false;
             this.cbSliderButtonMultiLeftDevice.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbSliderButtonMultiLeftDevice.Enabled = false;
             this.cbSliderButtonMultiLeftDevice.Location = new System.Drawing.Point(90, 100);
             this.cbSliderButtonMultiLeftDevice.Name = "cbSliderButtonMultiLeftDevice";
-            this.cbSliderButtonMultiLeftDevice.Size = new System.Drawing.Size(200, 21);
+            this.cbSliderButtonMultiLeftDevice.Size = new System.Drawing.Size(185, 21);
             this.cbSliderButtonMultiLeftDevice.TabIndex = 8;
             this.cbSliderButtonMultiLeftDevice.SelectedIndexChanged += new System.EventHandler(this.cbSliderButtonMultiLeftDevice_SelectedIndexChanged);
             // 
@@ -8123,7 +8123,7 @@ namespace TouchControl
             // 
             // label107
             // 
-            this.label107.Location = new System.Drawing.Point(296, 103);
+            this.label107.Location = new System.Drawing.Point(281, 103);
             this.label107.Name = "label107";
             this.label107.Size = new System.Drawing.Size(45, 13);
             this.label107.TabIndex = 9;
@@ -8131,20 +8131,20 @@ namespace TouchControl
             // 
             // cbSliderButtonMultiRightButton
             // 
-            this.cbSliderButtonMultiRightButton.Enabled = false;
             this.cbSliderButtonMultiRightButton.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbSliderButtonMultiRightButton.Location = new System.Drawing.Point(347, 127);
+            this.cbSliderButtonMultiRightButton.Enabled = false;
+            this.cbSliderButtonMultiRightButton.Location = new System.Drawing.Point(332, 127);
             this.cbSliderButtonMultiRightButton.Name = "cbSliderButtonMultiRightButton";
-            this.cbSliderButtonMultiRightButton.Size = new System.Drawing.Size(200, 21);
+            this.cbSliderButtonMultiRightButton.Size = new System.Drawing.Size(185, 21);
             this.cbSliderButtonMultiRightButton.TabIndex = 14;
             // 
             // cbSliderButtonMultiRightDevice
             // 
-            this.cbSliderButtonMultiRightDevice.Enabled = false;
             this.cbSliderButtonMultiRightDevice.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbSliderButtonMultiRightDevice.Enabled = false;
             this.cbSliderButtonMultiRightDevice.Location = new System.Drawing.Point(90, 127);
             this.cbSliderButtonMultiRightDevice.Name = "cbSliderButtonMultiRightDevice";
-            this.cbSliderButtonMultiRightDevice.Size = new System.Drawing.Size(200, 21);
+            this.cbSliderButtonMultiRightDevice.Size = new System.Drawing.Size(185, 21);
             this.cbSliderButtonMultiRightDevice.TabIndex = 12;
             this.cbSliderButtonMultiRightDevice.SelectedIndexChanged += new System.EventHandler(this.cbSliderButtonMultiRightDevice_SelectedIndexChanged);
             // 
@@ -8158,7 +8158,7 @@ namespace TouchControl
             // 
             // label114
             // 
-            this.label114.Location = new System.Drawing.Point(296, 130);
+            this.label114.Location = new System.Drawing.Point(281, 130);
             this.label114.Name = "label114";
             this.label114.Size = new System.Drawing.Size(45, 13);
             this.label114.TabIndex = 13;
@@ -8174,9 +8174,9 @@ namespace TouchControl
             // 
             // nudSliderInit
             // 
-            this.nudSliderInit.Minimum = -1000000;
-            this.nudSliderInit.Maximum = 1000000;
             this.nudSliderInit.Location = new System.Drawing.Point(226, 230);
+            this.nudSliderInit.Maximum = 1000000;
+            this.nudSliderInit.Minimum = -1000000;
             this.nudSliderInit.Name = "nudSliderInit";
             this.nudSliderInit.Size = new System.Drawing.Size(80, 20);
             this.nudSliderInit.TabIndex = 27;
@@ -8186,7 +8186,7 @@ namespace TouchControl
             this.cbSpinnerAutoHide.AutoSize = true;
             this.cbSpinnerAutoHide.Location = new System.Drawing.Point(8, 340);
             this.cbSpinnerAutoHide.Name = "cbSpinnerAutoHide";
-            this.cbSpinnerAutoHide.Size = new System.Drawing.Size(135, 17);
+            this.cbSpinnerAutoHide.Size = new System.Drawing.Size(152, 17);
             this.cbSpinnerAutoHide.TabIndex = 37;
             this.cbSpinnerAutoHide.Text = "Hide automatically";
             this.cbSpinnerAutoHide.UseVisualStyleBackColor = true;
@@ -8277,7 +8277,7 @@ namespace TouchControl
             this.label116.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label116.Location = new System.Drawing.Point(8, 8);
             this.label116.Name = "label116";
-            this.label116.Size = new System.Drawing.Size(86, 13);
+            this.label116.Size = new System.Drawing.Size(99, 13);
             this.label116.TabIndex = 0;
             this.label116.Text = "Export device";
             // 
@@ -8315,7 +8315,7 @@ namespace TouchControl
             this.lnkDeviceExportDestination.AutoSize = true;
             this.lnkDeviceExportDestination.Location = new System.Drawing.Point(8, 63);
             this.lnkDeviceExportDestination.Name = "lnkDeviceExportDestination";
-            this.lnkDeviceExportDestination.Size = new System.Drawing.Size(167, 13);
+            this.lnkDeviceExportDestination.Size = new System.Drawing.Size(190, 13);
             this.lnkDeviceExportDestination.TabIndex = 2;
             this.lnkDeviceExportDestination.Text = "Open the page to upload it";
             this.lnkDeviceExportDestination.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkDeviceExportDestination_LinkClicked);
@@ -8336,7 +8336,7 @@ namespace TouchControl
             this.label117.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label117.Location = new System.Drawing.Point(8, 8);
             this.label117.Name = "label117";
-            this.label117.Size = new System.Drawing.Size(154, 13);
+            this.label117.Size = new System.Drawing.Size(176, 13);
             this.label117.TabIndex = 0;
             this.label117.Text = "The device was saved to:";
             // 
@@ -8368,7 +8368,7 @@ namespace TouchControl
             this.label119.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label119.Location = new System.Drawing.Point(8, 8);
             this.label119.Name = "label119";
-            this.label119.Size = new System.Drawing.Size(105, 13);
+            this.label119.Size = new System.Drawing.Size(120, 13);
             this.label119.TabIndex = 0;
             this.label119.Text = "Duplicate button";
             // 
@@ -8425,7 +8425,7 @@ namespace TouchControl
             // 
             // btnQuickEdit
             // 
-            this.btnQuickEdit.Location = new System.Drawing.Point(326, 502);
+            this.btnQuickEdit.Location = new System.Drawing.Point(326, 505);
             this.btnQuickEdit.Name = "btnQuickEdit";
             this.btnQuickEdit.Size = new System.Drawing.Size(75, 23);
             this.btnQuickEdit.TabIndex = 21;
@@ -8458,18 +8458,18 @@ namespace TouchControl
             // 
             // lstButtonsToolStripSeparator1
             // 
-            this.lstButtonsToolStripSeparator1.Visible = false;
             this.lstButtonsToolStripSeparator1.Name = "lstButtonsToolStripSeparator1";
             this.lstButtonsToolStripSeparator1.Size = new System.Drawing.Size(200, 6);
+            this.lstButtonsToolStripSeparator1.Visible = false;
             // 
             // addAllToolStripMenuItem
             // 
             this.addAllToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.startAtUpperLeftToolStripMenuItem,
             this.choosePointToolStripMenuItem});
-            this.addAllToolStripMenuItem.Visible = false;
             this.addAllToolStripMenuItem.Name = "addAllToolStripMenuItem";
             this.addAllToolStripMenuItem.Text = "&Add All To Layout";
+            this.addAllToolStripMenuItem.Visible = false;
             // 
             // startAtUpperLeftToolStripMenuItem
             // 
@@ -8485,6 +8485,7 @@ namespace TouchControl
             // 
             // tblQuickEdit
             // 
+            this.tblQuickEdit.AutoScroll = true;
             this.tblQuickEdit.Location = new System.Drawing.Point(553, 36);
             this.tblQuickEdit.Name = "tblQuickEdit";
             this.tblQuickEdit.Size = new System.Drawing.Size(200, 100);
@@ -8496,7 +8497,7 @@ namespace TouchControl
             this.cbEnableAHKQuickEdit.AutoSize = true;
             this.cbEnableAHKQuickEdit.Location = new System.Drawing.Point(8, 123);
             this.cbEnableAHKQuickEdit.Name = "cbEnableAHKQuickEdit";
-            this.cbEnableAHKQuickEdit.Size = new System.Drawing.Size(197, 17);
+            this.cbEnableAHKQuickEdit.Size = new System.Drawing.Size(222, 17);
             this.cbEnableAHKQuickEdit.TabIndex = 5;
             this.cbEnableAHKQuickEdit.Text = "Enable AutoHotKey quick edit";
             this.cbEnableAHKQuickEdit.UseVisualStyleBackColor = true;
@@ -8520,7 +8521,7 @@ namespace TouchControl
             // 
             // label52
             // 
-            this.label52.Location = new System.Drawing.Point(331, 133);
+            this.label52.Location = new System.Drawing.Point(316, 133);
             this.label52.Name = "label52";
             this.label52.Size = new System.Drawing.Size(45, 13);
             this.label52.TabIndex = 22;
@@ -8529,9 +8530,9 @@ namespace TouchControl
             // cbCustomSpinnerButton
             // 
             this.cbCustomSpinnerButton.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbCustomSpinnerButton.Location = new System.Drawing.Point(382, 130);
+            this.cbCustomSpinnerButton.Location = new System.Drawing.Point(367, 130);
             this.cbCustomSpinnerButton.Name = "cbCustomSpinnerButton";
-            this.cbCustomSpinnerButton.Size = new System.Drawing.Size(120, 21);
+            this.cbCustomSpinnerButton.Size = new System.Drawing.Size(105, 21);
             this.cbCustomSpinnerButton.TabIndex = 23;
             // 
             // cbCustomSpinnerDevice
@@ -8539,13 +8540,13 @@ namespace TouchControl
             this.cbCustomSpinnerDevice.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbCustomSpinnerDevice.Location = new System.Drawing.Point(175, 130);
             this.cbCustomSpinnerDevice.Name = "cbCustomSpinnerDevice";
-            this.cbCustomSpinnerDevice.Size = new System.Drawing.Size(150, 21);
+            this.cbCustomSpinnerDevice.Size = new System.Drawing.Size(135, 21);
             this.cbCustomSpinnerDevice.TabIndex = 21;
             this.cbCustomSpinnerDevice.SelectedIndexChanged += new System.EventHandler(this.cbCustomSpinnerDevice_SelectedIndexChanged);
             // 
             // btnAddCustomSpinnerButton
             // 
-            this.btnAddCustomSpinnerButton.Location = new System.Drawing.Point(508, 130);
+            this.btnAddCustomSpinnerButton.Location = new System.Drawing.Point(478, 130);
             this.btnAddCustomSpinnerButton.Name = "btnAddCustomSpinnerButton";
             this.btnAddCustomSpinnerButton.Size = new System.Drawing.Size(45, 23);
             this.btnAddCustomSpinnerButton.TabIndex = 24;
@@ -8600,16 +8601,16 @@ namespace TouchControl
             // 
             // nudGCLearnSeparation
             // 
-            this.nudGCLearnSeparation.Maximum = 1000000;
-            this.nudGCLearnSeparation.Value = 20;
             this.nudGCLearnSeparation.Location = new System.Drawing.Point(79, 129);
+            this.nudGCLearnSeparation.Maximum = 1000000;
             this.nudGCLearnSeparation.Name = "nudGCLearnSeparation";
             this.nudGCLearnSeparation.Size = new System.Drawing.Size(80, 20);
             this.nudGCLearnSeparation.TabIndex = 9;
+            this.nudGCLearnSeparation.Value = 20;
             // 
             // btnTrimGCCommand
             // 
-            this.btnTrimGCCommand.Location = new System.Drawing.Point(330, 129);
+            this.btnTrimGCCommand.Location = new System.Drawing.Point(351, 129);
             this.btnTrimGCCommand.Name = "btnTrimGCCommand";
             this.btnTrimGCCommand.Size = new System.Drawing.Size(75, 23);
             this.btnTrimGCCommand.TabIndex = 12;
@@ -8621,9 +8622,9 @@ namespace TouchControl
             // cbGCLearnedAutoTrim
             // 
             this.cbGCLearnedAutoTrim.AutoSize = true;
-            this.cbGCLearnedAutoTrim.Location = new System.Drawing.Point(189, 131);
+            this.cbGCLearnedAutoTrim.Location = new System.Drawing.Point(193, 131);
             this.cbGCLearnedAutoTrim.Name = "cbGCLearnedAutoTrim";
-            this.cbGCLearnedAutoTrim.Size = new System.Drawing.Size(135, 17);
+            this.cbGCLearnedAutoTrim.Size = new System.Drawing.Size(152, 17);
             this.cbGCLearnedAutoTrim.TabIndex = 11;
             this.cbGCLearnedAutoTrim.Text = "Trim automatically";
             this.cbGCLearnedAutoTrim.UseVisualStyleBackColor = true;
@@ -8633,7 +8634,7 @@ namespace TouchControl
             this.lblGCMS.AutoSize = true;
             this.lblGCMS.Location = new System.Drawing.Point(165, 132);
             this.lblGCMS.Name = "lblGCMS";
-            this.lblGCMS.Size = new System.Drawing.Size(18, 13);
+            this.lblGCMS.Size = new System.Drawing.Size(22, 13);
             this.lblGCMS.TabIndex = 10;
             this.lblGCMS.Text = "ms";
             // 
@@ -8646,16 +8647,16 @@ namespace TouchControl
             // 
             // cascadeButtonsToolStripMenuItem
             // 
-            this.cascadeButtonsToolStripMenuItem.Visible = false;
             this.cascadeButtonsToolStripMenuItem.Name = "cascadeButtonsToolStripMenuItem";
             this.cascadeButtonsToolStripMenuItem.Text = "Ca&scade Buttons";
+            this.cascadeButtonsToolStripMenuItem.Visible = false;
             this.cascadeButtonsToolStripMenuItem.Click += new System.EventHandler(this.cascadeButtonsToolStripMenuItem_Click);
             // 
             // toolStripCascadeSeparator
             // 
-            this.toolStripCascadeSeparator.Visible = false;
             this.toolStripCascadeSeparator.Name = "toolStripCascadeSeparator";
             this.toolStripCascadeSeparator.Size = new System.Drawing.Size(200, 6);
+            this.toolStripCascadeSeparator.Visible = false;
             // 
             // btnConfirmArrangeActivities
             // 
@@ -8699,8 +8700,8 @@ namespace TouchControl
             // 
             // nudSetButtonHeight
             // 
-            this.nudSetButtonHeight.Maximum = 2048;
             this.nudSetButtonHeight.Location = new System.Drawing.Point(176, 27);
+            this.nudSetButtonHeight.Maximum = 2048;
             this.nudSetButtonHeight.Name = "nudSetButtonHeight";
             this.nudSetButtonHeight.Size = new System.Drawing.Size(60, 20);
             this.nudSetButtonHeight.TabIndex = 4;
@@ -8715,8 +8716,8 @@ namespace TouchControl
             // 
             // nudSetButtonWidth
             // 
-            this.nudSetButtonWidth.Maximum = 2048;
             this.nudSetButtonWidth.Location = new System.Drawing.Point(59, 27);
+            this.nudSetButtonWidth.Maximum = 2048;
             this.nudSetButtonWidth.Name = "nudSetButtonWidth";
             this.nudSetButtonWidth.Size = new System.Drawing.Size(60, 20);
             this.nudSetButtonWidth.TabIndex = 2;
@@ -8727,7 +8728,7 @@ namespace TouchControl
             this.label125.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label125.Location = new System.Drawing.Point(8, 8);
             this.label125.Name = "label125";
-            this.label125.Size = new System.Drawing.Size(154, 13);
+            this.label125.Size = new System.Drawing.Size(176, 13);
             this.label125.TabIndex = 0;
             this.label125.Text = "Button size and location";
             // 
@@ -8761,9 +8762,9 @@ namespace TouchControl
             // 
             // nudSetButtonLeft
             // 
-            this.nudSetButtonLeft.Minimum = -2048;
-            this.nudSetButtonLeft.Maximum = 2048;
             this.nudSetButtonLeft.Location = new System.Drawing.Point(59, 53);
+            this.nudSetButtonLeft.Maximum = 2048;
+            this.nudSetButtonLeft.Minimum = -2048;
             this.nudSetButtonLeft.Name = "nudSetButtonLeft";
             this.nudSetButtonLeft.Size = new System.Drawing.Size(60, 20);
             this.nudSetButtonLeft.TabIndex = 6;
@@ -8778,9 +8779,9 @@ namespace TouchControl
             // 
             // nudSetButtonTop
             // 
-            this.nudSetButtonTop.Minimum = -2048;
-            this.nudSetButtonTop.Maximum = 2048;
             this.nudSetButtonTop.Location = new System.Drawing.Point(176, 53);
+            this.nudSetButtonTop.Maximum = 2048;
+            this.nudSetButtonTop.Minimum = -2048;
             this.nudSetButtonTop.Name = "nudSetButtonTop";
             this.nudSetButtonTop.Size = new System.Drawing.Size(60, 20);
             this.nudSetButtonTop.TabIndex = 8;
@@ -8819,7 +8820,7 @@ namespace TouchControl
             this.label130.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label130.Location = new System.Drawing.Point(8, 8);
             this.label130.Name = "label130";
-            this.label130.Size = new System.Drawing.Size(117, 13);
+            this.label130.Size = new System.Drawing.Size(134, 13);
             this.label130.TabIndex = 0;
             this.label130.Text = "Duplicate location";
             // 
@@ -8861,11 +8862,11 @@ namespace TouchControl
             // cbExportActivityToSingleFile
             // 
             this.cbExportActivityToSingleFile.AutoSize = true;
-            this.cbExportActivityToSingleFile.Checked = true;
             this.cbExportActivityToSingleFile.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.cbExportActivityToSingleFile.Checked = true;
             this.cbExportActivityToSingleFile.Location = new System.Drawing.Point(8, 306);
             this.cbExportActivityToSingleFile.Name = "cbExportActivityToSingleFile";
-            this.cbExportActivityToSingleFile.Size = new System.Drawing.Size(166, 17);
+            this.cbExportActivityToSingleFile.Size = new System.Drawing.Size(187, 17);
             this.cbExportActivityToSingleFile.TabIndex = 4;
             this.cbExportActivityToSingleFile.Text = "Export to a single file";
             this.cbExportActivityToSingleFile.UseVisualStyleBackColor = true;
@@ -8873,20 +8874,20 @@ namespace TouchControl
             // cbGestureTap2Stage
             // 
             this.cbGestureTap2Stage.AutoSize = true;
-            this.cbGestureTap2Stage.Location = new System.Drawing.Point(417, 203);
+            this.cbGestureTap2Stage.Location = new System.Drawing.Point(8, 203);
             this.cbGestureTap2Stage.Name = "cbGestureTap2Stage";
-            this.cbGestureTap2Stage.Size = new System.Drawing.Size(79, 17);
+            this.cbGestureTap2Stage.Size = new System.Drawing.Size(89, 17);
             this.cbGestureTap2Stage.TabIndex = 37;
             this.cbGestureTap2Stage.Text = "Two-stage";
             this.cbGestureTap2Stage.UseVisualStyleBackColor = true;
             // 
             // pnlSetDefaultDevice
             // 
+            this.pnlSetDefaultDevice.Controls.Add(this.btnConfirmReplaceDevice);
             this.pnlSetDefaultDevice.Controls.Add(this.lblSetDefaultHost);
             this.pnlSetDefaultDevice.Controls.Add(this.lblCurrentDefaultDevice);
             this.pnlSetDefaultDevice.Controls.Add(this.lstSelectDefaultDevice);
             this.pnlSetDefaultDevice.Controls.Add(this.btnConfirmSetDefaultDevice);
-            this.pnlSetDefaultDevice.Controls.Add(this.btnConfirmReplaceDevice);
             this.pnlSetDefaultDevice.Controls.Add(this.btnCancelSetDefaultDevice);
             this.pnlSetDefaultDevice.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pnlSetDefaultDevice.Location = new System.Drawing.Point(26, 64);
@@ -8901,7 +8902,7 @@ namespace TouchControl
             this.lblSetDefaultHost.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblSetDefaultHost.Location = new System.Drawing.Point(8, 8);
             this.lblSetDefaultHost.Name = "lblSetDefaultHost";
-            this.lblSetDefaultHost.Size = new System.Drawing.Size(86, 13);
+            this.lblSetDefaultHost.Size = new System.Drawing.Size(99, 13);
             this.lblSetDefaultHost.TabIndex = 0;
             this.lblSetDefaultHost.Text = "Default host:";
             // 
@@ -8957,15 +8958,15 @@ namespace TouchControl
             listViewGroup14,
             listViewGroup15,
             listViewGroup16});
-            this.lstSelectDefaultDevice.View = System.Windows.Forms.View.Details;
             this.lstSelectDefaultDevice.CheckBoxes = true;
             this.lstSelectDefaultDevice.FullRowSelect = true;
-            this.lstSelectDefaultDevice.MultiSelect = false;
             this.lstSelectDefaultDevice.HideSelection = false;
             this.lstSelectDefaultDevice.Location = new System.Drawing.Point(8, 27);
+            this.lstSelectDefaultDevice.MultiSelect = false;
             this.lstSelectDefaultDevice.Name = "lstSelectDefaultDevice";
             this.lstSelectDefaultDevice.Size = new System.Drawing.Size(480, 280);
             this.lstSelectDefaultDevice.TabIndex = 2;
+            this.lstSelectDefaultDevice.View = System.Windows.Forms.View.Details;
             // 
             // columnHeader11
             // 
@@ -8989,7 +8990,7 @@ namespace TouchControl
             // 
             // lblCurrentDefaultDevice
             // 
-            this.lblCurrentDefaultDevice.Location = new System.Drawing.Point(100, 8);
+            this.lblCurrentDefaultDevice.Location = new System.Drawing.Point(113, 8);
             this.lblCurrentDefaultDevice.Name = "lblCurrentDefaultDevice";
             this.lblCurrentDefaultDevice.Size = new System.Drawing.Size(300, 13);
             this.lblCurrentDefaultDevice.TabIndex = 1;
@@ -8997,7 +8998,7 @@ namespace TouchControl
             // 
             // lblDefaultDevice
             // 
-            this.lblDefaultDevice.Location = new System.Drawing.Point(8, 288);
+            this.lblDefaultDevice.Location = new System.Drawing.Point(8, 301);
             this.lblDefaultDevice.Name = "lblDefaultDevice";
             this.lblDefaultDevice.Size = new System.Drawing.Size(235, 13);
             this.lblDefaultDevice.TabIndex = 13;
@@ -9005,7 +9006,7 @@ namespace TouchControl
             // 
             // lblDefaultDevice2
             // 
-            this.lblDefaultDevice2.Location = new System.Drawing.Point(295, 288);
+            this.lblDefaultDevice2.Location = new System.Drawing.Point(295, 301);
             this.lblDefaultDevice2.Name = "lblDefaultDevice2";
             this.lblDefaultDevice2.Size = new System.Drawing.Size(235, 13);
             this.lblDefaultDevice2.TabIndex = 14;
@@ -9036,7 +9037,7 @@ namespace TouchControl
             this.label132.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label132.Location = new System.Drawing.Point(8, 8);
             this.label132.Name = "label132";
-            this.label132.Size = new System.Drawing.Size(74, 13);
+            this.label132.Size = new System.Drawing.Size(85, 13);
             this.label132.TabIndex = 0;
             this.label132.Text = "Server name";
             // 
@@ -9086,26 +9087,26 @@ namespace TouchControl
             this.panel8.Controls.Add(this.rbGCRelayGetState);
             this.panel8.Location = new System.Drawing.Point(8, 210);
             this.panel8.Name = "panel8";
-            this.panel8.Size = new System.Drawing.Size(296, 20);
+            this.panel8.Size = new System.Drawing.Size(316, 20);
             this.panel8.TabIndex = 21;
             // 
             // cbSliderButtonReleaseButton
             // 
-            this.cbSliderButtonReleaseButton.Enabled = false;
             this.cbSliderButtonReleaseButton.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbSliderButtonReleaseButton.Location = new System.Drawing.Point(347, 177);
+            this.cbSliderButtonReleaseButton.Enabled = false;
+            this.cbSliderButtonReleaseButton.Location = new System.Drawing.Point(332, 177);
             this.cbSliderButtonReleaseButton.Name = "cbSliderButtonReleaseButton";
-            this.cbSliderButtonReleaseButton.Size = new System.Drawing.Size(200, 21);
+            this.cbSliderButtonReleaseButton.Size = new System.Drawing.Size(185, 21);
             this.cbSliderButtonReleaseButton.TabIndex = 19;
             this.cbSliderButtonReleaseButton.SelectedIndexChanged += new System.EventHandler(this.cbSliderButtonReleaseButton_SelectedIndexChanged);
             // 
             // cbSliderButtonReleaseDevice
             // 
-            this.cbSliderButtonReleaseDevice.Enabled = false;
             this.cbSliderButtonReleaseDevice.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbSliderButtonReleaseDevice.Enabled = false;
             this.cbSliderButtonReleaseDevice.Location = new System.Drawing.Point(90, 177);
             this.cbSliderButtonReleaseDevice.Name = "cbSliderButtonReleaseDevice";
-            this.cbSliderButtonReleaseDevice.Size = new System.Drawing.Size(200, 21);
+            this.cbSliderButtonReleaseDevice.Size = new System.Drawing.Size(185, 21);
             this.cbSliderButtonReleaseDevice.TabIndex = 17;
             this.cbSliderButtonReleaseDevice.SelectedIndexChanged += new System.EventHandler(this.cbSliderButtonReleaseDevice_SelectedIndexChanged);
             // 
@@ -9119,7 +9120,7 @@ namespace TouchControl
             // 
             // label137
             // 
-            this.label137.Location = new System.Drawing.Point(296, 180);
+            this.label137.Location = new System.Drawing.Point(281, 180);
             this.label137.Name = "label137";
             this.label137.Size = new System.Drawing.Size(45, 13);
             this.label137.TabIndex = 18;
@@ -9130,7 +9131,7 @@ namespace TouchControl
             this.cbSliderButtonReleaseCommand.AutoSize = true;
             this.cbSliderButtonReleaseCommand.Location = new System.Drawing.Point(8, 154);
             this.cbSliderButtonReleaseCommand.Name = "cbSliderButtonReleaseCommand";
-            this.cbSliderButtonReleaseCommand.Size = new System.Drawing.Size(172, 17);
+            this.cbSliderButtonReleaseCommand.Size = new System.Drawing.Size(194, 17);
             this.cbSliderButtonReleaseCommand.TabIndex = 15;
             this.cbSliderButtonReleaseCommand.Text = "Send a button on release";
             this.cbSliderButtonReleaseCommand.UseVisualStyleBackColor = true;
@@ -9141,7 +9142,7 @@ namespace TouchControl
             this.cbSliderSnapToTouch.AutoSize = true;
             this.cbSliderSnapToTouch.Location = new System.Drawing.Point(8, 256);
             this.cbSliderSnapToTouch.Name = "cbSliderSnapToTouch";
-            this.cbSliderSnapToTouch.Size = new System.Drawing.Size(104, 17);
+            this.cbSliderSnapToTouch.Size = new System.Drawing.Size(117, 17);
             this.cbSliderSnapToTouch.TabIndex = 28;
             this.cbSliderSnapToTouch.Text = "Snap to touch";
             this.cbSliderSnapToTouch.UseVisualStyleBackColor = true;
@@ -9151,15 +9152,15 @@ namespace TouchControl
             this.cbEnableZeroConfig.AutoSize = true;
             this.cbEnableZeroConfig.Location = new System.Drawing.Point(8, 119);
             this.cbEnableZeroConfig.Name = "cbEnableZeroConfig";
-            this.cbEnableZeroConfig.Size = new System.Drawing.Size(290, 17);
+            this.cbEnableZeroConfig.Size = new System.Drawing.Size(327, 17);
             this.cbEnableZeroConfig.TabIndex = 11;
             this.cbEnableZeroConfig.Text = "Publish the server on the network (Bonjour)";
             this.cbEnableZeroConfig.UseVisualStyleBackColor = true;
             // 
             // nudGPRotateLeftTolerance
             // 
+            this.nudGPRotateLeftTolerance.Location = new System.Drawing.Point(92, 143);
             this.nudGPRotateLeftTolerance.Maximum = 360;
-            this.nudGPRotateLeftTolerance.Location = new System.Drawing.Point(491, 143);
             this.nudGPRotateLeftTolerance.Name = "nudGPRotateLeftTolerance";
             this.nudGPRotateLeftTolerance.Size = new System.Drawing.Size(50, 20);
             this.nudGPRotateLeftTolerance.TabIndex = 26;
@@ -9167,16 +9168,16 @@ namespace TouchControl
             // label138
             // 
             this.label138.AutoSize = true;
-            this.label138.Location = new System.Drawing.Point(417, 146);
+            this.label138.Location = new System.Drawing.Point(8, 146);
             this.label138.Name = "label138";
-            this.label138.Size = new System.Drawing.Size(68, 13);
+            this.label138.Size = new System.Drawing.Size(78, 13);
             this.label138.TabIndex = 25;
             this.label138.Text = "Tolerance:";
             // 
             // nudGPRotateRightTolerance
             // 
+            this.nudGPRotateRightTolerance.Location = new System.Drawing.Point(92, 172);
             this.nudGPRotateRightTolerance.Maximum = 360;
-            this.nudGPRotateRightTolerance.Location = new System.Drawing.Point(491, 172);
             this.nudGPRotateRightTolerance.Name = "nudGPRotateRightTolerance";
             this.nudGPRotateRightTolerance.Size = new System.Drawing.Size(50, 20);
             this.nudGPRotateRightTolerance.TabIndex = 32;
@@ -9184,9 +9185,9 @@ namespace TouchControl
             // label139
             // 
             this.label139.AutoSize = true;
-            this.label139.Location = new System.Drawing.Point(417, 175);
+            this.label139.Location = new System.Drawing.Point(8, 175);
             this.label139.Name = "label139";
-            this.label139.Size = new System.Drawing.Size(68, 13);
+            this.label139.Size = new System.Drawing.Size(78, 13);
             this.label139.TabIndex = 31;
             this.label139.Text = "Tolerance:";
             // 
@@ -9195,16 +9196,16 @@ namespace TouchControl
             this.txtETPostScript.Location = new System.Drawing.Point(8, 345);
             this.txtETPostScript.Multiline = true;
             this.txtETPostScript.Name = "txtETPostScript";
+            this.txtETPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtETPostScript.Size = new System.Drawing.Size(530, 50);
             this.txtETPostScript.TabIndex = 15;
-            this.txtETPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbETPostScript
             // 
             this.cbETPostScript.AutoSize = true;
             this.cbETPostScript.Location = new System.Drawing.Point(8, 318);
             this.cbETPostScript.Name = "cbETPostScript";
-            this.cbETPostScript.Size = new System.Drawing.Size(98, 17);
+            this.cbETPostScript.Size = new System.Drawing.Size(110, 17);
             this.cbETPostScript.TabIndex = 13;
             this.cbETPostScript.Text = "Post-Script:";
             this.cbETPostScript.UseVisualStyleBackColor = true;
@@ -9215,16 +9216,16 @@ namespace TouchControl
             this.txtETPreScript.Location = new System.Drawing.Point(8, 260);
             this.txtETPreScript.Multiline = true;
             this.txtETPreScript.Name = "txtETPreScript";
+            this.txtETPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtETPreScript.Size = new System.Drawing.Size(530, 50);
             this.txtETPreScript.TabIndex = 12;
-            this.txtETPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbETPreScript
             // 
             this.cbETPreScript.AutoSize = true;
             this.cbETPreScript.Location = new System.Drawing.Point(8, 233);
             this.cbETPreScript.Name = "cbETPreScript";
-            this.cbETPreScript.Size = new System.Drawing.Size(92, 17);
+            this.cbETPreScript.Size = new System.Drawing.Size(103, 17);
             this.cbETPreScript.TabIndex = 10;
             this.cbETPreScript.Text = "Pre-Script:";
             this.cbETPreScript.UseVisualStyleBackColor = true;
@@ -9235,16 +9236,16 @@ namespace TouchControl
             this.txtGCPostScript.Location = new System.Drawing.Point(8, 368);
             this.txtGCPostScript.Multiline = true;
             this.txtGCPostScript.Name = "txtGCPostScript";
+            this.txtGCPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtGCPostScript.Size = new System.Drawing.Size(530, 50);
             this.txtGCPostScript.TabIndex = 21;
-            this.txtGCPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbGCPostScript
             // 
             this.cbGCPostScript.AutoSize = true;
             this.cbGCPostScript.Location = new System.Drawing.Point(8, 341);
             this.cbGCPostScript.Name = "cbGCPostScript";
-            this.cbGCPostScript.Size = new System.Drawing.Size(98, 17);
+            this.cbGCPostScript.Size = new System.Drawing.Size(110, 17);
             this.cbGCPostScript.TabIndex = 19;
             this.cbGCPostScript.Text = "Post-Script:";
             this.cbGCPostScript.UseVisualStyleBackColor = true;
@@ -9255,16 +9256,16 @@ namespace TouchControl
             this.txtGCPreScript.Location = new System.Drawing.Point(8, 283);
             this.txtGCPreScript.Multiline = true;
             this.txtGCPreScript.Name = "txtGCPreScript";
+            this.txtGCPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtGCPreScript.Size = new System.Drawing.Size(530, 50);
             this.txtGCPreScript.TabIndex = 18;
-            this.txtGCPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbGCPreScript
             // 
             this.cbGCPreScript.AutoSize = true;
             this.cbGCPreScript.Location = new System.Drawing.Point(8, 256);
             this.cbGCPreScript.Name = "cbGCPreScript";
-            this.cbGCPreScript.Size = new System.Drawing.Size(92, 17);
+            this.cbGCPreScript.Size = new System.Drawing.Size(103, 17);
             this.cbGCPreScript.TabIndex = 16;
             this.cbGCPreScript.Text = "Pre-Script:";
             this.cbGCPreScript.UseVisualStyleBackColor = true;
@@ -9275,16 +9276,16 @@ namespace TouchControl
             this.txtCommandPreScript.Location = new System.Drawing.Point(8, 269);
             this.txtCommandPreScript.Multiline = true;
             this.txtCommandPreScript.Name = "txtCommandPreScript";
+            this.txtCommandPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtCommandPreScript.Size = new System.Drawing.Size(530, 60);
             this.txtCommandPreScript.TabIndex = 11;
-            this.txtCommandPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbCommandPreScript
             // 
             this.cbCommandPreScript.AutoSize = true;
             this.cbCommandPreScript.Location = new System.Drawing.Point(8, 242);
             this.cbCommandPreScript.Name = "cbCommandPreScript";
-            this.cbCommandPreScript.Size = new System.Drawing.Size(92, 17);
+            this.cbCommandPreScript.Size = new System.Drawing.Size(103, 17);
             this.cbCommandPreScript.TabIndex = 9;
             this.cbCommandPreScript.Text = "Pre-Script:";
             this.cbCommandPreScript.UseVisualStyleBackColor = true;
@@ -9295,16 +9296,16 @@ namespace TouchControl
             this.txtCommandPostScript.Location = new System.Drawing.Point(8, 364);
             this.txtCommandPostScript.Multiline = true;
             this.txtCommandPostScript.Name = "txtCommandPostScript";
+            this.txtCommandPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtCommandPostScript.Size = new System.Drawing.Size(530, 60);
             this.txtCommandPostScript.TabIndex = 14;
-            this.txtCommandPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbCommandPostScript
             // 
             this.cbCommandPostScript.AutoSize = true;
             this.cbCommandPostScript.Location = new System.Drawing.Point(8, 337);
             this.cbCommandPostScript.Name = "cbCommandPostScript";
-            this.cbCommandPostScript.Size = new System.Drawing.Size(98, 17);
+            this.cbCommandPostScript.Size = new System.Drawing.Size(110, 17);
             this.cbCommandPostScript.TabIndex = 12;
             this.cbCommandPostScript.Text = "Post-Script:";
             this.cbCommandPostScript.UseVisualStyleBackColor = true;
@@ -9315,16 +9316,16 @@ namespace TouchControl
             this.txtAHKPreScript.Location = new System.Drawing.Point(8, 355);
             this.txtAHKPreScript.Multiline = true;
             this.txtAHKPreScript.Name = "txtAHKPreScript";
+            this.txtAHKPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtAHKPreScript.Size = new System.Drawing.Size(530, 50);
             this.txtAHKPreScript.TabIndex = 14;
-            this.txtAHKPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbAHKPreScript
             // 
             this.cbAHKPreScript.AutoSize = true;
             this.cbAHKPreScript.Location = new System.Drawing.Point(8, 328);
             this.cbAHKPreScript.Name = "cbAHKPreScript";
-            this.cbAHKPreScript.Size = new System.Drawing.Size(92, 17);
+            this.cbAHKPreScript.Size = new System.Drawing.Size(103, 17);
             this.cbAHKPreScript.TabIndex = 12;
             this.cbAHKPreScript.Text = "Pre-Script:";
             this.cbAHKPreScript.UseVisualStyleBackColor = true;
@@ -9335,16 +9336,16 @@ namespace TouchControl
             this.txtAHKPostScript.Location = new System.Drawing.Point(8, 440);
             this.txtAHKPostScript.Multiline = true;
             this.txtAHKPostScript.Name = "txtAHKPostScript";
+            this.txtAHKPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtAHKPostScript.Size = new System.Drawing.Size(530, 50);
             this.txtAHKPostScript.TabIndex = 17;
-            this.txtAHKPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbAHKPostScript
             // 
             this.cbAHKPostScript.AutoSize = true;
             this.cbAHKPostScript.Location = new System.Drawing.Point(8, 413);
             this.cbAHKPostScript.Name = "cbAHKPostScript";
-            this.cbAHKPostScript.Size = new System.Drawing.Size(98, 17);
+            this.cbAHKPostScript.Size = new System.Drawing.Size(110, 17);
             this.cbAHKPostScript.TabIndex = 15;
             this.cbAHKPostScript.Text = "Post-Script:";
             this.cbAHKPostScript.UseVisualStyleBackColor = true;
@@ -9355,16 +9356,16 @@ namespace TouchControl
             this.txtHTTPPostScript.Location = new System.Drawing.Point(8, 412);
             this.txtHTTPPostScript.Multiline = true;
             this.txtHTTPPostScript.Name = "txtHTTPPostScript";
+            this.txtHTTPPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtHTTPPostScript.Size = new System.Drawing.Size(530, 50);
             this.txtHTTPPostScript.TabIndex = 25;
-            this.txtHTTPPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbHTTPPostScript
             // 
             this.cbHTTPPostScript.AutoSize = true;
             this.cbHTTPPostScript.Location = new System.Drawing.Point(8, 385);
             this.cbHTTPPostScript.Name = "cbHTTPPostScript";
-            this.cbHTTPPostScript.Size = new System.Drawing.Size(98, 17);
+            this.cbHTTPPostScript.Size = new System.Drawing.Size(110, 17);
             this.cbHTTPPostScript.TabIndex = 23;
             this.cbHTTPPostScript.Text = "Post-Script:";
             this.cbHTTPPostScript.UseVisualStyleBackColor = true;
@@ -9375,16 +9376,16 @@ namespace TouchControl
             this.txtHTTPPreScript.Location = new System.Drawing.Point(8, 327);
             this.txtHTTPPreScript.Multiline = true;
             this.txtHTTPPreScript.Name = "txtHTTPPreScript";
+            this.txtHTTPPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtHTTPPreScript.Size = new System.Drawing.Size(530, 50);
             this.txtHTTPPreScript.TabIndex = 22;
-            this.txtHTTPPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbHTTPPreScript
             // 
             this.cbHTTPPreScript.AutoSize = true;
             this.cbHTTPPreScript.Location = new System.Drawing.Point(8, 300);
             this.cbHTTPPreScript.Name = "cbHTTPPreScript";
-            this.cbHTTPPreScript.Size = new System.Drawing.Size(92, 17);
+            this.cbHTTPPreScript.Size = new System.Drawing.Size(103, 17);
             this.cbHTTPPreScript.TabIndex = 20;
             this.cbHTTPPreScript.Text = "Pre-Script:";
             this.cbHTTPPreScript.UseVisualStyleBackColor = true;
@@ -9396,9 +9397,9 @@ namespace TouchControl
             this.txtIRPreScript.Location = new System.Drawing.Point(8, 37);
             this.txtIRPreScript.Multiline = true;
             this.txtIRPreScript.Name = "txtIRPreScript";
+            this.txtIRPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtIRPreScript.Size = new System.Drawing.Size(514, 120);
             this.txtIRPreScript.TabIndex = 2;
-            this.txtIRPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbIRPreScript
             // 
@@ -9406,7 +9407,7 @@ namespace TouchControl
             this.cbIRPreScript.ForeColor = System.Drawing.Color.White;
             this.cbIRPreScript.Location = new System.Drawing.Point(8, 10);
             this.cbIRPreScript.Name = "cbIRPreScript";
-            this.cbIRPreScript.Size = new System.Drawing.Size(92, 17);
+            this.cbIRPreScript.Size = new System.Drawing.Size(103, 17);
             this.cbIRPreScript.TabIndex = 0;
             this.cbIRPreScript.Text = "Pre-Script:";
             this.cbIRPreScript.UseVisualStyleBackColor = true;
@@ -9418,9 +9419,9 @@ namespace TouchControl
             this.txtIRPostScript.Location = new System.Drawing.Point(8, 192);
             this.txtIRPostScript.Multiline = true;
             this.txtIRPostScript.Name = "txtIRPostScript";
+            this.txtIRPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtIRPostScript.Size = new System.Drawing.Size(514, 120);
             this.txtIRPostScript.TabIndex = 5;
-            this.txtIRPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbIRPostScript
             // 
@@ -9428,7 +9429,7 @@ namespace TouchControl
             this.cbIRPostScript.ForeColor = System.Drawing.Color.White;
             this.cbIRPostScript.Location = new System.Drawing.Point(8, 165);
             this.cbIRPostScript.Name = "cbIRPostScript";
-            this.cbIRPostScript.Size = new System.Drawing.Size(98, 17);
+            this.cbIRPostScript.Size = new System.Drawing.Size(110, 17);
             this.cbIRPostScript.TabIndex = 3;
             this.cbIRPostScript.Text = "Post-Script:";
             this.cbIRPostScript.UseVisualStyleBackColor = true;
@@ -9462,9 +9463,9 @@ namespace TouchControl
             // rbSrvDevTypeFeedbackServer
             // 
             this.rbSrvDevTypeFeedbackServer.AutoSize = true;
-            this.rbSrvDevTypeFeedbackServer.Location = new System.Drawing.Point(131, 50);
+            this.rbSrvDevTypeFeedbackServer.Location = new System.Drawing.Point(145, 50);
             this.rbSrvDevTypeFeedbackServer.Name = "rbSrvDevTypeFeedbackServer";
-            this.rbSrvDevTypeFeedbackServer.Size = new System.Drawing.Size(129, 17);
+            this.rbSrvDevTypeFeedbackServer.Size = new System.Drawing.Size(145, 17);
             this.rbSrvDevTypeFeedbackServer.TabIndex = 7;
             this.rbSrvDevTypeFeedbackServer.Text = "Feedback Listener";
             this.rbSrvDevTypeFeedbackServer.UseVisualStyleBackColor = true;
@@ -9475,7 +9476,7 @@ namespace TouchControl
             this.rbSrvDevTypeFeedbackClient.AutoSize = true;
             this.rbSrvDevTypeFeedbackClient.Location = new System.Drawing.Point(8, 50);
             this.rbSrvDevTypeFeedbackClient.Name = "rbSrvDevTypeFeedbackClient";
-            this.rbSrvDevTypeFeedbackClient.Size = new System.Drawing.Size(117, 17);
+            this.rbSrvDevTypeFeedbackClient.Size = new System.Drawing.Size(131, 17);
             this.rbSrvDevTypeFeedbackClient.TabIndex = 6;
             this.rbSrvDevTypeFeedbackClient.Text = "Feedback Client";
             this.rbSrvDevTypeFeedbackClient.UseVisualStyleBackColor = true;
@@ -9484,9 +9485,9 @@ namespace TouchControl
             // rbButtonTypeFBServer
             // 
             this.rbButtonTypeFBServer.AutoSize = true;
-            this.rbButtonTypeFBServer.Location = new System.Drawing.Point(239, 57);
+            this.rbButtonTypeFBServer.Location = new System.Drawing.Point(266, 57);
             this.rbButtonTypeFBServer.Name = "rbButtonTypeFBServer";
-            this.rbButtonTypeFBServer.Size = new System.Drawing.Size(129, 17);
+            this.rbButtonTypeFBServer.Size = new System.Drawing.Size(145, 17);
             this.rbButtonTypeFBServer.TabIndex = 9;
             this.rbButtonTypeFBServer.Text = "Feedback Listener";
             this.rbButtonTypeFBServer.UseVisualStyleBackColor = true;
@@ -9495,9 +9496,9 @@ namespace TouchControl
             // rbButtonTypeFBClient
             // 
             this.rbButtonTypeFBClient.AutoSize = true;
-            this.rbButtonTypeFBClient.Location = new System.Drawing.Point(120, 57);
+            this.rbButtonTypeFBClient.Location = new System.Drawing.Point(133, 57);
             this.rbButtonTypeFBClient.Name = "rbButtonTypeFBClient";
-            this.rbButtonTypeFBClient.Size = new System.Drawing.Size(117, 17);
+            this.rbButtonTypeFBClient.Size = new System.Drawing.Size(131, 17);
             this.rbButtonTypeFBClient.TabIndex = 8;
             this.rbButtonTypeFBClient.Text = "Feedback Client";
             this.rbButtonTypeFBClient.UseVisualStyleBackColor = true;
@@ -9523,20 +9524,20 @@ namespace TouchControl
             // txtFBClientServerScript
             // 
             this.txtFBClientServerScript.AcceptsTab = true;
-            this.txtFBClientServerScript.WordWrap = false;
-            this.txtFBClientServerScript.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.txtFBClientServerScript.Location = new System.Drawing.Point(8, 85);
             this.txtFBClientServerScript.Multiline = true;
             this.txtFBClientServerScript.Name = "txtFBClientServerScript";
+            this.txtFBClientServerScript.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.txtFBClientServerScript.Size = new System.Drawing.Size(530, 400);
             this.txtFBClientServerScript.TabIndex = 6;
+            this.txtFBClientServerScript.WordWrap = false;
             // 
             // label140
             // 
             this.label140.AutoSize = true;
             this.label140.Location = new System.Drawing.Point(8, 59);
             this.label140.Name = "label140";
-            this.label140.Size = new System.Drawing.Size(105, 13);
+            this.label140.Size = new System.Drawing.Size(120, 13);
             this.label140.TabIndex = 4;
             this.label140.Text = "Feedback script:";
             // 
@@ -9604,6 +9605,7 @@ namespace TouchControl
             // 
             // myToolTip
             // 
+
             // 
             // pnlDefineButtonProperties
             // 
@@ -9633,14 +9635,14 @@ namespace TouchControl
             // 
             this.lstButtonPropertyNames.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader15});
-            this.lstButtonPropertyNames.View = System.Windows.Forms.View.Details;
             this.lstButtonPropertyNames.FullRowSelect = true;
-            this.lstButtonPropertyNames.MultiSelect = false;
             this.lstButtonPropertyNames.HideSelection = false;
             this.lstButtonPropertyNames.Location = new System.Drawing.Point(8, 27);
+            this.lstButtonPropertyNames.MultiSelect = false;
             this.lstButtonPropertyNames.Name = "lstButtonPropertyNames";
             this.lstButtonPropertyNames.Size = new System.Drawing.Size(300, 220);
             this.lstButtonPropertyNames.TabIndex = 1;
+            this.lstButtonPropertyNames.View = System.Windows.Forms.View.Details;
             // 
             // columnHeader15
             // 
@@ -9653,7 +9655,7 @@ namespace TouchControl
             this.label143.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label143.Location = new System.Drawing.Point(8, 8);
             this.label143.Name = "label143";
-            this.label143.Size = new System.Drawing.Size(105, 13);
+            this.label143.Size = new System.Drawing.Size(120, 13);
             this.label143.TabIndex = 0;
             this.label143.Text = "Property Manager";
             // 
@@ -9697,7 +9699,7 @@ namespace TouchControl
             this.label142.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label142.Location = new System.Drawing.Point(8, 8);
             this.label142.Name = "label142";
-            this.label142.Size = new System.Drawing.Size(111, 13);
+            this.label142.Size = new System.Drawing.Size(127, 13);
             this.label142.TabIndex = 0;
             this.label142.Text = "New property name";
             // 
@@ -9785,14 +9787,14 @@ namespace TouchControl
             this.lstSetButtonProperties.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader10,
             this.columnHeader16});
-            this.lstSetButtonProperties.View = System.Windows.Forms.View.Details;
             this.lstSetButtonProperties.FullRowSelect = true;
-            this.lstSetButtonProperties.MultiSelect = false;
             this.lstSetButtonProperties.HideSelection = false;
             this.lstSetButtonProperties.Location = new System.Drawing.Point(8, 27);
+            this.lstSetButtonProperties.MultiSelect = false;
             this.lstSetButtonProperties.Name = "lstSetButtonProperties";
             this.lstSetButtonProperties.Size = new System.Drawing.Size(420, 200);
             this.lstSetButtonProperties.TabIndex = 1;
+            this.lstSetButtonProperties.View = System.Windows.Forms.View.Details;
             this.lstSetButtonProperties.SelectedIndexChanged += new System.EventHandler(this.lstSetButtonProperties_SelectedIndexChanged);
             // 
             // columnHeader10
@@ -9842,7 +9844,7 @@ namespace TouchControl
             this.label145.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label145.Location = new System.Drawing.Point(8, 8);
             this.label145.Name = "label145";
-            this.label145.Size = new System.Drawing.Size(111, 13);
+            this.label145.Size = new System.Drawing.Size(127, 13);
             this.label145.TabIndex = 0;
             this.label145.Text = "Button properties";
             // 
@@ -9853,11 +9855,11 @@ namespace TouchControl
             // 
             // pnlDefineCustomScript
             // 
-            this.pnlDefineCustomScript.Controls.Add(this.label150);
-            this.pnlDefineCustomScript.Controls.Add(this.tabsCustomScript);
             this.pnlDefineCustomScript.Controls.Add(this.pnlAddNewCustomScriptSource);
             this.pnlDefineCustomScript.Controls.Add(this.pnlAddNewCustomScriptUrl);
             this.pnlDefineCustomScript.Controls.Add(this.pnlAddNewCustomScriptFile);
+            this.pnlDefineCustomScript.Controls.Add(this.label150);
+            this.pnlDefineCustomScript.Controls.Add(this.tabsCustomScript);
             this.pnlDefineCustomScript.Controls.Add(this.btnAddCustomScript);
             this.pnlDefineCustomScript.Controls.Add(this.btnRemoveCustomScript);
             this.pnlDefineCustomScript.Controls.Add(this.lblScriptDoubleClick);
@@ -9965,14 +9967,14 @@ namespace TouchControl
             this.lstScriptUrls.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader17,
             this.columnHeader20});
-            this.lstScriptUrls.View = System.Windows.Forms.View.Details;
             this.lstScriptUrls.FullRowSelect = true;
-            this.lstScriptUrls.MultiSelect = false;
             this.lstScriptUrls.HideSelection = false;
             this.lstScriptUrls.Location = new System.Drawing.Point(3, 3);
+            this.lstScriptUrls.MultiSelect = false;
             this.lstScriptUrls.Name = "lstScriptUrls";
             this.lstScriptUrls.Size = new System.Drawing.Size(518, 408);
             this.lstScriptUrls.TabIndex = 0;
+            this.lstScriptUrls.View = System.Windows.Forms.View.Details;
             this.lstScriptUrls.DoubleClick += new System.EventHandler(this.lstScriptUrls_DoubleClick);
             // 
             // columnHeader17
@@ -9986,7 +9988,7 @@ namespace TouchControl
             this.label150.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label150.Location = new System.Drawing.Point(8, 8);
             this.label150.Name = "label150";
-            this.label150.Size = new System.Drawing.Size(111, 13);
+            this.label150.Size = new System.Drawing.Size(127, 13);
             this.label150.TabIndex = 0;
             this.label150.Text = "Custom JavaScript";
             // 
@@ -10015,14 +10017,14 @@ namespace TouchControl
             this.lstScriptSource.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader18,
             this.columnHeader19});
-            this.lstScriptSource.View = System.Windows.Forms.View.Details;
             this.lstScriptSource.FullRowSelect = true;
-            this.lstScriptSource.MultiSelect = false;
             this.lstScriptSource.HideSelection = false;
             this.lstScriptSource.Location = new System.Drawing.Point(3, 3);
+            this.lstScriptSource.MultiSelect = false;
             this.lstScriptSource.Name = "lstScriptSource";
             this.lstScriptSource.Size = new System.Drawing.Size(518, 408);
             this.lstScriptSource.TabIndex = 0;
+            this.lstScriptSource.View = System.Windows.Forms.View.Details;
             this.lstScriptSource.DoubleClick += new System.EventHandler(this.lstScriptSource_DoubleClick);
             // 
             // columnHeader18
@@ -10097,13 +10099,13 @@ namespace TouchControl
             // txtNewCustomScriptSource
             // 
             this.txtNewCustomScriptSource.AcceptsTab = true;
-            this.txtNewCustomScriptSource.WordWrap = false;
-            this.txtNewCustomScriptSource.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.txtNewCustomScriptSource.Location = new System.Drawing.Point(8, 63);
             this.txtNewCustomScriptSource.Multiline = true;
             this.txtNewCustomScriptSource.Name = "txtNewCustomScriptSource";
+            this.txtNewCustomScriptSource.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.txtNewCustomScriptSource.Size = new System.Drawing.Size(470, 280);
             this.txtNewCustomScriptSource.TabIndex = 4;
+            this.txtNewCustomScriptSource.WordWrap = false;
             // 
             // btnCustomJavascript
             // 
@@ -10120,7 +10122,7 @@ namespace TouchControl
             this.lblScriptDoubleClick.AutoSize = true;
             this.lblScriptDoubleClick.Location = new System.Drawing.Point(170, 476);
             this.lblScriptDoubleClick.Name = "lblScriptDoubleClick";
-            this.lblScriptDoubleClick.Size = new System.Drawing.Size(210, 13);
+            this.lblScriptDoubleClick.Size = new System.Drawing.Size(239, 13);
             this.lblScriptDoubleClick.TabIndex = 7;
             this.lblScriptDoubleClick.Text = "Double-click an entry to edit it.";
             // 
@@ -10158,13 +10160,13 @@ namespace TouchControl
             // 
             this.lstScriptInternal.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader21});
-            this.lstScriptInternal.View = System.Windows.Forms.View.Details;
             this.lstScriptInternal.CheckBoxes = true;
             this.lstScriptInternal.FullRowSelect = true;
             this.lstScriptInternal.Location = new System.Drawing.Point(3, 3);
             this.lstScriptInternal.Name = "lstScriptInternal";
             this.lstScriptInternal.Size = new System.Drawing.Size(518, 408);
             this.lstScriptInternal.TabIndex = 0;
+            this.lstScriptInternal.View = System.Windows.Forms.View.Details;
             // 
             // columnHeader21
             // 
@@ -10175,9 +10177,9 @@ namespace TouchControl
             // 
             this.rbButtonTimerInterval.AutoSize = true;
             this.rbButtonTimerInterval.Enabled = false;
-            this.rbButtonTimerInterval.Location = new System.Drawing.Point(129, 46);
+            this.rbButtonTimerInterval.Location = new System.Drawing.Point(142, 46);
             this.rbButtonTimerInterval.Name = "rbButtonTimerInterval";
-            this.rbButtonTimerInterval.Size = new System.Drawing.Size(123, 17);
+            this.rbButtonTimerInterval.Size = new System.Drawing.Size(138, 17);
             this.rbButtonTimerInterval.TabIndex = 6;
             this.rbButtonTimerInterval.Text = "At each interval";
             this.rbButtonTimerInterval.UseVisualStyleBackColor = true;
@@ -10186,9 +10188,9 @@ namespace TouchControl
             // 
             this.rbButtonTimerOnce.AutoSize = true;
             this.rbButtonTimerOnce.Enabled = false;
-            this.rbButtonTimerOnce.Location = new System.Drawing.Point(75, 46);
+            this.rbButtonTimerOnce.Location = new System.Drawing.Point(82, 46);
             this.rbButtonTimerOnce.Name = "rbButtonTimerOnce";
-            this.rbButtonTimerOnce.Size = new System.Drawing.Size(48, 17);
+            this.rbButtonTimerOnce.Size = new System.Drawing.Size(54, 17);
             this.rbButtonTimerOnce.TabIndex = 5;
             this.rbButtonTimerOnce.Text = "Once";
             this.rbButtonTimerOnce.UseVisualStyleBackColor = true;
@@ -10199,7 +10201,7 @@ namespace TouchControl
             this.cbButtonTimer.Enabled = false;
             this.cbButtonTimer.Location = new System.Drawing.Point(8, 46);
             this.cbButtonTimer.Name = "cbButtonTimer";
-            this.cbButtonTimer.Size = new System.Drawing.Size(61, 17);
+            this.cbButtonTimer.Size = new System.Drawing.Size(68, 17);
             this.cbButtonTimer.TabIndex = 4;
             this.cbButtonTimer.Text = "Timer:";
             this.cbButtonTimer.UseVisualStyleBackColor = true;
@@ -10280,9 +10282,9 @@ namespace TouchControl
             // cbSpinnerDocked
             // 
             this.cbSpinnerDocked.AutoSize = true;
-            this.cbSpinnerDocked.Location = new System.Drawing.Point(149, 340);
+            this.cbSpinnerDocked.Location = new System.Drawing.Point(166, 340);
             this.cbSpinnerDocked.Name = "cbSpinnerDocked";
-            this.cbSpinnerDocked.Size = new System.Drawing.Size(61, 17);
+            this.cbSpinnerDocked.Size = new System.Drawing.Size(68, 17);
             this.cbSpinnerDocked.TabIndex = 38;
             this.cbSpinnerDocked.Text = "Docked";
             this.cbSpinnerDocked.UseVisualStyleBackColor = true;
@@ -10306,7 +10308,7 @@ namespace TouchControl
             this.cbSpinnerScript.ForeColor = System.Drawing.Color.White;
             this.cbSpinnerScript.Location = new System.Drawing.Point(8, 10);
             this.cbSpinnerScript.Name = "cbSpinnerScript";
-            this.cbSpinnerScript.Size = new System.Drawing.Size(67, 17);
+            this.cbSpinnerScript.Size = new System.Drawing.Size(75, 17);
             this.cbSpinnerScript.TabIndex = 0;
             this.cbSpinnerScript.Text = "Script:";
             this.cbSpinnerScript.UseVisualStyleBackColor = true;
@@ -10318,9 +10320,9 @@ namespace TouchControl
             this.txtSpinnerScript.Location = new System.Drawing.Point(8, 37);
             this.txtSpinnerScript.Multiline = true;
             this.txtSpinnerScript.Name = "txtSpinnerScript";
+            this.txtSpinnerScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtSpinnerScript.Size = new System.Drawing.Size(494, 330);
             this.txtSpinnerScript.TabIndex = 2;
-            this.txtSpinnerScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // btnSpinnerShowHideScript
             // 
@@ -10335,9 +10337,9 @@ namespace TouchControl
             // cbSpinnerDisplayTable
             // 
             this.cbSpinnerDisplayTable.AutoSize = true;
-            this.cbSpinnerDisplayTable.Location = new System.Drawing.Point(216, 340);
+            this.cbSpinnerDisplayTable.Location = new System.Drawing.Point(240, 340);
             this.cbSpinnerDisplayTable.Name = "cbSpinnerDisplayTable";
-            this.cbSpinnerDisplayTable.Size = new System.Drawing.Size(55, 17);
+            this.cbSpinnerDisplayTable.Size = new System.Drawing.Size(61, 17);
             this.cbSpinnerDisplayTable.TabIndex = 39;
             this.cbSpinnerDisplayTable.Text = "Table";
             this.cbSpinnerDisplayTable.UseVisualStyleBackColor = true;
@@ -10381,7 +10383,7 @@ namespace TouchControl
             this.cbSliderScript.ForeColor = System.Drawing.Color.White;
             this.cbSliderScript.Location = new System.Drawing.Point(8, 10);
             this.cbSliderScript.Name = "cbSliderScript";
-            this.cbSliderScript.Size = new System.Drawing.Size(67, 17);
+            this.cbSliderScript.Size = new System.Drawing.Size(75, 17);
             this.cbSliderScript.TabIndex = 0;
             this.cbSliderScript.Text = "Script:";
             this.cbSliderScript.UseVisualStyleBackColor = true;
@@ -10393,23 +10395,23 @@ namespace TouchControl
             this.txtSliderScript.Location = new System.Drawing.Point(8, 37);
             this.txtSliderScript.Multiline = true;
             this.txtSliderScript.Name = "txtSliderScript";
+            this.txtSliderScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtSliderScript.Size = new System.Drawing.Size(514, 270);
             this.txtSliderScript.TabIndex = 2;
-            this.txtSliderScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // txtScriptEdit
             // 
-            this.txtScriptEdit.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top|System.Windows.Forms.AnchorStyles.Bottom)|System.Windows.Forms.AnchorStyles.Left)));
             this.txtScriptEdit.AcceptsTab = true;
-            this.txtScriptEdit.WordWrap = false;
-            this.txtScriptEdit.ScrollBars = System.Windows.Forms.ScrollBars.Both;
+            this.txtScriptEdit.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top|System.Windows.Forms.AnchorStyles.Bottom)|System.Windows.Forms.AnchorStyles.Left)));
             this.txtScriptEdit.Font = new System.Drawing.Font("Consolas", 9.75F);
             this.txtScriptEdit.Location = new System.Drawing.Point(553, 36);
             this.txtScriptEdit.Multiline = true;
             this.txtScriptEdit.Name = "txtScriptEdit";
+            this.txtScriptEdit.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.txtScriptEdit.Size = new System.Drawing.Size(420, 540);
             this.txtScriptEdit.TabIndex = 12;
             this.txtScriptEdit.Visible = false;
+            this.txtScriptEdit.WordWrap = false;
             // 
             // btnETFBScriptEdit
             // 
@@ -10565,6 +10567,7 @@ namespace TouchControl
             // 
             // btnSliderScriptEdit
             // 
+            this.btnSliderScriptEdit.BackColor = System.Drawing.SystemColors.Control;
             this.btnSliderScriptEdit.Location = new System.Drawing.Point(462, 8);
             this.btnSliderScriptEdit.Name = "btnSliderScriptEdit";
             this.btnSliderScriptEdit.Size = new System.Drawing.Size(60, 23);
@@ -10575,6 +10578,7 @@ namespace TouchControl
             // 
             // btnSpinnerScriptEdit
             // 
+            this.btnSpinnerScriptEdit.BackColor = System.Drawing.SystemColors.Control;
             this.btnSpinnerScriptEdit.Location = new System.Drawing.Point(442, 8);
             this.btnSpinnerScriptEdit.Name = "btnSpinnerScriptEdit";
             this.btnSpinnerScriptEdit.Size = new System.Drawing.Size(60, 23);
@@ -10615,6 +10619,7 @@ namespace TouchControl
             // 
             // btnIRPostScriptEdit
             // 
+            this.btnIRPostScriptEdit.BackColor = System.Drawing.SystemColors.Control;
             this.btnIRPostScriptEdit.Location = new System.Drawing.Point(462, 163);
             this.btnIRPostScriptEdit.Name = "btnIRPostScriptEdit";
             this.btnIRPostScriptEdit.Size = new System.Drawing.Size(60, 23);
@@ -10625,6 +10630,7 @@ namespace TouchControl
             // 
             // btnIRPreScriptEdit
             // 
+            this.btnIRPreScriptEdit.BackColor = System.Drawing.SystemColors.Control;
             this.btnIRPreScriptEdit.Location = new System.Drawing.Point(462, 8);
             this.btnIRPreScriptEdit.Name = "btnIRPreScriptEdit";
             this.btnIRPreScriptEdit.Size = new System.Drawing.Size(60, 23);
@@ -10655,22 +10661,22 @@ namespace TouchControl
             // cbWebViewTapRefresh
             // 
             this.cbWebViewTapRefresh.AutoSize = true;
-            this.cbWebViewTapRefresh.Checked = true;
             this.cbWebViewTapRefresh.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.cbWebViewTapRefresh.Checked = true;
             this.cbWebViewTapRefresh.Enabled = false;
-            this.cbWebViewTapRefresh.Location = new System.Drawing.Point(197, 392);
+            this.cbWebViewTapRefresh.Location = new System.Drawing.Point(208, 392);
             this.cbWebViewTapRefresh.Name = "cbWebViewTapRefresh";
-            this.cbWebViewTapRefresh.Size = new System.Drawing.Size(110, 17);
+            this.cbWebViewTapRefresh.Size = new System.Drawing.Size(103, 17);
             this.cbWebViewTapRefresh.TabIndex = 19;
-            this.cbWebViewTapRefresh.Text = "Tap to refresh";
+            this.cbWebViewTapRefresh.Text = "Tap refresh";
             this.cbWebViewTapRefresh.UseVisualStyleBackColor = true;
             // 
             // cbServerDeviceHeartbeat
             // 
-            this.cbServerDeviceHeartbeat.Location = new System.Drawing.Point(8, 225);
+            this.cbServerDeviceHeartbeat.Location = new System.Drawing.Point(8, 202);
             this.cbServerDeviceHeartbeat.Name = "cbServerDeviceHeartbeat";
             this.cbServerDeviceHeartbeat.Size = new System.Drawing.Size(110, 17);
-            this.cbServerDeviceHeartbeat.TabIndex = 24;
+            this.cbServerDeviceHeartbeat.TabIndex = 23;
             this.cbServerDeviceHeartbeat.Text = "Heartbeat:";
             this.cbServerDeviceHeartbeat.UseVisualStyleBackColor = true;
             this.cbServerDeviceHeartbeat.CheckedChanged += new System.EventHandler(this.cbServerDeviceHeartbeat_CheckedChanged);
@@ -10678,29 +10684,29 @@ namespace TouchControl
             // txtServerDeviceHeartbeatData
             // 
             this.txtServerDeviceHeartbeatData.Enabled = false;
-            this.txtServerDeviceHeartbeatData.Location = new System.Drawing.Point(124, 223);
+            this.txtServerDeviceHeartbeatData.Location = new System.Drawing.Point(124, 200);
             this.txtServerDeviceHeartbeatData.Name = "txtServerDeviceHeartbeatData";
             this.txtServerDeviceHeartbeatData.Size = new System.Drawing.Size(200, 20);
-            this.txtServerDeviceHeartbeatData.TabIndex = 25;
+            this.txtServerDeviceHeartbeatData.TabIndex = 24;
             // 
             // nudServerDeviceHeartbeatInterval
             // 
             this.nudServerDeviceHeartbeatInterval.Enabled = false;
-            this.nudServerDeviceHeartbeatInterval.Minimum = 1;
+            this.nudServerDeviceHeartbeatInterval.Location = new System.Drawing.Point(414, 200);
             this.nudServerDeviceHeartbeatInterval.Maximum = 3600;
-            this.nudServerDeviceHeartbeatInterval.Value = 30;
-            this.nudServerDeviceHeartbeatInterval.Location = new System.Drawing.Point(404, 223);
+            this.nudServerDeviceHeartbeatInterval.Minimum = 1;
             this.nudServerDeviceHeartbeatInterval.Name = "nudServerDeviceHeartbeatInterval";
             this.nudServerDeviceHeartbeatInterval.Size = new System.Drawing.Size(60, 20);
-            this.nudServerDeviceHeartbeatInterval.TabIndex = 27;
+            this.nudServerDeviceHeartbeatInterval.TabIndex = 26;
+            this.nudServerDeviceHeartbeatInterval.Value = 30;
             // 
             // label141
             // 
             this.label141.AutoSize = true;
-            this.label141.Location = new System.Drawing.Point(330, 226);
+            this.label141.Location = new System.Drawing.Point(330, 203);
             this.label141.Name = "label141";
-            this.label141.Size = new System.Drawing.Size(68, 13);
-            this.label141.TabIndex = 26;
+            this.label141.Size = new System.Drawing.Size(78, 13);
+            this.label141.TabIndex = 25;
             this.label141.Text = "every (s):";
             // 
             // scriptFilesTabPage
@@ -10718,15 +10724,15 @@ namespace TouchControl
             this.lstScriptFiles.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader22,
             this.columnHeader23});
-            this.lstScriptFiles.View = System.Windows.Forms.View.Details;
-            this.lstScriptFiles.FullRowSelect = true;
-            this.lstScriptFiles.MultiSelect = false;
-            this.lstScriptFiles.HideSelection = false;
             this.lstScriptFiles.AllowDrop = true;
+            this.lstScriptFiles.FullRowSelect = true;
+            this.lstScriptFiles.HideSelection = false;
             this.lstScriptFiles.Location = new System.Drawing.Point(3, 3);
+            this.lstScriptFiles.MultiSelect = false;
             this.lstScriptFiles.Name = "lstScriptFiles";
             this.lstScriptFiles.Size = new System.Drawing.Size(518, 408);
             this.lstScriptFiles.TabIndex = 0;
+            this.lstScriptFiles.View = System.Windows.Forms.View.Details;
             this.lstScriptFiles.DoubleClick += new System.EventHandler(this.lstScriptFiles_DoubleClick);
             this.lstScriptFiles.DragOver += new System.Windows.Forms.DragEventHandler(this.lstScriptFiles_DragOver);
             this.lstScriptFiles.DragDrop += new System.Windows.Forms.DragEventHandler(this.lstScriptFiles_DragDrop);
@@ -10764,7 +10770,7 @@ namespace TouchControl
             this.lblNewScriptFile.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblNewScriptFile.Location = new System.Drawing.Point(8, 8);
             this.lblNewScriptFile.Name = "lblNewScriptFile";
-            this.lblNewScriptFile.Size = new System.Drawing.Size(99, 13);
+            this.lblNewScriptFile.Size = new System.Drawing.Size(113, 13);
             this.lblNewScriptFile.TabIndex = 0;
             this.lblNewScriptFile.Text = "New Script File";
             // 
@@ -10830,26 +10836,26 @@ namespace TouchControl
             // 
             // txtSrvDevMultiCastAddress
             // 
-            this.txtSrvDevMultiCastAddress.Location = new System.Drawing.Point(124, 174);
+            this.txtSrvDevMultiCastAddress.Location = new System.Drawing.Point(124, 151);
             this.txtSrvDevMultiCastAddress.Name = "txtSrvDevMultiCastAddress";
             this.txtSrvDevMultiCastAddress.Size = new System.Drawing.Size(200, 20);
-            this.txtSrvDevMultiCastAddress.TabIndex = 20;
+            this.txtSrvDevMultiCastAddress.TabIndex = 19;
             // 
             // lblSrvDevMultiCast
             // 
-            this.lblSrvDevMultiCast.Location = new System.Drawing.Point(8, 177);
+            this.lblSrvDevMultiCast.Location = new System.Drawing.Point(8, 154);
             this.lblSrvDevMultiCast.Name = "lblSrvDevMultiCast";
             this.lblSrvDevMultiCast.Size = new System.Drawing.Size(110, 13);
-            this.lblSrvDevMultiCast.TabIndex = 19;
+            this.lblSrvDevMultiCast.TabIndex = 18;
             this.lblSrvDevMultiCast.Text = "Multicast address:";
             // 
             // lblMultiCastOptional
             // 
             this.lblMultiCastOptional.AutoSize = true;
-            this.lblMultiCastOptional.Location = new System.Drawing.Point(330, 177);
+            this.lblMultiCastOptional.Location = new System.Drawing.Point(330, 154);
             this.lblMultiCastOptional.Name = "lblMultiCastOptional";
-            this.lblMultiCastOptional.Size = new System.Drawing.Size(68, 13);
-            this.lblMultiCastOptional.TabIndex = 21;
+            this.lblMultiCastOptional.Size = new System.Drawing.Size(78, 13);
+            this.lblMultiCastOptional.TabIndex = 20;
             this.lblMultiCastOptional.Text = "(optional)";
             // 
             // btnHTTPQueryEdit
@@ -10877,16 +10883,16 @@ namespace TouchControl
             this.txtCommandFeedbackScript.Location = new System.Drawing.Point(8, 174);
             this.txtCommandFeedbackScript.Multiline = true;
             this.txtCommandFeedbackScript.Name = "txtCommandFeedbackScript";
+            this.txtCommandFeedbackScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtCommandFeedbackScript.Size = new System.Drawing.Size(530, 60);
             this.txtCommandFeedbackScript.TabIndex = 8;
-            this.txtCommandFeedbackScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbCommandFeedbackScript
             // 
             this.cbCommandFeedbackScript.AutoSize = true;
             this.cbCommandFeedbackScript.Location = new System.Drawing.Point(8, 147);
             this.cbCommandFeedbackScript.Name = "cbCommandFeedbackScript";
-            this.cbCommandFeedbackScript.Size = new System.Drawing.Size(123, 17);
+            this.cbCommandFeedbackScript.Size = new System.Drawing.Size(138, 17);
             this.cbCommandFeedbackScript.TabIndex = 6;
             this.cbCommandFeedbackScript.Text = "Feedback Script:";
             this.cbCommandFeedbackScript.UseVisualStyleBackColor = true;
@@ -10921,9 +10927,9 @@ namespace TouchControl
             // txtScriptFileEditor
             // 
             this.txtScriptFileEditor.AllowDrop = true;
-            this.txtScriptFileEditor.ToolTipText = "Editor program; type or drop its path and press Enter.";
             this.txtScriptFileEditor.Name = "txtScriptFileEditor";
             this.txtScriptFileEditor.Size = new System.Drawing.Size(150, 23);
+            this.txtScriptFileEditor.ToolTipText = "Editor program; type or drop its path and press Enter.";
             this.txtScriptFileEditor.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtScriptFileEditor_KeyDown);
             this.txtScriptFileEditor.DragOver += new System.Windows.Forms.DragEventHandler(this.txtScriptFileEditor_DragOver);
             this.txtScriptFileEditor.DragDrop += new System.Windows.Forms.DragEventHandler(this.txtScriptFileEditor_DragDrop);
@@ -10931,9 +10937,9 @@ namespace TouchControl
             // rbButtonTypeSegmented
             // 
             this.rbButtonTypeSegmented.AutoSize = true;
-            this.rbButtonTypeSegmented.Location = new System.Drawing.Point(207, 0);
+            this.rbButtonTypeSegmented.Location = new System.Drawing.Point(231, 0);
             this.rbButtonTypeSegmented.Name = "rbButtonTypeSegmented";
-            this.rbButtonTypeSegmented.Size = new System.Drawing.Size(79, 17);
+            this.rbButtonTypeSegmented.Size = new System.Drawing.Size(89, 17);
             this.rbButtonTypeSegmented.TabIndex = 3;
             this.rbButtonTypeSegmented.Text = "Segmented";
             this.rbButtonTypeSegmented.UseVisualStyleBackColor = true;
@@ -10942,9 +10948,9 @@ namespace TouchControl
             // cbExportActivityIncludeScriptFiles
             // 
             this.cbExportActivityIncludeScriptFiles.AutoSize = true;
-            this.cbExportActivityIncludeScriptFiles.Location = new System.Drawing.Point(180, 306);
+            this.cbExportActivityIncludeScriptFiles.Location = new System.Drawing.Point(201, 306);
             this.cbExportActivityIncludeScriptFiles.Name = "cbExportActivityIncludeScriptFiles";
-            this.cbExportActivityIncludeScriptFiles.Size = new System.Drawing.Size(154, 17);
+            this.cbExportActivityIncludeScriptFiles.Size = new System.Drawing.Size(173, 17);
             this.cbExportActivityIncludeScriptFiles.TabIndex = 5;
             this.cbExportActivityIncludeScriptFiles.Text = "Include script files:";
             this.cbExportActivityIncludeScriptFiles.UseVisualStyleBackColor = true;
@@ -10953,12 +10959,12 @@ namespace TouchControl
             // 
             // clbExportScriptFiles
             // 
-            this.clbExportScriptFiles.Enabled = false;
             this.clbExportScriptFiles.CheckOnClick = true;
             this.clbExportScriptFiles.Location = new System.Drawing.Point(8, 329);
             this.clbExportScriptFiles.Name = "clbExportScriptFiles";
             this.clbExportScriptFiles.Size = new System.Drawing.Size(530, 120);
             this.clbExportScriptFiles.TabIndex = 6;
+            this.clbExportScriptFiles.Visible = false;
             // 
             // clbImportIncludeScriptFiles
             // 
@@ -10974,13 +10980,13 @@ namespace TouchControl
             this.label71.AutoSize = true;
             this.label71.Location = new System.Drawing.Point(276, 291);
             this.label71.Name = "label71";
-            this.label71.Size = new System.Drawing.Size(86, 13);
+            this.label71.Size = new System.Drawing.Size(99, 13);
             this.label71.TabIndex = 19;
             this.label71.Text = "Script files:";
             // 
             // lblImportScriptFileName
             // 
-            this.lblImportScriptFileName.Location = new System.Drawing.Point(82, 27);
+            this.lblImportScriptFileName.Location = new System.Drawing.Point(92, 27);
             this.lblImportScriptFileName.Name = "lblImportScriptFileName";
             this.lblImportScriptFileName.Size = new System.Drawing.Size(250, 13);
             this.lblImportScriptFileName.TabIndex = 3;
@@ -10998,7 +11004,7 @@ namespace TouchControl
             this.lblRenameJs.AutoSize = true;
             this.lblRenameJs.Location = new System.Drawing.Point(234, 49);
             this.lblRenameJs.Name = "lblRenameJs";
-            this.lblRenameJs.Size = new System.Drawing.Size(24, 13);
+            this.lblRenameJs.Size = new System.Drawing.Size(29, 13);
             this.lblRenameJs.TabIndex = 5;
             this.lblRenameJs.Text = ".js";
             // 
@@ -11008,7 +11014,7 @@ namespace TouchControl
             this.cbLabelMarquee.Enabled = false;
             this.cbLabelMarquee.Location = new System.Drawing.Point(405, 237);
             this.cbLabelMarquee.Name = "cbLabelMarquee";
-            this.cbLabelMarquee.Size = new System.Drawing.Size(67, 17);
+            this.cbLabelMarquee.Size = new System.Drawing.Size(75, 17);
             this.cbLabelMarquee.TabIndex = 9;
             this.cbLabelMarquee.Text = "Marquee";
             this.cbLabelMarquee.UseVisualStyleBackColor = true;
@@ -11122,7 +11128,7 @@ namespace TouchControl
             this.label161.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label161.Location = new System.Drawing.Point(8, 8);
             this.label161.Name = "label161";
-            this.label161.Size = new System.Drawing.Size(99, 13);
+            this.label161.Size = new System.Drawing.Size(113, 13);
             this.label161.TabIndex = 0;
             this.label161.Text = "Migrate buttons";
             // 
@@ -11179,9 +11185,9 @@ namespace TouchControl
             // cbMigrationUpdateAllMacros
             // 
             this.cbMigrationUpdateAllMacros.AutoSize = true;
-            this.cbMigrationUpdateAllMacros.Location = new System.Drawing.Point(100, 286);
+            this.cbMigrationUpdateAllMacros.Location = new System.Drawing.Point(110, 286);
             this.cbMigrationUpdateAllMacros.Name = "cbMigrationUpdateAllMacros";
-            this.cbMigrationUpdateAllMacros.Size = new System.Drawing.Size(129, 17);
+            this.cbMigrationUpdateAllMacros.Size = new System.Drawing.Size(145, 17);
             this.cbMigrationUpdateAllMacros.TabIndex = 8;
             this.cbMigrationUpdateAllMacros.Text = "Update all macros";
             this.cbMigrationUpdateAllMacros.UseVisualStyleBackColor = true;
@@ -11205,7 +11211,7 @@ namespace TouchControl
             this.cbSelectAllMigrateActivities.AutoSize = true;
             this.cbSelectAllMigrateActivities.Location = new System.Drawing.Point(8, 286);
             this.cbSelectAllMigrateActivities.Name = "cbSelectAllMigrateActivities";
-            this.cbSelectAllMigrateActivities.Size = new System.Drawing.Size(86, 17);
+            this.cbSelectAllMigrateActivities.Size = new System.Drawing.Size(96, 17);
             this.cbSelectAllMigrateActivities.TabIndex = 7;
             this.cbSelectAllMigrateActivities.Text = "Select all";
             this.cbSelectAllMigrateActivities.UseVisualStyleBackColor = true;
@@ -11226,7 +11232,7 @@ namespace TouchControl
             this.cbGesturePadSwipeVelocity.AutoSize = true;
             this.cbGesturePadSwipeVelocity.Location = new System.Drawing.Point(8, 284);
             this.cbGesturePadSwipeVelocity.Name = "cbGesturePadSwipeVelocity";
-            this.cbGesturePadSwipeVelocity.Size = new System.Drawing.Size(110, 17);
+            this.cbGesturePadSwipeVelocity.Size = new System.Drawing.Size(124, 17);
             this.cbGesturePadSwipeVelocity.TabIndex = 46;
             this.cbGesturePadSwipeVelocity.Text = "Swipe velocity";
             this.cbGesturePadSwipeVelocity.UseVisualStyleBackColor = true;
@@ -11270,7 +11276,7 @@ namespace TouchControl
             // 
             // pbTransButtonInfo
             // 
-            this.pbTransButtonInfo.Location = new System.Drawing.Point(442, 27);
+            this.pbTransButtonInfo.Location = new System.Drawing.Point(452, 27);
             this.pbTransButtonInfo.Name = "pbTransButtonInfo";
             this.pbTransButtonInfo.Size = new System.Drawing.Size(16, 16);
             this.pbTransButtonInfo.TabIndex = 6;
@@ -11278,9 +11284,9 @@ namespace TouchControl
             // rbButtonTypeTrans
             // 
             this.rbButtonTypeTrans.AutoSize = true;
-            this.rbButtonTypeTrans.Location = new System.Drawing.Point(100, 19);
+            this.rbButtonTypeTrans.Location = new System.Drawing.Point(112, 19);
             this.rbButtonTypeTrans.Name = "rbButtonTypeTrans";
-            this.rbButtonTypeTrans.Size = new System.Drawing.Size(67, 17);
+            this.rbButtonTypeTrans.Size = new System.Drawing.Size(75, 17);
             this.rbButtonTypeTrans.TabIndex = 5;
             this.rbButtonTypeTrans.Text = "iRTrans";
             this.rbButtonTypeTrans.UseVisualStyleBackColor = true;
@@ -11288,6 +11294,8 @@ namespace TouchControl
             // 
             // pnlTransCommand
             // 
+            this.pnlTransCommand.Controls.Add(this.pnlLearnTransCommand);
+            this.pnlTransCommand.Controls.Add(this.pnlImportTransCommand);
             this.pnlTransCommand.Controls.Add(this.lblTransButtonName);
             this.pnlTransCommand.Controls.Add(this.label164);
             this.pnlTransCommand.Controls.Add(this.cbButtonTransHost);
@@ -11314,8 +11322,6 @@ namespace TouchControl
             this.pnlTransCommand.Controls.Add(this.txtTransPostScript);
             this.pnlTransCommand.Controls.Add(this.btnConfirmTransCommand);
             this.pnlTransCommand.Controls.Add(this.btnCancelTransCommand);
-            this.pnlTransCommand.Controls.Add(this.pnlLearnTransCommand);
-            this.pnlTransCommand.Controls.Add(this.pnlImportTransCommand);
             this.pnlTransCommand.Location = new System.Drawing.Point(0, 24);
             this.pnlTransCommand.Name = "pnlTransCommand";
             this.pnlTransCommand.Size = new System.Drawing.Size(548, 554);
@@ -11327,9 +11333,9 @@ namespace TouchControl
             this.txtTransCommand.Location = new System.Drawing.Point(8, 56);
             this.txtTransCommand.Multiline = true;
             this.txtTransCommand.Name = "txtTransCommand";
+            this.txtTransCommand.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtTransCommand.Size = new System.Drawing.Size(530, 51);
             this.txtTransCommand.TabIndex = 7;
-            this.txtTransCommand.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // btnTransPostScriptEdit
             // 
@@ -11366,16 +11372,16 @@ namespace TouchControl
             this.txtTransPostScript.Location = new System.Drawing.Point(8, 388);
             this.txtTransPostScript.Multiline = true;
             this.txtTransPostScript.Name = "txtTransPostScript";
+            this.txtTransPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtTransPostScript.Size = new System.Drawing.Size(530, 60);
             this.txtTransPostScript.TabIndex = 23;
-            this.txtTransPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbTransPostScript
             // 
             this.cbTransPostScript.AutoSize = true;
             this.cbTransPostScript.Location = new System.Drawing.Point(8, 361);
             this.cbTransPostScript.Name = "cbTransPostScript";
-            this.cbTransPostScript.Size = new System.Drawing.Size(98, 17);
+            this.cbTransPostScript.Size = new System.Drawing.Size(110, 17);
             this.cbTransPostScript.TabIndex = 21;
             this.cbTransPostScript.Text = "Post-Script:";
             this.cbTransPostScript.UseVisualStyleBackColor = true;
@@ -11386,16 +11392,16 @@ namespace TouchControl
             this.txtTransPreScript.Location = new System.Drawing.Point(8, 293);
             this.txtTransPreScript.Multiline = true;
             this.txtTransPreScript.Name = "txtTransPreScript";
+            this.txtTransPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtTransPreScript.Size = new System.Drawing.Size(530, 60);
             this.txtTransPreScript.TabIndex = 20;
-            this.txtTransPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbTransPreScript
             // 
             this.cbTransPreScript.AutoSize = true;
             this.cbTransPreScript.Location = new System.Drawing.Point(8, 266);
             this.cbTransPreScript.Name = "cbTransPreScript";
-            this.cbTransPreScript.Size = new System.Drawing.Size(92, 17);
+            this.cbTransPreScript.Size = new System.Drawing.Size(103, 17);
             this.cbTransPreScript.TabIndex = 18;
             this.cbTransPreScript.Text = "Pre-Script:";
             this.cbTransPreScript.UseVisualStyleBackColor = true;
@@ -11427,16 +11433,16 @@ namespace TouchControl
             this.txtTransFeedbackScript.Location = new System.Drawing.Point(8, 198);
             this.txtTransFeedbackScript.Multiline = true;
             this.txtTransFeedbackScript.Name = "txtTransFeedbackScript";
+            this.txtTransFeedbackScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtTransFeedbackScript.Size = new System.Drawing.Size(530, 60);
             this.txtTransFeedbackScript.TabIndex = 17;
-            this.txtTransFeedbackScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // cbTransFeedbackScript
             // 
             this.cbTransFeedbackScript.AutoSize = true;
             this.cbTransFeedbackScript.Location = new System.Drawing.Point(8, 171);
             this.cbTransFeedbackScript.Name = "cbTransFeedbackScript";
-            this.cbTransFeedbackScript.Size = new System.Drawing.Size(123, 17);
+            this.cbTransFeedbackScript.Size = new System.Drawing.Size(138, 17);
             this.cbTransFeedbackScript.TabIndex = 15;
             this.cbTransFeedbackScript.Text = "Feedback Script:";
             this.cbTransFeedbackScript.UseVisualStyleBackColor = true;
@@ -11464,7 +11470,7 @@ namespace TouchControl
             // 
             // btnClearTransCommand
             // 
-            this.btnClearTransCommand.Location = new System.Drawing.Point(332, 140);
+            this.btnClearTransCommand.Location = new System.Drawing.Point(341, 140);
             this.btnClearTransCommand.Name = "btnClearTransCommand";
             this.btnClearTransCommand.Size = new System.Drawing.Size(75, 23);
             this.btnClearTransCommand.TabIndex = 14;
@@ -11500,7 +11506,7 @@ namespace TouchControl
             // 
             // btnTestTransCommand
             // 
-            this.btnTestTransCommand.Location = new System.Drawing.Point(251, 140);
+            this.btnTestTransCommand.Location = new System.Drawing.Point(260, 140);
             this.btnTestTransCommand.Name = "btnTestTransCommand";
             this.btnTestTransCommand.Size = new System.Drawing.Size(75, 23);
             this.btnTestTransCommand.TabIndex = 13;
@@ -11519,9 +11525,9 @@ namespace TouchControl
             // 
             // btnImportTransCommand
             // 
-            this.btnImportTransCommand.Location = new System.Drawing.Point(89, 140);
+            this.btnImportTransCommand.Location = new System.Drawing.Point(90, 140);
             this.btnImportTransCommand.Name = "btnImportTransCommand";
-            this.btnImportTransCommand.Size = new System.Drawing.Size(75, 23);
+            this.btnImportTransCommand.Size = new System.Drawing.Size(83, 23);
             this.btnImportTransCommand.TabIndex = 11;
             this.btnImportTransCommand.Text = "Import...";
             this.btnImportTransCommand.UseVisualStyleBackColor = true;
@@ -11529,7 +11535,7 @@ namespace TouchControl
             // 
             // btnEditTransCommand
             // 
-            this.btnEditTransCommand.Location = new System.Drawing.Point(170, 140);
+            this.btnEditTransCommand.Location = new System.Drawing.Point(179, 140);
             this.btnEditTransCommand.Name = "btnEditTransCommand";
             this.btnEditTransCommand.Size = new System.Drawing.Size(75, 23);
             this.btnEditTransCommand.TabIndex = 12;
@@ -11541,7 +11547,7 @@ namespace TouchControl
             // 
             this.btnLearnTransCommand.Location = new System.Drawing.Point(8, 140);
             this.btnLearnTransCommand.Name = "btnLearnTransCommand";
-            this.btnLearnTransCommand.Size = new System.Drawing.Size(75, 23);
+            this.btnLearnTransCommand.Size = new System.Drawing.Size(76, 23);
             this.btnLearnTransCommand.TabIndex = 10;
             this.btnLearnTransCommand.Text = "Learn...";
             this.btnLearnTransCommand.UseVisualStyleBackColor = true;
@@ -11553,7 +11559,7 @@ namespace TouchControl
             this.rbTransUDPInterface.Checked = true;
             this.rbTransUDPInterface.Location = new System.Drawing.Point(346, 29);
             this.rbTransUDPInterface.Name = "rbTransUDPInterface";
-            this.rbTransUDPInterface.Size = new System.Drawing.Size(42, 17);
+            this.rbTransUDPInterface.Size = new System.Drawing.Size(47, 17);
             this.rbTransUDPInterface.TabIndex = 4;
             this.rbTransUDPInterface.Text = "UDP";
             this.rbTransUDPInterface.UseVisualStyleBackColor = true;
@@ -11561,9 +11567,9 @@ namespace TouchControl
             // rbTransTCPInterface
             // 
             this.rbTransTCPInterface.AutoSize = true;
-            this.rbTransTCPInterface.Location = new System.Drawing.Point(394, 29);
+            this.rbTransTCPInterface.Location = new System.Drawing.Point(399, 29);
             this.rbTransTCPInterface.Name = "rbTransTCPInterface";
-            this.rbTransTCPInterface.Size = new System.Drawing.Size(42, 17);
+            this.rbTransTCPInterface.Size = new System.Drawing.Size(47, 17);
             this.rbTransTCPInterface.TabIndex = 5;
             this.rbTransTCPInterface.Text = "TCP";
             this.rbTransTCPInterface.UseVisualStyleBackColor = true;
@@ -11586,7 +11592,7 @@ namespace TouchControl
             this.pnlImportTransCommand.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pnlImportTransCommand.Location = new System.Drawing.Point(8, 56);
             this.pnlImportTransCommand.Name = "pnlImportTransCommand";
-            this.pnlImportTransCommand.Size = new System.Drawing.Size(530, 420);
+            this.pnlImportTransCommand.Size = new System.Drawing.Size(530, 340);
             this.pnlImportTransCommand.TabIndex = 27;
             this.pnlImportTransCommand.Visible = false;
             // 
@@ -11595,7 +11601,7 @@ namespace TouchControl
             this.rbTransImportCCF.AutoSize = true;
             this.rbTransImportCCF.Location = new System.Drawing.Point(270, 27);
             this.rbTransImportCCF.Name = "rbTransImportCCF";
-            this.rbTransImportCCF.Size = new System.Drawing.Size(123, 17);
+            this.rbTransImportCCF.Size = new System.Drawing.Size(138, 17);
             this.rbTransImportCCF.TabIndex = 2;
             this.rbTransImportCCF.Text = "From a CCF code:";
             this.rbTransImportCCF.UseVisualStyleBackColor = true;
@@ -11607,7 +11613,7 @@ namespace TouchControl
             this.rbTransImportButton.Checked = true;
             this.rbTransImportButton.Location = new System.Drawing.Point(8, 27);
             this.rbTransImportButton.Name = "rbTransImportButton";
-            this.rbTransImportButton.Size = new System.Drawing.Size(110, 17);
+            this.rbTransImportButton.Size = new System.Drawing.Size(124, 17);
             this.rbTransImportButton.TabIndex = 1;
             this.rbTransImportButton.Text = "From a button:";
             this.rbTransImportButton.UseVisualStyleBackColor = true;
@@ -11619,9 +11625,9 @@ namespace TouchControl
             this.tbTransCCFImport.Location = new System.Drawing.Point(270, 50);
             this.tbTransCCFImport.Multiline = true;
             this.tbTransCCFImport.Name = "tbTransCCFImport";
+            this.tbTransCCFImport.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.tbTransCCFImport.Size = new System.Drawing.Size(250, 200);
             this.tbTransCCFImport.TabIndex = 4;
-            this.tbTransCCFImport.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // tvTransImportButtonList
             // 
@@ -11652,20 +11658,20 @@ namespace TouchControl
             // 
             // pnlLearnTransCommand
             // 
+            this.pnlLearnTransCommand.Controls.Add(this.tvTranLearnRemoteCommands);
+            this.pnlLearnTransCommand.Controls.Add(this.pnlTransLearnHideOptions);
+            this.pnlLearnTransCommand.Controls.Add(this.pnlTransLearnACKPort);
             this.pnlLearnTransCommand.Controls.Add(this.label162);
             this.pnlLearnTransCommand.Controls.Add(this.cbTransCommandType);
             this.pnlLearnTransCommand.Controls.Add(this.lblTransLearning);
             this.pnlLearnTransCommand.Controls.Add(this.tbTransLearnedCommand);
-            this.pnlLearnTransCommand.Controls.Add(this.tvTranLearnRemoteCommands);
-            this.pnlLearnTransCommand.Controls.Add(this.pnlTransLearnHideOptions);
-            this.pnlLearnTransCommand.Controls.Add(this.pnlTransLearnACKPort);
             this.pnlLearnTransCommand.Controls.Add(this.btnPerformTransLearn);
             this.pnlLearnTransCommand.Controls.Add(this.btnSaveTransLearnedCommand);
             this.pnlLearnTransCommand.Controls.Add(this.btnCancelTransLearn);
             this.pnlLearnTransCommand.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pnlLearnTransCommand.Location = new System.Drawing.Point(8, 56);
             this.pnlLearnTransCommand.Name = "pnlLearnTransCommand";
-            this.pnlLearnTransCommand.Size = new System.Drawing.Size(530, 420);
+            this.pnlLearnTransCommand.Size = new System.Drawing.Size(530, 357);
             this.pnlLearnTransCommand.TabIndex = 26;
             this.pnlLearnTransCommand.Visible = false;
             // 
@@ -11674,45 +11680,45 @@ namespace TouchControl
             this.tbTransLearnedCommand.Location = new System.Drawing.Point(8, 35);
             this.tbTransLearnedCommand.Multiline = true;
             this.tbTransLearnedCommand.Name = "tbTransLearnedCommand";
+            this.tbTransLearnedCommand.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.tbTransLearnedCommand.Size = new System.Drawing.Size(250, 150);
             this.tbTransLearnedCommand.TabIndex = 3;
-            this.tbTransLearnedCommand.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // nudTransLearnPause
             // 
-            this.nudTransLearnPause.Maximum = 10000;
-            this.nudTransLearnPause.Value = 20;
             this.nudTransLearnPause.Location = new System.Drawing.Point(78, 81);
+            this.nudTransLearnPause.Maximum = 10000;
             this.nudTransLearnPause.Name = "nudTransLearnPause";
             this.nudTransLearnPause.Size = new System.Drawing.Size(70, 20);
             this.nudTransLearnPause.TabIndex = 10;
+            this.nudTransLearnPause.Value = 20;
             // 
             // lblTransLearnPauseMS
             // 
             this.lblTransLearnPauseMS.AutoSize = true;
             this.lblTransLearnPauseMS.Location = new System.Drawing.Point(154, 84);
             this.lblTransLearnPauseMS.Name = "lblTransLearnPauseMS";
-            this.lblTransLearnPauseMS.Size = new System.Drawing.Size(18, 13);
+            this.lblTransLearnPauseMS.Size = new System.Drawing.Size(22, 13);
             this.lblTransLearnPauseMS.TabIndex = 11;
             this.lblTransLearnPauseMS.Text = "ms";
             // 
             // nudTransLearnRepeat
             // 
-            this.nudTransLearnRepeat.Maximum = 100;
-            this.nudTransLearnRepeat.Value = 1;
             this.nudTransLearnRepeat.Location = new System.Drawing.Point(78, 55);
+            this.nudTransLearnRepeat.Maximum = 100;
             this.nudTransLearnRepeat.Name = "nudTransLearnRepeat";
             this.nudTransLearnRepeat.Size = new System.Drawing.Size(70, 20);
             this.nudTransLearnRepeat.TabIndex = 7;
+            this.nudTransLearnRepeat.Value = 1;
             // 
             // nudTransLearnMask
             // 
-            this.nudTransLearnMask.Maximum = 65535;
-            this.nudTransLearnMask.Value = 1;
             this.nudTransLearnMask.Location = new System.Drawing.Point(78, 29);
+            this.nudTransLearnMask.Maximum = 65535;
             this.nudTransLearnMask.Name = "nudTransLearnMask";
             this.nudTransLearnMask.Size = new System.Drawing.Size(70, 20);
             this.nudTransLearnMask.TabIndex = 4;
+            this.nudTransLearnMask.Value = 1;
             // 
             // btnSaveTransLearnedCommand
             // 
@@ -11756,9 +11762,9 @@ namespace TouchControl
             // rbSrvDevTypeTrans
             // 
             this.rbSrvDevTypeTrans.AutoSize = true;
-            this.rbSrvDevTypeTrans.Location = new System.Drawing.Point(228, 27);
+            this.rbSrvDevTypeTrans.Location = new System.Drawing.Point(251, 27);
             this.rbSrvDevTypeTrans.Name = "rbSrvDevTypeTrans";
-            this.rbSrvDevTypeTrans.Size = new System.Drawing.Size(67, 17);
+            this.rbSrvDevTypeTrans.Size = new System.Drawing.Size(75, 17);
             this.rbSrvDevTypeTrans.TabIndex = 4;
             this.rbSrvDevTypeTrans.Text = "iRTrans";
             this.rbSrvDevTypeTrans.UseVisualStyleBackColor = true;
@@ -11769,7 +11775,7 @@ namespace TouchControl
             this.cbUndockDeisgner.AutoSize = true;
             this.cbUndockDeisgner.Location = new System.Drawing.Point(8, 8);
             this.cbUndockDeisgner.Name = "cbUndockDeisgner";
-            this.cbUndockDeisgner.Size = new System.Drawing.Size(284, 17);
+            this.cbUndockDeisgner.Size = new System.Drawing.Size(320, 17);
             this.cbUndockDeisgner.TabIndex = 0;
             this.cbUndockDeisgner.Text = "Show the layout designer in its own window";
             this.cbUndockDeisgner.UseVisualStyleBackColor = true;
@@ -11797,19 +11803,19 @@ namespace TouchControl
             // 
             // nudTransLearnedFrequency
             // 
-            this.nudTransLearnedFrequency.Maximum = 1000;
-            this.nudTransLearnedFrequency.Value = 15;
             this.nudTransLearnedFrequency.Location = new System.Drawing.Point(78, 107);
+            this.nudTransLearnedFrequency.Maximum = 1000;
             this.nudTransLearnedFrequency.Name = "nudTransLearnedFrequency";
             this.nudTransLearnedFrequency.Size = new System.Drawing.Size(70, 20);
             this.nudTransLearnedFrequency.TabIndex = 14;
+            this.nudTransLearnedFrequency.Value = 15;
             // 
             // cbTransLearnSendmaskDefault
             // 
             this.cbTransLearnSendmaskDefault.AutoSize = true;
             this.cbTransLearnSendmaskDefault.Location = new System.Drawing.Point(154, 31);
             this.cbTransLearnSendmaskDefault.Name = "cbTransLearnSendmaskDefault";
-            this.cbTransLearnSendmaskDefault.Size = new System.Drawing.Size(67, 17);
+            this.cbTransLearnSendmaskDefault.Size = new System.Drawing.Size(75, 17);
             this.cbTransLearnSendmaskDefault.TabIndex = 5;
             this.cbTransLearnSendmaskDefault.Text = "Default";
             this.cbTransLearnSendmaskDefault.UseVisualStyleBackColor = true;
@@ -11820,7 +11826,7 @@ namespace TouchControl
             this.cbTransLearnLedDefault.AutoSize = true;
             this.cbTransLearnLedDefault.Location = new System.Drawing.Point(184, 4);
             this.cbTransLearnLedDefault.Name = "cbTransLearnLedDefault";
-            this.cbTransLearnLedDefault.Size = new System.Drawing.Size(67, 17);
+            this.cbTransLearnLedDefault.Size = new System.Drawing.Size(75, 17);
             this.cbTransLearnLedDefault.TabIndex = 2;
             this.cbTransLearnLedDefault.Text = "Default";
             this.cbTransLearnLedDefault.UseVisualStyleBackColor = true;
@@ -11831,7 +11837,7 @@ namespace TouchControl
             this.cbTransLearnFreqDefault.AutoSize = true;
             this.cbTransLearnFreqDefault.Location = new System.Drawing.Point(154, 109);
             this.cbTransLearnFreqDefault.Name = "cbTransLearnFreqDefault";
-            this.cbTransLearnFreqDefault.Size = new System.Drawing.Size(67, 17);
+            this.cbTransLearnFreqDefault.Size = new System.Drawing.Size(75, 17);
             this.cbTransLearnFreqDefault.TabIndex = 15;
             this.cbTransLearnFreqDefault.Text = "Default";
             this.cbTransLearnFreqDefault.UseVisualStyleBackColor = true;
@@ -11840,9 +11846,9 @@ namespace TouchControl
             // cbTransLearnPauseDefault
             // 
             this.cbTransLearnPauseDefault.AutoSize = true;
-            this.cbTransLearnPauseDefault.Location = new System.Drawing.Point(178, 83);
+            this.cbTransLearnPauseDefault.Location = new System.Drawing.Point(182, 83);
             this.cbTransLearnPauseDefault.Name = "cbTransLearnPauseDefault";
-            this.cbTransLearnPauseDefault.Size = new System.Drawing.Size(67, 17);
+            this.cbTransLearnPauseDefault.Size = new System.Drawing.Size(75, 17);
             this.cbTransLearnPauseDefault.TabIndex = 12;
             this.cbTransLearnPauseDefault.Text = "Default";
             this.cbTransLearnPauseDefault.UseVisualStyleBackColor = true;
@@ -11853,7 +11859,7 @@ namespace TouchControl
             this.cbTransLearnRepeatDefault.AutoSize = true;
             this.cbTransLearnRepeatDefault.Location = new System.Drawing.Point(154, 57);
             this.cbTransLearnRepeatDefault.Name = "cbTransLearnRepeatDefault";
-            this.cbTransLearnRepeatDefault.Size = new System.Drawing.Size(67, 17);
+            this.cbTransLearnRepeatDefault.Size = new System.Drawing.Size(75, 17);
             this.cbTransLearnRepeatDefault.TabIndex = 8;
             this.cbTransLearnRepeatDefault.Text = "Default";
             this.cbTransLearnRepeatDefault.UseVisualStyleBackColor = true;
@@ -11904,7 +11910,7 @@ namespace TouchControl
             this.cbTransDefaultImportACKPort.AutoSize = true;
             this.cbTransDefaultImportACKPort.Location = new System.Drawing.Point(150, 285);
             this.cbTransDefaultImportACKPort.Name = "cbTransDefaultImportACKPort";
-            this.cbTransDefaultImportACKPort.Size = new System.Drawing.Size(67, 17);
+            this.cbTransDefaultImportACKPort.Size = new System.Drawing.Size(75, 17);
             this.cbTransDefaultImportACKPort.TabIndex = 10;
             this.cbTransDefaultImportACKPort.Text = "Default";
             this.cbTransDefaultImportACKPort.UseVisualStyleBackColor = true;
@@ -11915,7 +11921,7 @@ namespace TouchControl
             this.cbTransDefaultImportLED.AutoSize = true;
             this.cbTransDefaultImportLED.Location = new System.Drawing.Point(180, 258);
             this.cbTransDefaultImportLED.Name = "cbTransDefaultImportLED";
-            this.cbTransDefaultImportLED.Size = new System.Drawing.Size(67, 17);
+            this.cbTransDefaultImportLED.Size = new System.Drawing.Size(75, 17);
             this.cbTransDefaultImportLED.TabIndex = 7;
             this.cbTransDefaultImportLED.Text = "Default";
             this.cbTransDefaultImportLED.UseVisualStyleBackColor = true;
@@ -11943,18 +11949,18 @@ namespace TouchControl
             this.label169.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label169.Location = new System.Drawing.Point(8, 8);
             this.label169.Name = "label169";
-            this.label169.Size = new System.Drawing.Size(161, 13);
+            this.label169.Size = new System.Drawing.Size(183, 13);
             this.label169.TabIndex = 0;
             this.label169.Text = "Import an iRTrans command";
             // 
             // nudTransImportACKPort
             // 
-            this.nudTransImportACKPort.Maximum = 65535;
-            this.nudTransImportACKPort.Value = 21000;
             this.nudTransImportACKPort.Location = new System.Drawing.Point(74, 283);
+            this.nudTransImportACKPort.Maximum = 65535;
             this.nudTransImportACKPort.Name = "nudTransImportACKPort";
             this.nudTransImportACKPort.Size = new System.Drawing.Size(70, 20);
             this.nudTransImportACKPort.TabIndex = 9;
+            this.nudTransImportACKPort.Value = 21000;
             // 
             // cbTransImportLED
             // 
@@ -11981,7 +11987,7 @@ namespace TouchControl
             this.cbTransLearnACKPortDefault.AutoSize = true;
             this.cbTransLearnACKPortDefault.Location = new System.Drawing.Point(144, 4);
             this.cbTransLearnACKPortDefault.Name = "cbTransLearnACKPortDefault";
-            this.cbTransLearnACKPortDefault.Size = new System.Drawing.Size(67, 17);
+            this.cbTransLearnACKPortDefault.Size = new System.Drawing.Size(75, 17);
             this.cbTransLearnACKPortDefault.TabIndex = 2;
             this.cbTransLearnACKPortDefault.Text = "Default";
             this.cbTransLearnACKPortDefault.UseVisualStyleBackColor = true;
@@ -11997,21 +12003,21 @@ namespace TouchControl
             // 
             // nudTransLearnACKPort
             // 
-            this.nudTransLearnACKPort.Maximum = 65535;
-            this.nudTransLearnACKPort.Value = 21000;
             this.nudTransLearnACKPort.Location = new System.Drawing.Point(68, 2);
+            this.nudTransLearnACKPort.Maximum = 65535;
             this.nudTransLearnACKPort.Name = "nudTransLearnACKPort";
             this.nudTransLearnACKPort.Size = new System.Drawing.Size(70, 20);
             this.nudTransLearnACKPort.TabIndex = 1;
+            this.nudTransLearnACKPort.Value = 21000;
             // 
             // pnlTransLearnACKPort
             // 
             this.pnlTransLearnACKPort.Controls.Add(this.lblTransLearnACKPortDefault);
             this.pnlTransLearnACKPort.Controls.Add(this.nudTransLearnACKPort);
             this.pnlTransLearnACKPort.Controls.Add(this.cbTransLearnACKPortDefault);
-            this.pnlTransLearnACKPort.Location = new System.Drawing.Point(267, 191);
+            this.pnlTransLearnACKPort.Location = new System.Drawing.Point(275, 191);
             this.pnlTransLearnACKPort.Name = "pnlTransLearnACKPort";
-            this.pnlTransLearnACKPort.Size = new System.Drawing.Size(213, 24);
+            this.pnlTransLearnACKPort.Size = new System.Drawing.Size(221, 24);
             this.pnlTransLearnACKPort.TabIndex = 6;
             this.pnlTransLearnACKPort.Visible = false;
             // 
@@ -12061,7 +12067,7 @@ namespace TouchControl
             this.pnlTransLearnHideOptions.Controls.Add(this.cbTransLearnFreqDefault);
             this.pnlTransLearnHideOptions.Location = new System.Drawing.Point(8, 191);
             this.pnlTransLearnHideOptions.Name = "pnlTransLearnHideOptions";
-            this.pnlTransLearnHideOptions.Size = new System.Drawing.Size(253, 129);
+            this.pnlTransLearnHideOptions.Size = new System.Drawing.Size(261, 129);
             this.pnlTransLearnHideOptions.TabIndex = 5;
             this.pnlTransLearnHideOptions.Visible = false;
             // 
@@ -12078,7 +12084,7 @@ namespace TouchControl
             this.cbProtectWebRemote.AutoSize = true;
             this.cbProtectWebRemote.Location = new System.Drawing.Point(8, 188);
             this.cbProtectWebRemote.Name = "cbProtectWebRemote";
-            this.cbProtectWebRemote.Size = new System.Drawing.Size(259, 17);
+            this.cbProtectWebRemote.Size = new System.Drawing.Size(292, 17);
             this.cbProtectWebRemote.TabIndex = 14;
             this.cbProtectWebRemote.Text = "Protect the web remote with a password";
             this.cbProtectWebRemote.UseVisualStyleBackColor = true;
@@ -12093,17 +12099,17 @@ namespace TouchControl
             this.pnlWebRemotePassword.Controls.Add(this.btnConfirmWebRemotePassword);
             this.pnlWebRemotePassword.Controls.Add(this.btnCancelWebRemotePassword);
             this.pnlWebRemotePassword.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.pnlWebRemotePassword.Location = new System.Drawing.Point(96, 64);
+            this.pnlWebRemotePassword.Location = new System.Drawing.Point(93, 64);
             this.pnlWebRemotePassword.Name = "pnlWebRemotePassword";
-            this.pnlWebRemotePassword.Size = new System.Drawing.Size(356, 84);
+            this.pnlWebRemotePassword.Size = new System.Drawing.Size(362, 84);
             this.pnlWebRemotePassword.TabIndex = 34;
             this.pnlWebRemotePassword.Visible = false;
             // 
             // txtWebRemotePassword
             // 
-            this.txtWebRemotePassword.PasswordChar = '*';
             this.txtWebRemotePassword.Location = new System.Drawing.Point(74, 27);
             this.txtWebRemotePassword.Name = "txtWebRemotePassword";
+            this.txtWebRemotePassword.PasswordChar = '*';
             this.txtWebRemotePassword.Size = new System.Drawing.Size(220, 20);
             this.txtWebRemotePassword.TabIndex = 2;
             // 
@@ -12113,7 +12119,7 @@ namespace TouchControl
             this.label165.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label165.Location = new System.Drawing.Point(8, 8);
             this.label165.Name = "label165";
-            this.label165.Size = new System.Drawing.Size(123, 13);
+            this.label165.Size = new System.Drawing.Size(141, 13);
             this.label165.TabIndex = 0;
             this.label165.Text = "Web remote password";
             // 
@@ -12150,7 +12156,7 @@ namespace TouchControl
             this.cbShowWebRemotePassword.AutoSize = true;
             this.cbShowWebRemotePassword.Location = new System.Drawing.Point(300, 29);
             this.cbShowWebRemotePassword.Name = "cbShowWebRemotePassword";
-            this.cbShowWebRemotePassword.Size = new System.Drawing.Size(48, 17);
+            this.cbShowWebRemotePassword.Size = new System.Drawing.Size(54, 17);
             this.cbShowWebRemotePassword.TabIndex = 3;
             this.cbShowWebRemotePassword.Text = "Show";
             this.cbShowWebRemotePassword.UseVisualStyleBackColor = true;
@@ -12165,17 +12171,17 @@ namespace TouchControl
             // txtServerDeviceBypassFeedback
             // 
             this.txtServerDeviceBypassFeedback.Enabled = false;
-            this.txtServerDeviceBypassFeedback.Location = new System.Drawing.Point(124, 249);
+            this.txtServerDeviceBypassFeedback.Location = new System.Drawing.Point(124, 226);
             this.txtServerDeviceBypassFeedback.Name = "txtServerDeviceBypassFeedback";
             this.txtServerDeviceBypassFeedback.Size = new System.Drawing.Size(200, 20);
-            this.txtServerDeviceBypassFeedback.TabIndex = 29;
+            this.txtServerDeviceBypassFeedback.TabIndex = 28;
             // 
             // cbServerDeviceBypass
             // 
-            this.cbServerDeviceBypass.Location = new System.Drawing.Point(8, 251);
+            this.cbServerDeviceBypass.Location = new System.Drawing.Point(8, 228);
             this.cbServerDeviceBypass.Name = "cbServerDeviceBypass";
             this.cbServerDeviceBypass.Size = new System.Drawing.Size(110, 17);
-            this.cbServerDeviceBypass.TabIndex = 28;
+            this.cbServerDeviceBypass.TabIndex = 27;
             this.cbServerDeviceBypass.Text = "Bypass feedback:";
             this.cbServerDeviceBypass.UseVisualStyleBackColor = true;
             this.cbServerDeviceBypass.CheckedChanged += new System.EventHandler(this.cbServerDeviceBypass_CheckedChanged);
@@ -12183,10 +12189,10 @@ namespace TouchControl
             // cbServerDeviceProxy
             // 
             this.cbServerDeviceProxy.AutoSize = true;
-            this.cbServerDeviceProxy.Location = new System.Drawing.Point(8, 275);
+            this.cbServerDeviceProxy.Location = new System.Drawing.Point(8, 252);
             this.cbServerDeviceProxy.Name = "cbServerDeviceProxy";
-            this.cbServerDeviceProxy.Size = new System.Drawing.Size(179, 17);
-            this.cbServerDeviceProxy.TabIndex = 30;
+            this.cbServerDeviceProxy.Size = new System.Drawing.Size(201, 17);
+            this.cbServerDeviceProxy.TabIndex = 29;
             this.cbServerDeviceProxy.Text = "Proxy through this server";
             this.cbServerDeviceProxy.UseVisualStyleBackColor = true;
             this.cbServerDeviceProxy.CheckedChanged += new System.EventHandler(this.cbServerDeviceProxy_CheckedChanged);
@@ -12225,7 +12231,7 @@ namespace TouchControl
             this.rbButtonTypeScript.AutoSize = true;
             this.rbButtonTypeScript.Location = new System.Drawing.Point(0, 57);
             this.rbButtonTypeScript.Name = "rbButtonTypeScript";
-            this.rbButtonTypeScript.Size = new System.Drawing.Size(61, 17);
+            this.rbButtonTypeScript.Size = new System.Drawing.Size(68, 17);
             this.rbButtonTypeScript.TabIndex = 6;
             this.rbButtonTypeScript.Text = "Script";
             this.rbButtonTypeScript.UseVisualStyleBackColor = true;
@@ -12258,20 +12264,20 @@ namespace TouchControl
             // txtScriptButtonScript
             // 
             this.txtScriptButtonScript.AcceptsTab = true;
-            this.txtScriptButtonScript.WordWrap = false;
-            this.txtScriptButtonScript.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.txtScriptButtonScript.Location = new System.Drawing.Point(8, 56);
             this.txtScriptButtonScript.Multiline = true;
             this.txtScriptButtonScript.Name = "txtScriptButtonScript";
+            this.txtScriptButtonScript.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.txtScriptButtonScript.Size = new System.Drawing.Size(530, 430);
             this.txtScriptButtonScript.TabIndex = 3;
+            this.txtScriptButtonScript.WordWrap = false;
             // 
             // lblScriptType
             // 
             this.lblScriptType.AutoSize = true;
             this.lblScriptType.Location = new System.Drawing.Point(8, 30);
             this.lblScriptType.Name = "lblScriptType";
-            this.lblScriptType.Size = new System.Drawing.Size(49, 13);
+            this.lblScriptType.Size = new System.Drawing.Size(57, 13);
             this.lblScriptType.TabIndex = 1;
             this.lblScriptType.Text = "Script:";
             // 
@@ -12306,10 +12312,10 @@ namespace TouchControl
             // 
             // btnTestSrvDevSettings
             // 
-            this.btnTestSrvDevSettings.Location = new System.Drawing.Point(170, 376);
+            this.btnTestSrvDevSettings.Location = new System.Drawing.Point(170, 353);
             this.btnTestSrvDevSettings.Name = "btnTestSrvDevSettings";
             this.btnTestSrvDevSettings.Size = new System.Drawing.Size(75, 23);
-            this.btnTestSrvDevSettings.TabIndex = 40;
+            this.btnTestSrvDevSettings.TabIndex = 39;
             this.btnTestSrvDevSettings.Text = "Test";
             this.btnTestSrvDevSettings.UseVisualStyleBackColor = true;
             this.btnTestSrvDevSettings.Visible = false;
@@ -12327,9 +12333,9 @@ namespace TouchControl
             // rbButtonTypeGroup
             // 
             this.rbButtonTypeGroup.AutoSize = true;
-            this.rbButtonTypeGroup.Location = new System.Drawing.Point(63, 57);
+            this.rbButtonTypeGroup.Location = new System.Drawing.Point(70, 57);
             this.rbButtonTypeGroup.Name = "rbButtonTypeGroup";
-            this.rbButtonTypeGroup.Size = new System.Drawing.Size(55, 17);
+            this.rbButtonTypeGroup.Size = new System.Drawing.Size(61, 17);
             this.rbButtonTypeGroup.TabIndex = 7;
             this.rbButtonTypeGroup.Text = "Group";
             this.rbButtonTypeGroup.UseVisualStyleBackColor = true;
@@ -12380,7 +12386,7 @@ namespace TouchControl
             this.cbToggleGroupEdit.AutoSize = true;
             this.cbToggleGroupEdit.Location = new System.Drawing.Point(8, 77);
             this.cbToggleGroupEdit.Name = "cbToggleGroupEdit";
-            this.cbToggleGroupEdit.Size = new System.Drawing.Size(203, 17);
+            this.cbToggleGroupEdit.Size = new System.Drawing.Size(229, 17);
             this.cbToggleGroupEdit.TabIndex = 3;
             this.cbToggleGroupEdit.Text = "Edit group buttons separately";
             this.cbToggleGroupEdit.UseVisualStyleBackColor = true;
@@ -12397,13 +12403,13 @@ namespace TouchControl
             // 
             // pnlTemplateManager
             // 
-            this.pnlTemplateManager.Controls.Add(this.lblTemplatesTitle);
             this.pnlTemplateManager.Controls.Add(this.lblTemplateThumbName);
-            this.pnlTemplateManager.Controls.Add(this.tabsTemplates);
             this.pnlTemplateManager.Controls.Add(this.pbTemplateThumb);
+            this.pnlTemplateManager.Controls.Add(this.btnCloseTemplateThumb);
+            this.pnlTemplateManager.Controls.Add(this.lblTemplatesTitle);
+            this.pnlTemplateManager.Controls.Add(this.tabsTemplates);
             this.pnlTemplateManager.Controls.Add(this.btnDeleteTemplate);
             this.pnlTemplateManager.Controls.Add(this.btnCloseTemplateManager);
-            this.pnlTemplateManager.Controls.Add(this.btnCloseTemplateThumb);
             this.pnlTemplateManager.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pnlTemplateManager.Location = new System.Drawing.Point(141, 64);
             this.pnlTemplateManager.Name = "pnlTemplateManager";
@@ -12427,7 +12433,7 @@ namespace TouchControl
             this.lblTemplatesTitle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblTemplatesTitle.Location = new System.Drawing.Point(8, 8);
             this.lblTemplatesTitle.Name = "lblTemplatesTitle";
-            this.lblTemplatesTitle.Size = new System.Drawing.Size(99, 13);
+            this.lblTemplatesTitle.Size = new System.Drawing.Size(113, 13);
             this.lblTemplatesTitle.TabIndex = 0;
             this.lblTemplatesTitle.Text = "Group templates";
             // 
@@ -12472,13 +12478,13 @@ namespace TouchControl
             // 
             this.lstGroupTemplates.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.colTemplateName});
-            this.lstGroupTemplates.View = System.Windows.Forms.View.Details;
             this.lstGroupTemplates.FullRowSelect = true;
-            this.lstGroupTemplates.MultiSelect = false;
             this.lstGroupTemplates.Location = new System.Drawing.Point(3, 3);
+            this.lstGroupTemplates.MultiSelect = false;
             this.lstGroupTemplates.Name = "lstGroupTemplates";
             this.lstGroupTemplates.Size = new System.Drawing.Size(220, 200);
             this.lstGroupTemplates.TabIndex = 0;
+            this.lstGroupTemplates.View = System.Windows.Forms.View.Details;
             this.lstGroupTemplates.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.lstGroupTemplates_MouseDoubleClick);
             // 
             // colTemplateName
@@ -12535,7 +12541,7 @@ namespace TouchControl
             this.label168.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label168.Location = new System.Drawing.Point(8, 8);
             this.label168.Name = "label168";
-            this.label168.Size = new System.Drawing.Size(123, 13);
+            this.label168.Size = new System.Drawing.Size(141, 13);
             this.label168.TabIndex = 0;
             this.label168.Text = "Save group template";
             // 
@@ -12581,7 +12587,7 @@ namespace TouchControl
             // txtGCImportDynamicModule
             // 
             this.txtGCImportDynamicModule.Enabled = false;
-            this.txtGCImportDynamicModule.Location = new System.Drawing.Point(219, 186);
+            this.txtGCImportDynamicModule.Location = new System.Drawing.Point(228, 186);
             this.txtGCImportDynamicModule.Name = "txtGCImportDynamicModule";
             this.txtGCImportDynamicModule.Size = new System.Drawing.Size(150, 20);
             this.txtGCImportDynamicModule.TabIndex = 8;
@@ -12591,7 +12597,7 @@ namespace TouchControl
             this.cbGCImportDynamicModule.AutoSize = true;
             this.cbGCImportDynamicModule.Location = new System.Drawing.Point(140, 188);
             this.cbGCImportDynamicModule.Name = "cbGCImportDynamicModule";
-            this.cbGCImportDynamicModule.Size = new System.Drawing.Size(73, 17);
+            this.cbGCImportDynamicModule.Size = new System.Drawing.Size(82, 17);
             this.cbGCImportDynamicModule.TabIndex = 7;
             this.cbGCImportDynamicModule.Text = "Dynamic:";
             this.cbGCImportDynamicModule.UseVisualStyleBackColor = true;
@@ -12600,7 +12606,7 @@ namespace TouchControl
             // txtGCImportDynamicConnector
             // 
             this.txtGCImportDynamicConnector.Enabled = false;
-            this.txtGCImportDynamicConnector.Location = new System.Drawing.Point(219, 212);
+            this.txtGCImportDynamicConnector.Location = new System.Drawing.Point(228, 212);
             this.txtGCImportDynamicConnector.Name = "txtGCImportDynamicConnector";
             this.txtGCImportDynamicConnector.Size = new System.Drawing.Size(150, 20);
             this.txtGCImportDynamicConnector.TabIndex = 12;
@@ -12610,7 +12616,7 @@ namespace TouchControl
             this.cbGCImportDynamicConnector.AutoSize = true;
             this.cbGCImportDynamicConnector.Location = new System.Drawing.Point(140, 214);
             this.cbGCImportDynamicConnector.Name = "cbGCImportDynamicConnector";
-            this.cbGCImportDynamicConnector.Size = new System.Drawing.Size(73, 17);
+            this.cbGCImportDynamicConnector.Size = new System.Drawing.Size(82, 17);
             this.cbGCImportDynamicConnector.TabIndex = 11;
             this.cbGCImportDynamicConnector.Text = "Dynamic:";
             this.cbGCImportDynamicConnector.UseVisualStyleBackColor = true;
@@ -12619,7 +12625,7 @@ namespace TouchControl
             // txtGCLearnDynamicConnector
             // 
             this.txtGCLearnDynamicConnector.Enabled = false;
-            this.txtGCLearnDynamicConnector.Location = new System.Drawing.Point(219, 184);
+            this.txtGCLearnDynamicConnector.Location = new System.Drawing.Point(228, 184);
             this.txtGCLearnDynamicConnector.Name = "txtGCLearnDynamicConnector";
             this.txtGCLearnDynamicConnector.Size = new System.Drawing.Size(150, 20);
             this.txtGCLearnDynamicConnector.TabIndex = 20;
@@ -12629,7 +12635,7 @@ namespace TouchControl
             this.cbGCLearnDynamicConnector.AutoSize = true;
             this.cbGCLearnDynamicConnector.Location = new System.Drawing.Point(140, 186);
             this.cbGCLearnDynamicConnector.Name = "cbGCLearnDynamicConnector";
-            this.cbGCLearnDynamicConnector.Size = new System.Drawing.Size(73, 17);
+            this.cbGCLearnDynamicConnector.Size = new System.Drawing.Size(82, 17);
             this.cbGCLearnDynamicConnector.TabIndex = 19;
             this.cbGCLearnDynamicConnector.Text = "Dynamic:";
             this.cbGCLearnDynamicConnector.UseVisualStyleBackColor = true;
@@ -12638,7 +12644,7 @@ namespace TouchControl
             // txtGCLearnDynamicModule
             // 
             this.txtGCLearnDynamicModule.Enabled = false;
-            this.txtGCLearnDynamicModule.Location = new System.Drawing.Point(219, 158);
+            this.txtGCLearnDynamicModule.Location = new System.Drawing.Point(228, 158);
             this.txtGCLearnDynamicModule.Name = "txtGCLearnDynamicModule";
             this.txtGCLearnDynamicModule.Size = new System.Drawing.Size(150, 20);
             this.txtGCLearnDynamicModule.TabIndex = 16;
@@ -12648,7 +12654,7 @@ namespace TouchControl
             this.cbGCLearnDynamicModule.AutoSize = true;
             this.cbGCLearnDynamicModule.Location = new System.Drawing.Point(140, 160);
             this.cbGCLearnDynamicModule.Name = "cbGCLearnDynamicModule";
-            this.cbGCLearnDynamicModule.Size = new System.Drawing.Size(73, 17);
+            this.cbGCLearnDynamicModule.Size = new System.Drawing.Size(82, 17);
             this.cbGCLearnDynamicModule.TabIndex = 15;
             this.cbGCLearnDynamicModule.Text = "Dynamic:";
             this.cbGCLearnDynamicModule.UseVisualStyleBackColor = true;
@@ -12668,18 +12674,18 @@ namespace TouchControl
             // 
             // tbDataToDecrypt
             // 
-            this.tbDataToDecrypt.ToolTipText = "Paste the text to decrypt and press Enter.";
             this.tbDataToDecrypt.Name = "tbDataToDecrypt";
             this.tbDataToDecrypt.Size = new System.Drawing.Size(150, 23);
+            this.tbDataToDecrypt.ToolTipText = "Paste the text to decrypt and press Enter.";
             this.tbDataToDecrypt.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbDataToDecrypt_KeyDown);
             // 
             // cbWebViewInteractive
             // 
             this.cbWebViewInteractive.AutoSize = true;
             this.cbWebViewInteractive.Enabled = false;
-            this.cbWebViewInteractive.Location = new System.Drawing.Point(313, 392);
+            this.cbWebViewInteractive.Location = new System.Drawing.Point(317, 392);
             this.cbWebViewInteractive.Name = "cbWebViewInteractive";
-            this.cbWebViewInteractive.Size = new System.Drawing.Size(92, 17);
+            this.cbWebViewInteractive.Size = new System.Drawing.Size(103, 17);
             this.cbWebViewInteractive.TabIndex = 20;
             this.cbWebViewInteractive.Text = "Interactive";
             this.cbWebViewInteractive.UseVisualStyleBackColor = true;
@@ -12688,15 +12694,15 @@ namespace TouchControl
             // 
             this.nodejsScriptToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.txtNodeScriptFile});
-            this.nodejsScriptToolStripMenuItem.Visible = false;
             this.nodejsScriptToolStripMenuItem.Name = "nodejsScriptToolStripMenuItem";
             this.nodejsScriptToolStripMenuItem.Text = "Node.js Script";
+            this.nodejsScriptToolStripMenuItem.Visible = false;
             // 
             // txtNodeScriptFile
             // 
-            this.txtNodeScriptFile.ToolTipText = "Node.js script file; press Enter to start it, an empty name stops it.";
             this.txtNodeScriptFile.Name = "txtNodeScriptFile";
             this.txtNodeScriptFile.Size = new System.Drawing.Size(150, 23);
+            this.txtNodeScriptFile.ToolTipText = "Node.js script file; press Enter to start it, an empty name stops it.";
             this.txtNodeScriptFile.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtNodeScriptFile_KeyDown);
             // 
             // cbUSBUIRTBroadcast
@@ -12704,7 +12710,7 @@ namespace TouchControl
             this.cbUSBUIRTBroadcast.AutoSize = true;
             this.cbUSBUIRTBroadcast.Location = new System.Drawing.Point(8, 165);
             this.cbUSBUIRTBroadcast.Name = "cbUSBUIRTBroadcast";
-            this.cbUSBUIRTBroadcast.Size = new System.Drawing.Size(228, 17);
+            this.cbUSBUIRTBroadcast.Size = new System.Drawing.Size(257, 17);
             this.cbUSBUIRTBroadcast.TabIndex = 13;
             this.cbUSBUIRTBroadcast.Text = "Broadcast received USB-UIRT codes";
             this.cbUSBUIRTBroadcast.UseVisualStyleBackColor = true;
@@ -12712,10 +12718,10 @@ namespace TouchControl
             // cbServerDeviceProxyInternal
             // 
             this.cbServerDeviceProxyInternal.AutoSize = true;
-            this.cbServerDeviceProxyInternal.Location = new System.Drawing.Point(193, 275);
+            this.cbServerDeviceProxyInternal.Location = new System.Drawing.Point(215, 252);
             this.cbServerDeviceProxyInternal.Name = "cbServerDeviceProxyInternal";
-            this.cbServerDeviceProxyInternal.Size = new System.Drawing.Size(104, 17);
-            this.cbServerDeviceProxyInternal.TabIndex = 31;
+            this.cbServerDeviceProxyInternal.Size = new System.Drawing.Size(117, 17);
+            this.cbServerDeviceProxyInternal.TabIndex = 30;
             this.cbServerDeviceProxyInternal.Text = "Internal only";
             this.cbServerDeviceProxyInternal.UseVisualStyleBackColor = true;
             this.cbServerDeviceProxyInternal.CheckedChanged += new System.EventHandler(this.cbServerDeviceProxyInternal_CheckedChanged);
@@ -12735,13 +12741,13 @@ namespace TouchControl
             // 
             // nudMacroPauseCount
             // 
-            this.nudMacroPauseCount.Minimum = 1;
-            this.nudMacroPauseCount.Maximum = 100;
-            this.nudMacroPauseCount.Value = 1;
             this.nudMacroPauseCount.Location = new System.Drawing.Point(87, 6);
+            this.nudMacroPauseCount.Maximum = 100;
+            this.nudMacroPauseCount.Minimum = 1;
             this.nudMacroPauseCount.Name = "nudMacroPauseCount";
             this.nudMacroPauseCount.Size = new System.Drawing.Size(55, 20);
             this.nudMacroPauseCount.TabIndex = 1;
+            this.nudMacroPauseCount.Value = 1;
             this.nudMacroPauseCount.ValueChanged += new System.EventHandler(this.nudMacroPauseCount_ValueChanged);
             // 
             // btnConfirmMacroPauseCount
@@ -12767,7 +12773,7 @@ namespace TouchControl
             this.cbScaleLayout.AutoSize = true;
             this.cbScaleLayout.Location = new System.Drawing.Point(8, 54);
             this.cbScaleLayout.Name = "cbScaleLayout";
-            this.cbScaleLayout.Size = new System.Drawing.Size(216, 17);
+            this.cbScaleLayout.Size = new System.Drawing.Size(243, 17);
             this.cbScaleLayout.TabIndex = 2;
             this.cbScaleLayout.Text = "Scale layouts to fit the screen";
             this.cbScaleLayout.UseVisualStyleBackColor = true;
@@ -12786,9 +12792,9 @@ namespace TouchControl
             // rbButtonTypeText
             // 
             this.rbButtonTypeText.AutoSize = true;
-            this.rbButtonTypeText.Location = new System.Drawing.Point(226, 38);
+            this.rbButtonTypeText.Location = new System.Drawing.Point(252, 38);
             this.rbButtonTypeText.Name = "rbButtonTypeText";
-            this.rbButtonTypeText.Size = new System.Drawing.Size(86, 17);
+            this.rbButtonTypeText.Size = new System.Drawing.Size(96, 17);
             this.rbButtonTypeText.TabIndex = 5;
             this.rbButtonTypeText.Text = "Text Field";
             this.rbButtonTypeText.UseVisualStyleBackColor = true;
@@ -12797,9 +12803,9 @@ namespace TouchControl
             // rbHttpRequestMethodPut
             // 
             this.rbHttpRequestMethodPut.AutoSize = true;
-            this.rbHttpRequestMethodPut.Location = new System.Drawing.Point(166, 58);
+            this.rbHttpRequestMethodPut.Location = new System.Drawing.Point(177, 58);
             this.rbHttpRequestMethodPut.Name = "rbHttpRequestMethodPut";
-            this.rbHttpRequestMethodPut.Size = new System.Drawing.Size(42, 17);
+            this.rbHttpRequestMethodPut.Size = new System.Drawing.Size(47, 17);
             this.rbHttpRequestMethodPut.TabIndex = 9;
             this.rbHttpRequestMethodPut.Text = "PUT";
             this.rbHttpRequestMethodPut.UseVisualStyleBackColor = true;
@@ -12816,7 +12822,7 @@ namespace TouchControl
             this.cbMacroPauseBlocking.AutoSize = true;
             this.cbMacroPauseBlocking.Location = new System.Drawing.Point(6, 32);
             this.cbMacroPauseBlocking.Name = "cbMacroPauseBlocking";
-            this.cbMacroPauseBlocking.Size = new System.Drawing.Size(110, 17);
+            this.cbMacroPauseBlocking.Size = new System.Drawing.Size(124, 17);
             this.cbMacroPauseBlocking.TabIndex = 2;
             this.cbMacroPauseBlocking.Text = "Blocking pause";
             this.cbMacroPauseBlocking.UseVisualStyleBackColor = true;
@@ -12830,16 +12836,16 @@ namespace TouchControl
             this.pnlMultiPeerInterface.Controls.Add(this.rbMultiPeerBrowser);
             this.pnlMultiPeerInterface.Location = new System.Drawing.Point(8, 99);
             this.pnlMultiPeerInterface.Name = "pnlMultiPeerInterface";
-            this.pnlMultiPeerInterface.Size = new System.Drawing.Size(275, 43);
-            this.pnlMultiPeerInterface.TabIndex = 14;
+            this.pnlMultiPeerInterface.Size = new System.Drawing.Size(530, 52);
+            this.pnlMultiPeerInterface.TabIndex = 40;
             this.pnlMultiPeerInterface.Visible = false;
             // 
             // rbSrvDevTypeMultiPeer
             // 
             this.rbSrvDevTypeMultiPeer.AutoSize = true;
-            this.rbSrvDevTypeMultiPeer.Location = new System.Drawing.Point(266, 50);
+            this.rbSrvDevTypeMultiPeer.Location = new System.Drawing.Point(296, 50);
             this.rbSrvDevTypeMultiPeer.Name = "rbSrvDevTypeMultiPeer";
-            this.rbSrvDevTypeMultiPeer.Size = new System.Drawing.Size(79, 17);
+            this.rbSrvDevTypeMultiPeer.Size = new System.Drawing.Size(89, 17);
             this.rbSrvDevTypeMultiPeer.TabIndex = 8;
             this.rbSrvDevTypeMultiPeer.Text = "MultiPeer";
             this.rbSrvDevTypeMultiPeer.UseVisualStyleBackColor = true;
@@ -12847,8 +12853,8 @@ namespace TouchControl
             // 
             // txtMultiPeerId
             // 
-            this.txtMultiPeerId.MaxLength = 15;
             this.txtMultiPeerId.Location = new System.Drawing.Point(116, 0);
+            this.txtMultiPeerId.MaxLength = 15;
             this.txtMultiPeerId.Name = "txtMultiPeerId";
             this.txtMultiPeerId.Size = new System.Drawing.Size(150, 20);
             this.txtMultiPeerId.TabIndex = 1;
@@ -12867,7 +12873,7 @@ namespace TouchControl
             this.rbMultiPeerAdvertiser.AutoSize = true;
             this.rbMultiPeerAdvertiser.Location = new System.Drawing.Point(116, 26);
             this.rbMultiPeerAdvertiser.Name = "rbMultiPeerAdvertiser";
-            this.rbMultiPeerAdvertiser.Size = new System.Drawing.Size(86, 17);
+            this.rbMultiPeerAdvertiser.Size = new System.Drawing.Size(96, 17);
             this.rbMultiPeerAdvertiser.TabIndex = 2;
             this.rbMultiPeerAdvertiser.Text = "Advertiser";
             this.rbMultiPeerAdvertiser.UseVisualStyleBackColor = true;
@@ -12875,9 +12881,9 @@ namespace TouchControl
             // rbMultiPeerBrowser
             // 
             this.rbMultiPeerBrowser.AutoSize = true;
-            this.rbMultiPeerBrowser.Location = new System.Drawing.Point(208, 26);
+            this.rbMultiPeerBrowser.Location = new System.Drawing.Point(218, 26);
             this.rbMultiPeerBrowser.Name = "rbMultiPeerBrowser";
-            this.rbMultiPeerBrowser.Size = new System.Drawing.Size(67, 17);
+            this.rbMultiPeerBrowser.Size = new System.Drawing.Size(75, 17);
             this.rbMultiPeerBrowser.TabIndex = 3;
             this.rbMultiPeerBrowser.Text = "Browser";
             this.rbMultiPeerBrowser.UseVisualStyleBackColor = true;
@@ -12885,9 +12891,9 @@ namespace TouchControl
             // cbSpinnerDisplayGrid
             // 
             this.cbSpinnerDisplayGrid.AutoSize = true;
-            this.cbSpinnerDisplayGrid.Location = new System.Drawing.Point(277, 340);
+            this.cbSpinnerDisplayGrid.Location = new System.Drawing.Point(307, 340);
             this.cbSpinnerDisplayGrid.Name = "cbSpinnerDisplayGrid";
-            this.cbSpinnerDisplayGrid.Size = new System.Drawing.Size(48, 17);
+            this.cbSpinnerDisplayGrid.Size = new System.Drawing.Size(54, 17);
             this.cbSpinnerDisplayGrid.TabIndex = 40;
             this.cbSpinnerDisplayGrid.Text = "Grid";
             this.cbSpinnerDisplayGrid.UseVisualStyleBackColor = true;
@@ -12896,17 +12902,17 @@ namespace TouchControl
             // cbSpinnerGridHorzScroll
             // 
             this.cbSpinnerGridHorzScroll.AutoSize = true;
-            this.cbSpinnerGridHorzScroll.Location = new System.Drawing.Point(331, 340);
+            this.cbSpinnerGridHorzScroll.Location = new System.Drawing.Point(367, 340);
             this.cbSpinnerGridHorzScroll.Name = "cbSpinnerGridHorzScroll";
-            this.cbSpinnerGridHorzScroll.Size = new System.Drawing.Size(141, 17);
+            this.cbSpinnerGridHorzScroll.Size = new System.Drawing.Size(159, 17);
             this.cbSpinnerGridHorzScroll.TabIndex = 41;
             this.cbSpinnerGridHorzScroll.Text = "Scroll horizontally";
             this.cbSpinnerGridHorzScroll.UseVisualStyleBackColor = true;
             // 
             // findButtonMenuItem
             // 
-            this.findButtonMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control|System.Windows.Forms.Keys.F)));
             this.findButtonMenuItem.Name = "findButtonMenuItem";
+            this.findButtonMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control|System.Windows.Forms.Keys.F)));
             this.findButtonMenuItem.Text = "&Button...";
             this.findButtonMenuItem.Click += new System.EventHandler(this.findButtonMenuItem_Click);
             // 
@@ -12950,7 +12956,7 @@ namespace TouchControl
             this.label193.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label193.Location = new System.Drawing.Point(8, 8);
             this.label193.Name = "label193";
-            this.label193.Size = new System.Drawing.Size(74, 13);
+            this.label193.Size = new System.Drawing.Size(85, 13);
             this.label193.TabIndex = 0;
             this.label193.Text = "Find button";
             // 
@@ -12987,7 +12993,7 @@ namespace TouchControl
             this.lblFindButtonCount.AutoSize = true;
             this.lblFindButtonCount.Location = new System.Drawing.Point(8, 259);
             this.lblFindButtonCount.Name = "lblFindButtonCount";
-            this.lblFindButtonCount.Size = new System.Drawing.Size(55, 13);
+            this.lblFindButtonCount.Size = new System.Drawing.Size(64, 13);
             this.lblFindButtonCount.TabIndex = 4;
             this.lblFindButtonCount.Text = "Found: 0";
             // 
@@ -13002,8 +13008,8 @@ namespace TouchControl
             // txtRTDeviceSearch
             // 
             this.txtRTDeviceSearch.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.txtRTDeviceSearch.Multiline = false;
             this.txtRTDeviceSearch.Location = new System.Drawing.Point(8, 0);
+            this.txtRTDeviceSearch.Multiline = false;
             this.txtRTDeviceSearch.Name = "txtRTDeviceSearch";
             this.txtRTDeviceSearch.Size = new System.Drawing.Size(150, 20);
             this.txtRTDeviceSearch.TabIndex = 6;
@@ -13044,16 +13050,16 @@ namespace TouchControl
             this.txtTMPostScript.Location = new System.Drawing.Point(8, 416);
             this.txtTMPostScript.Multiline = true;
             this.txtTMPostScript.Name = "txtTMPostScript";
+            this.txtTMPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtTMPostScript.Size = new System.Drawing.Size(530, 90);
             this.txtTMPostScript.TabIndex = 9;
-            this.txtTMPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // label197
             // 
             this.label197.AutoSize = true;
             this.label197.Location = new System.Drawing.Point(8, 390);
             this.label197.Name = "label197";
-            this.label197.Size = new System.Drawing.Size(80, 13);
+            this.label197.Size = new System.Drawing.Size(92, 13);
             this.label197.TabIndex = 7;
             this.label197.Text = "Post-Script:";
             // 
@@ -13072,16 +13078,16 @@ namespace TouchControl
             this.txtTMPreScript.Location = new System.Drawing.Point(8, 291);
             this.txtTMPreScript.Multiline = true;
             this.txtTMPreScript.Name = "txtTMPreScript";
+            this.txtTMPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtTMPreScript.Size = new System.Drawing.Size(530, 90);
             this.txtTMPreScript.TabIndex = 6;
-            this.txtTMPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // label196
             // 
             this.label196.AutoSize = true;
             this.label196.Location = new System.Drawing.Point(8, 265);
             this.label196.Name = "label196";
-            this.label196.Size = new System.Drawing.Size(74, 13);
+            this.label196.Size = new System.Drawing.Size(85, 13);
             this.label196.TabIndex = 4;
             this.label196.Text = "Pre-Script:";
             // 
@@ -13098,10 +13104,10 @@ namespace TouchControl
             // txtTMScript
             // 
             this.txtTMScript.AcceptsTab = true;
-            this.txtTMScript.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.txtTMScript.Location = new System.Drawing.Point(8, 56);
             this.txtTMScript.Multiline = true;
             this.txtTMScript.Name = "txtTMScript";
+            this.txtTMScript.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.txtTMScript.Size = new System.Drawing.Size(530, 200);
             this.txtTMScript.TabIndex = 3;
             // 
@@ -13110,7 +13116,7 @@ namespace TouchControl
             this.label192.AutoSize = true;
             this.label192.Location = new System.Drawing.Point(8, 30);
             this.label192.Name = "label192";
-            this.label192.Size = new System.Drawing.Size(123, 13);
+            this.label192.Size = new System.Drawing.Size(141, 13);
             this.label192.TabIndex = 1;
             this.label192.Text = "TouchMotion script:";
             // 
@@ -13145,7 +13151,7 @@ namespace TouchControl
             // 
             // btnFindGCCommand
             // 
-            this.btnFindGCCommand.Location = new System.Drawing.Point(170, 140);
+            this.btnFindGCCommand.Location = new System.Drawing.Point(179, 140);
             this.btnFindGCCommand.Name = "btnFindGCCommand";
             this.btnFindGCCommand.Size = new System.Drawing.Size(75, 23);
             this.btnFindGCCommand.TabIndex = 9;
@@ -13174,13 +13180,13 @@ namespace TouchControl
             this.pnlFindGCCommand.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pnlFindGCCommand.Location = new System.Drawing.Point(8, 171);
             this.pnlFindGCCommand.Name = "pnlFindGCCommand";
-            this.pnlFindGCCommand.Size = new System.Drawing.Size(530, 290);
+            this.pnlFindGCCommand.Size = new System.Drawing.Size(530, 243);
             this.pnlFindGCCommand.TabIndex = 30;
             this.pnlFindGCCommand.Visible = false;
             // 
             // btnCancelFoundGCIRCode
             // 
-            this.btnCancelFoundGCIRCode.Location = new System.Drawing.Point(333, 212);
+            this.btnCancelFoundGCIRCode.Location = new System.Drawing.Point(334, 212);
             this.btnCancelFoundGCIRCode.Name = "btnCancelFoundGCIRCode";
             this.btnCancelFoundGCIRCode.Size = new System.Drawing.Size(75, 23);
             this.btnCancelFoundGCIRCode.TabIndex = 15;
@@ -13192,7 +13198,7 @@ namespace TouchControl
             // 
             this.btnUseFoundGCIRCode.Location = new System.Drawing.Point(252, 212);
             this.btnUseFoundGCIRCode.Name = "btnUseFoundGCIRCode";
-            this.btnUseFoundGCIRCode.Size = new System.Drawing.Size(75, 23);
+            this.btnUseFoundGCIRCode.Size = new System.Drawing.Size(76, 23);
             this.btnUseFoundGCIRCode.TabIndex = 14;
             this.btnUseFoundGCIRCode.Text = "Use Code";
             this.btnUseFoundGCIRCode.UseVisualStyleBackColor = true;
@@ -13270,21 +13276,21 @@ namespace TouchControl
             // 
             // nudGCIRDBConnector
             // 
-            this.nudGCIRDBConnector.Maximum = 255;
-            this.nudGCIRDBConnector.Value = 1;
             this.nudGCIRDBConnector.Location = new System.Drawing.Point(191, 212);
+            this.nudGCIRDBConnector.Maximum = 255;
             this.nudGCIRDBConnector.Name = "nudGCIRDBConnector";
             this.nudGCIRDBConnector.Size = new System.Drawing.Size(55, 20);
             this.nudGCIRDBConnector.TabIndex = 13;
+            this.nudGCIRDBConnector.Value = 1;
             // 
             // nudGCIRDBModule
             // 
-            this.nudGCIRDBModule.Maximum = 255;
-            this.nudGCIRDBModule.Value = 1;
             this.nudGCIRDBModule.Location = new System.Drawing.Point(64, 212);
+            this.nudGCIRDBModule.Maximum = 255;
             this.nudGCIRDBModule.Name = "nudGCIRDBModule";
             this.nudGCIRDBModule.Size = new System.Drawing.Size(55, 20);
             this.nudGCIRDBModule.TabIndex = 11;
+            this.nudGCIRDBModule.Value = 1;
             // 
             // lblGCIRDBConnector
             // 
@@ -13304,6 +13310,8 @@ namespace TouchControl
             // 
             // pnlRetrieveGCIRDBCodes
             // 
+            this.pnlRetrieveGCIRDBCodes.Controls.Add(this.pnlRetrieveGCIRDBProgress);
+            this.pnlRetrieveGCIRDBCodes.Controls.Add(this.pnlRetrieveGCIRDBNormalize);
             this.pnlRetrieveGCIRDBCodes.Controls.Add(this.label205);
             this.pnlRetrieveGCIRDBCodes.Controls.Add(this.lblRetrieveGCIRDBRetrieving);
             this.pnlRetrieveGCIRDBCodes.Controls.Add(this.lblRetrieveGCIRDBBrands);
@@ -13330,8 +13338,6 @@ namespace TouchControl
             this.pnlRetrieveGCIRDBCodes.Controls.Add(this.btnRetrieveGCIRDBRetrieve);
             this.pnlRetrieveGCIRDBCodes.Controls.Add(this.btnRetrieveGCIRDBNormalize);
             this.pnlRetrieveGCIRDBCodes.Controls.Add(this.btnRetrieveGCIRDBCancel);
-            this.pnlRetrieveGCIRDBCodes.Controls.Add(this.pnlRetrieveGCIRDBProgress);
-            this.pnlRetrieveGCIRDBCodes.Controls.Add(this.pnlRetrieveGCIRDBNormalize);
             this.pnlRetrieveGCIRDBCodes.Location = new System.Drawing.Point(0, 24);
             this.pnlRetrieveGCIRDBCodes.Name = "pnlRetrieveGCIRDBCodes";
             this.pnlRetrieveGCIRDBCodes.Size = new System.Drawing.Size(548, 554);
@@ -13340,29 +13346,29 @@ namespace TouchControl
             // 
             // nudRetrieveGCIRDBConnector
             // 
-            this.nudRetrieveGCIRDBConnector.Maximum = 255;
-            this.nudRetrieveGCIRDBConnector.Value = 1;
             this.nudRetrieveGCIRDBConnector.Location = new System.Drawing.Point(84, 424);
+            this.nudRetrieveGCIRDBConnector.Maximum = 255;
             this.nudRetrieveGCIRDBConnector.Name = "nudRetrieveGCIRDBConnector";
             this.nudRetrieveGCIRDBConnector.Size = new System.Drawing.Size(55, 20);
             this.nudRetrieveGCIRDBConnector.TabIndex = 20;
+            this.nudRetrieveGCIRDBConnector.Value = 1;
             // 
             // nudRetrieveGCIRDBModule
             // 
-            this.nudRetrieveGCIRDBModule.Maximum = 255;
-            this.nudRetrieveGCIRDBModule.Value = 1;
             this.nudRetrieveGCIRDBModule.Location = new System.Drawing.Point(84, 398);
+            this.nudRetrieveGCIRDBModule.Maximum = 255;
             this.nudRetrieveGCIRDBModule.Name = "nudRetrieveGCIRDBModule";
             this.nudRetrieveGCIRDBModule.Size = new System.Drawing.Size(55, 20);
             this.nudRetrieveGCIRDBModule.TabIndex = 16;
+            this.nudRetrieveGCIRDBModule.Value = 1;
             // 
             // lblRetrieveGCIRDBRetrieving
             // 
             this.lblRetrieveGCIRDBRetrieving.AutoSize = true;
             this.lblRetrieveGCIRDBRetrieving.ForeColor = System.Drawing.Color.Firebrick;
-            this.lblRetrieveGCIRDBRetrieving.Location = new System.Drawing.Point(317, 8);
+            this.lblRetrieveGCIRDBRetrieving.Location = new System.Drawing.Point(358, 8);
             this.lblRetrieveGCIRDBRetrieving.Name = "lblRetrieveGCIRDBRetrieving";
-            this.lblRetrieveGCIRDBRetrieving.Size = new System.Drawing.Size(86, 13);
+            this.lblRetrieveGCIRDBRetrieving.Size = new System.Drawing.Size(99, 13);
             this.lblRetrieveGCIRDBRetrieving.TabIndex = 1;
             this.lblRetrieveGCIRDBRetrieving.Text = "Retrieving...";
             this.lblRetrieveGCIRDBRetrieving.Visible = false;
@@ -13412,7 +13418,7 @@ namespace TouchControl
             this.lblRetrieveGCIRDBFunctions.AutoSize = true;
             this.lblRetrieveGCIRDBFunctions.Location = new System.Drawing.Point(8, 192);
             this.lblRetrieveGCIRDBFunctions.Name = "lblRetrieveGCIRDBFunctions";
-            this.lblRetrieveGCIRDBFunctions.Size = new System.Drawing.Size(68, 13);
+            this.lblRetrieveGCIRDBFunctions.Size = new System.Drawing.Size(78, 13);
             this.lblRetrieveGCIRDBFunctions.TabIndex = 8;
             this.lblRetrieveGCIRDBFunctions.Text = "Functions:";
             // 
@@ -13426,7 +13432,7 @@ namespace TouchControl
             // 
             // btnRetrieveGCIRDBCancel
             // 
-            this.btnRetrieveGCIRDBCancel.Location = new System.Drawing.Point(180, 450);
+            this.btnRetrieveGCIRDBCancel.Location = new System.Drawing.Point(181, 450);
             this.btnRetrieveGCIRDBCancel.Name = "btnRetrieveGCIRDBCancel";
             this.btnRetrieveGCIRDBCancel.Size = new System.Drawing.Size(75, 23);
             this.btnRetrieveGCIRDBCancel.TabIndex = 25;
@@ -13447,7 +13453,7 @@ namespace TouchControl
             this.btnRetrieveGCIRDBRetrieve.Enabled = false;
             this.btnRetrieveGCIRDBRetrieve.Location = new System.Drawing.Point(8, 450);
             this.btnRetrieveGCIRDBRetrieve.Name = "btnRetrieveGCIRDBRetrieve";
-            this.btnRetrieveGCIRDBRetrieve.Size = new System.Drawing.Size(75, 23);
+            this.btnRetrieveGCIRDBRetrieve.Size = new System.Drawing.Size(76, 23);
             this.btnRetrieveGCIRDBRetrieve.TabIndex = 23;
             this.btnRetrieveGCIRDBRetrieve.Text = "Retrieve";
             this.btnRetrieveGCIRDBRetrieve.UseVisualStyleBackColor = true;
@@ -13463,12 +13469,12 @@ namespace TouchControl
             // 
             // lstRetrieveGCIRDBFunctions
             // 
-            this.lstRetrieveGCIRDBFunctions.View = System.Windows.Forms.View.List;
             this.lstRetrieveGCIRDBFunctions.CheckBoxes = true;
             this.lstRetrieveGCIRDBFunctions.Location = new System.Drawing.Point(8, 215);
             this.lstRetrieveGCIRDBFunctions.Name = "lstRetrieveGCIRDBFunctions";
             this.lstRetrieveGCIRDBFunctions.Size = new System.Drawing.Size(530, 150);
             this.lstRetrieveGCIRDBFunctions.TabIndex = 10;
+            this.lstRetrieveGCIRDBFunctions.View = System.Windows.Forms.View.List;
             this.lstRetrieveGCIRDBFunctions.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.lstRetrieveGCIRDBFunctions_ItemCheck);
             // 
             // cbRetrieveGCIRDBHost
@@ -13493,7 +13499,7 @@ namespace TouchControl
             this.label205.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label205.Location = new System.Drawing.Point(8, 8);
             this.label205.Name = "label205";
-            this.label205.Size = new System.Drawing.Size(303, 13);
+            this.label205.Size = new System.Drawing.Size(344, 13);
             this.label205.TabIndex = 0;
             this.label205.Text = "Import Global Caché buttons from the IR database";
             // 
@@ -13508,7 +13514,7 @@ namespace TouchControl
             this.cbRetrieveGCIRDBSelectAll.AutoSize = true;
             this.cbRetrieveGCIRDBSelectAll.Location = new System.Drawing.Point(440, 192);
             this.cbRetrieveGCIRDBSelectAll.Name = "cbRetrieveGCIRDBSelectAll";
-            this.cbRetrieveGCIRDBSelectAll.Size = new System.Drawing.Size(86, 17);
+            this.cbRetrieveGCIRDBSelectAll.Size = new System.Drawing.Size(96, 17);
             this.cbRetrieveGCIRDBSelectAll.TabIndex = 9;
             this.cbRetrieveGCIRDBSelectAll.Text = "Select all";
             this.cbRetrieveGCIRDBSelectAll.UseVisualStyleBackColor = true;
@@ -13516,7 +13522,7 @@ namespace TouchControl
             // 
             // lblRetrieveGCIRDBProgress
             // 
-            this.lblRetrieveGCIRDBProgress.Location = new System.Drawing.Point(162, 8);
+            this.lblRetrieveGCIRDBProgress.Location = new System.Drawing.Point(183, 8);
             this.lblRetrieveGCIRDBProgress.Name = "lblRetrieveGCIRDBProgress";
             this.lblRetrieveGCIRDBProgress.Size = new System.Drawing.Size(200, 13);
             this.lblRetrieveGCIRDBProgress.TabIndex = 1;
@@ -13531,7 +13537,7 @@ namespace TouchControl
             // 
             // btnRetrieveGCIRDBNormalize
             // 
-            this.btnRetrieveGCIRDBNormalize.Location = new System.Drawing.Point(89, 450);
+            this.btnRetrieveGCIRDBNormalize.Location = new System.Drawing.Point(90, 450);
             this.btnRetrieveGCIRDBNormalize.Name = "btnRetrieveGCIRDBNormalize";
             this.btnRetrieveGCIRDBNormalize.Size = new System.Drawing.Size(85, 23);
             this.btnRetrieveGCIRDBNormalize.TabIndex = 24;
@@ -13555,7 +13561,7 @@ namespace TouchControl
             this.pnlRetrieveGCIRDBNormalize.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pnlRetrieveGCIRDBNormalize.Location = new System.Drawing.Point(100, 46);
             this.pnlRetrieveGCIRDBNormalize.Name = "pnlRetrieveGCIRDBNormalize";
-            this.pnlRetrieveGCIRDBNormalize.Size = new System.Drawing.Size(282, 127);
+            this.pnlRetrieveGCIRDBNormalize.Size = new System.Drawing.Size(318, 127);
             this.pnlRetrieveGCIRDBNormalize.TabIndex = 27;
             this.pnlRetrieveGCIRDBNormalize.Visible = false;
             // 
@@ -13564,7 +13570,7 @@ namespace TouchControl
             this.cbRetrieveGCIRDBNormalizeMinus.AutoSize = true;
             this.cbRetrieveGCIRDBNormalizeMinus.Location = new System.Drawing.Point(8, 73);
             this.cbRetrieveGCIRDBNormalizeMinus.Name = "cbRetrieveGCIRDBNormalizeMinus";
-            this.cbRetrieveGCIRDBNormalizeMinus.Size = new System.Drawing.Size(55, 17);
+            this.cbRetrieveGCIRDBNormalizeMinus.Size = new System.Drawing.Size(61, 17);
             this.cbRetrieveGCIRDBNormalizeMinus.TabIndex = 7;
             this.cbRetrieveGCIRDBNormalizeMinus.Text = "MINUS";
             this.cbRetrieveGCIRDBNormalizeMinus.UseVisualStyleBackColor = true;
@@ -13572,9 +13578,9 @@ namespace TouchControl
             // cbRetrieveGCIRDBNormalizePlus
             // 
             this.cbRetrieveGCIRDBNormalizePlus.AutoSize = true;
-            this.cbRetrieveGCIRDBNormalizePlus.Location = new System.Drawing.Point(141, 50);
+            this.cbRetrieveGCIRDBNormalizePlus.Location = new System.Drawing.Point(156, 50);
             this.cbRetrieveGCIRDBNormalizePlus.Name = "cbRetrieveGCIRDBNormalizePlus";
-            this.cbRetrieveGCIRDBNormalizePlus.Size = new System.Drawing.Size(48, 17);
+            this.cbRetrieveGCIRDBNormalizePlus.Size = new System.Drawing.Size(54, 17);
             this.cbRetrieveGCIRDBNormalizePlus.TabIndex = 6;
             this.cbRetrieveGCIRDBNormalizePlus.Text = "PLUS";
             this.cbRetrieveGCIRDBNormalizePlus.UseVisualStyleBackColor = true;
@@ -13584,7 +13590,7 @@ namespace TouchControl
             this.cbRetrieveGCIRDBNormalizeFunction.AutoSize = true;
             this.cbRetrieveGCIRDBNormalizeFunction.Location = new System.Drawing.Point(8, 50);
             this.cbRetrieveGCIRDBNormalizeFunction.Name = "cbRetrieveGCIRDBNormalizeFunction";
-            this.cbRetrieveGCIRDBNormalizeFunction.Size = new System.Drawing.Size(73, 17);
+            this.cbRetrieveGCIRDBNormalizeFunction.Size = new System.Drawing.Size(82, 17);
             this.cbRetrieveGCIRDBNormalizeFunction.TabIndex = 4;
             this.cbRetrieveGCIRDBNormalizeFunction.Text = "FUNCTION";
             this.cbRetrieveGCIRDBNormalizeFunction.UseVisualStyleBackColor = true;
@@ -13592,9 +13598,9 @@ namespace TouchControl
             // cbRetrieveGCIRDBNormalizeToggle
             // 
             this.cbRetrieveGCIRDBNormalizeToggle.AutoSize = true;
-            this.cbRetrieveGCIRDBNormalizeToggle.Location = new System.Drawing.Point(136, 27);
+            this.cbRetrieveGCIRDBNormalizeToggle.Location = new System.Drawing.Point(149, 27);
             this.cbRetrieveGCIRDBNormalizeToggle.Name = "cbRetrieveGCIRDBNormalizeToggle";
-            this.cbRetrieveGCIRDBNormalizeToggle.Size = new System.Drawing.Size(61, 17);
+            this.cbRetrieveGCIRDBNormalizeToggle.Size = new System.Drawing.Size(68, 17);
             this.cbRetrieveGCIRDBNormalizeToggle.TabIndex = 3;
             this.cbRetrieveGCIRDBNormalizeToggle.Text = "TOGGLE";
             this.cbRetrieveGCIRDBNormalizeToggle.UseVisualStyleBackColor = true;
@@ -13602,9 +13608,9 @@ namespace TouchControl
             // cbRetrieveGCIRDBNormalizeCursor
             // 
             this.cbRetrieveGCIRDBNormalizeCursor.AutoSize = true;
-            this.cbRetrieveGCIRDBNormalizeCursor.Location = new System.Drawing.Point(69, 27);
+            this.cbRetrieveGCIRDBNormalizeCursor.Location = new System.Drawing.Point(75, 27);
             this.cbRetrieveGCIRDBNormalizeCursor.Name = "cbRetrieveGCIRDBNormalizeCursor";
-            this.cbRetrieveGCIRDBNormalizeCursor.Size = new System.Drawing.Size(61, 17);
+            this.cbRetrieveGCIRDBNormalizeCursor.Size = new System.Drawing.Size(68, 17);
             this.cbRetrieveGCIRDBNormalizeCursor.TabIndex = 2;
             this.cbRetrieveGCIRDBNormalizeCursor.Text = "CURSOR";
             this.cbRetrieveGCIRDBNormalizeCursor.UseVisualStyleBackColor = true;
@@ -13614,7 +13620,7 @@ namespace TouchControl
             this.cbRetrieveGCIRDBNormalizeDigit.AutoSize = true;
             this.cbRetrieveGCIRDBNormalizeDigit.Location = new System.Drawing.Point(8, 27);
             this.cbRetrieveGCIRDBNormalizeDigit.Name = "cbRetrieveGCIRDBNormalizeDigit";
-            this.cbRetrieveGCIRDBNormalizeDigit.Size = new System.Drawing.Size(55, 17);
+            this.cbRetrieveGCIRDBNormalizeDigit.Size = new System.Drawing.Size(61, 17);
             this.cbRetrieveGCIRDBNormalizeDigit.TabIndex = 1;
             this.cbRetrieveGCIRDBNormalizeDigit.Text = "DIGIT";
             this.cbRetrieveGCIRDBNormalizeDigit.UseVisualStyleBackColor = true;
@@ -13635,16 +13641,16 @@ namespace TouchControl
             this.label198.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label198.Location = new System.Drawing.Point(8, 8);
             this.label198.Name = "label198";
-            this.label198.Size = new System.Drawing.Size(266, 13);
+            this.label198.Size = new System.Drawing.Size(302, 13);
             this.label198.TabIndex = 0;
             this.label198.Text = "Normalize button names: remove these words";
             // 
             // cbRetrieveGCIRDBNormalizeDown
             // 
             this.cbRetrieveGCIRDBNormalizeDown.AutoSize = true;
-            this.cbRetrieveGCIRDBNormalizeDown.Location = new System.Drawing.Point(111, 73);
+            this.cbRetrieveGCIRDBNormalizeDown.Location = new System.Drawing.Point(121, 73);
             this.cbRetrieveGCIRDBNormalizeDown.Name = "cbRetrieveGCIRDBNormalizeDown";
-            this.cbRetrieveGCIRDBNormalizeDown.Size = new System.Drawing.Size(48, 17);
+            this.cbRetrieveGCIRDBNormalizeDown.Size = new System.Drawing.Size(54, 17);
             this.cbRetrieveGCIRDBNormalizeDown.TabIndex = 9;
             this.cbRetrieveGCIRDBNormalizeDown.Text = "DOWN";
             this.cbRetrieveGCIRDBNormalizeDown.UseVisualStyleBackColor = true;
@@ -13652,9 +13658,9 @@ namespace TouchControl
             // cbRetrieveGCIRDBNormalizeUp
             // 
             this.cbRetrieveGCIRDBNormalizeUp.AutoSize = true;
-            this.cbRetrieveGCIRDBNormalizeUp.Location = new System.Drawing.Point(69, 73);
+            this.cbRetrieveGCIRDBNormalizeUp.Location = new System.Drawing.Point(75, 73);
             this.cbRetrieveGCIRDBNormalizeUp.Name = "cbRetrieveGCIRDBNormalizeUp";
-            this.cbRetrieveGCIRDBNormalizeUp.Size = new System.Drawing.Size(36, 17);
+            this.cbRetrieveGCIRDBNormalizeUp.Size = new System.Drawing.Size(40, 17);
             this.cbRetrieveGCIRDBNormalizeUp.TabIndex = 8;
             this.cbRetrieveGCIRDBNormalizeUp.Text = "UP";
             this.cbRetrieveGCIRDBNormalizeUp.UseVisualStyleBackColor = true;
@@ -13677,9 +13683,9 @@ namespace TouchControl
             // cbRetrieveGCIRDBNormalizeMode
             // 
             this.cbRetrieveGCIRDBNormalizeMode.AutoSize = true;
-            this.cbRetrieveGCIRDBNormalizeMode.Location = new System.Drawing.Point(87, 50);
+            this.cbRetrieveGCIRDBNormalizeMode.Location = new System.Drawing.Point(96, 50);
             this.cbRetrieveGCIRDBNormalizeMode.Name = "cbRetrieveGCIRDBNormalizeMode";
-            this.cbRetrieveGCIRDBNormalizeMode.Size = new System.Drawing.Size(48, 17);
+            this.cbRetrieveGCIRDBNormalizeMode.Size = new System.Drawing.Size(54, 17);
             this.cbRetrieveGCIRDBNormalizeMode.TabIndex = 5;
             this.cbRetrieveGCIRDBNormalizeMode.Text = "MODE";
             this.cbRetrieveGCIRDBNormalizeMode.UseVisualStyleBackColor = true;
@@ -13702,14 +13708,14 @@ namespace TouchControl
             this.label199.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label199.Location = new System.Drawing.Point(8, 8);
             this.label199.Name = "label199";
-            this.label199.Size = new System.Drawing.Size(148, 13);
+            this.label199.Size = new System.Drawing.Size(169, 13);
             this.label199.TabIndex = 0;
             this.label199.Text = "Retrieving the codes...";
             // 
             // txtRetrieveGCIRDBDynamicConnector
             // 
             this.txtRetrieveGCIRDBDynamicConnector.Enabled = false;
-            this.txtRetrieveGCIRDBDynamicConnector.Location = new System.Drawing.Point(224, 424);
+            this.txtRetrieveGCIRDBDynamicConnector.Location = new System.Drawing.Point(233, 424);
             this.txtRetrieveGCIRDBDynamicConnector.Name = "txtRetrieveGCIRDBDynamicConnector";
             this.txtRetrieveGCIRDBDynamicConnector.Size = new System.Drawing.Size(150, 20);
             this.txtRetrieveGCIRDBDynamicConnector.TabIndex = 22;
@@ -13717,7 +13723,7 @@ namespace TouchControl
             // txtRetrieveGCIRDBDynamicModule
             // 
             this.txtRetrieveGCIRDBDynamicModule.Enabled = false;
-            this.txtRetrieveGCIRDBDynamicModule.Location = new System.Drawing.Point(224, 398);
+            this.txtRetrieveGCIRDBDynamicModule.Location = new System.Drawing.Point(233, 398);
             this.txtRetrieveGCIRDBDynamicModule.Name = "txtRetrieveGCIRDBDynamicModule";
             this.txtRetrieveGCIRDBDynamicModule.Size = new System.Drawing.Size(150, 20);
             this.txtRetrieveGCIRDBDynamicModule.TabIndex = 18;
@@ -13727,7 +13733,7 @@ namespace TouchControl
             this.cbRetrieveGCIRDBDynamicModule.AutoSize = true;
             this.cbRetrieveGCIRDBDynamicModule.Location = new System.Drawing.Point(145, 400);
             this.cbRetrieveGCIRDBDynamicModule.Name = "cbRetrieveGCIRDBDynamicModule";
-            this.cbRetrieveGCIRDBDynamicModule.Size = new System.Drawing.Size(73, 17);
+            this.cbRetrieveGCIRDBDynamicModule.Size = new System.Drawing.Size(82, 17);
             this.cbRetrieveGCIRDBDynamicModule.TabIndex = 17;
             this.cbRetrieveGCIRDBDynamicModule.Text = "Dynamic:";
             this.cbRetrieveGCIRDBDynamicModule.UseVisualStyleBackColor = true;
@@ -13738,7 +13744,7 @@ namespace TouchControl
             this.cbRetrieveGCIRDBDynamicConnector.AutoSize = true;
             this.cbRetrieveGCIRDBDynamicConnector.Location = new System.Drawing.Point(145, 426);
             this.cbRetrieveGCIRDBDynamicConnector.Name = "cbRetrieveGCIRDBDynamicConnector";
-            this.cbRetrieveGCIRDBDynamicConnector.Size = new System.Drawing.Size(73, 17);
+            this.cbRetrieveGCIRDBDynamicConnector.Size = new System.Drawing.Size(82, 17);
             this.cbRetrieveGCIRDBDynamicConnector.TabIndex = 21;
             this.cbRetrieveGCIRDBDynamicConnector.Text = "Dynamic:";
             this.cbRetrieveGCIRDBDynamicConnector.UseVisualStyleBackColor = true;
@@ -13746,9 +13752,9 @@ namespace TouchControl
             // 
             // updateConfigurationReplaceAllToolStripMenuItem
             // 
-            this.updateConfigurationReplaceAllToolStripMenuItem.Visible = false;
             this.updateConfigurationReplaceAllToolStripMenuItem.Name = "updateConfigurationReplaceAllToolStripMenuItem";
             this.updateConfigurationReplaceAllToolStripMenuItem.Text = "Update Configuration (Replace All)";
+            this.updateConfigurationReplaceAllToolStripMenuItem.Visible = false;
             this.updateConfigurationReplaceAllToolStripMenuItem.Click += new System.EventHandler(this.updateConfigurationReplaceAllToolStripMenuItem_Click);
             // 
             // pnlSetGCConnector
@@ -13761,9 +13767,9 @@ namespace TouchControl
             this.pnlSetGCConnector.Controls.Add(this.btnConfirmReplaceGCConnector);
             this.pnlSetGCConnector.Controls.Add(this.btnCancelReplaceGCConnector);
             this.pnlSetGCConnector.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.pnlSetGCConnector.Location = new System.Drawing.Point(65, 64);
+            this.pnlSetGCConnector.Location = new System.Drawing.Point(38, 64);
             this.pnlSetGCConnector.Name = "pnlSetGCConnector";
-            this.pnlSetGCConnector.Size = new System.Drawing.Size(418, 110);
+            this.pnlSetGCConnector.Size = new System.Drawing.Size(472, 110);
             this.pnlSetGCConnector.TabIndex = 27;
             this.pnlSetGCConnector.Visible = false;
             // 
@@ -13773,7 +13779,7 @@ namespace TouchControl
             this.label200.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label200.Location = new System.Drawing.Point(8, 8);
             this.label200.Name = "label200";
-            this.label200.Size = new System.Drawing.Size(402, 13);
+            this.label200.Size = new System.Drawing.Size(456, 13);
             this.label200.TabIndex = 0;
             this.label200.Text = "Replace the Global Caché connector of every button of the device";
             // 
@@ -13799,13 +13805,13 @@ namespace TouchControl
             // 
             // nudReplaceGCConnector
             // 
-            this.nudReplaceGCConnector.Minimum = 1;
+            this.nudReplaceGCConnector.Location = new System.Drawing.Point(110, 27);
             this.nudReplaceGCConnector.Maximum = 16;
-            this.nudReplaceGCConnector.Value = 1;
-            this.nudReplaceGCConnector.Location = new System.Drawing.Point(100, 27);
+            this.nudReplaceGCConnector.Minimum = 1;
             this.nudReplaceGCConnector.Name = "nudReplaceGCConnector";
             this.nudReplaceGCConnector.Size = new System.Drawing.Size(60, 20);
             this.nudReplaceGCConnector.TabIndex = 2;
+            this.nudReplaceGCConnector.Value = 1;
             // 
             // replaceGCConnectorToolStripMenuItem
             // 
@@ -13816,7 +13822,7 @@ namespace TouchControl
             // txtReplaceGCConnector
             // 
             this.txtReplaceGCConnector.Enabled = false;
-            this.txtReplaceGCConnector.Location = new System.Drawing.Point(87, 53);
+            this.txtReplaceGCConnector.Location = new System.Drawing.Point(96, 53);
             this.txtReplaceGCConnector.Name = "txtReplaceGCConnector";
             this.txtReplaceGCConnector.Size = new System.Drawing.Size(150, 20);
             this.txtReplaceGCConnector.TabIndex = 4;
@@ -13826,7 +13832,7 @@ namespace TouchControl
             this.rbSetGCConnectorDynamic.AutoSize = true;
             this.rbSetGCConnectorDynamic.Location = new System.Drawing.Point(8, 55);
             this.rbSetGCConnectorDynamic.Name = "rbSetGCConnectorDynamic";
-            this.rbSetGCConnectorDynamic.Size = new System.Drawing.Size(73, 17);
+            this.rbSetGCConnectorDynamic.Size = new System.Drawing.Size(82, 17);
             this.rbSetGCConnectorDynamic.TabIndex = 3;
             this.rbSetGCConnectorDynamic.Text = "Dynamic:";
             this.rbSetGCConnectorDynamic.UseVisualStyleBackColor = true;
@@ -13837,7 +13843,7 @@ namespace TouchControl
             this.rbSetGCConnectorValue.AutoSize = true;
             this.rbSetGCConnectorValue.Location = new System.Drawing.Point(8, 29);
             this.rbSetGCConnectorValue.Name = "rbSetGCConnectorValue";
-            this.rbSetGCConnectorValue.Size = new System.Drawing.Size(86, 17);
+            this.rbSetGCConnectorValue.Size = new System.Drawing.Size(96, 17);
             this.rbSetGCConnectorValue.TabIndex = 1;
             this.rbSetGCConnectorValue.Text = "Connector:";
             this.rbSetGCConnectorValue.UseVisualStyleBackColor = true;
@@ -13848,9 +13854,9 @@ namespace TouchControl
             this.pnlExternalScriptEditorMessage.Controls.Add(this.lblExternalScriptEditorMessage);
             this.pnlExternalScriptEditorMessage.Controls.Add(this.btnCloseExternalScriptEditorMessage);
             this.pnlExternalScriptEditorMessage.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.pnlExternalScriptEditorMessage.Location = new System.Drawing.Point(290, 524);
+            this.pnlExternalScriptEditorMessage.Location = new System.Drawing.Point(200, 524);
             this.pnlExternalScriptEditorMessage.Name = "pnlExternalScriptEditorMessage";
-            this.pnlExternalScriptEditorMessage.Size = new System.Drawing.Size(250, 48);
+            this.pnlExternalScriptEditorMessage.Size = new System.Drawing.Size(340, 48);
             this.pnlExternalScriptEditorMessage.TabIndex = 44;
             this.pnlExternalScriptEditorMessage.Visible = false;
             // 
@@ -13859,7 +13865,7 @@ namespace TouchControl
             this.lblExternalScriptEditorMessage.AutoSize = true;
             this.lblExternalScriptEditorMessage.Location = new System.Drawing.Point(8, 8);
             this.lblExternalScriptEditorMessage.Name = "lblExternalScriptEditorMessage";
-            this.lblExternalScriptEditorMessage.Size = new System.Drawing.Size(272, 26);
+            this.lblExternalScriptEditorMessage.Size = new System.Drawing.Size(309, 26);
             this.lblExternalScriptEditorMessage.TabIndex = 0;
             this.lblExternalScriptEditorMessage.Text = "The script is open in the external editor;\r\nsaving it there updates the box.";
             // 
@@ -13868,14 +13874,14 @@ namespace TouchControl
             this.cbUseExternalEditor.AutoSize = true;
             this.cbUseExternalEditor.Location = new System.Drawing.Point(8, 146);
             this.cbUseExternalEditor.Name = "cbUseExternalEditor";
-            this.cbUseExternalEditor.Size = new System.Drawing.Size(451, 17);
+            this.cbUseExternalEditor.Size = new System.Drawing.Size(509, 17);
             this.cbUseExternalEditor.TabIndex = 6;
             this.cbUseExternalEditor.Text = "Edit scripts in the external editor (set it in the script files menu)";
             this.cbUseExternalEditor.UseVisualStyleBackColor = true;
             // 
             // btnCloseExternalScriptEditorMessage
             // 
-            this.btnCloseExternalScriptEditorMessage.Location = new System.Drawing.Point(200, 8);
+            this.btnCloseExternalScriptEditorMessage.Location = new System.Drawing.Point(292, 8);
             this.btnCloseExternalScriptEditorMessage.Name = "btnCloseExternalScriptEditorMessage";
             this.btnCloseExternalScriptEditorMessage.Size = new System.Drawing.Size(40, 23);
             this.btnCloseExternalScriptEditorMessage.TabIndex = 1;
@@ -13973,9 +13979,9 @@ namespace TouchControl
             this.pnlFindUnusedButtons.Controls.Add(this.btnFindUnusedButtons);
             this.pnlFindUnusedButtons.Controls.Add(this.btnCancelFindUnusedButtons);
             this.pnlFindUnusedButtons.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.pnlFindUnusedButtons.Location = new System.Drawing.Point(66, 64);
+            this.pnlFindUnusedButtons.Location = new System.Drawing.Point(57, 64);
             this.pnlFindUnusedButtons.Name = "pnlFindUnusedButtons";
-            this.pnlFindUnusedButtons.Size = new System.Drawing.Size(416, 123);
+            this.pnlFindUnusedButtons.Size = new System.Drawing.Size(434, 123);
             this.pnlFindUnusedButtons.TabIndex = 30;
             this.pnlFindUnusedButtons.Visible = false;
             // 
@@ -13993,7 +13999,7 @@ namespace TouchControl
             this.label202.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label202.Location = new System.Drawing.Point(8, 8);
             this.label202.Name = "label202";
-            this.label202.Size = new System.Drawing.Size(260, 13);
+            this.label202.Size = new System.Drawing.Size(295, 13);
             this.label202.TabIndex = 0;
             this.label202.Text = "Find buttons that no activity layout uses";
             // 
@@ -14022,7 +14028,7 @@ namespace TouchControl
             this.rbFindUnusedButtonsRecursive.AutoSize = true;
             this.rbFindUnusedButtonsRecursive.Location = new System.Drawing.Point(8, 50);
             this.rbFindUnusedButtonsRecursive.Name = "rbFindUnusedButtonsRecursive";
-            this.rbFindUnusedButtonsRecursive.Size = new System.Drawing.Size(371, 17);
+            this.rbFindUnusedButtonsRecursive.Size = new System.Drawing.Size(418, 17);
             this.rbFindUnusedButtonsRecursive.TabIndex = 2;
             this.rbFindUnusedButtonsRecursive.Text = "Also used through macros, gestures, sliders and spinners";
             this.rbFindUnusedButtonsRecursive.UseVisualStyleBackColor = true;
@@ -14033,7 +14039,7 @@ namespace TouchControl
             this.rbFindUnusedButtonsDirect.Checked = true;
             this.rbFindUnusedButtonsDirect.Location = new System.Drawing.Point(8, 27);
             this.rbFindUnusedButtonsDirect.Name = "rbFindUnusedButtonsDirect";
-            this.rbFindUnusedButtonsDirect.Size = new System.Drawing.Size(191, 17);
+            this.rbFindUnusedButtonsDirect.Size = new System.Drawing.Size(215, 17);
             this.rbFindUnusedButtonsDirect.TabIndex = 1;
             this.rbFindUnusedButtonsDirect.Text = "Placed directly in a layout";
             this.rbFindUnusedButtonsDirect.UseVisualStyleBackColor = true;
@@ -14064,9 +14070,9 @@ namespace TouchControl
             // cbProcessKeystrokes
             // 
             this.cbProcessKeystrokes.AutoSize = true;
-            this.cbProcessKeystrokes.Location = new System.Drawing.Point(124, 81);
+            this.cbProcessKeystrokes.Location = new System.Drawing.Point(138, 81);
             this.cbProcessKeystrokes.Name = "cbProcessKeystrokes";
-            this.cbProcessKeystrokes.Size = new System.Drawing.Size(148, 17);
+            this.cbProcessKeystrokes.Size = new System.Drawing.Size(166, 17);
             this.cbProcessKeystrokes.TabIndex = 6;
             this.cbProcessKeystrokes.Text = "Send every keystroke";
             this.cbProcessKeystrokes.UseVisualStyleBackColor = true;
@@ -14076,7 +14082,7 @@ namespace TouchControl
             this.cbSpellCheck.AutoSize = true;
             this.cbSpellCheck.Location = new System.Drawing.Point(8, 81);
             this.cbSpellCheck.Name = "cbSpellCheck";
-            this.cbSpellCheck.Size = new System.Drawing.Size(110, 17);
+            this.cbSpellCheck.Size = new System.Drawing.Size(124, 17);
             this.cbSpellCheck.TabIndex = 5;
             this.cbSpellCheck.Text = "Spell checking";
             this.cbSpellCheck.UseVisualStyleBackColor = true;
@@ -14108,16 +14114,16 @@ namespace TouchControl
             this.txtReturnKeyScript.Location = new System.Drawing.Point(8, 318);
             this.txtReturnKeyScript.Multiline = true;
             this.txtReturnKeyScript.Name = "txtReturnKeyScript";
+            this.txtReturnKeyScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtReturnKeyScript.Size = new System.Drawing.Size(530, 150);
             this.txtReturnKeyScript.TabIndex = 12;
-            this.txtReturnKeyScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // label208
             // 
             this.label208.AutoSize = true;
             this.label208.Location = new System.Drawing.Point(8, 107);
             this.label208.Name = "label208";
-            this.label208.Size = new System.Drawing.Size(74, 13);
+            this.label208.Size = new System.Drawing.Size(85, 13);
             this.label208.TabIndex = 7;
             this.label208.Text = "Key script:";
             // 
@@ -14136,16 +14142,16 @@ namespace TouchControl
             this.txtKeyScript.Location = new System.Drawing.Point(8, 133);
             this.txtKeyScript.Multiline = true;
             this.txtKeyScript.Name = "txtKeyScript";
+            this.txtKeyScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtKeyScript.Size = new System.Drawing.Size(530, 150);
             this.txtKeyScript.TabIndex = 9;
-            this.txtKeyScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // label209
             // 
             this.label209.AutoSize = true;
             this.label209.Location = new System.Drawing.Point(8, 292);
             this.label209.Name = "label209";
-            this.label209.Size = new System.Drawing.Size(117, 13);
+            this.label209.Size = new System.Drawing.Size(134, 13);
             this.label209.TabIndex = 10;
             this.label209.Text = "Return key script:";
             // 
@@ -14240,7 +14246,7 @@ namespace TouchControl
             this.label215.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label215.Location = new System.Drawing.Point(8, 8);
             this.label215.Name = "label215";
-            this.label215.Size = new System.Drawing.Size(117, 13);
+            this.label215.Size = new System.Drawing.Size(134, 13);
             this.label215.TabIndex = 0;
             this.label215.Text = "Import icon images";
             // 
@@ -14264,7 +14270,7 @@ namespace TouchControl
             this.cbIgnoreDuplicateButtons.AutoSize = true;
             this.cbIgnoreDuplicateButtons.Location = new System.Drawing.Point(8, 54);
             this.cbIgnoreDuplicateButtons.Name = "cbIgnoreDuplicateButtons";
-            this.cbIgnoreDuplicateButtons.Size = new System.Drawing.Size(203, 17);
+            this.cbIgnoreDuplicateButtons.Size = new System.Drawing.Size(229, 17);
             this.cbIgnoreDuplicateButtons.TabIndex = 3;
             this.cbIgnoreDuplicateButtons.Text = "Skip icons that already exist";
             this.cbIgnoreDuplicateButtons.UseVisualStyleBackColor = true;
@@ -14312,7 +14318,7 @@ namespace TouchControl
             this.rbLinkTransitionZoomFromViewCenter.AutoSize = true;
             this.rbLinkTransitionZoomFromViewCenter.Location = new System.Drawing.Point(345, 22);
             this.rbLinkTransitionZoomFromViewCenter.Name = "rbLinkTransitionZoomFromViewCenter";
-            this.rbLinkTransitionZoomFromViewCenter.Size = new System.Drawing.Size(92, 17);
+            this.rbLinkTransitionZoomFromViewCenter.Size = new System.Drawing.Size(103, 17);
             this.rbLinkTransitionZoomFromViewCenter.TabIndex = 5;
             this.rbLinkTransitionZoomFromViewCenter.Text = "From center";
             this.rbLinkTransitionZoomFromViewCenter.UseVisualStyleBackColor = true;
@@ -14321,9 +14327,9 @@ namespace TouchControl
             // rbLinkTransitionPush
             // 
             this.rbLinkTransitionPush.AutoSize = true;
-            this.rbLinkTransitionPush.Location = new System.Drawing.Point(333, 22);
+            this.rbLinkTransitionPush.Location = new System.Drawing.Point(341, 22);
             this.rbLinkTransitionPush.Name = "rbLinkTransitionPush";
-            this.rbLinkTransitionPush.Size = new System.Drawing.Size(48, 17);
+            this.rbLinkTransitionPush.Size = new System.Drawing.Size(54, 17);
             this.rbLinkTransitionPush.TabIndex = 3;
             this.rbLinkTransitionPush.Text = "Push";
             this.rbLinkTransitionPush.UseVisualStyleBackColor = true;
@@ -14334,7 +14340,7 @@ namespace TouchControl
             this.rbLinkTransitionZoomFromButton.AutoSize = true;
             this.rbLinkTransitionZoomFromButton.Location = new System.Drawing.Point(260, 22);
             this.rbLinkTransitionZoomFromButton.Name = "rbLinkTransitionZoomFromButton";
-            this.rbLinkTransitionZoomFromButton.Size = new System.Drawing.Size(92, 17);
+            this.rbLinkTransitionZoomFromButton.Size = new System.Drawing.Size(103, 17);
             this.rbLinkTransitionZoomFromButton.TabIndex = 4;
             this.rbLinkTransitionZoomFromButton.Text = "From button";
             this.rbLinkTransitionZoomFromButton.UseVisualStyleBackColor = true;
@@ -14345,7 +14351,7 @@ namespace TouchControl
             this.rbLinkTransitionOverlay.AutoSize = true;
             this.rbLinkTransitionOverlay.Location = new System.Drawing.Point(260, 22);
             this.rbLinkTransitionOverlay.Name = "rbLinkTransitionOverlay";
-            this.rbLinkTransitionOverlay.Size = new System.Drawing.Size(67, 17);
+            this.rbLinkTransitionOverlay.Size = new System.Drawing.Size(75, 17);
             this.rbLinkTransitionOverlay.TabIndex = 2;
             this.rbLinkTransitionOverlay.Text = "Overlay";
             this.rbLinkTransitionOverlay.UseVisualStyleBackColor = true;
@@ -14354,11 +14360,11 @@ namespace TouchControl
             // cbRetainHistoryLinkButton
             // 
             this.cbRetainHistoryLinkButton.AutoSize = true;
-            this.cbRetainHistoryLinkButton.Checked = true;
             this.cbRetainHistoryLinkButton.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.cbRetainHistoryLinkButton.Checked = true;
             this.cbRetainHistoryLinkButton.Location = new System.Drawing.Point(8, 54);
             this.cbRetainHistoryLinkButton.Name = "cbRetainHistoryLinkButton";
-            this.cbRetainHistoryLinkButton.Size = new System.Drawing.Size(166, 17);
+            this.cbRetainHistoryLinkButton.Size = new System.Drawing.Size(187, 17);
             this.cbRetainHistoryLinkButton.TabIndex = 4;
             this.cbRetainHistoryLinkButton.Text = "Keep navigation history";
             this.cbRetainHistoryLinkButton.UseVisualStyleBackColor = true;
@@ -14368,7 +14374,7 @@ namespace TouchControl
             this.cbDynamicLinkButton.AutoSize = true;
             this.cbDynamicLinkButton.Location = new System.Drawing.Point(450, 29);
             this.cbDynamicLinkButton.Name = "cbDynamicLinkButton";
-            this.cbDynamicLinkButton.Size = new System.Drawing.Size(67, 17);
+            this.cbDynamicLinkButton.Size = new System.Drawing.Size(75, 17);
             this.cbDynamicLinkButton.TabIndex = 3;
             this.cbDynamicLinkButton.Text = "Dynamic";
             this.cbDynamicLinkButton.UseVisualStyleBackColor = true;
@@ -14428,9 +14434,9 @@ namespace TouchControl
             this.txtLinkButtonPreScript.Location = new System.Drawing.Point(8, 235);
             this.txtLinkButtonPreScript.Multiline = true;
             this.txtLinkButtonPreScript.Name = "txtLinkButtonPreScript";
+            this.txtLinkButtonPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtLinkButtonPreScript.Size = new System.Drawing.Size(530, 150);
             this.txtLinkButtonPreScript.TabIndex = 12;
-            this.txtLinkButtonPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // label217
             // 
@@ -14445,7 +14451,7 @@ namespace TouchControl
             this.label218.AutoSize = true;
             this.label218.Location = new System.Drawing.Point(8, 209);
             this.label218.Name = "label218";
-            this.label218.Size = new System.Drawing.Size(74, 13);
+            this.label218.Size = new System.Drawing.Size(85, 13);
             this.label218.TabIndex = 10;
             this.label218.Text = "Pre-Script:";
             // 
@@ -14488,21 +14494,21 @@ namespace TouchControl
             // 
             // nudDesignerGridSize
             // 
-            this.nudDesignerGridSize.Minimum = 1;
-            this.nudDesignerGridSize.Maximum = 100;
-            this.nudDesignerGridSize.Value = 10;
             this.nudDesignerGridSize.Location = new System.Drawing.Point(124, 169);
+            this.nudDesignerGridSize.Maximum = 100;
+            this.nudDesignerGridSize.Minimum = 1;
             this.nudDesignerGridSize.Name = "nudDesignerGridSize";
             this.nudDesignerGridSize.Size = new System.Drawing.Size(60, 20);
             this.nudDesignerGridSize.TabIndex = 8;
+            this.nudDesignerGridSize.Value = 10;
             // 
             // rbGestureMousePadExternal
             // 
             this.rbGestureMousePadExternal.AutoSize = true;
             this.rbGestureMousePadExternal.Enabled = false;
-            this.rbGestureMousePadExternal.Location = new System.Drawing.Point(225, 259);
+            this.rbGestureMousePadExternal.Location = new System.Drawing.Point(239, 259);
             this.rbGestureMousePadExternal.Name = "rbGestureMousePadExternal";
-            this.rbGestureMousePadExternal.Size = new System.Drawing.Size(154, 17);
+            this.rbGestureMousePadExternal.Size = new System.Drawing.Size(173, 17);
             this.rbGestureMousePadExternal.TabIndex = 45;
             this.rbGestureMousePadExternal.Text = "External mouse server";
             this.rbGestureMousePadExternal.UseVisualStyleBackColor = true;
@@ -14514,7 +14520,7 @@ namespace TouchControl
             this.rbGestureMousePadInternal.Enabled = false;
             this.rbGestureMousePadInternal.Location = new System.Drawing.Point(109, 259);
             this.rbGestureMousePadInternal.Name = "rbGestureMousePadInternal";
-            this.rbGestureMousePadInternal.Size = new System.Drawing.Size(110, 17);
+            this.rbGestureMousePadInternal.Size = new System.Drawing.Size(124, 17);
             this.rbGestureMousePadInternal.TabIndex = 44;
             this.rbGestureMousePadInternal.Text = "Built-in mouse";
             this.rbGestureMousePadInternal.UseVisualStyleBackColor = true;
@@ -14549,14 +14555,14 @@ namespace TouchControl
             // 
             // tbTransitionDuration
             // 
-            this.tbTransitionDuration.Minimum = 1;
-            this.tbTransitionDuration.Maximum = 50;
-            this.tbTransitionDuration.Value = 3;
-            this.tbTransitionDuration.TickFrequency = 5;
             this.tbTransitionDuration.Location = new System.Drawing.Point(74, 47);
+            this.tbTransitionDuration.Maximum = 50;
+            this.tbTransitionDuration.Minimum = 1;
             this.tbTransitionDuration.Name = "tbTransitionDuration";
             this.tbTransitionDuration.Size = new System.Drawing.Size(300, 45);
             this.tbTransitionDuration.TabIndex = 7;
+            this.tbTransitionDuration.TickFrequency = 5;
+            this.tbTransitionDuration.Value = 3;
             this.tbTransitionDuration.Scroll += new System.EventHandler(this.tbTransitionDuration_Scroll);
             // 
             // lblTransitionDuration
@@ -14578,9 +14584,9 @@ namespace TouchControl
             // rbEnableCustomTransition
             // 
             this.rbEnableCustomTransition.AutoSize = true;
-            this.rbEnableCustomTransition.Location = new System.Drawing.Point(149, 77);
+            this.rbEnableCustomTransition.Location = new System.Drawing.Point(166, 77);
             this.rbEnableCustomTransition.Name = "rbEnableCustomTransition";
-            this.rbEnableCustomTransition.Size = new System.Drawing.Size(129, 17);
+            this.rbEnableCustomTransition.Size = new System.Drawing.Size(145, 17);
             this.rbEnableCustomTransition.TabIndex = 6;
             this.rbEnableCustomTransition.Text = "Custom transition";
             this.rbEnableCustomTransition.UseVisualStyleBackColor = true;
@@ -14589,9 +14595,9 @@ namespace TouchControl
             // rbPopoverLinkButton
             // 
             this.rbPopoverLinkButton.AutoSize = true;
-            this.rbPopoverLinkButton.Location = new System.Drawing.Point(376, 77);
+            this.rbPopoverLinkButton.Location = new System.Drawing.Point(419, 77);
             this.rbPopoverLinkButton.Name = "rbPopoverLinkButton";
-            this.rbPopoverLinkButton.Size = new System.Drawing.Size(67, 17);
+            this.rbPopoverLinkButton.Size = new System.Drawing.Size(75, 17);
             this.rbPopoverLinkButton.TabIndex = 8;
             this.rbPopoverLinkButton.Text = "Popover";
             this.rbPopoverLinkButton.UseVisualStyleBackColor = true;
@@ -14600,9 +14606,9 @@ namespace TouchControl
             // rbBackgroundLinkButton
             // 
             this.rbBackgroundLinkButton.AutoSize = true;
-            this.rbBackgroundLinkButton.Location = new System.Drawing.Point(284, 77);
+            this.rbBackgroundLinkButton.Location = new System.Drawing.Point(317, 77);
             this.rbBackgroundLinkButton.Name = "rbBackgroundLinkButton";
-            this.rbBackgroundLinkButton.Size = new System.Drawing.Size(86, 17);
+            this.rbBackgroundLinkButton.Size = new System.Drawing.Size(96, 17);
             this.rbBackgroundLinkButton.TabIndex = 7;
             this.rbBackgroundLinkButton.Text = "Background";
             this.rbBackgroundLinkButton.UseVisualStyleBackColor = true;
@@ -14614,7 +14620,7 @@ namespace TouchControl
             this.rbDisableCustomLinkTransitions.Checked = true;
             this.rbDisableCustomLinkTransitions.Location = new System.Drawing.Point(8, 77);
             this.rbDisableCustomLinkTransitions.Name = "rbDisableCustomLinkTransitions";
-            this.rbDisableCustomLinkTransitions.Size = new System.Drawing.Size(135, 17);
+            this.rbDisableCustomLinkTransitions.Size = new System.Drawing.Size(152, 17);
             this.rbDisableCustomLinkTransitions.TabIndex = 5;
             this.rbDisableCustomLinkTransitions.Text = "Default transition";
             this.rbDisableCustomLinkTransitions.UseVisualStyleBackColor = true;
@@ -14624,7 +14630,7 @@ namespace TouchControl
             this.cbHttpRequestHTTPS.AutoSize = true;
             this.cbHttpRequestHTTPS.Location = new System.Drawing.Point(356, 29);
             this.cbHttpRequestHTTPS.Name = "cbHttpRequestHTTPS";
-            this.cbHttpRequestHTTPS.Size = new System.Drawing.Size(55, 17);
+            this.cbHttpRequestHTTPS.Size = new System.Drawing.Size(61, 17);
             this.cbHttpRequestHTTPS.TabIndex = 4;
             this.cbHttpRequestHTTPS.Text = "HTTPS";
             this.cbHttpRequestHTTPS.UseVisualStyleBackColor = true;
@@ -14635,7 +14641,7 @@ namespace TouchControl
             this.cbMacroMessage.AutoSize = true;
             this.cbMacroMessage.Location = new System.Drawing.Point(384, 292);
             this.cbMacroMessage.Name = "cbMacroMessage";
-            this.cbMacroMessage.Size = new System.Drawing.Size(98, 17);
+            this.cbMacroMessage.Size = new System.Drawing.Size(110, 17);
             this.cbMacroMessage.TabIndex = 18;
             this.cbMacroMessage.Text = "Show message";
             this.cbMacroMessage.UseVisualStyleBackColor = true;
@@ -14664,9 +14670,9 @@ namespace TouchControl
             // rbActivityTypeWatch
             // 
             this.rbActivityTypeWatch.AutoSize = true;
-            this.rbActivityTypeWatch.Location = new System.Drawing.Point(125, 6);
+            this.rbActivityTypeWatch.Location = new System.Drawing.Point(138, 6);
             this.rbActivityTypeWatch.Name = "rbActivityTypeWatch";
-            this.rbActivityTypeWatch.Size = new System.Drawing.Size(55, 17);
+            this.rbActivityTypeWatch.Size = new System.Drawing.Size(61, 17);
             this.rbActivityTypeWatch.TabIndex = 2;
             this.rbActivityTypeWatch.Text = "Watch";
             this.rbActivityTypeWatch.UseVisualStyleBackColor = true;
@@ -14679,9 +14685,9 @@ namespace TouchControl
             "List 2",
             "List 3",
             "Grid"});
-            this.cbWatchActivityType.Enabled = false;
             this.cbWatchActivityType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbWatchActivityType.Location = new System.Drawing.Point(186, 4);
+            this.cbWatchActivityType.Enabled = false;
+            this.cbWatchActivityType.Location = new System.Drawing.Point(205, 4);
             this.cbWatchActivityType.Name = "cbWatchActivityType";
             this.cbWatchActivityType.Size = new System.Drawing.Size(90, 21);
             this.cbWatchActivityType.TabIndex = 3;
@@ -14696,21 +14702,21 @@ namespace TouchControl
             this.pnlWatchIndex.Controls.Add(this.btnConfirmWatchIndex);
             this.pnlWatchIndex.Controls.Add(this.btnCancelWatchIndex);
             this.pnlWatchIndex.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.pnlWatchIndex.Location = new System.Drawing.Point(188, 64);
+            this.pnlWatchIndex.Location = new System.Drawing.Point(185, 64);
             this.pnlWatchIndex.Name = "pnlWatchIndex";
-            this.pnlWatchIndex.Size = new System.Drawing.Size(172, 107);
+            this.pnlWatchIndex.Size = new System.Drawing.Size(178, 107);
             this.pnlWatchIndex.TabIndex = 35;
             this.pnlWatchIndex.Visible = false;
             // 
             // nudWatchIndex
             // 
-            this.nudWatchIndex.Minimum = 1;
+            this.nudWatchIndex.Location = new System.Drawing.Point(110, 27);
             this.nudWatchIndex.Maximum = 100;
-            this.nudWatchIndex.Value = 1;
-            this.nudWatchIndex.Location = new System.Drawing.Point(100, 27);
+            this.nudWatchIndex.Minimum = 1;
             this.nudWatchIndex.Name = "nudWatchIndex";
             this.nudWatchIndex.Size = new System.Drawing.Size(60, 20);
             this.nudWatchIndex.TabIndex = 2;
+            this.nudWatchIndex.Value = 1;
             // 
             // btnConfirmWatchIndex
             // 
@@ -14738,7 +14744,7 @@ namespace TouchControl
             this.label219.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label219.Location = new System.Drawing.Point(8, 8);
             this.label219.Name = "label219";
-            this.label219.Size = new System.Drawing.Size(74, 13);
+            this.label219.Size = new System.Drawing.Size(85, 13);
             this.label219.TabIndex = 0;
             this.label219.Text = "Watch index";
             // 
@@ -14747,7 +14753,7 @@ namespace TouchControl
             this.rbRemoveWatchIndex.AutoSize = true;
             this.rbRemoveWatchIndex.Location = new System.Drawing.Point(8, 53);
             this.rbRemoveWatchIndex.Name = "rbRemoveWatchIndex";
-            this.rbRemoveWatchIndex.Size = new System.Drawing.Size(98, 17);
+            this.rbRemoveWatchIndex.Size = new System.Drawing.Size(110, 17);
             this.rbRemoveWatchIndex.TabIndex = 3;
             this.rbRemoveWatchIndex.Text = "Remove index";
             this.rbRemoveWatchIndex.UseVisualStyleBackColor = true;
@@ -14758,7 +14764,7 @@ namespace TouchControl
             this.rbSetWatchIndex.Checked = true;
             this.rbSetWatchIndex.Location = new System.Drawing.Point(8, 29);
             this.rbSetWatchIndex.Name = "rbSetWatchIndex";
-            this.rbSetWatchIndex.Size = new System.Drawing.Size(86, 17);
+            this.rbSetWatchIndex.Size = new System.Drawing.Size(96, 17);
             this.rbSetWatchIndex.TabIndex = 1;
             this.rbSetWatchIndex.Text = "Set index:";
             this.rbSetWatchIndex.UseVisualStyleBackColor = true;
@@ -14870,7 +14876,7 @@ namespace TouchControl
             this.label2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label2.Location = new System.Drawing.Point(8, 8);
             this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(173, 13);
+            this.label2.Size = new System.Drawing.Size(197, 13);
             this.label2.TabIndex = 0;
             this.label2.Text = "Import buttons into device:";
             // 
@@ -14905,9 +14911,9 @@ namespace TouchControl
             // cbZoomWidth
             // 
             this.cbZoomWidth.AutoSize = true;
-            this.cbZoomWidth.Location = new System.Drawing.Point(114, 31);
+            this.cbZoomWidth.Location = new System.Drawing.Point(127, 31);
             this.cbZoomWidth.Name = "cbZoomWidth";
-            this.cbZoomWidth.Size = new System.Drawing.Size(104, 17);
+            this.cbZoomWidth.Size = new System.Drawing.Size(117, 17);
             this.cbZoomWidth.TabIndex = 5;
             this.cbZoomWidth.Text = "Zoom to width";
             this.cbZoomWidth.UseVisualStyleBackColor = true;
@@ -14916,45 +14922,45 @@ namespace TouchControl
             // txtInterfaceHTTPAuthPass
             // 
             this.txtInterfaceHTTPAuthPass.Enabled = false;
-            this.txtInterfaceHTTPAuthPass.UseSystemPasswordChar = true;
-            this.txtInterfaceHTTPAuthPass.Location = new System.Drawing.Point(124, 347);
+            this.txtInterfaceHTTPAuthPass.Location = new System.Drawing.Point(124, 324);
             this.txtInterfaceHTTPAuthPass.Name = "txtInterfaceHTTPAuthPass";
             this.txtInterfaceHTTPAuthPass.Size = new System.Drawing.Size(200, 20);
-            this.txtInterfaceHTTPAuthPass.TabIndex = 36;
+            this.txtInterfaceHTTPAuthPass.TabIndex = 35;
+            this.txtInterfaceHTTPAuthPass.UseSystemPasswordChar = true;
             // 
             // txtInterfaceHTTPAuthID
             // 
             this.txtInterfaceHTTPAuthID.Enabled = false;
-            this.txtInterfaceHTTPAuthID.Location = new System.Drawing.Point(124, 321);
+            this.txtInterfaceHTTPAuthID.Location = new System.Drawing.Point(124, 298);
             this.txtInterfaceHTTPAuthID.Name = "txtInterfaceHTTPAuthID";
             this.txtInterfaceHTTPAuthID.Size = new System.Drawing.Size(200, 20);
-            this.txtInterfaceHTTPAuthID.TabIndex = 34;
+            this.txtInterfaceHTTPAuthID.TabIndex = 33;
             // 
             // lblInterfaceHTTPPass
             // 
             this.lblInterfaceHTTPPass.Enabled = false;
-            this.lblInterfaceHTTPPass.Location = new System.Drawing.Point(8, 350);
+            this.lblInterfaceHTTPPass.Location = new System.Drawing.Point(8, 327);
             this.lblInterfaceHTTPPass.Name = "lblInterfaceHTTPPass";
             this.lblInterfaceHTTPPass.Size = new System.Drawing.Size(110, 13);
-            this.lblInterfaceHTTPPass.TabIndex = 35;
+            this.lblInterfaceHTTPPass.TabIndex = 34;
             this.lblInterfaceHTTPPass.Text = "Password:";
             // 
             // lblInterfaceHTTPID
             // 
             this.lblInterfaceHTTPID.Enabled = false;
-            this.lblInterfaceHTTPID.Location = new System.Drawing.Point(8, 324);
+            this.lblInterfaceHTTPID.Location = new System.Drawing.Point(8, 301);
             this.lblInterfaceHTTPID.Name = "lblInterfaceHTTPID";
             this.lblInterfaceHTTPID.Size = new System.Drawing.Size(110, 13);
-            this.lblInterfaceHTTPID.TabIndex = 33;
+            this.lblInterfaceHTTPID.TabIndex = 32;
             this.lblInterfaceHTTPID.Text = "User ID:";
             // 
             // cbInterfaceHTTPAuth
             // 
             this.cbInterfaceHTTPAuth.AutoSize = true;
-            this.cbInterfaceHTTPAuth.Location = new System.Drawing.Point(8, 298);
+            this.cbInterfaceHTTPAuth.Location = new System.Drawing.Point(8, 275);
             this.cbInterfaceHTTPAuth.Name = "cbInterfaceHTTPAuth";
-            this.cbInterfaceHTTPAuth.Size = new System.Drawing.Size(141, 17);
-            this.cbInterfaceHTTPAuth.TabIndex = 32;
+            this.cbInterfaceHTTPAuth.Size = new System.Drawing.Size(159, 17);
+            this.cbInterfaceHTTPAuth.TabIndex = 31;
             this.cbInterfaceHTTPAuth.Text = "HTTP authentication";
             this.cbInterfaceHTTPAuth.UseVisualStyleBackColor = true;
             this.cbInterfaceHTTPAuth.CheckedChanged += new System.EventHandler(this.cbInterfaceHTTPAuth_CheckedChanged);
@@ -14962,10 +14968,10 @@ namespace TouchControl
             // btnShowInterfaceHTTPAuthPass
             // 
             this.btnShowInterfaceHTTPAuthPass.Enabled = false;
-            this.btnShowInterfaceHTTPAuthPass.Location = new System.Drawing.Point(330, 347);
+            this.btnShowInterfaceHTTPAuthPass.Location = new System.Drawing.Point(330, 324);
             this.btnShowInterfaceHTTPAuthPass.Name = "btnShowInterfaceHTTPAuthPass";
             this.btnShowInterfaceHTTPAuthPass.Size = new System.Drawing.Size(50, 23);
-            this.btnShowInterfaceHTTPAuthPass.TabIndex = 37;
+            this.btnShowInterfaceHTTPAuthPass.TabIndex = 36;
             this.btnShowInterfaceHTTPAuthPass.Text = "Show";
             this.btnShowInterfaceHTTPAuthPass.UseVisualStyleBackColor = true;
             this.btnShowInterfaceHTTPAuthPass.Click += new System.EventHandler(this.btnShowInterfaceHTTPAuthPass_Click);
@@ -14973,9 +14979,9 @@ namespace TouchControl
             // cbConfigSafeArea
             // 
             this.cbConfigSafeArea.AutoSize = true;
-            this.cbConfigSafeArea.Location = new System.Drawing.Point(224, 31);
+            this.cbConfigSafeArea.Location = new System.Drawing.Point(250, 31);
             this.cbConfigSafeArea.Name = "cbConfigSafeArea";
-            this.cbConfigSafeArea.Size = new System.Drawing.Size(79, 17);
+            this.cbConfigSafeArea.Size = new System.Drawing.Size(89, 17);
             this.cbConfigSafeArea.TabIndex = 6;
             this.cbConfigSafeArea.Text = "Safe area";
             this.cbConfigSafeArea.UseVisualStyleBackColor = true;
@@ -14987,7 +14993,7 @@ namespace TouchControl
             this.lblActivityConfig.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblActivityConfig.Location = new System.Drawing.Point(8, 35);
             this.lblActivityConfig.Name = "lblActivityConfig";
-            this.lblActivityConfig.Size = new System.Drawing.Size(117, 13);
+            this.lblActivityConfig.Size = new System.Drawing.Size(134, 13);
             this.lblActivityConfig.TabIndex = 7;
             this.lblActivityConfig.Text = "Activity settings:";
             this.lblActivityConfig.Visible = false;
@@ -15015,11 +15021,11 @@ namespace TouchControl
             // cbShareDeviceScript
             // 
             this.cbShareDeviceScript.AutoSize = true;
-            this.cbShareDeviceScript.Checked = true;
             this.cbShareDeviceScript.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.cbShareDeviceScript.Checked = true;
             this.cbShareDeviceScript.Location = new System.Drawing.Point(8, 132);
             this.cbShareDeviceScript.Name = "cbShareDeviceScript";
-            this.cbShareDeviceScript.Size = new System.Drawing.Size(117, 17);
+            this.cbShareDeviceScript.Size = new System.Drawing.Size(131, 17);
             this.cbShareDeviceScript.TabIndex = 4;
             this.cbShareDeviceScript.Text = "Include scripts";
             this.cbShareDeviceScript.UseVisualStyleBackColor = true;
@@ -15027,11 +15033,11 @@ namespace TouchControl
             // cbShareDeviceProperties
             // 
             this.cbShareDeviceProperties.AutoSize = true;
-            this.cbShareDeviceProperties.Checked = true;
             this.cbShareDeviceProperties.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.cbShareDeviceProperties.Location = new System.Drawing.Point(131, 132);
+            this.cbShareDeviceProperties.Checked = true;
+            this.cbShareDeviceProperties.Location = new System.Drawing.Point(145, 132);
             this.cbShareDeviceProperties.Name = "cbShareDeviceProperties";
-            this.cbShareDeviceProperties.Size = new System.Drawing.Size(179, 17);
+            this.cbShareDeviceProperties.Size = new System.Drawing.Size(201, 17);
             this.cbShareDeviceProperties.TabIndex = 5;
             this.cbShareDeviceProperties.Text = "Include button properties";
             this.cbShareDeviceProperties.UseVisualStyleBackColor = true;
@@ -15052,7 +15058,7 @@ namespace TouchControl
             this.label49.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label49.Location = new System.Drawing.Point(8, 8);
             this.label49.Name = "label49";
-            this.label49.Size = new System.Drawing.Size(86, 13);
+            this.label49.Size = new System.Drawing.Size(99, 13);
             this.label49.TabIndex = 0;
             this.label49.Text = "Share device:";
             // 
@@ -15061,7 +15067,7 @@ namespace TouchControl
             this.label53.AutoSize = true;
             this.label53.Location = new System.Drawing.Point(8, 27);
             this.label53.Name = "label53";
-            this.label53.Size = new System.Drawing.Size(80, 13);
+            this.label53.Size = new System.Drawing.Size(92, 13);
             this.label53.TabIndex = 2;
             this.label53.Text = "Description:";
             // 
@@ -15078,7 +15084,7 @@ namespace TouchControl
             // lblShareDeviceName
             // 
             this.lblShareDeviceName.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblShareDeviceName.Location = new System.Drawing.Point(100, 8);
+            this.lblShareDeviceName.Location = new System.Drawing.Point(113, 8);
             this.lblShareDeviceName.Name = "lblShareDeviceName";
             this.lblShareDeviceName.Size = new System.Drawing.Size(300, 13);
             this.lblShareDeviceName.TabIndex = 1;
@@ -15089,9 +15095,9 @@ namespace TouchControl
             this.txtShareDeviceDescription.Location = new System.Drawing.Point(8, 46);
             this.txtShareDeviceDescription.Multiline = true;
             this.txtShareDeviceDescription.Name = "txtShareDeviceDescription";
+            this.txtShareDeviceDescription.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtShareDeviceDescription.Size = new System.Drawing.Size(440, 80);
             this.txtShareDeviceDescription.TabIndex = 3;
-            this.txtShareDeviceDescription.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // lblShareDeviceActivity
             // 
@@ -15112,7 +15118,7 @@ namespace TouchControl
             this.cbShareDeviceExternalScript.AutoSize = true;
             this.cbShareDeviceExternalScript.Location = new System.Drawing.Point(8, 155);
             this.cbShareDeviceExternalScript.Name = "cbShareDeviceExternalScript";
-            this.cbShareDeviceExternalScript.Size = new System.Drawing.Size(154, 17);
+            this.cbShareDeviceExternalScript.Size = new System.Drawing.Size(173, 17);
             this.cbShareDeviceExternalScript.TabIndex = 6;
             this.cbShareDeviceExternalScript.Text = "Include script files:";
             this.cbShareDeviceExternalScript.UseVisualStyleBackColor = true;
@@ -15120,12 +15126,12 @@ namespace TouchControl
             // 
             // clbShareDeviceExternalScriptFiles
             // 
-            this.clbShareDeviceExternalScriptFiles.Enabled = false;
             this.clbShareDeviceExternalScriptFiles.CheckOnClick = true;
             this.clbShareDeviceExternalScriptFiles.Location = new System.Drawing.Point(8, 178);
             this.clbShareDeviceExternalScriptFiles.Name = "clbShareDeviceExternalScriptFiles";
             this.clbShareDeviceExternalScriptFiles.Size = new System.Drawing.Size(440, 90);
             this.clbShareDeviceExternalScriptFiles.TabIndex = 7;
+            this.clbShareDeviceExternalScriptFiles.Visible = false;
             // 
             // pnlShareActivity
             // 
@@ -15155,7 +15161,7 @@ namespace TouchControl
             // lblShareActivityName
             // 
             this.lblShareActivityName.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblShareActivityName.Location = new System.Drawing.Point(113, 8);
+            this.lblShareActivityName.Location = new System.Drawing.Point(127, 8);
             this.lblShareActivityName.Name = "lblShareActivityName";
             this.lblShareActivityName.Size = new System.Drawing.Size(300, 13);
             this.lblShareActivityName.TabIndex = 1;
@@ -15166,9 +15172,9 @@ namespace TouchControl
             this.txtShareActivityDescription.Location = new System.Drawing.Point(8, 46);
             this.txtShareActivityDescription.Multiline = true;
             this.txtShareActivityDescription.Name = "txtShareActivityDescription";
+            this.txtShareActivityDescription.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtShareActivityDescription.Size = new System.Drawing.Size(440, 80);
             this.txtShareActivityDescription.TabIndex = 3;
-            this.txtShareActivityDescription.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             // 
             // btnShareActivity
             // 
@@ -15186,7 +15192,7 @@ namespace TouchControl
             this.label79.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label79.Location = new System.Drawing.Point(8, 8);
             this.label79.Name = "label79";
-            this.label79.Size = new System.Drawing.Size(99, 13);
+            this.label79.Size = new System.Drawing.Size(113, 13);
             this.label79.TabIndex = 0;
             this.label79.Text = "Share activity:";
             // 
@@ -15195,7 +15201,7 @@ namespace TouchControl
             this.label156.AutoSize = true;
             this.label156.Location = new System.Drawing.Point(8, 27);
             this.label156.Name = "label156";
-            this.label156.Size = new System.Drawing.Size(80, 13);
+            this.label156.Size = new System.Drawing.Size(92, 13);
             this.label156.TabIndex = 2;
             this.label156.Text = "Description:";
             // 
@@ -15354,9 +15360,9 @@ namespace TouchControl
             // 
             this.locationCustomMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.locationCustomTextBox});
-            this.locationCustomMenuItem.ToolTipText = "Click here to open color picker.\r\nHover to enter HEX color code.";
             this.locationCustomMenuItem.Name = "locationCustomMenuItem";
             this.locationCustomMenuItem.Text = "Custom...";
+            this.locationCustomMenuItem.ToolTipText = "Click here to open color picker.\r\nHover to enter HEX color code.";
             this.locationCustomMenuItem.Click += new System.EventHandler(this.locationCustomMenuItem_Click);
             // 
             // locationCustomTextBox
@@ -15370,7 +15376,7 @@ namespace TouchControl
             this.cbShowLocationColor.AutoSize = true;
             this.cbShowLocationColor.Location = new System.Drawing.Point(8, 100);
             this.cbShowLocationColor.Name = "cbShowLocationColor";
-            this.cbShowLocationColor.Size = new System.Drawing.Size(148, 17);
+            this.cbShowLocationColor.Size = new System.Drawing.Size(166, 17);
             this.cbShowLocationColor.TabIndex = 4;
             this.cbShowLocationColor.Text = "Show location colors";
             this.cbShowLocationColor.UseVisualStyleBackColor = true;
@@ -15378,9 +15384,9 @@ namespace TouchControl
             // cbActivityHaptics
             // 
             this.cbActivityHaptics.AutoSize = true;
-            this.cbActivityHaptics.Location = new System.Drawing.Point(382, 31);
+            this.cbActivityHaptics.Location = new System.Drawing.Point(85, 54);
             this.cbActivityHaptics.Name = "cbActivityHaptics";
-            this.cbActivityHaptics.Size = new System.Drawing.Size(67, 17);
+            this.cbActivityHaptics.Size = new System.Drawing.Size(75, 17);
             this.cbActivityHaptics.TabIndex = 8;
             this.cbActivityHaptics.Text = "Haptics";
             this.cbActivityHaptics.UseVisualStyleBackColor = true;
@@ -15389,9 +15395,9 @@ namespace TouchControl
             // cbActivityShadows
             // 
             this.cbActivityShadows.AutoSize = true;
-            this.cbActivityShadows.Location = new System.Drawing.Point(309, 31);
+            this.cbActivityShadows.Location = new System.Drawing.Point(4, 54);
             this.cbActivityShadows.Name = "cbActivityShadows";
-            this.cbActivityShadows.Size = new System.Drawing.Size(67, 17);
+            this.cbActivityShadows.Size = new System.Drawing.Size(75, 17);
             this.cbActivityShadows.TabIndex = 7;
             this.cbActivityShadows.Text = "Shadows";
             this.cbActivityShadows.UseVisualStyleBackColor = true;
@@ -15412,7 +15418,7 @@ namespace TouchControl
             this.lblGestureDoubleTapAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureDoubleTapAction.Location = new System.Drawing.Point(145, 233);
             this.lblGestureDoubleTapAction.Name = "lblGestureDoubleTapAction";
-            this.lblGestureDoubleTapAction.Size = new System.Drawing.Size(250, 13);
+            this.lblGestureDoubleTapAction.Size = new System.Drawing.Size(240, 13);
             this.lblGestureDoubleTapAction.TabIndex = 40;
             this.lblGestureDoubleTapAction.Text = "";
             // 
@@ -15430,7 +15436,7 @@ namespace TouchControl
             // lblGestureDoubleTapActionType
             // 
             this.lblGestureDoubleTapActionType.AutoSize = true;
-            this.lblGestureDoubleTapActionType.Location = new System.Drawing.Point(401, 233);
+            this.lblGestureDoubleTapActionType.Location = new System.Drawing.Point(8, 0);
             this.lblGestureDoubleTapActionType.Name = "lblGestureDoubleTapActionType";
             this.lblGestureDoubleTapActionType.Size = new System.Drawing.Size(10, 13);
             this.lblGestureDoubleTapActionType.TabIndex = 41;
@@ -15440,9 +15446,9 @@ namespace TouchControl
             // cbGestureDoubleTap2Stage
             // 
             this.cbGestureDoubleTap2Stage.AutoSize = true;
-            this.cbGestureDoubleTap2Stage.Location = new System.Drawing.Point(417, 232);
+            this.cbGestureDoubleTap2Stage.Location = new System.Drawing.Point(8, 232);
             this.cbGestureDoubleTap2Stage.Name = "cbGestureDoubleTap2Stage";
-            this.cbGestureDoubleTap2Stage.Size = new System.Drawing.Size(79, 17);
+            this.cbGestureDoubleTap2Stage.Size = new System.Drawing.Size(89, 17);
             this.cbGestureDoubleTap2Stage.TabIndex = 42;
             this.cbGestureDoubleTap2Stage.Text = "Two-stage";
             this.cbGestureDoubleTap2Stage.UseVisualStyleBackColor = true;
@@ -15451,9 +15457,9 @@ namespace TouchControl
             // 
             this.cbGestureHoldRight.AutoSize = true;
             this.cbGestureHoldRight.Enabled = false;
-            this.cbGestureHoldRight.Location = new System.Drawing.Point(417, 116);
+            this.cbGestureHoldRight.Location = new System.Drawing.Point(8, 116);
             this.cbGestureHoldRight.Name = "cbGestureHoldRight";
-            this.cbGestureHoldRight.Size = new System.Drawing.Size(48, 17);
+            this.cbGestureHoldRight.Size = new System.Drawing.Size(54, 17);
             this.cbGestureHoldRight.TabIndex = 20;
             this.cbGestureHoldRight.Text = "Hold";
             this.cbGestureHoldRight.UseVisualStyleBackColor = true;
@@ -15462,9 +15468,9 @@ namespace TouchControl
             // 
             this.cbGestureHoldLeft.AutoSize = true;
             this.cbGestureHoldLeft.Enabled = false;
-            this.cbGestureHoldLeft.Location = new System.Drawing.Point(417, 87);
+            this.cbGestureHoldLeft.Location = new System.Drawing.Point(8, 87);
             this.cbGestureHoldLeft.Name = "cbGestureHoldLeft";
-            this.cbGestureHoldLeft.Size = new System.Drawing.Size(48, 17);
+            this.cbGestureHoldLeft.Size = new System.Drawing.Size(54, 17);
             this.cbGestureHoldLeft.TabIndex = 15;
             this.cbGestureHoldLeft.Text = "Hold";
             this.cbGestureHoldLeft.UseVisualStyleBackColor = true;
@@ -15473,9 +15479,9 @@ namespace TouchControl
             // 
             this.cbGestureHoldDown.AutoSize = true;
             this.cbGestureHoldDown.Enabled = false;
-            this.cbGestureHoldDown.Location = new System.Drawing.Point(417, 58);
+            this.cbGestureHoldDown.Location = new System.Drawing.Point(8, 58);
             this.cbGestureHoldDown.Name = "cbGestureHoldDown";
-            this.cbGestureHoldDown.Size = new System.Drawing.Size(48, 17);
+            this.cbGestureHoldDown.Size = new System.Drawing.Size(54, 17);
             this.cbGestureHoldDown.TabIndex = 10;
             this.cbGestureHoldDown.Text = "Hold";
             this.cbGestureHoldDown.UseVisualStyleBackColor = true;
@@ -15484,9 +15490,9 @@ namespace TouchControl
             // 
             this.cbGestureHoldUp.AutoSize = true;
             this.cbGestureHoldUp.Enabled = false;
-            this.cbGestureHoldUp.Location = new System.Drawing.Point(417, 29);
+            this.cbGestureHoldUp.Location = new System.Drawing.Point(8, 29);
             this.cbGestureHoldUp.Name = "cbGestureHoldUp";
-            this.cbGestureHoldUp.Size = new System.Drawing.Size(48, 17);
+            this.cbGestureHoldUp.Size = new System.Drawing.Size(54, 17);
             this.cbGestureHoldUp.TabIndex = 5;
             this.cbGestureHoldUp.Text = "Hold";
             this.cbGestureHoldUp.UseVisualStyleBackColor = true;
@@ -15511,7 +15517,7 @@ namespace TouchControl
             this.cbEnableIFTTT.AutoSize = true;
             this.cbEnableIFTTT.Location = new System.Drawing.Point(8, 213);
             this.cbEnableIFTTT.Name = "cbEnableIFTTT";
-            this.cbEnableIFTTT.Size = new System.Drawing.Size(98, 17);
+            this.cbEnableIFTTT.Size = new System.Drawing.Size(110, 17);
             this.cbEnableIFTTT.TabIndex = 15;
             this.cbEnableIFTTT.Text = "Enable IFTTT";
             this.cbEnableIFTTT.UseVisualStyleBackColor = true;
@@ -15520,9 +15526,9 @@ namespace TouchControl
             // cbHttpRequestIFTTT
             // 
             this.cbHttpRequestIFTTT.AutoSize = true;
-            this.cbHttpRequestIFTTT.Location = new System.Drawing.Point(417, 29);
+            this.cbHttpRequestIFTTT.Location = new System.Drawing.Point(423, 29);
             this.cbHttpRequestIFTTT.Name = "cbHttpRequestIFTTT";
-            this.cbHttpRequestIFTTT.Size = new System.Drawing.Size(55, 17);
+            this.cbHttpRequestIFTTT.Size = new System.Drawing.Size(61, 17);
             this.cbHttpRequestIFTTT.TabIndex = 5;
             this.cbHttpRequestIFTTT.Text = "IFTTT";
             this.cbHttpRequestIFTTT.UseVisualStyleBackColor = true;
@@ -15530,6 +15536,7 @@ namespace TouchControl
             // 
             // pnlHttpRequestIFTTT
             // 
+            this.pnlHttpRequestIFTTT.Controls.Add(this.txtIftttJSON);
             this.pnlHttpRequestIFTTT.Controls.Add(this.label184);
             this.pnlHttpRequestIFTTT.Controls.Add(this.txtIftttTrigger);
             this.pnlHttpRequestIFTTT.Controls.Add(this.rbIftttValues);
@@ -15540,7 +15547,6 @@ namespace TouchControl
             this.pnlHttpRequestIFTTT.Controls.Add(this.txtIftttValue2);
             this.pnlHttpRequestIFTTT.Controls.Add(this.lblIftttValue3);
             this.pnlHttpRequestIFTTT.Controls.Add(this.txtIftttValue3);
-            this.pnlHttpRequestIFTTT.Controls.Add(this.txtIftttJSON);
             this.pnlHttpRequestIFTTT.Location = new System.Drawing.Point(8, 88);
             this.pnlHttpRequestIFTTT.Name = "pnlHttpRequestIFTTT";
             this.pnlHttpRequestIFTTT.Size = new System.Drawing.Size(530, 86);
@@ -15614,9 +15620,9 @@ namespace TouchControl
             // rbIftttJSON
             // 
             this.rbIftttJSON.AutoSize = true;
-            this.rbIftttJSON.Location = new System.Drawing.Point(329, 2);
+            this.rbIftttJSON.Location = new System.Drawing.Point(336, 2);
             this.rbIftttJSON.Name = "rbIftttJSON";
-            this.rbIftttJSON.Size = new System.Drawing.Size(48, 17);
+            this.rbIftttJSON.Size = new System.Drawing.Size(54, 17);
             this.rbIftttJSON.TabIndex = 3;
             this.rbIftttJSON.Text = "JSON";
             this.rbIftttJSON.UseVisualStyleBackColor = true;
@@ -15628,7 +15634,7 @@ namespace TouchControl
             this.rbIftttValues.Checked = true;
             this.rbIftttValues.Location = new System.Drawing.Point(262, 2);
             this.rbIftttValues.Name = "rbIftttValues";
-            this.rbIftttValues.Size = new System.Drawing.Size(61, 17);
+            this.rbIftttValues.Size = new System.Drawing.Size(68, 17);
             this.rbIftttValues.TabIndex = 2;
             this.rbIftttValues.Text = "Values";
             this.rbIftttValues.UseVisualStyleBackColor = true;
@@ -15648,9 +15654,9 @@ namespace TouchControl
             this.txtIftttJSON.Location = new System.Drawing.Point(56, 26);
             this.txtIftttJSON.Multiline = true;
             this.txtIftttJSON.Name = "txtIftttJSON";
+            this.txtIftttJSON.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtIftttJSON.Size = new System.Drawing.Size(474, 50);
             this.txtIftttJSON.TabIndex = 10;
-            this.txtIftttJSON.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtIftttJSON.Visible = false;
             // 
             // DeviceConfig
