@@ -1089,6 +1089,7 @@ namespace TouchControl
             this.btnCancelAHKScript = new System.Windows.Forms.Button();
             this.btnConfirmAHKScript = new System.Windows.Forms.Button();
             this.txtAHKScript = new System.Windows.Forms.TextBox();
+            this.pbAHKButtonInfo = new System.Windows.Forms.PictureBox();
             this.btnAHKRecord = new System.Windows.Forms.Button();
             this.btnClearAHKScript = new System.Windows.Forms.Button();
             this.rbIRCodeType = new System.Windows.Forms.RadioButton();
@@ -1243,6 +1244,7 @@ namespace TouchControl
             this.btnSwitchLayoutToLandscape = new System.Windows.Forms.Button();
             this.btnSwitchLayoutToPortrait = new System.Windows.Forms.Button();
             this.rbButtonTypeWeb = new System.Windows.Forms.RadioButton();
+            this.pbGCButtonInfo = new System.Windows.Forms.PictureBox();
             this.rbButtonTypeGC = new System.Windows.Forms.RadioButton();
             this.pnlGCCommand = new System.Windows.Forms.Panel();
             this.btnTestGCCommand = new System.Windows.Forms.Button();
@@ -2255,6 +2257,7 @@ namespace TouchControl
             this.pnlButtonCommand.SuspendLayout();
             this.tableLayoutPanel2.SuspendLayout();
             this.pnlAHKScript.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pbAHKButtonInfo)).BeginInit();
             this.pnlAHKRecordHelp.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.tbButtonRotation)).BeginInit();
             this.pnlRotateButtons.SuspendLayout();
@@ -2268,6 +2271,7 @@ namespace TouchControl
             this.pnlSelectGestureAction.SuspendLayout();
             this.pnlActivityConfig.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nudGPRepeatInterval)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbGCButtonInfo)).BeginInit();
             this.pnlGCCommand.SuspendLayout();
             this.pnlSelectGCImportButton.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nudImportGCConnector)).BeginInit();
@@ -2527,6 +2531,7 @@ namespace TouchControl
             // 
             // pnlAddButton
             // 
+            this.pnlAddButton.Controls.Add(this.txtButtonHtmlText);
             this.pnlAddButton.Controls.Add(this.lblNewButon);
             this.pnlAddButton.Controls.Add(this.txtAddButtonName);
             this.pnlAddButton.Controls.Add(this.lblUirtSuccess);
@@ -2703,12 +2708,13 @@ namespace TouchControl
             // 
             // btnStopLearning
             // 
-            this.btnStopLearning.Location = new System.Drawing.Point(89, 116);
+            this.btnStopLearning.Location = new System.Drawing.Point(8, 116);
             this.btnStopLearning.Name = "btnStopLearning";
             this.btnStopLearning.Size = new System.Drawing.Size(75, 23);
             this.btnStopLearning.TabIndex = 6;
             this.btnStopLearning.Text = "Stop";
             this.btnStopLearning.UseVisualStyleBackColor = true;
+            this.btnStopLearning.Visible = false;
             this.btnStopLearning.Click += new System.EventHandler(this.btnStopLearning_Click);
             // 
             // menuStrip1
@@ -3770,7 +3776,7 @@ namespace TouchControl
             // lblIRTransmitRepeat
             // 
             this.lblIRTransmitRepeat.AutoSize = true;
-            this.lblIRTransmitRepeat.Location = new System.Drawing.Point(170, 119);
+            this.lblIRTransmitRepeat.Location = new System.Drawing.Point(89, 119);
             this.lblIRTransmitRepeat.Name = "lblIRTransmitRepeat";
             this.lblIRTransmitRepeat.Size = new System.Drawing.Size(120, 13);
             this.lblIRTransmitRepeat.TabIndex = 7;
@@ -3778,7 +3784,7 @@ namespace TouchControl
             // 
             // nudLearnRepeatFactor
             // 
-            this.nudLearnRepeatFactor.Location = new System.Drawing.Point(296, 116);
+            this.nudLearnRepeatFactor.Location = new System.Drawing.Point(215, 116);
             this.nudLearnRepeatFactor.Maximum = 100;
             this.nudLearnRepeatFactor.Name = "nudLearnRepeatFactor";
             this.nudLearnRepeatFactor.Size = new System.Drawing.Size(55, 20);
@@ -4114,6 +4120,13 @@ namespace TouchControl
             this.txtAHKScript.DragOver += new System.Windows.Forms.DragEventHandler(this.txtAHKScript_DragOver);
             this.txtAHKScript.DragDrop += new System.Windows.Forms.DragEventHandler(this.txtAHKScript_DragDrop);
             // 
+            // pbAHKButtonInfo
+            // 
+            this.pbAHKButtonInfo.Location = new System.Drawing.Point(294, 0);
+            this.pbAHKButtonInfo.Name = "pbAHKButtonInfo";
+            this.pbAHKButtonInfo.Size = new System.Drawing.Size(16, 16);
+            this.pbAHKButtonInfo.TabIndex = 3;
+            // 
             // btnAHKRecord
             // 
             this.btnAHKRecord.Location = new System.Drawing.Point(8, 212);
@@ -4384,10 +4397,10 @@ namespace TouchControl
             // rbButtonTypeET
             // 
             this.rbButtonTypeET.AutoSize = true;
-            this.rbButtonTypeET.Location = new System.Drawing.Point(294, 0);
+            this.rbButtonTypeET.Location = new System.Drawing.Point(312, 0);
             this.rbButtonTypeET.Name = "rbButtonTypeET";
             this.rbButtonTypeET.Size = new System.Drawing.Size(96, 17);
-            this.rbButtonTypeET.TabIndex = 3;
+            this.rbButtonTypeET.TabIndex = 4;
             this.rbButtonTypeET.Text = "EventGhost";
             this.rbButtonTypeET.UseVisualStyleBackColor = true;
             this.rbButtonTypeET.CheckedChanged += new System.EventHandler(this.rbButtonTypeET_CheckedChanged);
@@ -5713,13 +5726,20 @@ namespace TouchControl
             this.rbButtonTypeWeb.UseVisualStyleBackColor = true;
             this.rbButtonTypeWeb.CheckedChanged += new System.EventHandler(this.rbButtonTypeWeb_CheckedChanged);
             // 
+            // pbGCButtonInfo
+            // 
+            this.pbGCButtonInfo.Location = new System.Drawing.Point(112, 19);
+            this.pbGCButtonInfo.Name = "pbGCButtonInfo";
+            this.pbGCButtonInfo.Size = new System.Drawing.Size(16, 16);
+            this.pbGCButtonInfo.TabIndex = 6;
+            // 
             // rbButtonTypeGC
             // 
             this.rbButtonTypeGC.AutoSize = true;
             this.rbButtonTypeGC.Location = new System.Drawing.Point(0, 19);
             this.rbButtonTypeGC.Name = "rbButtonTypeGC";
             this.rbButtonTypeGC.Size = new System.Drawing.Size(110, 17);
-            this.rbButtonTypeGC.TabIndex = 4;
+            this.rbButtonTypeGC.TabIndex = 5;
             this.rbButtonTypeGC.Text = "Global Caché";
             this.rbButtonTypeGC.UseVisualStyleBackColor = true;
             this.rbButtonTypeGC.CheckedChanged += new System.EventHandler(this.rbButtonTypeGC_CheckedChanged);
@@ -6822,10 +6842,10 @@ namespace TouchControl
             // rbButtonTypeHttpRequest
             // 
             this.rbButtonTypeHttpRequest.AutoSize = true;
-            this.rbButtonTypeHttpRequest.Location = new System.Drawing.Point(189, 19);
+            this.rbButtonTypeHttpRequest.Location = new System.Drawing.Point(225, 19);
             this.rbButtonTypeHttpRequest.Name = "rbButtonTypeHttpRequest";
             this.rbButtonTypeHttpRequest.Size = new System.Drawing.Size(110, 17);
-            this.rbButtonTypeHttpRequest.TabIndex = 6;
+            this.rbButtonTypeHttpRequest.TabIndex = 9;
             this.rbButtonTypeHttpRequest.Text = "HTTP Request";
             this.rbButtonTypeHttpRequest.UseVisualStyleBackColor = true;
             this.rbButtonTypeHttpRequest.CheckedChanged += new System.EventHandler(this.rbButtonTypeHttpRequest_CheckedChanged);
@@ -7593,13 +7613,16 @@ namespace TouchControl
             this.pnlCompositeButtons.Controls.Add(this.rbButtonTypeIR);
             this.pnlCompositeButtons.Controls.Add(this.rbButtonTypeCommand);
             this.pnlCompositeButtons.Controls.Add(this.rbButtonTypeAHK);
+            this.pnlCompositeButtons.Controls.Add(this.pbAHKButtonInfo);
             this.pnlCompositeButtons.Controls.Add(this.rbButtonTypeET);
             this.pnlCompositeButtons.Controls.Add(this.rbButtonTypeGC);
+            this.pnlCompositeButtons.Controls.Add(this.pbGCButtonInfo);
             this.pnlCompositeButtons.Controls.Add(this.rbButtonTypeTrans);
+            this.pnlCompositeButtons.Controls.Add(this.pbTransButtonInfo);
             this.pnlCompositeButtons.Controls.Add(this.rbButtonTypeHttpRequest);
             this.pnlCompositeButtons.Location = new System.Drawing.Point(0, 0);
             this.pnlCompositeButtons.Name = "pnlCompositeButtons";
-            this.pnlCompositeButtons.Size = new System.Drawing.Size(390, 36);
+            this.pnlCompositeButtons.Size = new System.Drawing.Size(408, 36);
             this.pnlCompositeButtons.TabIndex = 0;
             // 
             // pnlPrimaryButtons
@@ -11021,21 +11044,23 @@ namespace TouchControl
             // 
             // btnButtonHtmlText
             // 
-            this.btnButtonHtmlText.Location = new System.Drawing.Point(380, 46);
+            this.btnButtonHtmlText.Enabled = false;
+            this.btnButtonHtmlText.Location = new System.Drawing.Point(103, 46);
             this.btnButtonHtmlText.Name = "btnButtonHtmlText";
-            this.btnButtonHtmlText.Size = new System.Drawing.Size(50, 23);
-            this.btnButtonHtmlText.TabIndex = 4;
+            this.btnButtonHtmlText.Size = new System.Drawing.Size(60, 23);
+            this.btnButtonHtmlText.TabIndex = 3;
             this.btnButtonHtmlText.Text = "Show";
             this.btnButtonHtmlText.UseVisualStyleBackColor = true;
             this.btnButtonHtmlText.Click += new System.EventHandler(this.btnButtonHtmlText_Click);
             // 
             // rbButtonHtmlText
             // 
+            this.rbButtonHtmlText.AutoSize = true;
             this.rbButtonHtmlText.Location = new System.Drawing.Point(8, 48);
             this.rbButtonHtmlText.Name = "rbButtonHtmlText";
-            this.rbButtonHtmlText.Size = new System.Drawing.Size(60, 17);
+            this.rbButtonHtmlText.Size = new System.Drawing.Size(89, 17);
             this.rbButtonHtmlText.TabIndex = 2;
-            this.rbButtonHtmlText.Text = "HTML:";
+            this.rbButtonHtmlText.Text = "HTML text";
             this.rbButtonHtmlText.UseVisualStyleBackColor = true;
             this.rbButtonHtmlText.CheckedChanged += new System.EventHandler(this.rbButtonHtmlText_CheckedChanged);
             // 
@@ -11060,17 +11085,20 @@ namespace TouchControl
             // txtButtonHtmlText
             // 
             this.txtButtonHtmlText.Enabled = false;
-            this.txtButtonHtmlText.Location = new System.Drawing.Point(74, 46);
+            this.txtButtonHtmlText.Location = new System.Drawing.Point(8, 53);
+            this.txtButtonHtmlText.Multiline = true;
             this.txtButtonHtmlText.Name = "txtButtonHtmlText";
-            this.txtButtonHtmlText.Size = new System.Drawing.Size(300, 20);
-            this.txtButtonHtmlText.TabIndex = 3;
+            this.txtButtonHtmlText.ScrollBars = System.Windows.Forms.ScrollBars.Both;
+            this.txtButtonHtmlText.Size = new System.Drawing.Size(530, 100);
+            this.txtButtonHtmlText.TabIndex = 25;
+            this.txtButtonHtmlText.Visible = false;
+            this.txtButtonHtmlText.WordWrap = false;
             // 
             // gbButtonText
             // 
             this.gbButtonText.Controls.Add(this.rbButtonTextText);
             this.gbButtonText.Controls.Add(this.txtButtonTextText);
             this.gbButtonText.Controls.Add(this.rbButtonHtmlText);
-            this.gbButtonText.Controls.Add(this.txtButtonHtmlText);
             this.gbButtonText.Controls.Add(this.btnButtonHtmlText);
             this.gbButtonText.Controls.Add(this.btnEditButtonHtmlText);
             this.gbButtonText.Location = new System.Drawing.Point(8, 152);
@@ -11276,18 +11304,18 @@ namespace TouchControl
             // 
             // pbTransButtonInfo
             // 
-            this.pbTransButtonInfo.Location = new System.Drawing.Point(452, 27);
+            this.pbTransButtonInfo.Location = new System.Drawing.Point(207, 19);
             this.pbTransButtonInfo.Name = "pbTransButtonInfo";
             this.pbTransButtonInfo.Size = new System.Drawing.Size(16, 16);
-            this.pbTransButtonInfo.TabIndex = 6;
+            this.pbTransButtonInfo.TabIndex = 8;
             // 
             // rbButtonTypeTrans
             // 
             this.rbButtonTypeTrans.AutoSize = true;
-            this.rbButtonTypeTrans.Location = new System.Drawing.Point(112, 19);
+            this.rbButtonTypeTrans.Location = new System.Drawing.Point(130, 19);
             this.rbButtonTypeTrans.Name = "rbButtonTypeTrans";
             this.rbButtonTypeTrans.Size = new System.Drawing.Size(75, 17);
-            this.rbButtonTypeTrans.TabIndex = 5;
+            this.rbButtonTypeTrans.TabIndex = 7;
             this.rbButtonTypeTrans.Text = "iRTrans";
             this.rbButtonTypeTrans.UseVisualStyleBackColor = true;
             this.rbButtonTypeTrans.CheckedChanged += new System.EventHandler(this.rbButtonTypeTrans_CheckedChanged);
@@ -11302,7 +11330,6 @@ namespace TouchControl
             this.pnlTransCommand.Controls.Add(this.btnManageTransHost);
             this.pnlTransCommand.Controls.Add(this.rbTransUDPInterface);
             this.pnlTransCommand.Controls.Add(this.rbTransTCPInterface);
-            this.pnlTransCommand.Controls.Add(this.pbTransButtonInfo);
             this.pnlTransCommand.Controls.Add(this.txtTransCommand);
             this.pnlTransCommand.Controls.Add(this.lblTransCommandTerminator);
             this.pnlTransCommand.Controls.Add(this.cbTransCommandTerminator);
@@ -11335,14 +11362,14 @@ namespace TouchControl
             this.txtTransCommand.Name = "txtTransCommand";
             this.txtTransCommand.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtTransCommand.Size = new System.Drawing.Size(530, 51);
-            this.txtTransCommand.TabIndex = 7;
+            this.txtTransCommand.TabIndex = 6;
             // 
             // btnTransPostScriptEdit
             // 
             this.btnTransPostScriptEdit.Location = new System.Drawing.Point(478, 359);
             this.btnTransPostScriptEdit.Name = "btnTransPostScriptEdit";
             this.btnTransPostScriptEdit.Size = new System.Drawing.Size(60, 23);
-            this.btnTransPostScriptEdit.TabIndex = 22;
+            this.btnTransPostScriptEdit.TabIndex = 21;
             this.btnTransPostScriptEdit.Text = "Edit...";
             this.btnTransPostScriptEdit.UseVisualStyleBackColor = true;
             this.btnTransPostScriptEdit.Click += new System.EventHandler(this.btnTransPostScriptEdit_Click);
@@ -11352,7 +11379,7 @@ namespace TouchControl
             this.btnTransPreScriptEdit.Location = new System.Drawing.Point(478, 264);
             this.btnTransPreScriptEdit.Name = "btnTransPreScriptEdit";
             this.btnTransPreScriptEdit.Size = new System.Drawing.Size(60, 23);
-            this.btnTransPreScriptEdit.TabIndex = 19;
+            this.btnTransPreScriptEdit.TabIndex = 18;
             this.btnTransPreScriptEdit.Text = "Edit...";
             this.btnTransPreScriptEdit.UseVisualStyleBackColor = true;
             this.btnTransPreScriptEdit.Click += new System.EventHandler(this.btnTransPreScriptEdit_Click);
@@ -11362,7 +11389,7 @@ namespace TouchControl
             this.btnTransFBScriptEdit.Location = new System.Drawing.Point(478, 169);
             this.btnTransFBScriptEdit.Name = "btnTransFBScriptEdit";
             this.btnTransFBScriptEdit.Size = new System.Drawing.Size(60, 23);
-            this.btnTransFBScriptEdit.TabIndex = 16;
+            this.btnTransFBScriptEdit.TabIndex = 15;
             this.btnTransFBScriptEdit.Text = "Edit...";
             this.btnTransFBScriptEdit.UseVisualStyleBackColor = true;
             this.btnTransFBScriptEdit.Click += new System.EventHandler(this.btnTransFBScriptEdit_Click);
@@ -11374,7 +11401,7 @@ namespace TouchControl
             this.txtTransPostScript.Name = "txtTransPostScript";
             this.txtTransPostScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtTransPostScript.Size = new System.Drawing.Size(530, 60);
-            this.txtTransPostScript.TabIndex = 23;
+            this.txtTransPostScript.TabIndex = 22;
             // 
             // cbTransPostScript
             // 
@@ -11382,7 +11409,7 @@ namespace TouchControl
             this.cbTransPostScript.Location = new System.Drawing.Point(8, 361);
             this.cbTransPostScript.Name = "cbTransPostScript";
             this.cbTransPostScript.Size = new System.Drawing.Size(110, 17);
-            this.cbTransPostScript.TabIndex = 21;
+            this.cbTransPostScript.TabIndex = 20;
             this.cbTransPostScript.Text = "Post-Script:";
             this.cbTransPostScript.UseVisualStyleBackColor = true;
             this.cbTransPostScript.CheckedChanged += new System.EventHandler(this.cbTransPostScript_CheckedChanged);
@@ -11394,7 +11421,7 @@ namespace TouchControl
             this.txtTransPreScript.Name = "txtTransPreScript";
             this.txtTransPreScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtTransPreScript.Size = new System.Drawing.Size(530, 60);
-            this.txtTransPreScript.TabIndex = 20;
+            this.txtTransPreScript.TabIndex = 19;
             // 
             // cbTransPreScript
             // 
@@ -11402,7 +11429,7 @@ namespace TouchControl
             this.cbTransPreScript.Location = new System.Drawing.Point(8, 266);
             this.cbTransPreScript.Name = "cbTransPreScript";
             this.cbTransPreScript.Size = new System.Drawing.Size(103, 17);
-            this.cbTransPreScript.TabIndex = 18;
+            this.cbTransPreScript.TabIndex = 17;
             this.cbTransPreScript.Text = "Pre-Script:";
             this.cbTransPreScript.UseVisualStyleBackColor = true;
             this.cbTransPreScript.CheckedChanged += new System.EventHandler(this.cbTransPreScript_CheckedChanged);
@@ -11412,7 +11439,7 @@ namespace TouchControl
             this.lblTransCommandTerminator.Location = new System.Drawing.Point(8, 116);
             this.lblTransCommandTerminator.Name = "lblTransCommandTerminator";
             this.lblTransCommandTerminator.Size = new System.Drawing.Size(65, 13);
-            this.lblTransCommandTerminator.TabIndex = 8;
+            this.lblTransCommandTerminator.TabIndex = 7;
             this.lblTransCommandTerminator.Text = "Terminator:";
             // 
             // cbTransCommandTerminator
@@ -11426,7 +11453,7 @@ namespace TouchControl
             this.cbTransCommandTerminator.Location = new System.Drawing.Point(79, 113);
             this.cbTransCommandTerminator.Name = "cbTransCommandTerminator";
             this.cbTransCommandTerminator.Size = new System.Drawing.Size(185, 21);
-            this.cbTransCommandTerminator.TabIndex = 9;
+            this.cbTransCommandTerminator.TabIndex = 8;
             // 
             // txtTransFeedbackScript
             // 
@@ -11435,7 +11462,7 @@ namespace TouchControl
             this.txtTransFeedbackScript.Name = "txtTransFeedbackScript";
             this.txtTransFeedbackScript.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.txtTransFeedbackScript.Size = new System.Drawing.Size(530, 60);
-            this.txtTransFeedbackScript.TabIndex = 17;
+            this.txtTransFeedbackScript.TabIndex = 16;
             // 
             // cbTransFeedbackScript
             // 
@@ -11443,7 +11470,7 @@ namespace TouchControl
             this.cbTransFeedbackScript.Location = new System.Drawing.Point(8, 171);
             this.cbTransFeedbackScript.Name = "cbTransFeedbackScript";
             this.cbTransFeedbackScript.Size = new System.Drawing.Size(138, 17);
-            this.cbTransFeedbackScript.TabIndex = 15;
+            this.cbTransFeedbackScript.TabIndex = 14;
             this.cbTransFeedbackScript.Text = "Feedback Script:";
             this.cbTransFeedbackScript.UseVisualStyleBackColor = true;
             this.cbTransFeedbackScript.CheckedChanged += new System.EventHandler(this.cbTransFeedbackScript_CheckedChanged);
@@ -11463,7 +11490,7 @@ namespace TouchControl
             this.btnCancelTransCommand.Location = new System.Drawing.Point(89, 454);
             this.btnCancelTransCommand.Name = "btnCancelTransCommand";
             this.btnCancelTransCommand.Size = new System.Drawing.Size(75, 23);
-            this.btnCancelTransCommand.TabIndex = 25;
+            this.btnCancelTransCommand.TabIndex = 24;
             this.btnCancelTransCommand.Text = "Cancel";
             this.btnCancelTransCommand.UseVisualStyleBackColor = true;
             this.btnCancelTransCommand.Click += new System.EventHandler(this.btnCancelTransCommand_Click);
@@ -11473,7 +11500,7 @@ namespace TouchControl
             this.btnClearTransCommand.Location = new System.Drawing.Point(341, 140);
             this.btnClearTransCommand.Name = "btnClearTransCommand";
             this.btnClearTransCommand.Size = new System.Drawing.Size(75, 23);
-            this.btnClearTransCommand.TabIndex = 14;
+            this.btnClearTransCommand.TabIndex = 13;
             this.btnClearTransCommand.Text = "Clear";
             this.btnClearTransCommand.UseVisualStyleBackColor = true;
             this.btnClearTransCommand.Click += new System.EventHandler(this.btnClearTransCommand_Click);
@@ -11483,7 +11510,7 @@ namespace TouchControl
             this.btnConfirmTransCommand.Location = new System.Drawing.Point(8, 454);
             this.btnConfirmTransCommand.Name = "btnConfirmTransCommand";
             this.btnConfirmTransCommand.Size = new System.Drawing.Size(75, 23);
-            this.btnConfirmTransCommand.TabIndex = 24;
+            this.btnConfirmTransCommand.TabIndex = 23;
             this.btnConfirmTransCommand.Text = "OK";
             this.btnConfirmTransCommand.UseVisualStyleBackColor = true;
             this.btnConfirmTransCommand.Click += new System.EventHandler(this.btnConfirmTransCommand_Click);
@@ -11509,7 +11536,7 @@ namespace TouchControl
             this.btnTestTransCommand.Location = new System.Drawing.Point(260, 140);
             this.btnTestTransCommand.Name = "btnTestTransCommand";
             this.btnTestTransCommand.Size = new System.Drawing.Size(75, 23);
-            this.btnTestTransCommand.TabIndex = 13;
+            this.btnTestTransCommand.TabIndex = 12;
             this.btnTestTransCommand.Text = "Test";
             this.btnTestTransCommand.UseVisualStyleBackColor = true;
             this.btnTestTransCommand.Click += new System.EventHandler(this.btnTestTransCommand_Click);
@@ -11528,7 +11555,7 @@ namespace TouchControl
             this.btnImportTransCommand.Location = new System.Drawing.Point(90, 140);
             this.btnImportTransCommand.Name = "btnImportTransCommand";
             this.btnImportTransCommand.Size = new System.Drawing.Size(83, 23);
-            this.btnImportTransCommand.TabIndex = 11;
+            this.btnImportTransCommand.TabIndex = 10;
             this.btnImportTransCommand.Text = "Import...";
             this.btnImportTransCommand.UseVisualStyleBackColor = true;
             this.btnImportTransCommand.Click += new System.EventHandler(this.btnImportTransCommand_Click);
@@ -11538,7 +11565,7 @@ namespace TouchControl
             this.btnEditTransCommand.Location = new System.Drawing.Point(179, 140);
             this.btnEditTransCommand.Name = "btnEditTransCommand";
             this.btnEditTransCommand.Size = new System.Drawing.Size(75, 23);
-            this.btnEditTransCommand.TabIndex = 12;
+            this.btnEditTransCommand.TabIndex = 11;
             this.btnEditTransCommand.Text = "Edit...";
             this.btnEditTransCommand.UseVisualStyleBackColor = true;
             this.btnEditTransCommand.Click += new System.EventHandler(this.btnEditTransCommand_Click);
@@ -11548,7 +11575,7 @@ namespace TouchControl
             this.btnLearnTransCommand.Location = new System.Drawing.Point(8, 140);
             this.btnLearnTransCommand.Name = "btnLearnTransCommand";
             this.btnLearnTransCommand.Size = new System.Drawing.Size(76, 23);
-            this.btnLearnTransCommand.TabIndex = 10;
+            this.btnLearnTransCommand.TabIndex = 9;
             this.btnLearnTransCommand.Text = "Learn...";
             this.btnLearnTransCommand.UseVisualStyleBackColor = true;
             this.btnLearnTransCommand.Click += new System.EventHandler(this.btnLearnTransCommand_Click);
@@ -11593,7 +11620,7 @@ namespace TouchControl
             this.pnlImportTransCommand.Location = new System.Drawing.Point(8, 56);
             this.pnlImportTransCommand.Name = "pnlImportTransCommand";
             this.pnlImportTransCommand.Size = new System.Drawing.Size(530, 340);
-            this.pnlImportTransCommand.TabIndex = 27;
+            this.pnlImportTransCommand.TabIndex = 26;
             this.pnlImportTransCommand.Visible = false;
             // 
             // rbTransImportCCF
@@ -11672,7 +11699,7 @@ namespace TouchControl
             this.pnlLearnTransCommand.Location = new System.Drawing.Point(8, 56);
             this.pnlLearnTransCommand.Name = "pnlLearnTransCommand";
             this.pnlLearnTransCommand.Size = new System.Drawing.Size(530, 357);
-            this.pnlLearnTransCommand.TabIndex = 26;
+            this.pnlLearnTransCommand.TabIndex = 25;
             this.pnlLearnTransCommand.Visible = false;
             // 
             // tbTransLearnedCommand
@@ -14649,10 +14676,11 @@ namespace TouchControl
             // 
             // btnEditButtonHtmlText
             // 
-            this.btnEditButtonHtmlText.Location = new System.Drawing.Point(436, 46);
+            this.btnEditButtonHtmlText.Enabled = false;
+            this.btnEditButtonHtmlText.Location = new System.Drawing.Point(169, 46);
             this.btnEditButtonHtmlText.Name = "btnEditButtonHtmlText";
             this.btnEditButtonHtmlText.Size = new System.Drawing.Size(55, 23);
-            this.btnEditButtonHtmlText.TabIndex = 5;
+            this.btnEditButtonHtmlText.TabIndex = 4;
             this.btnEditButtonHtmlText.Text = "Edit...";
             this.btnEditButtonHtmlText.UseVisualStyleBackColor = true;
             this.btnEditButtonHtmlText.Click += new System.EventHandler(this.btnEditButtonHtmlText_Click);
@@ -15507,6 +15535,7 @@ namespace TouchControl
             // 
             // txtIFTTTKey
             // 
+            this.txtIFTTTKey.Enabled = false;
             this.txtIFTTTKey.Location = new System.Drawing.Point(216, 211);
             this.txtIFTTTKey.Name = "txtIFTTTKey";
             this.txtIFTTTKey.Size = new System.Drawing.Size(260, 20);
@@ -15948,6 +15977,7 @@ namespace TouchControl
             this.pnlSelectGCImportButton.PerformLayout();
             this.pnlGCCommand.ResumeLayout(false);
             this.pnlGCCommand.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pbGCButtonInfo)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudGPRepeatInterval)).EndInit();
             this.pnlActivityConfig.ResumeLayout(false);
             this.pnlActivityConfig.PerformLayout();
@@ -15972,6 +16002,7 @@ namespace TouchControl
             ((System.ComponentModel.ISupportInitialize)(this.tbButtonRotation)).EndInit();
             this.pnlAHKRecordHelp.ResumeLayout(false);
             this.pnlAHKRecordHelp.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pbAHKButtonInfo)).EndInit();
             this.pnlAHKScript.ResumeLayout(false);
             this.pnlAHKScript.PerformLayout();
             this.tableLayoutPanel2.ResumeLayout(false);
