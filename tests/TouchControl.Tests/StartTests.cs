@@ -1,0 +1,22 @@
+using System;
+using Xunit;
+
+namespace TouchControl.Tests
+{
+    public class StartTests : IDisposable
+    {
+        public void Dispose()
+        {
+            TestProgram.Stop();
+        }
+
+        [Fact]
+        public void NormalStartFillsTheListsAndServes()
+        {
+            string folder = ConfigBuilder.Standard();
+            DeviceConfig w = TestProgram.Start(folder);
+            Assert.Contains("Living Room", TestProgram.Ui(() => w.cbCurrentLocation.Items.Contains("Living Room") ? "Living Room" : ""));
+            Assert.StartsWith("TouchControl Server version", TestProgram.Http("getserverinfo"));
+        }
+    }
+}

@@ -1,0 +1,159 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using TouchControl.Properties;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TouchControl.Tests
+{
+    /// <summary>
+    /// Starts the program as a user does (TouchControlWin.Main on its own UI thread) on a data folder
+    /// of the test's, and runs code on that UI thread. One program runs at a time.
+    /// </summary>
+    internal static class TestProgram
+    {
+        private static Thread uiThread;
+
+        internal static DeviceConfig Window { get { return DeviceConfig.instance; } }
+
+        internal static int HttpPort { get { return int.Parse(Settings.Default.HostPort); } }
+
+        /// <summary>
+        /// Settings as a user who has accepted the licence and saved the settings panel leaves them,
+        /// pointing at dataFolder and a free HTTP port; then Main with args. Returns when start-up
+        /// has finished.
+        /// </summary>
+        internal static DeviceConfig Start(string dataFolder, params string[] args)
+        {
+            Stop();
+            Settings.Default.Initialized = true;
+            Settings.Default.ConfigDataPath = dataFolder;
+            Settings.Default.HostPort = FreePort().ToString();
+            Settings.Default.SocketPort = "";
+            Settings.Default.VersionCheck = false;
+            Settings.Default.StartGrabWithServer = false;
+            Settings.Default.NodeScript = "";
+            Settings.Default.BlockSleep = false;
+            Settings.Default.MinToTray = false;
+            Settings.Default.ProtectWebRemote = false;
+            Settings.Default.UsePCRemoteServer = false;
+            Settings.Default.LocalEcho = false;
+            return Run(args, () => Window.sock != null && Window.cbCurrentLocation.Items.Count > 0);
+        }
+
+        /// <summary>Runs Main with args and waits until ready() holds (on the UI thread).</summary>
+        internal static DeviceConfig Run(string[] args, Func<bool> ready)
+        {
+            DeviceConfig.instance = null;
+            uiThread = new Thread(() => TouchControlWin.Main(args));
+            uiThread.SetApartmentState(ApartmentState.STA);
+            uiThread.IsBackground = true;
+            uiThread.Start();
+            WaitFor(() => Window != null && Window.IsHandleCreated && Ui(ready), 30000);
+            return Window;
+        }
+
+        internal static void Stop()
+        {
+            if (uiThread == null)
+            {
+                return;
+            }
+            try
+            {
+                if (Window != null && !Window.IsDisposed)
+                {
+                    Ui(() => Window.Close());
+                }
+            }
+            catch (Exception) { }
+            uiThread.Join(20000);
+            uiThread = null;
+        }
+
+        internal static void Ui(Action action)
+        {
+            Window.Invoke(action);
+        }
+
+        internal static T Ui<T>(Func<T> func)
+        {
+            return (T)Window.Invoke(func);
+        }
+
+        /// <summary>Polls cond (any thread) until it holds; fails the test after timeoutMs.</summary>
+        internal static void WaitFor(Func<bool> cond, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (true)
+            {
+                try
+                {
+                    if (cond())
+                    {
+                        return;
+                    }
+                }
+                catch (Exception) { }
+                if (DateTime.Now > end)
+                {
+                    throw new TimeoutException("Condition not met in " + timeoutMs + " ms");
+                }
+                Thread.Sleep(50);
+            }
+        }
+
+        internal static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        /// <summary>GET (or POST when body != null) on the running HTTP server, 127.0.0.1.</summary>
+        internal static string Http(string pathAndQuery, string body = null)
+        {
+            HttpStatusCode status;
+            return Http(pathAndQuery, body, out status);
+        }
+
+        internal static string Http(string pathAndQuery, string body, out HttpStatusCode status)
+        {
+            HttpWebRequest req = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + HttpPort + "/touchcontrol/" + pathAndQuery);
+            req.Proxy = null;
+            req.Timeout = 20000;
+            if (body != null)
+            {
+                req.Method = "POST";
+                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(body);
+                req.ContentType = "text/plain";
+                req.ContentLength = bytes.Length;
+                using (Stream s = req.GetRequestStream())
+                {
+                    s.Write(bytes, 0, bytes.Length);
+                }
+            }
+            HttpWebResponse resp;
+            try
+            {
+                resp = (HttpWebResponse)req.GetResponse();
+            }
+            catch (WebException ex) when (ex.Response != null)
+            {
+                resp = (HttpWebResponse)ex.Response;
+            }
+            using (resp)
+            using (StreamReader r = new StreamReader(resp.GetResponseStream()))
+            {
+                status = resp.StatusCode;
+                return r.ReadToEnd();
+            }
+        }
+    }
+}
