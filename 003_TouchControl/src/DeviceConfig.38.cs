@@ -443,9 +443,9 @@ namespace TouchControl
                 if (currentAllDevicesItems == null)
                 {
                     // A ListViewItem can belong to only one ListView, so the snapshot holds clones
-                    // in a hidden ListView. The snapshot is taken on the first keystroke of a
+                    // that belong to none (Mono cannot clone an item of a hidden ListView). The snapshot is taken on the first keystroke of a
                     // search and kept until resetAllDevicesItems drops it.
-                    currentAllDevicesItems = new ListView.ListViewItemCollection(new ListView());
+                    currentAllDevicesItems = new List<ListViewItem>();
                     foreach (ListViewItem i in lstAllDevices.Items)
                     {
                         ListViewItem il = (ListViewItem)i.Clone();
@@ -454,10 +454,9 @@ namespace TouchControl
                 }
 
                 shouldMoveFocusToButtons = false;
-                KeysConverter kc = new KeysConverter();
                 // The key is lowered, so the search string is lowercase and is compared against
                 // lowered item text.
-                string key = kc.ConvertToString(e.KeyChar).ToLower();
+                string key = e.KeyChar.ToString().ToLower();
 
                 // 27 is Escape. It is only handled when the overlay is showing; otherwise the key
                 // passes on.

@@ -159,7 +159,11 @@ namespace TouchControl
         private string allDevicesSearchString = "";
         private string lastDeviceSearchKey = "";
 
-        private bool shouldMoveFocusToButtons = false;
+        /// <summary>
+        /// A device picked in lstAllDevices shows its buttons; cleared while a type-ahead search
+        /// rebuilds the list.
+        /// </summary>
+        private bool shouldMoveFocusToButtons = true;
 
         /// <summary>
         /// The previous location and activity, put back when "save layout?" is cancelled.

@@ -318,7 +318,7 @@ namespace TouchControl
 
 		internal Dictionary<string, string> serverState = new Dictionary<string, string>();
 
-		private ListView.ListViewItemCollection currentAllDevicesItems;
+		private List<ListViewItem> currentAllDevicesItems;
 
 		private bool devicesStartsWithSearch;
 
