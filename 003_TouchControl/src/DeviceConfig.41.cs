@@ -937,7 +937,8 @@ namespace TouchControl
                         // Add the button.
                         try
                         {
-                            xmlParser.XmlAddImportButton(cbImportButtonsDevices.Text, buttonName, buttonType, "", fullCmd, buttonText, httpHost);
+                            xmlParser.XmlAddImportButton(cbImportButtonsDevices.Text, buttonName, buttonType, "", fullCmd, httpHost);
+                            xmlParser.XmlSetButtonText(cbImportButtonsDevices.Text, buttonName, buttonText, false);
                             // The count covers only rows that were added without an exception. A
                             // failing row shows a message, and the loop goes on to the next line.
                             count++;
