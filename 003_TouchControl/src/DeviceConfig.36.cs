@@ -257,6 +257,9 @@ namespace TouchControl
                 {
                     btnDesignLayout_Click(null, null);
                 }
+                // Leaving the activity clears the parser's current activity, which the
+                // single-activity migration below works on.
+                string migrateActivity = xmlParser.ActivityName;
                 cbCurrentActivity.SelectedIndex = 0;
                 if (MessageBox.Show("Are you sure you want to migrate buttons from device \"" + (string)cbMigrateButtonsFromDevice.SelectedItem + "\" to buttons from device \"" + (string)cbMigrateButtonsToDevice.SelectedItem + "\"?", "TouchControl Server", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                 {
@@ -278,7 +281,7 @@ namespace TouchControl
                     }
                     else
                     {
-                        xmlParser.XmlReplaceActivityDeviceForDefaultActivity((string)cbMigrateButtonsFromDevice.SelectedItem, (string)cbMigrateButtonsToDevice.SelectedItem, cbMigrationUpdateAllMacros.Checked);
+                        xmlParser.XmlReplaceActivityDevice(migrateActivity, xmlParser.LocationName, (string)cbMigrateButtonsFromDevice.SelectedItem, (string)cbMigrateButtonsToDevice.SelectedItem, cbMigrationUpdateAllMacros.Checked);
                         migrationCount++;
                     }
                     // The panel stays open after migration so more devices can be migrated.
