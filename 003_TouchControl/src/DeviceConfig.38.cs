@@ -165,8 +165,8 @@ namespace TouchControl
             string test = txtMultiPeerId.Text;
             int count = 0;
             // Allowed characters are '-', the digits and lowercase a to z. Uppercase letters are
-            // removed, not lowered. Each removal reassigns Text, which re-runs this handler on the
-            // shorter text.
+            // removed, not lowered. The first removal reassigns Text, which re-runs this handler on
+            // the shorter text, so this run stops there.
             foreach (char c in test)
             {
                 count++;
@@ -211,9 +211,10 @@ namespace TouchControl
                     case 'z':
                         break;
                     default:
+                        // The assignment has re-run this handler on the rest of the text.
                         txtMultiPeerId.Text = txtMultiPeerId.Text.Remove(count-1, 1);
                         txtMultiPeerId.SelectionStart = txtMultiPeerId.Text.Length;
-                        break;
+                        return;
                 }
             }
         }

@@ -264,6 +264,34 @@ namespace TouchControl.Tests
             Assert.Equal(new[] { "Receiver", "TV" }, Rows(w.lstAllDevices));
         }
 
+        [Theory]
+        [InlineData("1234", "The MultiPeer session ID must contain at least one letter.", null)]
+        [InlineData("Living_Room 2", null, "ivingoom2")]
+        [InlineData("living-room-2", null, "living-room-2")]
+        public void MultiPeerSessionIdRules(string id, string refusal, string saved)
+        {
+            TestProgram.Start(ConfigBuilder.Standard());
+            Press.Handler("btnIPServersAndDeviceSettings_Click");
+            Press.Handler("btnAddIPServersAndDevices_Click");
+            TestProgram.Ui(() => Press.Field<RadioButton>("rbSrvDevTypeMultiPeer").Checked = true);
+            TestProgram.Ui(() => Press.Field<RadioButton>("rbMultiPeerBrowser").Checked = true);
+            Type("txtSrvDevName", "Peers");
+            Type("txtMultiPeerId", id);
+            List<string> boxes = Press.Handler("btnSaveSrvDevSettings_Click");
+            XElement server = Master().Descendants("server").SingleOrDefault(x => (string)x.Attribute("type") == "multipeer");
+            if (refusal != null)
+            {
+                Assert.Equal(new[] { refusal }, boxes);
+                Assert.Null(server);
+            }
+            else
+            {
+                Assert.Empty(boxes);
+                Assert.Equal("Peers", (string)server.Attribute("name"));
+                Assert.Contains(saved, server.ToString());
+            }
+        }
+
         [Fact]
         public void ClickingAColumnHeaderSortsTheButtonsAndAgainReversesThem()
         {
