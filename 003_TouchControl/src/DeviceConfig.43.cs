@@ -257,9 +257,9 @@ namespace TouchControl
         private InternalScriptCatalogue internalScript = new InternalScriptCatalogue();
 
         /// <summary>
-        /// Sorts ListView rows on the text of one column, ignoring case. It starts ascending on
-        /// the first column: a list with a sorter is sorted as rows are added, and an order of
-        /// None would leave equal rows in no particular order.
+        /// Sorts ListView rows on the text of one column, ignoring case, ascending or descending.
+        /// It starts ascending on the first column, as a list with a sorter is sorted as rows are
+        /// added.
         /// </summary>
         internal class ListSorter : IComparer
         {
@@ -268,10 +268,6 @@ namespace TouchControl
 
             public int Compare(object x, object y)
             {
-                if (Order == SortOrder.None)
-                {
-                    return 0;
-                }
                 int result = CaseInsensitiveComparer.Default.Compare(columnText((ListViewItem)x), columnText((ListViewItem)y));
                 return (Order == SortOrder.Ascending) ? result : -result;
             }
