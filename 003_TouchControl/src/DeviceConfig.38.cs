@@ -165,8 +165,8 @@ namespace TouchControl
             string test = txtMultiPeerId.Text;
             int count = 0;
             // Allowed characters are '-', the digits and lowercase a to z. Uppercase letters are
-            // removed, not lowered. Each removal reassigns Text, which re-runs this handler on the
-            // shorter text.
+            // removed, not lowered. The first removal reassigns Text, which re-runs this handler on
+            // the shorter text, so this run stops there.
             foreach (char c in test)
             {
                 count++;
@@ -211,9 +211,10 @@ namespace TouchControl
                     case 'z':
                         break;
                     default:
+                        // The assignment has re-run this handler on the rest of the text.
                         txtMultiPeerId.Text = txtMultiPeerId.Text.Remove(count-1, 1);
                         txtMultiPeerId.SelectionStart = txtMultiPeerId.Text.Length;
-                        break;
+                        return;
                 }
             }
         }
@@ -443,9 +444,9 @@ namespace TouchControl
                 if (currentAllDevicesItems == null)
                 {
                     // A ListViewItem can belong to only one ListView, so the snapshot holds clones
-                    // in a hidden ListView. The snapshot is taken on the first keystroke of a
+                    // that belong to none (Mono cannot clone an item of a hidden ListView). The snapshot is taken on the first keystroke of a
                     // search and kept until resetAllDevicesItems drops it.
-                    currentAllDevicesItems = new ListView.ListViewItemCollection(new ListView());
+                    currentAllDevicesItems = new List<ListViewItem>();
                     foreach (ListViewItem i in lstAllDevices.Items)
                     {
                         ListViewItem il = (ListViewItem)i.Clone();
@@ -454,10 +455,9 @@ namespace TouchControl
                 }
 
                 shouldMoveFocusToButtons = false;
-                KeysConverter kc = new KeysConverter();
                 // The key is lowered, so the search string is lowercase and is compared against
                 // lowered item text.
-                string key = kc.ConvertToString(e.KeyChar).ToLower();
+                string key = e.KeyChar.ToString().ToLower();
 
                 // 27 is Escape. It is only handled when the overlay is showing; otherwise the key
                 // passes on.
