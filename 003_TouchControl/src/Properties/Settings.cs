@@ -12,10 +12,10 @@ namespace TouchControl.Properties {
             this.SettingsSaving += this.SettingsSavingEventHandler;
         }
         
-        // Mono's settings provider serializes only the values set since they were loaded and writes
-        // an empty value for every other setting, which then reads back as "" (HostPort) or as the
-        // default, and it loses lists changed in place (ButtonPacks.Add). Setting each value to
-        // itself before saving makes every setting be written with its current value.
+        // Mono's settings provider writes an empty value for every setting still at its default
+        // (neither set nor read from user.config), which then reads back as "" (HostPort) or as the
+        // default, and so loses a default list changed in place (the first ButtonPacks.Add). Setting
+        // each value to itself before saving makes every setting be written with its current value.
         private void SettingsSavingEventHandler(object sender, System.ComponentModel.CancelEventArgs e) {
             foreach (global::System.Configuration.SettingsProperty property in this.Properties) {
                 this[property.Name] = this[property.Name];
