@@ -26,13 +26,22 @@ namespace TouchControl.Tests
             s.Reload();
             Assert.Equal("", s.UniqueID);
 
-            s.ButtonPacks.Add("Blue");
-            s.ConfigDataPath = "/tmp/tc-settings-data";
-            s.Save();
-            s.Reload();
-            Assert.Equal(new object[] { "Blue" }, s.ButtonPacks.ToArray());
-            Assert.Equal("/tmp/tc-settings-data", s.ConfigDataPath);
-            Assert.Equal("8080", s.HostPort);
+            try
+            {
+                s.ButtonPacks.Add("Blue");
+                s.ConfigDataPath = "/tmp/tc-settings-data";
+                s.Save();
+                s.Reload();
+                Assert.Equal(new object[] { "Blue" }, s.ButtonPacks.ToArray());
+                Assert.Equal("/tmp/tc-settings-data", s.ConfigDataPath);
+                Assert.Equal("8080", s.HostPort);
+            }
+            finally
+            {
+                s.ButtonPacks.Clear();
+                s.ConfigDataPath = "";
+                s.Save();
+            }
         }
     }
 }
