@@ -655,6 +655,8 @@ namespace TouchControl
                         }
                         else if (context.Request.RawUrl.ToLower().IndexOf("getimage") > 0)
                         {
+                            context.Response.StatusCode = 200;
+
                             if (context.Request.QueryString != null)
                             {
                                 if (context.Request.QueryString.Count > 0)
@@ -761,8 +763,6 @@ namespace TouchControl
                                     }
                                 }
                             }
-
-                            context.Response.StatusCode = 200;
 
                             context.Response.OutputStream.Flush();
                             context.Response.OutputStream.Close();
