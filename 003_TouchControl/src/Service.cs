@@ -246,7 +246,7 @@ namespace TouchControl
         /// </summary>
         internal void GetConfigXml(string udid, bool deviceFunctions)
         {
-            WriteResponse("text/xml; charset=utf-8", null, delegate ()
+            WriteResponse("text/xml; charset=utf-8", delegate ()
             {
                 return CachedConfig("xml:" + deviceFunctions, delegate () { return BuildConfigXml(deviceFunctions); });
             });
@@ -258,7 +258,7 @@ namespace TouchControl
         /// </summary>
         internal void GetConfigArchive()
         {
-            WriteResponse("application/zip", "TouchControlConfig.zip", delegate ()
+            WriteResponse("application/zip", delegate ()
             {
                 return CachedConfig("archive", BuildConfigArchive);
             });
@@ -269,7 +269,7 @@ namespace TouchControl
         /// </summary>
         internal void GetRecoveryArchive()
         {
-            WriteResponse("application/zip", "TouchControlRecovery.zip", delegate ()
+            WriteResponse("application/zip", delegate ()
             {
                 string zipFile = DeviceConfig.instance.buildFullConfigExport(true);
                 return File.Exists(zipFile) ? File.ReadAllBytes(zipFile) : null;
@@ -281,7 +281,7 @@ namespace TouchControl
         /// </summary>
         internal void GetHtmlArchive()
         {
-            WriteResponse("application/zip", "TouchControlHtml.zip", delegate ()
+            WriteResponse("application/zip", delegate ()
             {
                 string htmlFolder = DataPath() + "html";
                 if (!Directory.Exists(htmlFolder))
@@ -304,11 +304,7 @@ namespace TouchControl
         internal void GetButtonArchive(string name)
         {
             string pack = Path.GetFileName(HttpUtility.UrlDecode(name));
-            if (pack.ToLower().EndsWith(".zip"))
-            {
-                pack = pack.Substring(0, pack.Length - 4);
-            }
-            WriteResponse("application/zip", pack + ".zip", delegate ()
+            WriteResponse("application/zip", delegate ()
             {
                 string zipFile = DataPath() + "images\\" + pack + ".zip";
                 return (pack != "" && File.Exists(zipFile)) ? File.ReadAllBytes(zipFile) : null;
@@ -619,7 +615,7 @@ namespace TouchControl
         /// Writes what content returns (404 for null, 500 on an error) and closes the response on
         /// every path.
         /// </summary>
-        private void WriteResponse(string contentType, string fileName, Func<byte[]> content)
+        private void WriteResponse(string contentType, Func<byte[]> content)
         {
             HttpListenerContext context = Context;
             try
@@ -633,10 +629,6 @@ namespace TouchControl
                 {
                     context.Response.StatusCode = 200;
                     context.Response.ContentType = contentType;
-                    if (fileName != null)
-                    {
-                        context.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + fileName + "\"");
-                    }
                     context.Response.ContentLength64 = data.Length;
                     context.Response.OutputStream.Write(data, 0, data.Length);
                 }
