@@ -598,6 +598,8 @@ namespace TouchControl
                         {
                             string name = context.Request.QueryString[0];
 
+                            context.Response.ContentType = "text/javascript";
+                            context.Response.StatusCode = 200;
                             if (webRemoteScripts.Contains(name))
                             {
                                 string command = (string)webRemoteScripts[name];
@@ -609,8 +611,6 @@ namespace TouchControl
                                 }
                             }
 
-                            context.Response.ContentType = "text/javascript";
-                            context.Response.StatusCode = 200;
                             context.Response.OutputStream.Flush();
                             context.Response.OutputStream.Close();
                             context.Response.Close();
@@ -655,6 +655,7 @@ namespace TouchControl
                         }
                         else if (context.Request.RawUrl.ToLower().IndexOf("getimage") > 0)
                         {
+                            context.Response.StatusCode = 200;
                             if (context.Request.QueryString != null)
                             {
                                 if (context.Request.QueryString.Count > 0)
@@ -762,8 +763,6 @@ namespace TouchControl
                                 }
                             }
 
-                            context.Response.StatusCode = 200;
-
                             context.Response.OutputStream.Flush();
                             context.Response.OutputStream.Close();
                             context.Response.Close();
@@ -795,6 +794,8 @@ namespace TouchControl
                         else if (context.Request.RawUrl.ToLower().IndexOf("tcwebremotejs") > 0)
                         {
                             string name = touchcontrolresources.tcwebremotejs;
+                            context.Response.ContentType = "text/javascript";
+                            context.Response.StatusCode = 200;
 
                             if ((name != null) && (name != ""))
                             {
@@ -802,8 +803,6 @@ namespace TouchControl
                                 context.Response.OutputStream.Write(outArray, 0, outArray.Length);
                             }
 
-                            context.Response.ContentType = "text/javascript";
-                            context.Response.StatusCode = 200;
                             context.Response.OutputStream.Flush();
                             context.Response.OutputStream.Close();
                             context.Response.Close();
@@ -813,6 +812,8 @@ namespace TouchControl
                         else if (context.Request.RawUrl.ToLower().IndexOf("tcwebremotecss") > 0)
                         {
                             string name = touchcontrolresources.tcwebremotecss;
+                            context.Response.ContentType = "text/css";
+                            context.Response.StatusCode = 200;
 
                             if ((name != null) && (name != ""))
                             {
@@ -820,8 +821,6 @@ namespace TouchControl
                                 context.Response.OutputStream.Write(outArray, 0, outArray.Length);
                             }
 
-                            context.Response.ContentType = "text/css";
-                            context.Response.StatusCode = 200;
                             context.Response.OutputStream.Flush();
                             context.Response.OutputStream.Close();
                             context.Response.Close();
@@ -869,7 +868,7 @@ namespace TouchControl
                                         {
                                             if (formDataPair.Split('=')[0] == "wrpass")
                                             {
-                                                password = formDataPair.Split('=')[1];
+                                                password = HttpUtility.UrlDecode(formDataPair.Split('=')[1]);
                                                 break;
                                             }
                                             else
@@ -894,10 +893,10 @@ namespace TouchControl
                                 htmlRemote.Init(null, qsString, context.Request.UserHostName, context.Request.UserAgent);
                             }
 
+                            context.Response.StatusCode = 200;
                             StreamWriter sw = new StreamWriter(context.Response.OutputStream);
                             sw.Write(htmlRemote.RemoteHTML);
 
-                            context.Response.StatusCode = 200;
                             sw.Flush();
                             sw.Close();
 

@@ -689,8 +689,8 @@ namespace TouchControl
                                 }
                                 else if (onActionType.ToLower().StartsWith("gc"))
                                 {
-                                    string url = button[21] != "" ? xmlParser.XmlGetButtonRemoteHost(button[13], button[0]) : xmlParser.XmlGetDefaultIPServerForType("event")[1];
-                                    string port = button[21] != "" ? xmlParser.XmlGetButtonRemotePort(button[13], button[0]) : xmlParser.XmlGetDefaultIPServerForType("event")[2];
+                                    string url = button[21] != "" ? xmlParser.XmlGetButtonGCHost(button[13], button[0]) : xmlParser.XmlGetDefaultIPServerForType("gc")[1];
+                                    string port = button[21] != "" ? xmlParser.XmlGetButtonGCPort(button[13], button[0]) : xmlParser.XmlGetDefaultIPServerForType("gc")[2];
 
                                     webLink = url + ":" + port + ":" + webLink;
 

@@ -81,9 +81,9 @@ function launchUrl(url) {
 }
 
 // Sends a button's command to the server: the command string is the body of a POST to
-// buttoncommand?type=<type>&fb=<fb>. With fb the reply is shown. A button whose type has the
-// repeat flag "+" is sent again every "interval" seconds while it is held (never a type with the
-// timer flags "!" or "#").
+// buttoncommand?type=<type>&fb=<fb>. With fb the reply is shown. While the button is held the
+// command is sent again every "interval" seconds (the page passes the button's interval, or 0.25);
+// never for a type with "!" or "#", whose buttons have no release handler to stop it.
 function sendButtonCommandHTTP(cmd, type, fb, interval, button, buttonname, ispr) {
     type = type || '';
     var send = function () {
@@ -99,7 +99,7 @@ function sendButtonCommandHTTP(cmd, type, fb, interval, button, buttonname, ispr
     };
     send();
 
-    if (ispr == '{release}' || type.indexOf('+') < 0 || type.indexOf('!') >= 0 || type.indexOf('#') >= 0) return;
+    if (ispr == '{release}' || type.indexOf('!') >= 0 || type.indexOf('#') >= 0) return;
     // a mobile page's _f8 sets shouldRepeat before its delayed send, and a release in between clears it
     if (!isMobile) shouldRepeat = true;
     if (!shouldRepeat) return;
