@@ -604,6 +604,7 @@ namespace TouchControl
                     {
                         btnLayoutHelp.Left = btnSaveLayout.Left - btnLayoutHelp.Width;
                         btnLayoutHelp.Visible = true;
+                        btnLayoutHelp.BringToFront();
                     }
                     else
                     {

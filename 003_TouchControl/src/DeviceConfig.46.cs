@@ -164,6 +164,7 @@ namespace TouchControl
             {
                 btnLayoutHelp.Left = btnSaveLayout.Left - btnLayoutHelp.Width;
                 btnLayoutHelp.Visible = true;
+                btnLayoutHelp.BringToFront();
             }
         }
     }

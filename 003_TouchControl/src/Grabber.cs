@@ -29,8 +29,6 @@ namespace TouchControl
         // One capture at a time: Mono reaches the X display through a single connection.
         private static readonly object grabLock = new object();
 
-        private static bool coordinatesPanelWired;
-
         internal Grabber()
         {
             ShowGrabberFrame();
@@ -49,7 +47,7 @@ namespace TouchControl
 
         /// <summary>
         /// Returns the framed part of the screen as JPEG bytes, or an empty array when it can't
-        /// be grabbed. A quality of 0 or less takes the quality chosen in the grabber settings.
+        /// be grabbed. A quality of 0 or less takes a medium quality (60).
         /// </summary>
         internal byte[] GrabImage(int quality)
         {
@@ -62,7 +60,7 @@ namespace TouchControl
                 }
                 if (quality <= 0)
                 {
-                    quality = ChosenQuality();
+                    quality = 60;
                 }
 
                 lock (grabLock)
@@ -131,11 +129,6 @@ namespace TouchControl
         /// </summary>
         internal void FlashGrabber()
         {
-            if (frame == null || frame.IsDisposed)
-            {
-                frame = new GrabberFrame(this);
-                SetArea(Area);
-            }
             frame.Flash();
         }
 
@@ -220,21 +213,6 @@ namespace TouchControl
             return new Rectangle(91, 69, 318, 340);
         }
 
-        // The quality radios of the grabber settings panel.
-        private static int ChosenQuality()
-        {
-            DeviceConfig dc = DeviceConfig.instance;
-            if (dc != null && dc.rbGrabberImageQualityLow != null && dc.rbGrabberImageQualityLow.Checked)
-            {
-                return 30;
-            }
-            if (dc != null && dc.rbGrabberImageQualityHigh != null && dc.rbGrabberImageQualityHigh.Checked)
-            {
-                return 90;
-            }
-            return 60;
-        }
-
         private static void DrawCursor(Graphics g, Point origin)
         {
             Point p = Cursor.Position;
@@ -253,57 +231,5 @@ namespace TouchControl
                 g.DrawPolygon(Pens.Black, arrow);
             }
         }
-
-        #region - coordinates panel -
-
-        // The frame's "Coordinates && Quality..." item: the main window's grabber panel.
-        internal void ShowCoordinates()
-        {
-            DeviceConfig dc = DeviceConfig.instance;
-            if (!coordinatesPanelWired)
-            {
-                dc.btnSetCoords.Click += btnSetCoords_Click;
-                dc.btnCancelCoords.Click += btnCancelCoords_Click;
-                coordinatesPanelWired = true;
-            }
-            Rectangle r = Area;
-            SetValue(dc.nudCoordsX, r.X);
-            SetValue(dc.nudCoordsY, r.Y);
-            SetValue(dc.nudCoordsW, r.Width);
-            SetValue(dc.nudCoordsH, r.Height);
-            dc.pnlScreenGrabber.BringToFront();
-            dc.pnlScreenGrabber.Visible = true;
-            dc.pnlMain.Enabled = false;
-            dc.menuStrip1.Enabled = false;
-            dc.Activate();
-        }
-
-        private static void SetValue(NumericUpDown nud, int value)
-        {
-            nud.Value = Math.Max(nud.Minimum, Math.Min(nud.Maximum, value));
-        }
-
-        private static void btnSetCoords_Click(object sender, EventArgs e)
-        {
-            DeviceConfig dc = DeviceConfig.instance;
-            Grabber grabber = dc.grabber;
-            if (grabber != null && dc.nudCoordsW.Value > 0 && dc.nudCoordsH.Value > 0)
-            {
-                grabber.SetArea(new Rectangle((int)dc.nudCoordsX.Value, (int)dc.nudCoordsY.Value, (int)dc.nudCoordsW.Value, (int)dc.nudCoordsH.Value));
-                grabber.SaveArea();
-            }
-            btnCancelCoords_Click(sender, e);
-        }
-
-        private static void btnCancelCoords_Click(object sender, EventArgs e)
-        {
-            DeviceConfig dc = DeviceConfig.instance;
-            dc.pnlScreenGrabber.SendToBack();
-            dc.pnlScreenGrabber.Visible = false;
-            dc.pnlMain.Enabled = true;
-            dc.menuStrip1.Enabled = true;
-        }
-
-        #endregion
     }
 }

@@ -18,7 +18,6 @@ namespace TouchControl
             this.components = new System.ComponentModel.Container();
             this.frameContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.startGrabbingMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.coordinatesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.closeMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.flashTimer = new System.Windows.Forms.Timer(this.components);
             this.frameContextMenu.SuspendLayout();
@@ -28,10 +27,9 @@ namespace TouchControl
             // 
             this.frameContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.startGrabbingMenuItem,
-            this.coordinatesMenuItem,
             this.closeMenuItem});
             this.frameContextMenu.Name = "frameContextMenu";
-            this.frameContextMenu.Size = new System.Drawing.Size(210, 70);
+            this.frameContextMenu.Size = new System.Drawing.Size(210, 48);
             // 
             // startGrabbingMenuItem
             // 
@@ -39,13 +37,6 @@ namespace TouchControl
             this.startGrabbingMenuItem.Size = new System.Drawing.Size(209, 22);
             this.startGrabbingMenuItem.Text = "Start Grabbing";
             this.startGrabbingMenuItem.Click += new System.EventHandler(this.startGrabbingMenuItem_Click);
-            // 
-            // coordinatesMenuItem
-            // 
-            this.coordinatesMenuItem.Name = "coordinatesMenuItem";
-            this.coordinatesMenuItem.Size = new System.Drawing.Size(209, 22);
-            this.coordinatesMenuItem.Text = "Coordinates && Quality...";
-            this.coordinatesMenuItem.Click += new System.EventHandler(this.coordinatesMenuItem_Click);
             // 
             // closeMenuItem
             // 
@@ -87,7 +78,6 @@ namespace TouchControl
 
         private System.Windows.Forms.ContextMenuStrip frameContextMenu;
         private System.Windows.Forms.ToolStripMenuItem startGrabbingMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem coordinatesMenuItem;
         private System.Windows.Forms.ToolStripMenuItem closeMenuItem;
         private System.Windows.Forms.Timer flashTimer;
     }

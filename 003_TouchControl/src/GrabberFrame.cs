@@ -174,18 +174,6 @@ namespace TouchControl
             grabber.StartGrabbing();
         }
 
-        private void coordinatesMenuItem_Click(object sender, EventArgs e)
-        {
-            try
-            {
-                grabber.ShowCoordinates();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show("Error showing the grabber settings: " + ex.Message, "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
-        }
-
         private void closeMenuItem_Click(object sender, EventArgs e)
         {
             grabber.CloseFromFrame();
