@@ -53,7 +53,7 @@ namespace TouchControl.Tests
             uiThread.SetApartmentState(ApartmentState.STA);
             uiThread.IsBackground = true;
             uiThread.Start();
-            WaitFor(() => Window != null && Window.IsHandleCreated && Ui(ready), 30000);
+            WaitFor(() => Window != null && Window.IsHandleCreated && Window.InvokeRequired && Ui(ready), 30000);
             return Window;
         }
 
