@@ -29,10 +29,13 @@ namespace TouchControl
             bool firstRun = !Settings.Default.Initialized;
             try
             {
-                // The watchers, the remotes and the web remote read the setting itself, so the
-                // default folder is stored in it.
-                Settings.Default.ConfigDataPath = getAppDataPath();
-                createSubDirectories(Settings.Default.ConfigDataPath);
+                // The watchers, the remotes and the web remote read the setting itself, so an
+                // empty one is given the default folder.
+                if (Settings.Default.ConfigDataPath == "")
+                {
+                    Settings.Default.ConfigDataPath = getAppDataPath();
+                }
+                createSubDirectories(getAppDataPath());
 
                 // Until the settings have been saved once, the licence must be accepted on every
                 // start. Anything but Yes ends the program.
@@ -73,7 +76,6 @@ namespace TouchControl
                 if (Settings.Default.UniqueID == null || Settings.Default.UniqueID == "")
                 {
                     Settings.Default.UniqueID = Guid.NewGuid().ToString();
-                    Settings.Default.Save();
                 }
 
                 loadSettings();
@@ -169,9 +171,6 @@ namespace TouchControl
                 CheckForNewVersion();
             }
 
-            // The tray icon is how a hidden window is restored.
-            notifyIcon1.Visible = true;
-
             if (firstRun)
             {
                 // Only saving the settings (btnSaveSettings_Click) opens the main window.
@@ -193,10 +192,6 @@ namespace TouchControl
                         remote.WindowState = FormWindowState.Minimized;
                     }
                     remote.Show();
-                    if (minRemotes && isMinTray)
-                    {
-                        remote.Visible = false;
-                    }
                 }
                 // RestartSelf adds "restartserver" to the arguments; it is not a remote's name.
                 if (loadRemote != null && loadRemote != "restartserver")
@@ -231,10 +226,6 @@ namespace TouchControl
                 }
                 txtConfFilePath.Text = Settings.Default.ConfigDataPath;
                 lstIRHardware.Text = Settings.Default.IrHardware;
-                if (lstIRHardware.Text == "" && lstIRHardware.Items.Count > 0)
-                {
-                    lstIRHardware.SelectedIndex = 0;
-                }
                 txtHostPort.Text = Settings.Default.HostPort;
                 cbNewVersionCheck.Checked = Settings.Default.VersionCheck;
                 cbBlockSleep.Checked = Settings.Default.BlockSleep;
