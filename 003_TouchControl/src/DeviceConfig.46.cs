@@ -72,7 +72,9 @@ namespace TouchControl
 
                 if (MessageBox.Show(message.ToString(), "TouchControl Server", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                 {
-                    Process.Start(((string[])upgrades[upgrades.Count - 1])[1]);
+                    string page = ((string[])upgrades[upgrades.Count - 1])[1];
+                    // Where no browser can be started (Mono without one), the address is shown.
+                    try { Process.Start(page); } catch (System.ComponentModel.Win32Exception) { MessageBox.Show("Please open " + page + " in a browser.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Information); }
                 }
                 return true;
             }
