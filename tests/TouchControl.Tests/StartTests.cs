@@ -16,6 +16,7 @@ namespace TouchControl.Tests
             string folder = ConfigBuilder.Standard();
             DeviceConfig w = TestProgram.Start(folder);
             Assert.Contains("Living Room", TestProgram.Ui(() => w.cbCurrentLocation.Items.Contains("Living Room") ? "Living Room" : ""));
+            Assert.True(TestProgram.Ui(() => w.lstAllDevices.Items.Count == 2 && w.cbCurrentActivity.Items.Contains("Watch TV+")));
             Assert.StartsWith("TouchControl Server version", TestProgram.Http("getserverinfo"));
         }
     }
