@@ -18,6 +18,19 @@ namespace TouchControl.Tests
     {
         private static Thread uiThread;
 
+        /// <summary>
+        /// Requests the program makes to the outside (help index, version check, ...) go to a
+        /// closed port on this machine, unless a test points them at a stand-in first.
+        /// </summary>
+        static TestProgram()
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            if (proxy == null || proxy.GetProxy(new Uri("http://www.vendor.example/")).Host != "127.0.0.1")
+            {
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9/");
+            }
+        }
+
         internal static DeviceConfig Window { get { return DeviceConfig.instance; } }
 
         internal static int HttpPort { get { return int.Parse(Settings.Default.HostPort); } }
@@ -31,6 +44,7 @@ namespace TouchControl.Tests
         {
             Stop();
             Settings.Default.Initialized = true;
+            Settings.Default.IrHardware = "USB-UIRT";
             Settings.Default.ConfigDataPath = dataFolder;
             Settings.Default.HostPort = FreePort().ToString();
             Settings.Default.SocketPort = "";
