@@ -166,7 +166,7 @@ namespace TouchControl
             int count = 0;
             // Allowed characters are '-', the digits and lowercase a to z. Uppercase letters are
             // removed, not lowered. Each removal reassigns Text, which re-runs this handler on the
-            // shorter text.
+            // shorter text, so this run stops there.
             foreach (char c in test)
             {
                 count++;
@@ -213,7 +213,7 @@ namespace TouchControl
                     default:
                         txtMultiPeerId.Text = txtMultiPeerId.Text.Remove(count-1, 1);
                         txtMultiPeerId.SelectionStart = txtMultiPeerId.Text.Length;
-                        break;
+                        return;
                 }
             }
         }

@@ -375,11 +375,7 @@ namespace TouchControl
                 foreach (string[] server in xmlParser.XmlGetIPServersAndDevices())
                 {
                     string type = server[0].ToLower();
-                    ListViewGroup group = list.Groups[type];
-                    if (group == null)
-                    {
-                        group = list.Groups.Add(type, ipServerTypeHeader(type));
-                    }
+                    ListViewGroup group = list.Groups[type] ?? list.Groups.Add(type, type);
                     string address = server[2];
                     string tag = type;
                     if (type == "gc")
@@ -403,21 +399,6 @@ namespace TouchControl
             finally
             {
                 list.EndUpdate();
-            }
-        }
-
-        private string ipServerTypeHeader(string type)
-        {
-            switch (type)
-            {
-                case "event": return "Event Server";
-                case "gc": return "Global Caché";
-                case "trans": return "iRTrans";
-                case "request": return "HTTP Request";
-                case "fbclient": return "Feedback Client";
-                case "fblistener": return "Feedback Listener";
-                case "multipeer": return "MultiPeer";
-                default: return "Other";
             }
         }
 
@@ -835,12 +816,7 @@ namespace TouchControl
                     {
                         if (item.Checked)
                         {
-                            string address = item.SubItems[2].Text;
-                            if ((string)item.Tag == "itach" || (string)item.Tag == "gc100")
-                            {
-                                address = (string)item.Tag + ":" + address;
-                            }
-                            xmlParser.XmlSetIPServerDeviceDefault(group.Name, item.SubItems[1].Text, address, item.SubItems[3].Text);
+                            xmlParser.XmlSetIPServerDeviceDefault(group.Name, item.SubItems[1].Text, item.SubItems[2].Text, item.SubItems[3].Text);
                             break;
                         }
                     }
@@ -1298,13 +1274,11 @@ namespace TouchControl
                     MessageBox.Show("Invalid CCF code: no carrier frequency.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
-                // Pronto counts its divider in units of 0.241246 microseconds; both formats give
-                // the burst lengths in carrier cycles, so those are copied as they are. The GC
-                // offset is the 1-based position where the repeated part starts.
-                int frequency = (int)Math.Round(1000000.0 / (ccf.FreqDivider * 0.241246));
+                // Both formats give the burst lengths in carrier cycles, so those are copied as
+                // they are. The GC offset is the 1-based position where the repeated part starts.
                 int offset = (ccf.Signals[0].Length > 0 && ccf.Signals[1].Length > 0) ? ccf.Signals[0].Length + 1 : 1;
                 StringBuilder sb = new StringBuilder();
-                sb.Append("sendir," + module + ":" + connector + ",1," + frequency.ToString() + "," + nudImportGCRepeat.Value.ToString() + "," + offset.ToString());
+                sb.Append("sendir," + module + ":" + connector + ",1," + ccf.CarrierFrequency.ToString() + ",1," + offset.ToString());
                 foreach (short burst in ccf.GenerateSignal())
                 {
                     sb.Append("," + ((ushort)burst).ToString());
@@ -1398,6 +1372,73 @@ namespace TouchControl
             if (!pnlLearnGCCommand.Visible)
             {
                 setGCCommandControlsEnabled(true);
+            }
+        }
+
+        /// <summary>
+        /// The IR code search lists follow the import panel's: a type lists its models, a model
+        /// (by its ID, kept for btnUseFoundGCIRCode) lists its functions, and a function enables
+        /// "Use Code".
+        /// </summary>
+        private void lstGCIRDBTypes_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            btnUseFoundGCIRCode.Enabled = false;
+            lstGCIRDBModels.Items.Clear();
+            lstGCIRDBFuncs.Items.Clear();
+            selectedGCIRDBModelID = null;
+            if (lstGCIRDBBrands.SelectedItem != null && lstGCIRDBTypes.SelectedItem != null)
+            {
+                gcModels = readGCIRDB<List<GCIRDBModel>>("brands/" + cleanGCIRDBString(lstGCIRDBBrands.SelectedItem.ToString()) + "/types/" + cleanGCIRDBString(lstGCIRDBTypes.SelectedItem.ToString()) + "/models");
+                if (gcModels != null)
+                {
+                    lstGCIRDBModels.DisplayMember = "Name";
+                    lstGCIRDBModels.Items.AddRange(gcModels.ToArray());
+                }
+            }
+        }
+
+        private void lstGCIRDBModels_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            btnUseFoundGCIRCode.Enabled = false;
+            lstGCIRDBFuncs.Items.Clear();
+            GCIRDBModel model = lstGCIRDBModels.SelectedItem as GCIRDBModel;
+            if (model != null)
+            {
+                lblSelectedGCIRModel.Text = model.Name;
+                selectedGCIRDBModelID = model.ID;
+                gcFuncs = readGCIRDB<List<GCIRDBFunction>>("codesets/" + cleanGCIRDBString(selectedGCIRDBModelID) + "/functions");
+                if (gcFuncs != null)
+                {
+                    foreach (GCIRDBFunction f in gcFuncs)
+                    {
+                        lstGCIRDBFuncs.Items.Add(f.Function);
+                    }
+                }
+            }
+        }
+
+        private void lstGCIRDBFuncs_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            btnUseFoundGCIRCode.Enabled = lstGCIRDBFuncs.SelectedItem != null;
+        }
+
+        /// <summary>
+        /// Reads one JSON answer of the IR database; null (after a message) when it fails.
+        /// </summary>
+        private T readGCIRDB<T>(string path) where T : class
+        {
+            try
+            {
+                using (WebClient webClient = new WebClient())
+                {
+                    webClient.Headers.Add("Content-type", "application/json");
+                    return (T)new DataContractJsonSerializer(typeof(T)).ReadObject(new MemoryStream(webClient.DownloadData(GCIRDBBaseUrl + path)));
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error attempting to access online IR code database: " + ex.Message + " Please try again later.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return null;
             }
         }
 
@@ -1589,7 +1630,7 @@ namespace TouchControl
                                 foreach (ZipEntry entry in source.Entries)
                                 {
                                     string name = entry.FileName.Substring(entry.FileName.LastIndexOf('/') + 1);
-                                    if (!entry.IsDirectory && (name.ToLower().EndsWith(".png") || name.ToLower().EndsWith(".jpg")))
+                                    if (!entry.IsDirectory && (name.ToLower().EndsWith(".png") || name.ToLower().EndsWith(".jpg")) && !(cbIgnoreDuplicateButtons.Checked && iconZip.ContainsEntry(folder + name)))
                                     {
                                         MemoryStream image = new MemoryStream();
                                         entry.Extract(image);
@@ -1599,7 +1640,7 @@ namespace TouchControl
                                 }
                             }
                         }
-                        else
+                        else if (!(cbIgnoreDuplicateButtons.Checked && iconZip.ContainsEntry(folder + file.Substring(file.LastIndexOfAny(new char[] { '\\', '/' }) + 1))))
                         {
                             iconZip.UpdateEntry(folder + file.Substring(file.LastIndexOfAny(new char[] { '\\', '/' }) + 1), File.ReadAllBytes(file));
                             added++;
@@ -1629,8 +1670,6 @@ namespace TouchControl
         private void btnExportDeviceOK_Click(object sender, EventArgs e)
         {
             btnCancelUploadDevices_Click(sender, e);
-            pnlMain.Enabled = true;
-            menuStrip1.Enabled = true;
         }
 
         /// <summary>

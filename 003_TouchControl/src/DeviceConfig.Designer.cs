@@ -6689,7 +6689,7 @@ namespace TouchControl
             // ServerName
             // 
             this.ServerName.Text = "Type";
-            this.ServerName.Width = 0;
+            this.ServerName.Width = 90;
             // 
             // txtSrvDevName
             // 
@@ -11648,7 +11648,6 @@ namespace TouchControl
             // 
             // tbTransCCFImport
             // 
-            this.tbTransCCFImport.Enabled = false;
             this.tbTransCCFImport.Location = new System.Drawing.Point(270, 50);
             this.tbTransCCFImport.Multiline = true;
             this.tbTransCCFImport.Name = "tbTransCCFImport";
@@ -13262,6 +13261,7 @@ namespace TouchControl
             this.lstGCIRDBTypes.Name = "lstGCIRDBTypes";
             this.lstGCIRDBTypes.Size = new System.Drawing.Size(120, 160);
             this.lstGCIRDBTypes.TabIndex = 7;
+            this.lstGCIRDBTypes.SelectedIndexChanged += new System.EventHandler(this.lstGCIRDBTypes_SelectedIndexChanged);
             // 
             // lblGCIRDBTypes
             // 
@@ -13277,6 +13277,7 @@ namespace TouchControl
             this.lstGCIRDBModels.Name = "lstGCIRDBModels";
             this.lstGCIRDBModels.Size = new System.Drawing.Size(120, 160);
             this.lstGCIRDBModels.TabIndex = 8;
+            this.lstGCIRDBModels.SelectedIndexChanged += new System.EventHandler(this.lstGCIRDBModels_SelectedIndexChanged);
             // 
             // lblGCIRDBModels
             // 
@@ -13292,6 +13293,7 @@ namespace TouchControl
             this.lstGCIRDBFuncs.Name = "lstGCIRDBFuncs";
             this.lstGCIRDBFuncs.Size = new System.Drawing.Size(120, 160);
             this.lstGCIRDBFuncs.TabIndex = 9;
+            this.lstGCIRDBFuncs.SelectedIndexChanged += new System.EventHandler(this.lstGCIRDBFuncs_SelectedIndexChanged);
             // 
             // lblGCIRDBFuncs
             // 

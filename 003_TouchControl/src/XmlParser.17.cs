@@ -572,9 +572,9 @@ namespace TouchControl
                             XmlAttribute portatt = (XmlAttribute)ipservernode.Attributes.GetNamedItem("port");
                             if (portatt != null)
                             {
-                                // This is an exact comparison with no prefix stripping, so a gc
-                                // address must be passed with its itach: or gc100: prefix.
-                                if ((nameatt.InnerText == name) && (ipatt.InnerText == address) && (portatt.InnerText == port))
+                                // A gc address matches with or without its itach: or gc100:
+                                // prefix, which the interface list does not show.
+                                if ((nameatt.InnerText == name) && (ipatt.InnerText == address || ipatt.InnerText == "itach:" + address || ipatt.InnerText == "gc100:" + address) && (portatt.InnerText == port))
                                 {
                                     XmlAttribute defaultnode = (XmlAttribute)ipservernode.Attributes.GetNamedItem("default");
                                     if (defaultnode == null)
