@@ -478,7 +478,7 @@ namespace TouchControl
             try
             {
                 string fullBase = Path.GetFullPath(baseFolder);
-                if (!fullBase.EndsWith("\\")) fullBase += "\\";
+                if (!fullBase.EndsWith(Path.DirectorySeparatorChar.ToString())) fullBase += Path.DirectorySeparatorChar;
                 return Path.GetFullPath(path).StartsWith(fullBase, StringComparison.OrdinalIgnoreCase);
             }
             catch

@@ -725,6 +725,8 @@ namespace TouchControl
         {
             for (int k = 0; k < clbImportActivityDevices.Items.Count; k++)
             {
+                // Mono unchecks an item whose text is replaced, so its state is put back below.
+                bool isChecked = clbImportActivityDevices.GetItemChecked(k);
                 if (((string)clbImportActivityDevices.Items[k]).IndexOf("_") >= 0)
                 {
                     clbImportActivityDevices.Items[k] = txtImportDevicePrefix.Text + "_" + ((string)clbImportActivityDevices.Items[k]).Substring(((string)clbImportActivityDevices.Items[k]).IndexOf("_") + 1);
@@ -734,6 +736,7 @@ namespace TouchControl
                     clbImportActivityDevices.Items[k] = (txtImportDevicePrefix.Text + "_" + (string)clbImportActivityDevices.Items[k]);
                 }
                 clbImportActivityDevices.Items[k] = ((string)clbImportActivityDevices.Items[k]).TrimStart('_');
+                clbImportActivityDevices.SetItemChecked(k, isChecked);
             }
         }
 
@@ -747,7 +750,7 @@ namespace TouchControl
         /// </summary>
         private static void CheckInsideFolder(string folder, string relativePath)
         {
-            string root = Path.GetFullPath(string.IsNullOrEmpty(folder) ? "." : folder).TrimEnd('\\', '/') + "\\";
+            string root = Path.GetFullPath(string.IsNullOrEmpty(folder) ? "." : folder).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
             string full = Path.GetFullPath(root + relativePath);
             if (!full.StartsWith(root, StringComparison.OrdinalIgnoreCase))
             {

@@ -751,6 +751,8 @@ namespace TouchControl
             pnlExportDeviceInfo.SendToBack();
             pnlUploadDevices.Visible = false;
             pnlUploadDevices.SendToBack();
+            pnlMain.Enabled = true;
+            menuStrip1.Enabled = true;
         }
 
         private void btnConfirmUploadDevices_Click(object sender, EventArgs e)

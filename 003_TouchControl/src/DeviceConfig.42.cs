@@ -20,6 +20,7 @@ namespace TouchControl
             if (txtShareDeviceDescription.Text.Length == 0)
             {
                 MessageBox.Show("Please enter a description to share this device.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                pnlShareDevice.Enabled = true;
                 return;
             }
 
