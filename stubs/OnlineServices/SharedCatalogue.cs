@@ -3,13 +3,13 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Xml;
 
 namespace OnlineServices
 {
     /// <summary>
-    /// Shared activities (zip archives) and devices (sharedDevice XML documents), kept as
-    /// STORE-FOLDER\TYPE\PUBLISHER\NAME.zip or .xml, with publisher and name escaped as in a URL.
+    /// Shared activities and devices, both zip archives as the program uploads them (a device's
+    /// holds its NAME_tcdevice_TICKS.xml), kept as STORE-FOLDER\TYPE\PUBLISHER\NAME.zip, with
+    /// publisher and name escaped as in a URL.
     /// A publisher that uploads a name again replaces its earlier upload.
     /// </summary>
     internal class SharedCatalogue
@@ -43,27 +43,15 @@ namespace OnlineServices
                 return HttpResponse.Text(400, "The x-touchcontrol_type, x-touchcontrol_name and x-touchcontrol_publisher headers are required.");
             }
 
-            string extension;
-            if (type == "activities")
-            {
-                if (request.Body.Length < 4 || request.Body[0] != 'P' || request.Body[1] != 'K' || request.Body[2] != 3 || request.Body[3] != 4)
-                {
-                    return HttpResponse.Text(400, "An activity is shared as a zip archive.");
-                }
-                extension = ".zip";
-            }
-            else if (type == "devices")
-            {
-                if (!isSharedDevice(request.Body))
-                {
-                    return HttpResponse.Text(400, "A device is shared as a sharedDevice XML document.");
-                }
-                extension = ".xml";
-            }
-            else
+            if (type != "activities" && type != "devices")
             {
                 return HttpResponse.Text(400, "Unknown share type \"" + type + "\".");
             }
+            if (request.Body.Length < 4 || request.Body[0] != 'P' || request.Body[1] != 'K' || request.Body[2] != 3 || request.Body[3] != 4)
+            {
+                return HttpResponse.Text(400, "A share is uploaded as a zip archive.");
+            }
+            string extension = ".zip";
 
             string folder = Path.Combine(storeFolder, type, Uri.EscapeDataString(publisher));
             string file = Path.Combine(folder, Uri.EscapeDataString(name) + extension);
@@ -78,7 +66,7 @@ namespace OnlineServices
 
         /// <summary>
         /// "" lists everything shared, "TYPE" the shares of one type, "TYPE/PUBLISHER/FILE" is the
-        /// file itself (a device's .xml is what the program's Import Device reads).
+        /// file itself (the program's File > Import reads both kinds).
         /// </summary>
         public HttpResponse Download(string path)
         {
@@ -136,24 +124,6 @@ namespace OnlineServices
                 HttpResponse listing = HttpResponse.Text(200, page.ToString());
                 listing.ContentType = "text/html; charset=utf-8";
                 return listing;
-            }
-        }
-
-        private static bool isSharedDevice(byte[] body)
-        {
-            try
-            {
-                XmlDocument document = new XmlDocument();
-                document.XmlResolver = null;
-                using (MemoryStream stream = new MemoryStream(body))
-                {
-                    document.Load(stream);
-                }
-                return document.DocumentElement.Name == "sharedDevice";
-            }
-            catch (XmlException)
-            {
-                return false;
             }
         }
     }
