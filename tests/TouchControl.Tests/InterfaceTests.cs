@@ -221,10 +221,13 @@ namespace TouchControl.Tests
                 }
             }
 
-            /// <summary>Presses a button or menu item whose handler shows no modal window.</summary>
+            /// <summary>
+            /// Presses a button or menu item whose handler shows no modal window (one that does
+            /// fails the test instead of blocking it).
+            /// </summary>
             internal static void Click(string name)
             {
-                TestProgram.Ui(() => Press(name));
+                Finish(Start(name));
             }
 
             /// <summary>Presses it without waiting, for a handler that opens a modal window.</summary>
@@ -253,7 +256,12 @@ namespace TouchControl.Tests
 
             internal static void Finish(Task task)
             {
-                Assert.True(task.Wait(30000), "the handler did not return");
+                Assert.True(task.Wait(30000), "the handler did not return; open: " + OpenWindows());
+            }
+
+            private static string OpenWindows()
+            {
+                return TestProgram.Ui(() => string.Join(", ", OpenForms().ConvertAll(f => f.GetType().Name + " '" + f.Text + "' " + (f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic) != null ? (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f) : "") + " [" + string.Join("|", ButtonTexts(f)) + "]")));
             }
 
             private static List<Form> OpenForms()
@@ -314,7 +322,7 @@ namespace TouchControl.Tests
                     {
                         return text;
                     }
-                    Assert.True(DateTime.Now < end, "no message box with " + button + "; open: " + TestProgram.Ui(() => string.Join(", ", OpenForms().ConvertAll(f => f.GetType().Name + " '" + f.Text + "' " + (f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic) != null ? (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f) : "") + " [" + string.Join("|", ButtonTexts(f)) + "]"))));
+                    Assert.True(DateTime.Now < end, "no message box with " + button + "; open: " + OpenWindows());
                     System.Threading.Thread.Sleep(100);
                 }
             }
