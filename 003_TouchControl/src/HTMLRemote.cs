@@ -91,7 +91,10 @@ namespace TouchControl
 
             if (DeviceConfig.instance.webRemoteScripts == null) DeviceConfig.instance.webRemoteScripts = new ListDictionary();
 
+            // The constructor makes its parser XmlParser.instance; the main window's stays it.
+            XmlParser mainParser = XmlParser.instance;
             xmlParser = new XmlParser(global::TouchControl.Properties.Settings.Default.ConfigDataPath);
+            XmlParser.instance = mainParser ?? xmlParser;
 
             currentRemote = theCurrentRemote;
 

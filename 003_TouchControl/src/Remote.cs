@@ -161,7 +161,10 @@ namespace TouchControl
         {
             InitializeComponent();
 
+            // The constructor makes its parser XmlParser.instance; the main window's stays it.
+            XmlParser mainParser = XmlParser.instance;
             xmlParser = new XmlParser(Properties.Settings.Default.ConfigDataPath);
+            XmlParser.instance = mainParser ?? xmlParser;
             currentRemote = theCurrentRemote;
 
             // Form and bar use the transparency colour, so only the layout and the visible bar
