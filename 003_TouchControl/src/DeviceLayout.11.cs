@@ -1029,11 +1029,12 @@ namespace TouchControl
 
                 gfxScreenshot.CopyFromScreen(rect.Left, rect.Top, 0, 0, new Size(rect.Right - rect.Left, rect.Bottom - rect.Top), CopyPixelOperation.SourceCopy);
 
-                btmp.Save(fullPath, System.Drawing.Imaging.ImageFormat.Jpeg);
+                // Written through a stream, as GDI+ itself does not map a "\\" path under Mono.
+                using (FileStream jpg = File.Create(fullPath)) btmp.Save(jpg, System.Drawing.Imaging.ImageFormat.Jpeg);
 
-                // Image.FromFile keeps the file locked until disposed, so it is disposed before
-                // the delete below.
-                Image x = Image.FromFile(fullPath);
+                // Read back from memory (Image.FromFile misses a "\\" path under Mono), so the
+                // file is not held open for the delete below.
+                Image x = Image.FromStream(new MemoryStream(File.ReadAllBytes(fullPath)));
 
                 archiveButtonImage(buttonImageFile);
 
@@ -1087,7 +1088,7 @@ namespace TouchControl
                     zf.CompressionLevel = Ionic.Zlib.CompressionLevel.BestCompression;
                     // Adds or replaces the entry under the "buttons" folder. Saving the same image
                     // name again overwrites the earlier snapshot. Errors are swallowed.
-                    zf.UpdateFile(docontent, "buttons");
+                    zf.UpdateEntry("buttons/" + buttonImageFile, File.ReadAllBytes(docontent));
                     zf.Save();
                 }
             }
