@@ -554,6 +554,10 @@ namespace TouchControl
                     btnSaveLayout.Left = pnlNavBar.Width - btnSaveLayout.Width - 6;
 
                     pnlNavBar.BringToFront();
+                    // Mono stacks the bar's children in creation order, which leaves the title
+                    // label over these buttons.
+                    btnAddLayoutButton.BringToFront();
+                    btnSaveLayout.BringToFront();
 
                     if (savedLine != "")
                     {
