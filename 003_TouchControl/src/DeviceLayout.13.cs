@@ -675,10 +675,10 @@ namespace TouchControl
         {
             try
             {
-                setNumericValue(configForm.nudSetButtonWidth, currentButton.Width);
-                setNumericValue(configForm.nudSetButtonHeight, currentButton.Height);
-                setNumericValue(configForm.nudSetButtonLeft, currentButton.Left);
-                setNumericValue(configForm.nudSetButtonTop, currentButton.Top);
+                configForm.nudSetButtonWidth.Value = currentButton.Width;
+                configForm.nudSetButtonHeight.Value = currentButton.Height;
+                configForm.nudSetButtonLeft.Value = currentButton.Left;
+                configForm.nudSetButtonTop.Value = currentButton.Top;
                 if (Properties.Settings.Default.UndockDesigner)
                 {
                     configForm.pnlSetButtonSize.Left = this.Left + (this.Width / 4) - (configForm.pnlSetButtonSize.Width / 2);
@@ -694,11 +694,6 @@ namespace TouchControl
             {
                 MessageBox.Show(ex.Message, "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-        }
-
-        private static void setNumericValue(NumericUpDown nud, int value)
-        {
-            nud.Value = Math.Max(nud.Minimum, Math.Min(nud.Maximum, value));
         }
 
         #endregion
