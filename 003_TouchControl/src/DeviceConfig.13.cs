@@ -555,9 +555,10 @@ namespace TouchControl
 
                     pnlNavBar.BringToFront();
                     // Mono stacks the bar's children in creation order, which leaves the title
-                    // label over these buttons.
-                    btnAddLayoutButton.BringToFront();
+                    // label over these buttons. Save goes first: it moves Background off the front
+                    // slot, so bringing Background back raises it too.
                     btnSaveLayout.BringToFront();
+                    btnAddLayoutButton.BringToFront();
 
                     if (savedLine != "")
                     {
