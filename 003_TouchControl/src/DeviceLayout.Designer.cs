@@ -373,6 +373,9 @@ namespace TouchControl
       customBackgroundMenuItem.Text = "Custom...";
       customBackgroundMenuItem.ToolTipText = "Click here to open color picker.\r\nHover to enter HEX color code.";
       customBackgroundMenuItem.Click += customBackgroundMenuItem_Click;
+      // Under Mono, Enter in the text box closes the menu as an item click instead of raising KeyDown;
+      // the entry is applied once the menu has closed.
+      customBackgroundMenuItem.DropDown.Closed += (s, e) => { if (e.CloseReason == System.Windows.Forms.ToolStripDropDownCloseReason.ItemClicked) BeginInvoke((System.Windows.Forms.MethodInvoker)(() => txtCustomBackgroundColor_KeyDown(s, new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Return)))); };
       // 
       // txtCustomBackgroundColor
       // 
@@ -592,6 +595,9 @@ namespace TouchControl
       customTextColorMenuItem.Text = "Custom...";
       customTextColorMenuItem.ToolTipText = "Click here to open color picker.\r\nHover to enter HEX color code.";
       customTextColorMenuItem.Click += customTextColorMenuItem_Click;
+      // Under Mono, Enter in the text box closes the menu as an item click instead of raising KeyDown;
+      // the entry is applied once the menu has closed.
+      customTextColorMenuItem.DropDown.Closed += (s, e) => { if (e.CloseReason == System.Windows.Forms.ToolStripDropDownCloseReason.ItemClicked) BeginInvoke((System.Windows.Forms.MethodInvoker)(() => customTextColorMenuTextBox_KeyDown(s, new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Return)))); };
       // 
       // customTextColorMenuTextBox
       // 

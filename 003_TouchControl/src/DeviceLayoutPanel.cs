@@ -630,6 +630,9 @@ namespace TouchControl
 				}
 				backgroundVariableMenu.Name = "backgroundVariableMenuItem";
 				backgroundVariableMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { backgroundVariableMenuTextBox });
+				// Under Mono, Enter in the text box closes the menu as an item click instead of raising KeyDown;
+				// the entry is applied once the menu has closed.
+				backgroundVariableMenu.DropDown.Closed += (s, ev) => { if (ev.CloseReason == ToolStripDropDownCloseReason.ItemClicked) BeginInvoke((MethodInvoker)(() => backgroundVariableMenuTextBox_KeyDown(s, new KeyEventArgs(Keys.Return)))); };
 				backgroundVariableMenu.Size = new System.Drawing.Size(125, 22);
 				backgroundVariableMenu.ToolTipText = "Enter a variable name which holds\r\nthe background image filename.\r\nPress ENTER when done.";
 				((ToolStripDropDownMenu)backgroundVariableMenu.DropDown).ShowCheckMargin = false;
