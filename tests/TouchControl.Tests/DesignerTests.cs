@@ -149,6 +149,43 @@ namespace TouchControl.Tests
         }
 
         [Fact]
+        public void BackgroundVariableTypedInThePanelMenuIsStoredWithTheBackground()
+        {
+            string folder = ConfigBuilder.Standard();
+            string config = Path.Combine(folder, "TouchControlConfig.xml");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("background=\"\" >", "background=\"bg.png\" >"));
+            // A background the size of an iPhone layout.
+            using (Bitmap bg = new Bitmap(375, 667))
+            using (MemoryStream png = new MemoryStream())
+            using (ZipFile zip = new ZipFile())
+            {
+                bg.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                zip.AddEntry("backgrounds/bg.png", png.ToArray());
+                zip.Save(Path.Combine(folder, "images", "backgrounds.zip"));
+            }
+            DeviceConfig w = TestProgram.Start(folder);
+            DeviceLayout d = Open(w, "Den", "Movie");
+
+            Point empty = TestProgram.Ui(() => d.currentDeviceLayout.PointToScreen(new Point(300, 500)));
+            Xdo("mousemove " + empty.X + " " + empty.Y + " click 3");
+            Thread.Sleep(500);
+            TextBox box = TestProgram.Ui(() =>
+            {
+                ToolStripMenuItem variable = (ToolStripMenuItem)d.currentDeviceLayout.activityContextStrip.Items["backgroundVariableMenuItem"];
+                variable.Select();
+                variable.ShowDropDown();
+                return ((ToolStripTextBox)variable.DropDownItems[0]).TextBox;
+            });
+            Thread.Sleep(500);
+            Click(box);
+            Xdo("type bgvar");
+            Xdo("key Return");
+            Thread.Sleep(800);
+
+            Assert.Equal("bg.png:bgvar", (string)XDocument.Load(config).Root.Descendants("activity").First(a => (string)a.Attribute("name") == "Movie").Attribute("background"));
+        }
+
+        [Fact]
         public void GenerateLayoutImagesWritesEachActivityIntoItsArchive()
         {
             string folder = Designed();
