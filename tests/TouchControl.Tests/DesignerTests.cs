@@ -190,6 +190,7 @@ namespace TouchControl.Tests
         {
             string folder = Designed();
             DeviceConfig w = TestProgram.Start(folder);
+            TestProgram.Ui(() => w.Location = Point.Empty);
 
             List<string> said = AnsweringDialogs(() => ((ToolStripMenuItem)Field(w, "generateTouchFLowImagesToolStripMenuItem")).PerformClick());
 
