@@ -554,6 +554,11 @@ namespace TouchControl
                     btnSaveLayout.Left = pnlNavBar.Width - btnSaveLayout.Width - 6;
 
                     pnlNavBar.BringToFront();
+                    // Mono stacks the bar's children in creation order, which leaves the title
+                    // label over these buttons. Save goes first: it moves Background off the front
+                    // slot, so bringing Background back raises it too.
+                    btnSaveLayout.BringToFront();
+                    btnAddLayoutButton.BringToFront();
 
                     if (savedLine != "")
                     {
