@@ -823,6 +823,14 @@ namespace TouchControl
             for (int i = 0; i <= macro.Length; i++)
             {
                 char c = i < macro.Length ? macro[i] : '|';
+                int sectionEnd = c == '<' ? SectionEnd(macro, i) : -1;
+                if (sectionEnd > i)
+                {
+                    // parseMacro leaves the [~] and [~~] separators of properties as they are
+                    step.Append(macro, i, sectionEnd - i);
+                    i = sectionEnd - 1;
+                    continue;
+                }
                 int pause = 0;
                 if (c == '~' || c == '\u00bb')
                 {
@@ -861,6 +869,23 @@ namespace TouchControl
             }
 
             return string.Join("|", feedback.ToArray());
+        }
+
+        /// <summary>
+        /// The index after the closing tag of the script, prescript, postscript or properties
+        /// section that starts at start, or -1.
+        /// </summary>
+        private static int SectionEnd(string macro, int start)
+        {
+            foreach (string tag in new string[] { "script>", "prescript>", "postscript>", "properties>" })
+            {
+                if (string.CompareOrdinal(macro, start + 1, tag, 0, tag.Length) == 0)
+                {
+                    int end = macro.IndexOf("</" + tag, start);
+                    return end < 0 ? macro.Length : end + tag.Length + 2;
+                }
+            }
+            return -1;
         }
 
         /// <summary>
