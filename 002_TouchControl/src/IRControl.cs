@@ -304,12 +304,13 @@ namespace TouchControl
 
 		private void mc_LearnCompleted(object sender, LearnCompletedEventArgs e)
 		{
-			this.learnCompletedArgs = e;
-			// LearnedCode keeps its old value when a learn is cancelled or fails.
-			if (this.learnCompletedArgs != null && !this.learnCompletedArgs.Cancelled && this.learnCompletedArgs.Error == null)
+			// LearnedCode keeps its old value when a learn is cancelled or fails. It is set before
+			// LearnCompletedArgs, which the learn loop on the UI thread waits for.
+			if (e != null && !e.Cancelled && e.Error == null)
 			{
-				this.learnedCode = this.learnCompletedArgs.Code;
+				this.learnedCode = e.Code;
 			}
+			this.learnCompletedArgs = e;
 			this.mc.Learning -= mc_Learning;
 			this.mc.LearnCompleted -= mc_LearnCompleted;
 		}
