@@ -1,0 +1,451 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml;
+using TouchControl.Properties;
+using Xunit;
+
+namespace TouchControl.Tests
+{
+    /// <summary>
+    /// The outside devices of the command tests on 127.0.0.1, a data folder whose buttons of each
+    /// type use them, and the USB-UIRT stand-in's files. The program is started on that folder.
+    /// </summary>
+    internal sealed class CommandBench : IDisposable
+    {
+        internal readonly LoopbackTcp Gc = new LoopbackTcp { Reply = s => s.StartsWith("sendir") ? "completeir,1:1,1\r" : null };
+        internal readonly LoopbackTcp Event = new LoopbackTcp { Reply = s => "Vol^42\n" };
+        internal readonly LoopbackTcp Trans = new LoopbackTcp { Reply = s => "**00000 RESULT OK\n" };
+        internal readonly LoopbackHttp Web = new LoopbackHttp { Body = "Vol^43" };
+        internal readonly string Folder;
+        internal readonly string IrLog = Path.Combine(Path.GetTempPath(), "tc-usbuirt-" + Guid.NewGuid().ToString("N") + ".log");
+        internal readonly string IrSignal = Path.Combine(Path.GetTempPath(), "tc-usbuirt-" + Guid.NewGuid().ToString("N") + ".txt");
+
+        internal const string IrCode = "0000 006D 0000 0002 0010 0020 0030 0040";
+        internal const string GcCode = "sendir,1:1,1,38000,1,1,341,170,21,21";
+
+        internal CommandBench()
+        {
+            Environment.SetEnvironmentVariable("USBUIRT_TRANSMIT_LOG", IrLog);
+            Environment.SetEnvironmentVariable("USBUIRT_SIGNAL_FILE", IrSignal);
+            Settings.Default.EnableUSBUIRTBroadcast = false;
+            Folder = new ConfigBuilder()
+                .Location("Living Room", 0).Activity("Living Room", "Watch TV")
+                .Server("gc", "GC", "127.0.0.1", Gc.Port).Server("event", "EG", "127.0.0.1", Event.Port)
+                .Server("trans", "IRT", "127.0.0.1", Trans.Port).Server("request", "AVR", "127.0.0.1", Web.Port)
+                .Device("TV")
+                .Button("TV", "Power", "gc", GcCode, "Power", "GC")
+                .Button("TV", "Guide", "et<", "guide\\/n", "Guide", "EG")
+                .Button("TV", "Mute", "trans<", "snd tv,mute\\/n", "Mute", "IRT")
+                .Button("TV", "Vol Up", "http<", "/api/volume[?]step=up", "Vol +", "AVR", "GET")
+                .Button("TV", "Input", "cmd<", "echo^touchcontrolargs^Input^HDMI1", "Input")
+                .Button("TV", "Play", "ir", IrCode, "Play")
+                .Button("TV", "Vol", "label", "", "Vol")
+                .Button("TV", "Movie", "mac", "[{macrostart}{Power [TV]}|{! (2)}|{Guide [TV]}|{Play [TV]}{macroend}]", "Movie")
+                .Place("Living Room", "Watch TV", "TV", "Power", 20, 20)
+                .Place("Living Room", "Watch TV", "TV", "Guide", 80, 20)
+                .Place("Living Room", "Watch TV", "TV", "Mute", 140, 20)
+                .Place("Living Room", "Watch TV", "TV", "Vol Up", 200, 20)
+                .Place("Living Room", "Watch TV", "TV", "Input", 260, 20)
+                .Place("Living Room", "Watch TV", "TV", "Play", 20, 160)
+                .Place("Living Room", "Watch TV", "TV", "Vol", 80, 160)
+                .Place("Living Room", "Watch TV", "TV", "Movie", 140, 160)
+                .Write();
+        }
+
+        internal DeviceConfig Start()
+        {
+            return TestProgram.Start(Folder);
+        }
+
+        internal string IrSent()
+        {
+            return File.Exists(IrLog) ? File.ReadAllText(IrLog) : "";
+        }
+
+        /// <summary>
+        /// What the device of a command type received: the text at the Global Caché, event or
+        /// IRTrans listener, "METHOD path" at the HTTP server, the USB-UIRT's last line without
+        /// its time (format, repeats, wait, code); "" for a command line.
+        /// </summary>
+        internal string Received(string type)
+        {
+            switch (type.TrimEnd('<'))
+            {
+                case "gc":
+                    return Gc.WaitFor("\r");
+                case "et":
+                    return Event.WaitFor("\n");
+                case "trans":
+                    return Trans.WaitFor("\n");
+                case "http":
+                    LoopbackHttp.Request r = Web.WaitForRequest();
+                    return r.Method + " " + r.Url;
+                case "ir":
+                    TestProgram.WaitFor(() => IrSent() != "");
+                    string last = IrSent().TrimEnd().Split('\n').Last();
+                    return last.Substring(last.IndexOf('\t') + 1);
+                default:
+                    return "";
+            }
+        }
+
+        /// <summary>A button's element in the saved master configuration.</summary>
+        internal XmlElement Stored(string device, string button)
+        {
+            XmlDocument master = new XmlDocument();
+            master.Load(Path.Combine(Folder, "TouchControlMasterConfig.xml"));
+            return (XmlElement)master.SelectSingleNode("/touchControl/devices/device[@name='" + device + "']/buttons/button[@name='" + button + "']");
+        }
+
+        /// <summary>The layout's button in an open PC remote.</summary>
+        internal static RemoteImageButton RemoteButton(Remote remote, string name)
+        {
+            return TestProgram.Ui(() => Field<Panel>(remote, "RemoteLayout").Controls.OfType<RemoteImageButton>().First(b => b.ButtonName == name));
+        }
+
+        internal static Remote OpenRemote()
+        {
+            return TestProgram.Ui(() => { Call(TestProgram.Window, "remoteToolStripMenuItem_Click"); return Remote.instance; });
+        }
+
+        public void Dispose()
+        {
+            TestProgram.Stop();
+            Gc.Dispose();
+            Event.Dispose();
+            Trans.Dispose();
+            Web.Dispose();
+            File.Delete(IrLog);
+            File.Delete(IrSignal);
+        }
+
+        /// <summary>
+        /// Runs a handler on the UI thread as a click does, answers every message box it opens
+        /// with its default button and returns their texts once the handler has ended.
+        /// </summary>
+        internal static List<string> Click(Action handler, int timeoutMs = 20000)
+        {
+            List<string> shown = new List<string>();
+            IAsyncResult done = TestProgram.Window.BeginInvoke(handler);
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!done.IsCompleted)
+            {
+                string text = TestProgram.Ui(() =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                    {
+                        if (f.GetType().Name == "MessageBoxForm" && f.Visible)
+                        {
+                            string t = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                            f.DialogResult = DialogResult.OK;
+                            return t;
+                        }
+                    }
+                    return null;
+                });
+                if (text != null)
+                {
+                    shown.Add(text);
+                }
+                if (DateTime.Now > end)
+                {
+                    throw new TimeoutException("Handler still running; message boxes: " + string.Join(" / ", shown));
+                }
+                System.Threading.Thread.Sleep(50);
+            }
+            TestProgram.Window.EndInvoke(done);
+            return shown;
+        }
+
+        /// <summary>A private member of the main window (controls and handlers).</summary>
+        internal static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
+        }
+
+        internal static void Call(object owner, string handler)
+        {
+            owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(owner, new object[] { null, EventArgs.Empty });
+        }
+
+        internal static void Invoke(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// Picks the device and the button in the lists and presses Define Command, as a user
+        /// opens a button's command editor.
+        /// </summary>
+        internal static void Edit(string device, string button)
+        {
+            TestProgram.Ui(() =>
+            {
+                DeviceConfig w = TestProgram.Window;
+                Invoke(w, "lstAllDevices_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Field<ListView>(w, "lstAllDevices").Items.Cast<ListViewItem>().First(i => i.Text == device).Selected = true;
+                Field<ListView>(w, "lstButtons").Items.Cast<ListViewItem>().First(i => i.Text == button).Selected = true;
+                Call(w, "btnDefineCommand_Click");
+            });
+        }
+
+        internal static string Base64(string s)
+        {
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(s));
+        }
+    }
+
+    /// <summary>
+    /// A Global Caché box with its IR learner on 127.0.0.1: get_IRL is answered as the box answers
+    /// it, and a moment later the learner sends the code it has "seen".
+    /// </summary>
+    internal sealed class GcLearner : IDisposable
+    {
+        private readonly System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        internal readonly StringBuilder Received = new StringBuilder();
+
+        internal GcLearner(string learned)
+        {
+            listener.Start();
+            new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    using (System.Net.Sockets.TcpClient client = listener.AcceptTcpClient())
+                    {
+                        System.Net.Sockets.NetworkStream s = client.GetStream();
+                        byte[] buf = new byte[1024];
+                        int n;
+                        while ((n = s.Read(buf, 0, buf.Length)) > 0)
+                        {
+                            lock (Received) { Received.Append(Encoding.ASCII.GetString(buf, 0, n)); }
+                            if (Received.ToString().Contains("get_IRL\r"))
+                            {
+                                Send(s, "IR Learner Enabled\r");
+                                System.Threading.Thread.Sleep(500);
+                                Send(s, learned + "\r");
+                            }
+                        }
+                    }
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+        }
+
+        internal int Port { get { return ((System.Net.IPEndPoint)listener.LocalEndpoint).Port; } }
+
+        private static void Send(System.Net.Sockets.NetworkStream s, string text)
+        {
+            byte[] b = Encoding.ASCII.GetBytes(text);
+            s.Write(b, 0, b.Length);
+        }
+
+        public void Dispose()
+        {
+            listener.Stop();
+        }
+    }
+
+    public class CommandTests : IDisposable
+    {
+        private readonly CommandBench bench = new CommandBench();
+
+        public void Dispose()
+        {
+            bench.Dispose();
+        }
+
+        private const string Gc = CommandBench.GcCode + "\r";
+        private const string Ir = "Pronto\t1\t0\t" + CommandBench.IrCode;
+
+        // ---- issue 7: a button of each type, pressed through each caller, reaches its device
+
+        [Theory]
+        [InlineData("gc", "gc", Gc, "completeir,1:1,1")]
+        [InlineData("et<", "et", "guide\n", "Vol^42")]
+        [InlineData("trans<", "trans", "snd tv,mute\n", "**00000 RESULT OK")]
+        [InlineData("http<", "http", "GET /api/volume?step=up", "Vol^43")]
+        [InlineData("cmd<", "cmd", "", "Vol^5")]
+        [InlineData("ir", "ir", Ir, "")]
+        public void ButtonCommandSendsEachTypeToItsDeviceAndAnswersTheFeedback(string type, string device, string received, string feedback)
+        {
+            bench.Start();
+            string code = type == "gc" ? "127.0.0.1:" + bench.Gc.Port + ":" + CommandBench.GcCode
+                : type == "et<" ? "127.0.0.1:" + bench.Event.Port + ":guide"
+                : type == "trans<" ? "127.0.0.1:" + bench.Trans.Port + ":snd tv,mute"
+                : type == "http<" ? "GET:http://127.0.0.1:" + bench.Web.Port + "/api/volume[?]step=up"
+                : type == "cmd<" ? "echo^touchcontrolargs^Vol^5"
+                : CommandBench.IrCode;
+            // as the web remote posts it: gc the bare base64 code, the others type:version:base64
+            string body = type == "gc" ? CommandBench.Base64(code) : type + ":1.0.0.0:" + CommandBench.Base64(code);
+
+            string reply = TestProgram.Http("buttoncommand?type=" + Uri.EscapeDataString(type) + "&fb=true", body);
+
+            Assert.Equal(received, bench.Received(device));
+            Assert.Equal(feedback, reply);
+        }
+
+        [Theory]
+        [InlineData("Power", "gc", Gc, "", "")]
+        [InlineData("Guide", "et", "guide\n", "Vol", "42")]
+        [InlineData("Mute", "trans", "snd tv,mute\n", "", "")]
+        [InlineData("Vol Up", "http", "GET /api/volume?step=up", "Vol", "43")]
+        [InlineData("Input", "cmd", "", "Input", "HDMI1")]
+        [InlineData("Play", "ir", Ir, "", "")]
+        public void PcRemoteButtonReachesItsDeviceAndShowsTheFeedback(string button, string device, string received, string feedbackButton, string feedbackText)
+        {
+            bench.Start();
+            Remote remote = CommandBench.OpenRemote();
+
+            Assert.Empty(CommandBench.Click(() => remote.clickThatButton(CommandBench.RemoteButton(remote, button))));
+
+            Assert.Equal(received, bench.Received(device));
+            if (feedbackButton != "")
+            {
+                Assert.Equal(feedbackText, TestProgram.Ui(() => CommandBench.RemoteButton(remote, feedbackButton).Text));
+            }
+            TestProgram.Ui(() => remote.Close());
+        }
+
+        [Theory]
+        [InlineData("Power", "gc", Gc, "completeir,1:1,1")]
+        [InlineData("Guide", "et", "guide\n", "Vol=42")]
+        [InlineData("Mute", "trans", "ASCIAsnd tv,mute\n", "RESULT OK")]
+        [InlineData("Vol Up", "http", "GET /api/volume?step=up", "Vol^43")]
+        [InlineData("Input", "cmd", "", null)]
+        [InlineData("Play", "ir", Ir, null)]
+        public void DesignerTestButtonSendsTheCommandAndShowsTheFeedback(string button, string device, string received, string feedback)
+        {
+            bench.Start();
+            DeviceLayout layout = TestProgram.Ui(() =>
+            {
+                DeviceConfig w = TestProgram.Window;
+                w.cbCurrentLocation.SelectedItem = "Living Room";
+                w.cbCurrentActivity.SelectedItem = w.cbCurrentActivity.Items.Cast<string>().First(a => a.StartsWith("Watch TV"));
+                w.btnDesignLayout_Click(null, EventArgs.Empty);
+                DeviceLayout l = CommandBench.Field<DeviceLayout>(w, "deviceLayout");
+                l.currentButton = l.currentDeviceLayout.Controls.OfType<ImageButton>().First(b => b.ButtonName == button);
+                return l;
+            });
+
+            List<string> shown = CommandBench.Click(() => CommandBench.Call(layout, "testToolStripMenuItem_Click"));
+
+            Assert.Equal(received, bench.Received(device));
+            if (feedback == null)
+            {
+                Assert.Empty(shown);
+            }
+            else if (feedback.StartsWith("Vol="))
+            {
+                // event feedback goes onto the layout's button
+                Assert.Equal("42", TestProgram.Ui(() => layout.currentDeviceLayout.Controls.OfType<ImageButton>().First(b => b.ButtonName == "Vol").Text.Trim()));
+            }
+            else
+            {
+                Assert.Contains(feedback, Assert.Single(shown));
+            }
+        }
+
+        // ---- job 9: the command editor's Test buttons
+
+        [Theory]
+        [InlineData("Play", "btnTestCode_Click", "ir", Ir, null)]
+        [InlineData("Input", "btnTestButtonCommand_Click", "cmd", "", "Value: \"HDMI1\"")]
+        [InlineData("Guide", "btnETTest_Click", "et", "guide\n", "Button: \"Vol\"")]
+        [InlineData("Power", "btnGCTestCommand_Click", "gc", Gc, "Result: completeir,1:1,1")]
+        [InlineData("Mute", "btnTestTransCommand_Click", "trans", "Asnd tv,mute\n", "Response: **00000 RESULT OK")]
+        [InlineData("Vol Up", "btnTestHttpRequest_Click", "http", "GET /api/volume?step=up", "Vol^43")]
+        public void EditorTestButtonSendsTheCommandAndShowsTheFeedback(string button, string testHandler, string device, string received, string feedback)
+        {
+            bench.Start();
+            CommandBench.Edit("TV", button);
+
+            List<string> shown = CommandBench.Click(() => CommandBench.Call(TestProgram.Window, testHandler));
+
+            Assert.Equal(received, bench.Received(device));
+            if (feedback == null)
+            {
+                Assert.Empty(shown);
+            }
+            else
+            {
+                Assert.Contains(feedback, Assert.Single(shown));
+            }
+        }
+    
+        // ---- job 8: learning IR
+
+        [Fact]
+        public void UsbUirtLearnFillsTheCodeAndDoneSavesIt()
+        {
+            const string learned = "0000 006D 0000 0022 00AC 00AC 0015 0040";
+            bench.Start();
+            CommandBench.Edit("TV", "Play");
+            DeviceConfig w = TestProgram.Window;
+            // the signal the receiver sees once learning has started
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                TestProgram.WaitFor(() => TestProgram.Ui(() => CommandBench.Field<Button>(w, "btnStopLearning").Visible));
+                File.WriteAllText(bench.IrSignal, learned + "\n");
+            });
+
+            Assert.Empty(CommandBench.Click(() => CommandBench.Call(w, "btnStartLearning_Click")));
+            Assert.Equal(learned, TestProgram.Ui(() => CommandBench.Field<TextBox>(w, "txtLearnedCode").Text));
+            CommandBench.Click(() => CommandBench.Call(w, "btnLearnDone_Click"));
+
+            // stored with the repeat count of the editor
+            Assert.Equal(learned + "#1", bench.Stored("TV", "Play").SelectSingleNode("code").InnerText);
+        }
+
+        [Fact]
+        public void GlobalCacheLearnerCodeBecomesTheButtonsSendir()
+        {
+            const string learned = "sendir,1:1,1,38000,1,1,341,170,21,21,21,760";
+            using (GcLearner box = new GcLearner(learned))
+            {
+                bench.Start();
+                CommandBench.Edit("TV", "Power");
+                DeviceConfig w = TestProgram.Window;
+                // the box is reached through a new Global Caché entry of the host list
+                TestProgram.Ui(() =>
+                {
+                    w.xmlParser.touchMasterXML.DocumentElement.SelectSingleNode("ipservers/server[@name='GC']").Attributes["port"].Value = box.Port.ToString();
+                    CommandBench.Call(w, "btnLearnGCCommand_Click");
+                });
+
+                Assert.Empty(CommandBench.Click(() => CommandBench.Call(w, "btnPerformGCLearn_Click")));
+                Assert.Equal("get_IRL\r", box.Received.ToString());
+                CommandBench.Click(() => CommandBench.Call(w, "btnSaveGCLearnedCommand_click"));
+                Assert.Equal(learned, TestProgram.Ui(() => CommandBench.Field<TextBox>(w, "txtGCCommand").Text));
+                CommandBench.Click(() => CommandBench.Call(w, "btnConfirmGCCommand_Click"));
+
+                Assert.Equal(learned + "\\/r", bench.Stored("TV", "Power").SelectSingleNode("code").InnerText);
+            }
+        }
+
+        [Fact]
+        public void IrTransLearnedCodeBecomesTheButtonsSndhex()
+        {
+            bench.Trans.Reply = s => s.Contains("Aver\r") ? "** version 5 2\n" : s.Contains("Alearn") ? "** learn 0A1B2C3D\n" : null;
+            bench.Start();
+            CommandBench.Edit("TV", "Mute");
+            DeviceConfig w = TestProgram.Window;
+
+            CommandBench.Click(() => CommandBench.Call(w, "btnLearnTransCommand_Click"));
+            Assert.Equal("iRTrans version: 5 2", TestProgram.Ui(() => CommandBench.Field<Label>(w, "lblTransLearning").Text.Trim()));
+            Assert.Empty(CommandBench.Click(() => CommandBench.Call(w, "btnPerformTransLearn_Click")));
+            Assert.Equal("0A1B2C3D", TestProgram.Ui(() => CommandBench.Field<TextBox>(w, "tbTransLearnedCommand").Text));
+            CommandBench.Click(() => CommandBench.Call(w, "btnSaveTransLearnedCommand_Click"));
+            CommandBench.Click(() => CommandBench.Call(w, "btnConfirmTransCommand_Click"));
+
+            Assert.StartsWith("ASCIAver\r", bench.Trans.Received);
+            Assert.Contains("Alearn M0,I0,R1\r", bench.Trans.Received);
+            Assert.Equal("sndhex H0A1B2C3D\\/r", bench.Stored("TV", "Mute").SelectSingleNode("code").InnerText);
+        }
+    }
+}

@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using TouchControl.Properties;
+using Xunit;
+
+namespace TouchControl.Tests
+{
+    /// <summary>
+    /// Macros: the Global Caché, event and IRTrans servers are one loopback listener, so the order
+    /// in which it receives the steps is the order they ran in.
+    /// </summary>
+    public class MacroTests : IDisposable
+    {
+        private const string IrCode = "0000 006D 0000 0002 0010 0020 0030 0040";
+        private const string GcCode = "sendir,1:1,1,38000,1,1,341,170,21,21";
+        private const string InOrder = GcCode + "\rguide\nsnd tv,mute\n";
+
+        private readonly LoopbackTcp bus = new LoopbackTcp { Reply = s => s.StartsWith("sendir") ? "completeir,1:1,1\r" : null };
+        private readonly string irLog = Path.Combine(Path.GetTempPath(), "tc-usbuirt-" + Guid.NewGuid().ToString("N") + ".log");
+        private readonly string folder;
+
+        public MacroTests()
+        {
+            Environment.SetEnvironmentVariable("USBUIRT_TRANSMIT_LOG", irLog);
+            Settings.Default.EnableUSBUIRTBroadcast = false;
+            folder = new ConfigBuilder()
+                .Location("Living Room", 0).Activity("Living Room", "Watch TV")
+                .Server("gc", "GC", "127.0.0.1", bus.Port).Server("event", "EG", "127.0.0.1", bus.Port).Server("trans", "IRT", "127.0.0.1", bus.Port)
+                .Device("TV")
+                .Button("TV", "Power", "gc", GcCode, "Power", "GC")
+                .Button("TV", "Guide", "et", "guide", "Guide", "EG")
+                .Button("TV", "Mute", "trans", "snd tv,mute", "Mute", "IRT")
+                .Button("TV", "Play", "ir", IrCode, "Play")
+                .Button("TV", "Movie", "mac", "[{macrostart}{Power [TV]}|{! (2)}|{Guide [TV]}|{.}|{Mute [TV]}|{Play [TV]^^}{macroend}]", "Movie")
+                .Button("TV", "Hold", "mac", "{press}Power [TV]{release}Guide [TV]{prend}", "Hold")
+                .Place("Living Room", "Watch TV", "TV", "Movie", 20, 20)
+                .Place("Living Room", "Watch TV", "TV", "Hold", 80, 20)
+                .Write();
+        }
+
+        public void Dispose()
+        {
+            TestProgram.Stop();
+            bus.Dispose();
+            File.Delete(irLog);
+        }
+
+        private string IrSent()
+        {
+            return File.Exists(irLog) ? File.ReadAllText(irLog) : "";
+        }
+
+        [Fact]
+        public void PcRemoteMacroRunsItsStepsInOrderWithThePauses()
+        {
+            TestProgram.Start(folder);
+            Remote remote = CommandBench.OpenRemote();
+            Stopwatch watch = Stopwatch.StartNew();
+
+            Assert.Empty(CommandBench.Click(() => remote.clickThatButton(CommandBench.RemoteButton(remote, "Movie"))));
+
+            watch.Stop();
+            Assert.Equal(InOrder, bus.WaitFor("snd tv,mute\n"));
+            // the builder gives IR steps of a macro two repeats
+            Assert.EndsWith("Pronto\t2\t0\t" + IrCode + Environment.NewLine, IrSent());
+            // ! (2) is two half-second pauses, . a tenth
+            Assert.True(watch.ElapsedMilliseconds >= 1100, watch.ElapsedMilliseconds + " ms");
+            TestProgram.Ui(() => remote.Close());
+        }
+
+        [Fact]
+        public void ButtonCommandRunsTheMacroAClientSends()
+        {
+            TestProgram.Start(folder);
+            // the app and the web remote send the macro as parseMacro writes it: 4-field hosts,
+            // escaped scripts and properties, encrypted IR codes
+            string macro = TestProgram.Ui(() => TestProgram.Window.xmlParser.parseMacro("Watch TV", "Living Room", "Movie", "TV",
+                TestProgram.Window.xmlParser.XmlGetLearnedCode("TV", "Movie"), true, false, false));
+            Assert.DoesNotContain(IrCode, macro);
+
+            TestProgram.Http("buttoncommand?type=mac&fb=false", macro);
+
+            Assert.Equal(InOrder, bus.WaitFor("snd tv,mute\n"));
+            // the [~] of the properties are no pauses: nothing else reaches the USB-UIRT
+            Assert.Equal("Pronto\t1\t0\t" + IrCode, IrSent().Trim().Substring(IrSent().IndexOf('\t') + 1));
+        }
+
+        [Fact]
+        public void PcRemotePressAndReleaseSendTheirOwnSteps()
+        {
+            TestProgram.Start(folder);
+            Remote remote = CommandBench.OpenRemote();
+            RemoteImageButton hold = CommandBench.RemoteButton(remote, "Hold");
+            MouseEventArgs left = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+
+            CommandBench.Click(() => CommandBench.Invoke(remote, "remoteButton_MouseDown", hold, left));
+            Assert.Equal(GcCode + "\r", bus.WaitFor("\r"));
+            CommandBench.Click(() => CommandBench.Invoke(remote, "remoteButton_MouseUp", hold, left));
+
+            Assert.Equal(GcCode + "\rguide\n", bus.WaitFor("guide\n"));
+            TestProgram.Ui(() => remote.Close());
+        }
+    }
+}
