@@ -5,7 +5,6 @@ using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -1134,12 +1133,6 @@ namespace TouchControl
                 code = payload;
             }
 
-            if (code.StartsWith("WOL["))
-            {
-                SendWakeOnLan(host, port, code.Replace("WOL[", "").Replace("]", "").Trim());
-                return "";
-            }
-
             if (code.EndsWith("\\/n"))
             {
                 code = code.Replace("\\/n", "\n");
@@ -1225,39 +1218,6 @@ namespace TouchControl
                     rsockDict.Add(host + ":" + port, new RemoteSocket(host, port));
                 }
                 return (RemoteSocket)rsockDict[host + ":" + port];
-            }
-        }
-
-        /// <summary>
-        /// WOL[001122AABBCC]: a magic packet (6 x FF, then the MAC 16 times) to host:port.
-        /// </summary>
-        private static void SendWakeOnLan(string host, string port, string macAddress)
-        {
-            byte[] magicPacket = new byte[102];
-            int offset = 0;
-            for (int i = 0; i < 6; i++)
-            {
-                magicPacket[offset++] = byte.MaxValue;
-            }
-            for (int i = 0; i < 16; i++)
-            {
-                for (int j = 0; j < 6; j++)
-                {
-                    magicPacket[offset++] = byte.Parse(macAddress.Substring(j * 2, 2), System.Globalization.NumberStyles.HexNumber);
-                }
-            }
-            using (UdpClient udpClient = new UdpClient())
-            {
-                try
-                {
-                    udpClient.Connect(new IPEndPoint(IPAddress.Parse(host), Convert.ToInt32(port)));
-                }
-                catch (FormatException)
-                {
-                    udpClient.Connect(host, Convert.ToInt32(port));
-                }
-                udpClient.EnableBroadcast = true;
-                udpClient.Send(magicPacket, magicPacket.Length);
             }
         }
 
