@@ -176,7 +176,7 @@ namespace TouchControl
                 {
                     httpString = "https";
                 }
-                service.TestCode = buttonMethod.Replace("$", "") + ":" + httpString + "://" + buttonHost + (buttonPort != "" ? (":" + buttonPort) : "") + "/" + buttonCode;
+                service.TestCode = buttonMethod.Replace("$", "") + ":" + httpString + "://" + buttonHost + (buttonPort != "" ? (":" + buttonPort) : "") + "/" + buttonCode.TrimStart('/');
                 //process dynamic variables embedded in buttons
                 if (dynamicVars.Count > 0)
                 {
