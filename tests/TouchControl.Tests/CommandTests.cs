@@ -45,6 +45,7 @@ namespace TouchControl.Tests
                 .Button("TV", "Input", "cmd<", "echo^touchcontrolargs^Input^HDMI1", "Input")
                 .Button("TV", "Play", "ir", IrCode, "Play")
                 .Button("TV", "Vol", "label", "", "Vol")
+                .Button("TV", "Script", "ahk<", "Send {Volume_Up}", "Script")
                 .Button("TV", "Movie", "mac", "[{macrostart}{Power [TV]}|{! (2)}|{Guide [TV]}|{Play [TV]}{macroend}]", "Movie")
                 .Place("Living Room", "Watch TV", "TV", "Power", 20, 20)
                 .Place("Living Room", "Watch TV", "TV", "Guide", 80, 20)
@@ -446,6 +447,110 @@ namespace TouchControl.Tests
             Assert.StartsWith("ASCIAver\r", bench.Trans.Received);
             Assert.Contains("Alearn M0,I0,R1\r", bench.Trans.Received);
             Assert.Equal("sndhex H0A1B2C3D\\/r", bench.Stored("TV", "Mute").SelectSingleNode("code").InnerText);
+        }
+    
+        // ---- the rules of the command strings the builders write (sent as a client's macro)
+
+        [Theory]
+        // line ends: the marker decides, else LF (CR for Global Caché)
+        [InlineData("[et]{et}:a\\/r", "et", "a\r")]
+        [InlineData("[et]{et}:a\\/rn", "et", "a\r\n")]
+        [InlineData("[et]{et}:a\\//|[et]{et}:b", "et", "ab\n")]
+        [InlineData("[et]{et}:a", "et", "a\n")]
+        [InlineData("[gc]{gc}:sendir,1:1,1,38000,1,1,341,170", "gc", "sendir,1:1,1,38000,1,1,341,170\r")]
+        // the 4-field form with the mobile port, also empty; colons of a code stay
+        [InlineData("[et]{et}:{port}:a", "et", "a\n")]
+        [InlineData("[et]{et}::a:b", "et", "a:b\n")]
+        [InlineData("[gc]{gc}:{port}:sendir,1:1,1,38000,1,1,341,170\\/r", "gc", "sendir,1:1,1,38000,1,1,341,170\r")]
+        // escapes of ~ and ` in codes
+        [InlineData("[et]{et}:a=_=b", "et", "a~b\n")]
+        [InlineData("[et]{et}:a[_^^_]b[_^_]c", "et", "a~b`c\n")]
+        // steps in order, split by | or by the pause markers
+        [InlineData("[et]{et}:a~[et]{et}:b`[et]{et}:c|[et]{et}:d\u00bb[et]{et}:e\u00ab[et]{et}:f$%[et]{et}:g", "et", "a\nb\nc\nd\ne\nf\ng\n")]
+        // IR: #n repeats, else once; encrypted codes as parseMacro writes them
+        [InlineData("[ir]" + CommandBench.IrCode + "#3", "ir", "Pronto\t3\t0\t" + CommandBench.IrCode)]
+        [InlineData("~[ir]" + CommandBench.IrCode, "ir", Ir)]
+        [InlineData("[ir]{encrypted}", "ir", Ir)]
+        public void CommandStringRule(string command, string device, string received)
+        {
+            bench.Start();
+            command = command.Replace("{et}", "127.0.0.1:" + bench.Event.Port).Replace("{gc}", "127.0.0.1:" + bench.Gc.Port)
+                .Replace("{port}", (device == "gc" ? bench.Gc.Port : bench.Event.Port).ToString()).Replace("{encrypted}", Crypto.Encrypt(CommandBench.IrCode));
+
+            TestProgram.Http("buttoncommand?type=mac&fb=true", command);
+
+            Assert.Equal(received, device == "et" ? bench.Event.WaitFor(received) : bench.Received(device));
+        }
+
+        [Fact]
+        public void PausesWaitHalfASecondAndATenth()
+        {
+            bench.Start();
+            string et = "[et]127.0.0.1:" + bench.Event.Port + ":";
+            System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+
+            TestProgram.Http("buttoncommand?type=mac&fb=true", et + "a~~\u00bb`\u00ab" + et + "b");
+
+            Assert.InRange(watch.ElapsedMilliseconds, 1700, 4000);
+            Assert.Equal("a\nb\n", bench.Event.WaitFor("b\n"));
+        }
+    
+        // ---- AutoHotkey: AutoHotKey.exe is a Windows program; a script of that name on the PATH
+        // stands in for it here, keeping the script it is given and printing feedback
+
+        [Fact]
+        public void AutoHotkeyScriptRunsFromTheEditorAndFromAClient()
+        {
+            string bin = Path.Combine(Path.GetTempPath(), "tc-ahk-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(bin);
+            string exe = Path.Combine(bin, "AutoHotKey.exe");
+            File.WriteAllText(exe, "#!/bin/sh\ncat \"$1\" >> \"$(dirname \"$0\")/scripts.ahk\"\necho 'Vol^7'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + exe).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                bench.Start();
+                CommandBench.Edit("TV", "Script");
+
+                List<string> shown = CommandBench.Click(() => CommandBench.Call(TestProgram.Window, "btnAHKTest_Click"));
+                string reply = TestProgram.Http("buttoncommand?type=ahk%3C&fb=true", "ahk<:1.0.0.0:" + CommandBench.Base64("Send {Volume_Down}"));
+
+                Assert.Equal("Feedback from AutoHotKey:\n\nButton: \"Vol\"\nValue: \"7\"", Assert.Single(shown));
+                Assert.Equal("Vol^7", reply);
+                Assert.Equal("Send {Volume_Up}Send {Volume_Down}", File.ReadAllText(Path.Combine(bin, "scripts.ahk")));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(bin, true);
+            }
+        }
+
+        // ---- HTTP requests: the button's headers and credentials go with the request
+
+        [Fact]
+        public void ExecuteButtonSendsTheHttpHeadersBodyAndCredentials()
+        {
+            XmlDocument master = new XmlDocument();
+            string file = Path.Combine(bench.Folder, "TouchControlMasterConfig.xml");
+            master.Load(file);
+            XmlElement button = (XmlElement)master.SelectSingleNode("//device[@name='TV']/buttons/button[@name='Vol Up']");
+            button.SetAttribute("remotePort", "POST");
+            button.SelectSingleNode("code").InnerText = "/api/volume[?]level=%level%";
+            button.AppendChild(master.CreateElement("properties")).InnerText = "httpheaders[~~]X-Zone=2^Accept=text/plain[~]httpauth[~~]me:secret";
+            master.Save(file);
+            bench.Start();
+
+            string reply = TestProgram.Http("json/executebutton?device=TV&button=Vol%20Up&feedback=true&level=7");
+
+            LoopbackHttp.Request r = bench.Web.WaitForRequest();
+            Assert.Equal("POST /api/volume", r.Method + " " + r.Url);
+            Assert.Equal("level=7", r.Body);
+            Assert.Equal("2", r.Headers["X-Zone"]);
+            Assert.Equal("text/plain", r.Headers["Accept"]);
+            Assert.Equal("Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("me:secret")), r.Authorization);
+            Assert.Equal("{\"feedback\":\"Vol^43\"}", reply);
         }
     }
 }
