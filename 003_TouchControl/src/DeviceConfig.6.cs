@@ -43,9 +43,10 @@ namespace TouchControl
                     MessageBox.Show("IRCommand2 buttons may only be configured within the IRCommand2 interface.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
-                // Labels leave the layout usable. Every other type hides the layout, disables it
-                // and shows it again disabled, with the nav bar off.
-                if (!type.ToLower().StartsWith("label"))
+                // Labels and segmented controls have no command editor and leave the layout
+                // usable. Every other type hides the layout, disables it and shows it again
+                // disabled, with the nav bar off.
+                if (!type.ToLower().StartsWith("label") && !type.ToLower().StartsWith("seg"))
                 {
                     deviceLayout.Visible = false;
                     deviceLayout.Enabled = false;
