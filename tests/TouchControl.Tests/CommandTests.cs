@@ -33,6 +33,7 @@ namespace TouchControl.Tests
             Environment.SetEnvironmentVariable("USBUIRT_TRANSMIT_LOG", IrLog);
             Environment.SetEnvironmentVariable("USBUIRT_SIGNAL_FILE", IrSignal);
             Settings.Default.EnableUSBUIRTBroadcast = false;
+            Settings.Default.UseIFTTT = false;
             Folder = new ConfigBuilder()
                 .Location("Living Room", 0).Activity("Living Room", "Watch TV")
                 .Server("gc", "GC", "127.0.0.1", Gc.Port).Server("event", "EG", "127.0.0.1", Event.Port)
@@ -46,6 +47,12 @@ namespace TouchControl.Tests
                 .Button("TV", "Play", "ir", IrCode, "Play")
                 .Button("TV", "Vol", "label", "", "Vol")
                 .Button("TV", "Script", "ahk<", "Send {Volume_Up}", "Script")
+                .Server("fbclient", "FBC", "127.0.0.1", 9101).Server("fblistener", "FBL", "127.0.0.1", 9102)
+                .Button("TV", "Page", "web", "", "Page").Button("TV", "Site", "url", "", "Site")
+                .Button("TV", "Client", "client", "", "Client").Button("TV", "Listener", "listen", "", "Listener")
+                .Button("TV", "Field", "text", "", "Field").Button("TV", "Js", "script", "", "Js").Button("TV", "Grp", "group", "", "Grp")
+                .Button("TV", "Slider", "slide", "", "%vol%").Button("TV", "Spinner", "spin", "", "%ch%").Button("TV", "Pad", "gp", "", "Pad")
+                .Button("TV", "Link", "link", "", "Link").Button("TV", "Seg", "seg", "", "Off,On")
                 .Button("TV", "Movie", "mac", "[{macrostart}{Power [TV]}|{! (2)}|{Guide [TV]}|{Play [TV]}{macroend}]", "Movie")
                 .Place("Living Room", "Watch TV", "TV", "Power", 20, 20)
                 .Place("Living Room", "Watch TV", "TV", "Guide", 80, 20)
@@ -193,6 +200,32 @@ namespace TouchControl.Tests
                 Field<ListView>(w, "lstButtons").Items.Cast<ListViewItem>().First(i => i.Text == button).Selected = true;
                 Call(w, "btnDefineCommand_Click");
             });
+        }
+
+        /// <summary>Sets a control of the main window as a user does: text, check, choice or number.</summary>
+        internal static void Set(string control, string value)
+        {
+            Control c = Field<Control>(TestProgram.Window, control);
+            if (c is CheckBox)
+            {
+                ((CheckBox)c).Checked = bool.Parse(value);
+            }
+            else if (c is RadioButton)
+            {
+                ((RadioButton)c).Checked = bool.Parse(value);
+            }
+            else if (c is NumericUpDown)
+            {
+                ((NumericUpDown)c).Value = decimal.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+            }
+            else if (c is ComboBox && ((ComboBox)c).Items.Contains(value))
+            {
+                ((ComboBox)c).SelectedItem = value;
+            }
+            else
+            {
+                c.Text = value;
+            }
         }
 
         internal static string Base64(string s)
@@ -551,6 +584,112 @@ namespace TouchControl.Tests
             Assert.Equal("text/plain", r.Headers["Accept"]);
             Assert.Equal("Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("me:secret")), r.Authorization);
             Assert.Equal("{\"feedback\":\"Vol^43\"}", reply);
+        }
+    
+        // ---- job 7: configure a button's command by type, then open it again. Settings are
+        // control=value as a user types, ticks or picks them (+control=value: in a chooser the
+        // editor does not show again); !handler presses a button; $Setting=value is a setting.
+
+        [Theory]
+        [InlineData("Play", new[] { "txtLearnedCode=0000 0001", "cbIRPreScript=true", "txtIRPreScript=pre();", "cbIRPostScript=true", "txtIRPostScript=post();" }, "btnLearnDone_Click",
+            new[] { "code=0000 0001#1", "prescript=pre();", "postscript=post();" }, null)]
+        [InlineData("Input", new[] { "txtButtonCommand=notepad", "txtButtonCommandArgs=a.txt", "cbCommandFeedbackScript=true", "txtCommandFeedbackScript=fb();", "cbCommandPreScript=true", "txtCommandPreScript=pre();" }, "btnConfirmButtonCommand_Click",
+            new[] { "code=notepad^touchcontrolargs^a.txt", "script=fb();", "prescript=pre();" }, null)]
+        [InlineData("Site", new[] { "txtButtonCommand= http://127.0.0.1/x ", "cbCommandPreScript=true", "txtCommandPreScript=pre();" }, "btnConfirmButtonCommand_Click",
+            new[] { "code=http://127.0.0.1/x", "prescript=pre();" }, null)]
+        [InlineData("Page", new[] { "txtButtonCommand=<b>hi</b>", "cbCommandPostScript=true", "txtCommandPostScript=s();" }, "btnConfirmButtonCommand_Click",
+            new[] { "code=<b>hi</b>", "postscript=s();" }, null)]
+        [InlineData("Script", new[] { "txtAHKScript=Send {Mute}", "cbAHKPostScript=true", "txtAHKPostScript=post();" }, "btnConfirmAHKScript_Click",
+            new[] { "code=Send {Mute}", "postscript=post();" }, null)]
+        [InlineData("Guide", new[] { "txtETCommand=PWR ON", "cbETCommandTerminator=Carriage Return", "cbButtonRemoteHost=EG", "cbETPreScript=true", "txtETPreScript=pre();" }, "btnConfirmETCommand_Click",
+            new[] { "code=PWR ON\\/r", "@remoteHost=EG", "prescript=pre();" }, null)]
+        [InlineData("Power", new[] { "rbGCCommandSerial=true", "txtGCCommand=PW1", "cbGCCommandTerminator=Line Feed", "cbButtonGCHost=GC" }, "btnConfirmGCCommand_Click",
+            new[] { "code=PW1\\/n", "@remoteHost=GC" }, null)]
+        [InlineData("Power", new[] { "rbGCCommandRelay=true", "!btnEditGCCommand_Click", "rbGCRelaySetState=true", "nudGCLearnModule=1", "nudGCLearnConnector=3", "nudGCRelayState=1", "!btnSaveGCLearnedCommand_click" }, "btnConfirmGCCommand_Click",
+            new[] { "code=setstate,1:3,1\\/r" }, null)]
+        [InlineData("Mute", new[] { "txtTransCommand=snd tv,power", "cbTransCommandTerminator=Carriage Return + Line Feed", "cbButtonTransHost=IRT" }, "btnConfirmTransCommand_Click",
+            new[] { "code=snd tv,power\\/rn", "@remoteHost=IRT" }, null)]
+        [InlineData("Vol Up", new[] { "rbHttpRequestMethodPost=true", "txtHttpRequestPath=/api/power", "txtHttpRequestQuery=on=1", "cbHttpRequestHost=AVR", "cbHTTPPostScript=true", "txtHTTPPostScript=post();" }, "btnConfirmHttpRequest_Click",
+            new[] { "code=/api/power[?]on=1", "@remotePort=POST", "@remoteHost=AVR", "postscript=post();" }, null)]
+        [InlineData("Vol Up", new[] { "$UseIFTTT=true", "cbHttpRequestIFTTT=true", "txtIftttTrigger=door_open", "rbIftttValues=true", "txtIftttValue1=on", "cbHttpRequestHost=AVR" }, "btnConfirmHttpRequest_Click",
+            new[] { "code=door_open[?][_IFTTT_VALUES_][IFTTTVALUE1]on^[IFTTTVALUE2]^[IFTTTVALUE3]", "@remotePort=GET$" }, "Check Host!")]
+        [InlineData("Client", new[] { "txtFBClientServerScript=onData();", "cbFBClientServerRemoteHost=FBC" }, "btnConfirmFBClientServerScript_Click",
+            new[] { "script=onData();", "@remoteHost=FBC" }, null)]
+        [InlineData("Listener", new[] { "txtFBClientServerScript=onHear();", "cbFBClientServerRemoteHost=FBL" }, "btnConfirmFBClientServerScript_Click",
+            new[] { "script=onHear();", "@remoteHost=FBL" }, null)]
+        [InlineData("Field", new[] { "txtKeyScript=key();", "txtReturnKeyScript=ret();", "cbKeyboardType=Number Pad", "cbReturnKeyType=Go", "cbSpellCheck=true" }, "btnSaveTextField_Click",
+            new[] { "script=key();", "postscript=ret();", "prescript=KeyboardType[~~]numpad[~]ReturnKeyType[~~]go[~]SpellCheck[~~]true" }, null)]
+        [InlineData("Js", new[] { "txtScriptButtonScript=run();" }, "btnConfirmScriptButtonScript_Click",
+            new[] { "script=run();" }, null)]
+        [InlineData("Grp", new[] { "txtTMPreScript=a();", "txtTMScript=b();", "txtTMPostScript=c();" }, "btnConfirmTMScript_Click",
+            new[] { "prescript=a();", "script=b();", "postscript=c();" }, null)]
+        [InlineData("Link", new[] { "cbLinkToActivity=Living Room - Watch TV", "cbRetainHistoryLinkButton=false", "rbEnableCustomTransition=true", "cbLinkButtonTransitionType=Flip from left" }, "btnConfirmLinkButtonConfig_Click",
+            new[] { "@linkActivity=Living Room^Watch TV:no_history", "@interval=11:0.3" }, null)]
+        [InlineData("Link", new[] { "cbLinkToActivity=Living Room - Watch TV", "rbPopoverLinkButton=true" }, "btnConfirmLinkButtonConfig_Click",
+            new[] { "@linkActivity=[pop]Living Room^Watch TV" }, null)]
+        [InlineData("Link", new[] { "cbLinkToActivity=Living Room - Watch TV", "rbBackgroundLinkButton=true" }, "btnConfirmLinkButtonConfig_Click",
+            new[] { "@linkActivity=[bg]Living Room^Watch TV" }, null)]
+        [InlineData("Slider", new[] { "nudSliderMin=-5", "nudSliderMax=20", "nudSliderInit=3", "txtSliderWatcher=%level%" }, "btnConfirmSliderButtonConfig_Click",
+            new[] { "@text=%level%" }, null)]
+        [InlineData("Spinner", new[] { "cbSpinnerDisplayTable=true" }, "btnConfirmSpinnerButtonConfig_Click",
+            new[] { "code=TV:TABLE", "@linkActivity=numeric_0-9" }, "Cannot find all numeric buttons 0-9")]
+        [InlineData("Pad", new[] { "cbGestureSwipeUp=true", "!btnGestureSwipeUpAction_Click", "+cbSelectGestureDevice=TV", "+cbSelectGestureButton=Power", "!btnConfirmSelectGestureAction_Click" }, "btnConfirmGesturePad_Click",
+            new[] { "code=1:gc:TV^Power" }, null)]
+        public void ConfiguredCommandIsSavedAndShownAgain(string button, string[] settings, string confirm, string[] stored, string message)
+        {
+            foreach (string setting in settings.Where(x => x.StartsWith("$")))
+            {
+                typeof(Settings).GetProperty(setting.Substring(1, setting.IndexOf('=') - 1)).SetValue(Settings.Default, bool.Parse(setting.Substring(setting.IndexOf('=') + 1)));
+            }
+            bench.Start();
+            CommandBench.Edit("TV", button);
+
+            List<string> shown = CommandBench.Click(() =>
+            {
+                foreach (string setting in settings.Where(x => !x.StartsWith("$")))
+                {
+                    if (setting.StartsWith("!"))
+                    {
+                        CommandBench.Call(TestProgram.Window, setting.Substring(1));
+                    }
+                    else
+                    {
+                        CommandBench.Set(setting.Substring(0, setting.IndexOf('=')).TrimStart('+'), setting.Substring(setting.IndexOf('=') + 1));
+                    }
+                }
+                CommandBench.Call(TestProgram.Window, confirm);
+            });
+
+            Assert.Equal(message == null ? 0 : 1, shown.Count(m => message == null || m.StartsWith(message)));
+            XmlElement saved = bench.Stored("TV", button);
+            foreach (string item in stored)
+            {
+                string path = item.Substring(0, item.IndexOf('='));
+                Assert.Equal(item, path + "=" + (saved.SelectSingleNode(path) == null ? "(none)" : saved.SelectSingleNode(path).InnerText));
+            }
+            // opened again, the editor shows what was saved
+            CommandBench.Edit("TV", button);
+            foreach (string setting in settings.Where(x => !x.StartsWith("!") && !x.StartsWith("$") && !x.StartsWith("+")))
+            {
+                string name = setting.Substring(0, setting.IndexOf('='));
+                string value = setting.Substring(setting.IndexOf('=') + 1);
+                Assert.Equal(name + "=" + (name.StartsWith("txtButtonCommand") ? value.Trim() : value).ToLower(), name + "=" + TestProgram.Ui(() =>
+                {
+                    Control c = CommandBench.Field<Control>(TestProgram.Window, name);
+                    return c is CheckBox ? ((CheckBox)c).Checked.ToString() : c is RadioButton ? ((RadioButton)c).Checked.ToString() : c is NumericUpDown ? ((NumericUpDown)c).Value.ToString() : c.Text;
+                }).ToLower());
+            }
+        }
+    
+        [Fact]
+        public void SegmentedControlHasNoEditorAndLeavesTheLayoutUsable()
+        {
+            bench.Start();
+
+            // a click on the button in the list opens its command editor, if it has one
+            CommandBench.Edit("TV", "Seg");
+
+            Assert.True(TestProgram.Ui(() => CommandBench.Field<DeviceLayout>(TestProgram.Window, "deviceLayout").Enabled && CommandBench.Field<Control>(TestProgram.Window, "pnlNavBar").Enabled));
         }
     }
 }
