@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using TouchControl.Properties;
+using System.Xml;
 using Xunit;
 
 namespace TouchControl.Tests
@@ -37,6 +38,7 @@ namespace TouchControl.Tests
                 .Button("TV", "Play", "ir", IrCode, "Play")
                 .Button("TV", "Movie", "mac", "[{macrostart}{Power [TV]}|{! (2)}|{Guide [TV]}|{.}|{Mute [TV]}|{Play [TV]^^}{macroend}]", "Movie")
                 .Button("TV", "Hold", "mac", "{press}Power [TV]{release}Guide [TV]{prend}", "Hold")
+                .Button("TV", "Evening", "mac", "", "Evening")
                 .Place("Living Room", "Watch TV", "TV", "Movie", 20, 20)
                 .Place("Living Room", "Watch TV", "TV", "Hold", 80, 20)
                 .Write();
@@ -103,6 +105,80 @@ namespace TouchControl.Tests
 
             Assert.Equal(GcCode + "\rguide\n", bus.WaitFor("guide\n"));
             TestProgram.Ui(() => remote.Close());
+        }
+    
+        private static void Pick(string list, string item)
+        {
+            ListView view = CommandBench.Field<ListView>(TestProgram.Window, list);
+            view.SelectedItems.Clear();
+            view.Items.Cast<ListViewItem>().First(i => i.Text == item).Selected = true;
+        }
+
+        private string StoredCode(string button)
+        {
+            XmlDocument master = new XmlDocument();
+            master.Load(Path.Combine(folder, "TouchControlMasterConfig.xml"));
+            return master.SelectSingleNode("//device[@name='TV']/buttons/button[@name='" + button + "']/code").InnerText;
+        }
+
+        [Fact]
+        public void MacroEditorBuildsStepsAndPausesThatTestAndSaveInOrder()
+        {
+            TestProgram.Start(folder);
+            CommandBench.Edit("TV", "Evening");
+            DeviceConfig w = TestProgram.Window;
+
+            List<string> shown = CommandBench.Click(() =>
+            {
+                CommandBench.Set("rbIRButtonMacroType", "true");
+                Pick("lstAvailableMacroDevices", "TV");
+                foreach (string step in new[] { "Power", "!", "Guide", "Mute" })
+                {
+                    if (step == "!")
+                    {
+                        CommandBench.Call(w, "btnAddMacroBigPause_Click");
+                        // a right click on the pause sets how many it stands for
+                        CommandBench.Invoke(w, "lstIncludedMacroButtons_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+                        CommandBench.Set("nudMacroPauseCount", "2");
+                        CommandBench.Call(w, "btnConfirmMacroPauseCount_Click");
+                        continue;
+                    }
+                    Pick("lstAvailableMacroButtons", step);
+                    CommandBench.Call(w, "btnMoveMacroButtonTo_Click");
+                }
+                // Mute moves up before Guide
+                CommandBench.Call(w, "btnArrangeMacroUp_Click");
+                CommandBench.Call(w, "btnTestCode_Click");
+                CommandBench.Call(w, "btnLearnDone_Click");
+            });
+
+            Assert.Empty(shown);
+            Assert.Equal(GcCode + "\rsnd tv,mute\nguide\n", bus.WaitFor("guide\n"));
+            Assert.Equal("[{macrostart}{Power [TV]}|{! (2)}|{Mute [TV]}|{Guide [TV]}{macroend}]", StoredCode("Evening"));
+        }
+
+        [Fact]
+        public void PressReleaseEditorSavesBothActions()
+        {
+            TestProgram.Start(folder);
+            CommandBench.Edit("TV", "Evening");
+            DeviceConfig w = TestProgram.Window;
+
+            List<string> shown = CommandBench.Click(() =>
+            {
+                CommandBench.Set("rbIRButtonPressRelease", "true");
+                Pick("lstAvailableMacroDevices", "TV");
+                Pick("lstAvailableMacroButtons", "Mute");
+                CommandBench.Call(w, "btnMovePressButtonTo_Click");
+                Pick("lstAvailableMacroButtons", "Guide");
+                CommandBench.Call(w, "btnMoveReleaseButtonTo_Click");
+                CommandBench.Call(w, "btnTestCode_Click");
+                CommandBench.Call(w, "btnLearnDone_Click");
+            });
+
+            Assert.Empty(shown);
+            Assert.Equal("snd tv,mute\nguide\n", bus.WaitFor("guide\n"));
+            Assert.Equal("{press}Mute [TV]{release}Guide [TV]{prend}", StoredCode("Evening"));
         }
     }
 }
