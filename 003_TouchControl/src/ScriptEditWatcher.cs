@@ -12,7 +12,9 @@ namespace TouchControl
             string scriptPath = Settings.Default.ConfigDataPath.TrimEnd('\\') + "\\temp";
             if (Directory.Exists(scriptPath))
             {
-                Path = scriptPath;
+                // A watcher takes the path as it is (MONO_IOMAP does not map it), so it is given
+                // the platform's separator.
+                Path = scriptPath.Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 IncludeSubdirectories = false;
                 Filter = "tmpscriptedit.*";
                 Changed += OnChanged;
