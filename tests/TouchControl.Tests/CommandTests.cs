@@ -34,6 +34,7 @@ namespace TouchControl.Tests
             Environment.SetEnvironmentVariable("USBUIRT_SIGNAL_FILE", IrSignal);
             Settings.Default.EnableUSBUIRTBroadcast = false;
             Settings.Default.UseIFTTT = false;
+            Settings.Default.UseExternalScriptEditor = false;
             Folder = new ConfigBuilder()
                 .Location("Living Room", 0).Activity("Living Room", "Watch TV")
                 .Server("gc", "GC", "127.0.0.1", Gc.Port).Server("event", "EG", "127.0.0.1", Event.Port)
@@ -113,12 +114,12 @@ namespace TouchControl.Tests
         /// <summary>The layout's button in an open PC remote.</summary>
         internal static RemoteImageButton RemoteButton(Remote remote, string name)
         {
-            return TestProgram.Ui(() => Field<Panel>(remote, "RemoteLayout").Controls.OfType<RemoteImageButton>().First(b => b.ButtonName == name));
+            return CommandBench.OnUi(() => Field<Panel>(remote, "RemoteLayout").Controls.OfType<RemoteImageButton>().First(b => b.ButtonName == name));
         }
 
         internal static Remote OpenRemote()
         {
-            return TestProgram.Ui(() => { Call(TestProgram.Window, "remoteToolStripMenuItem_Click"); return Remote.instance; });
+            return CommandBench.OnUi(() => { Call(TestProgram.Window, "remoteToolStripMenuItem_Click"); return Remote.instance; });
         }
 
         public void Dispose()
@@ -139,11 +140,11 @@ namespace TouchControl.Tests
         internal static List<string> Click(Action handler, int timeoutMs = 20000)
         {
             List<string> shown = new List<string>();
-            IAsyncResult done = TestProgram.Window.BeginInvoke(handler);
+            IAsyncResult done = TestProgram.Window.BeginInvoke(OnUiThread(() => { handler(); return true; }));
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (!done.IsCompleted)
             {
-                string text = TestProgram.Ui(() =>
+                string text = CommandBench.OnUi(() =>
                 {
                     foreach (Form f in Application.OpenForms)
                     {
@@ -170,6 +171,44 @@ namespace TouchControl.Tests
             return shown;
         }
 
+        /// <summary>
+        /// Runs code on the program's UI thread and waits for it; code already running there
+        /// runs at once. (Under Mono the main window's InvokeRequired is false on every thread,
+        /// so its Invoke would run the code on the caller's thread.)
+        /// </summary>
+        internal static void OnUi(Action action)
+        {
+            OnUi(() => { action(); return true; });
+        }
+
+        internal static T OnUi<T>(Func<T> func)
+        {
+            if (uiDepth > 0)
+            {
+                return func();
+            }
+            return (T)TestProgram.Window.EndInvoke(TestProgram.Window.BeginInvoke(OnUiThread(func)));
+        }
+
+        [ThreadStatic]
+        private static int uiDepth;
+
+        private static Func<T> OnUiThread<T>(Func<T> func)
+        {
+            return () =>
+            {
+                uiDepth++;
+                try
+                {
+                    return func();
+                }
+                finally
+                {
+                    uiDepth--;
+                }
+            };
+        }
+
         /// <summary>A private member of the main window (controls and handlers).</summary>
         internal static T Field<T>(object owner, string name)
         {
@@ -192,7 +231,7 @@ namespace TouchControl.Tests
         /// </summary>
         internal static void Edit(string device, string button)
         {
-            TestProgram.Ui(() =>
+            CommandBench.OnUi(() =>
             {
                 DeviceConfig w = TestProgram.Window;
                 Invoke(w, "lstAllDevices_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
@@ -341,9 +380,9 @@ namespace TouchControl.Tests
             Assert.Equal(received, bench.Received(device));
             if (feedbackButton != "")
             {
-                Assert.Equal(feedbackText, TestProgram.Ui(() => CommandBench.RemoteButton(remote, feedbackButton).Text));
+                Assert.Equal(feedbackText, CommandBench.OnUi(() => CommandBench.RemoteButton(remote, feedbackButton).Text));
             }
-            TestProgram.Ui(() => remote.Close());
+            CommandBench.OnUi(() => remote.Close());
         }
 
         [Theory]
@@ -356,7 +395,7 @@ namespace TouchControl.Tests
         public void DesignerTestButtonSendsTheCommandAndShowsTheFeedback(string button, string device, string received, string feedback)
         {
             bench.Start();
-            DeviceLayout layout = TestProgram.Ui(() =>
+            DeviceLayout layout = CommandBench.OnUi(() =>
             {
                 DeviceConfig w = TestProgram.Window;
                 w.cbCurrentLocation.SelectedItem = "Living Room";
@@ -377,7 +416,7 @@ namespace TouchControl.Tests
             else if (feedback.StartsWith("Vol="))
             {
                 // event feedback goes onto the layout's button
-                Assert.Equal("42", TestProgram.Ui(() => layout.currentDeviceLayout.Controls.OfType<ImageButton>().First(b => b.ButtonName == "Vol").Text.Trim()));
+                Assert.Equal("42", CommandBench.OnUi(() => layout.currentDeviceLayout.Controls.OfType<ImageButton>().First(b => b.ButtonName == "Vol").Text.Trim()));
             }
             else
             {
@@ -424,12 +463,12 @@ namespace TouchControl.Tests
             // the signal the receiver sees once learning has started
             System.Threading.Tasks.Task.Run(() =>
             {
-                TestProgram.WaitFor(() => TestProgram.Ui(() => CommandBench.Field<Button>(w, "btnStopLearning").Visible));
+                TestProgram.WaitFor(() => CommandBench.OnUi(() => CommandBench.Field<Button>(w, "btnStopLearning").Visible));
                 File.WriteAllText(bench.IrSignal, learned + "\n");
             });
 
             Assert.Empty(CommandBench.Click(() => CommandBench.Call(w, "btnStartLearning_Click")));
-            Assert.Equal(learned, TestProgram.Ui(() => CommandBench.Field<TextBox>(w, "txtLearnedCode").Text));
+            Assert.Equal(learned, CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "txtLearnedCode").Text));
             CommandBench.Click(() => CommandBench.Call(w, "btnLearnDone_Click"));
 
             // stored with the repeat count of the editor
@@ -446,7 +485,7 @@ namespace TouchControl.Tests
                 CommandBench.Edit("TV", "Power");
                 DeviceConfig w = TestProgram.Window;
                 // the box is reached through a new Global Caché entry of the host list
-                TestProgram.Ui(() =>
+                CommandBench.OnUi(() =>
                 {
                     w.xmlParser.touchMasterXML.DocumentElement.SelectSingleNode("ipservers/server[@name='GC']").Attributes["port"].Value = box.Port.ToString();
                     CommandBench.Call(w, "btnLearnGCCommand_Click");
@@ -455,7 +494,7 @@ namespace TouchControl.Tests
                 Assert.Empty(CommandBench.Click(() => CommandBench.Call(w, "btnPerformGCLearn_Click")));
                 Assert.Equal("get_IRL\r", box.Received.ToString());
                 CommandBench.Click(() => CommandBench.Call(w, "btnSaveGCLearnedCommand_click"));
-                Assert.Equal(learned, TestProgram.Ui(() => CommandBench.Field<TextBox>(w, "txtGCCommand").Text));
+                Assert.Equal(learned, CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "txtGCCommand").Text));
                 CommandBench.Click(() => CommandBench.Call(w, "btnConfirmGCCommand_Click"));
 
                 Assert.Equal(learned + "\\/r", bench.Stored("TV", "Power").SelectSingleNode("code").InnerText);
@@ -471,9 +510,9 @@ namespace TouchControl.Tests
             DeviceConfig w = TestProgram.Window;
 
             CommandBench.Click(() => CommandBench.Call(w, "btnLearnTransCommand_Click"));
-            Assert.Equal("iRTrans version: 5 2", TestProgram.Ui(() => CommandBench.Field<Label>(w, "lblTransLearning").Text.Trim()));
+            Assert.Equal("iRTrans version: 5 2", CommandBench.OnUi(() => CommandBench.Field<Label>(w, "lblTransLearning").Text.Trim()));
             Assert.Empty(CommandBench.Click(() => CommandBench.Call(w, "btnPerformTransLearn_Click")));
-            Assert.Equal("0A1B2C3D", TestProgram.Ui(() => CommandBench.Field<TextBox>(w, "tbTransLearnedCommand").Text));
+            Assert.Equal("0A1B2C3D", CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "tbTransLearnedCommand").Text));
             CommandBench.Click(() => CommandBench.Call(w, "btnSaveTransLearnedCommand_Click"));
             CommandBench.Click(() => CommandBench.Call(w, "btnConfirmTransCommand_Click"));
 
@@ -673,7 +712,7 @@ namespace TouchControl.Tests
             {
                 string name = setting.Substring(0, setting.IndexOf('='));
                 string value = setting.Substring(setting.IndexOf('=') + 1);
-                Assert.Equal(name + "=" + (name.StartsWith("txtButtonCommand") ? value.Trim() : value).ToLower(), name + "=" + TestProgram.Ui(() =>
+                Assert.Equal(name + "=" + (name.StartsWith("txtButtonCommand") ? value.Trim() : value).ToLower(), name + "=" + CommandBench.OnUi(() =>
                 {
                     Control c = CommandBench.Field<Control>(TestProgram.Window, name);
                     return c is CheckBox ? ((CheckBox)c).Checked.ToString() : c is RadioButton ? ((RadioButton)c).Checked.ToString() : c is NumericUpDown ? ((NumericUpDown)c).Value.ToString() : c.Text;
@@ -689,7 +728,61 @@ namespace TouchControl.Tests
             // a click on the button in the list opens its command editor, if it has one
             CommandBench.Edit("TV", "Seg");
 
-            Assert.True(TestProgram.Ui(() => CommandBench.Field<DeviceLayout>(TestProgram.Window, "deviceLayout").Enabled && CommandBench.Field<Control>(TestProgram.Window, "pnlNavBar").Enabled));
+            Assert.True(CommandBench.OnUi(() => CommandBench.Field<DeviceLayout>(TestProgram.Window, "deviceLayout").Enabled && CommandBench.Field<Control>(TestProgram.Window, "pnlNavBar").Enabled));
+        }
+    
+        [Fact]
+        public void ScriptEditorEditsAPreScriptThatIsSaved()
+        {
+            bench.Start();
+            CommandBench.Edit("TV", "Guide");
+            DeviceConfig w = TestProgram.Window;
+
+            List<string> shown = CommandBench.Click(() =>
+            {
+                CommandBench.Set("cbETPreScript", "true");
+                CommandBench.Set("txtETPreScript", "old();");
+                CommandBench.Call(w, "btnETPreScriptEdit_Click");
+                Assert.Equal("old();", CommandBench.Field<TextBox>(w, "txtScriptEdit").Text);
+                CommandBench.Set("txtScriptEdit", "edited();");
+                CommandBench.Call(w, "btnSaveScriptEdit_Click");
+                CommandBench.Call(w, "btnConfirmETCommand_Click");
+            });
+
+            Assert.Empty(shown);
+            Assert.Equal("edited();", bench.Stored("TV", "Guide").SelectSingleNode("prescript").InnerText);
+        }
+
+        [Fact]
+        public void ExternalEditorsChangesComeBackIntoTheScript()
+        {
+            // the external editor is a program of the user's; this one writes the script it is
+            // given a moment later, as a user saving it would
+            string editor = Path.Combine(Path.GetTempPath(), "tc-editor-" + Guid.NewGuid().ToString("N"));
+            File.WriteAllText(editor, "#!/bin/sh\nf=$(printf '%s' \"$1\" | tr '\\\\' '/')\nsleep 1\nprintf 'fromEditor();' > \"$f\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + editor).WaitForExit();
+            Settings.Default.UseExternalScriptEditor = true;
+            Settings.Default.ScriptFileEditor = editor;
+            try
+            {
+                bench.Start();
+                CommandBench.Edit("TV", "Guide");
+                DeviceConfig w = TestProgram.Window;
+
+                CommandBench.Click(() =>
+                {
+                    CommandBench.Set("cbETPreScript", "true");
+                    CommandBench.Call(w, "btnETPreScriptEdit_Click");
+                });
+                TestProgram.WaitFor(() => CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "txtETPreScript").Text) == "fromEditor();");
+                CommandBench.Click(() => CommandBench.Call(w, "btnConfirmETCommand_Click"));
+
+                Assert.Equal("fromEditor();", bench.Stored("TV", "Guide").SelectSingleNode("prescript").InnerText);
+            }
+            finally
+            {
+                File.Delete(editor);
+            }
         }
     }
 }
