@@ -784,5 +784,30 @@ namespace TouchControl.Tests
                 File.Delete(editor);
             }
         }
+    
+        [Fact]
+        public void UdpEventIsOneDatagramAndItsAnswerIsTheFeedback()
+        {
+            using (System.Net.Sockets.UdpClient server = new System.Net.Sockets.UdpClient(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 0)))
+            {
+                int port = ((System.Net.IPEndPoint)server.Client.LocalEndPoint).Port;
+                string received = null;
+                System.Threading.Thread answer = new System.Threading.Thread(() =>
+                {
+                    System.Net.IPEndPoint from = new System.Net.IPEndPoint(System.Net.IPAddress.Any, 0);
+                    received = Encoding.UTF8.GetString(server.Receive(ref from));
+                    byte[] reply = Encoding.UTF8.GetBytes("Vol^44");
+                    server.Send(reply, reply.Length, from);
+                }) { IsBackground = true };
+                answer.Start();
+                bench.Start();
+
+                string reply2 = TestProgram.Http("buttoncommand?type=et%3C&fb=true", "et<:1.0.0.0:" + CommandBench.Base64("UDP%127.0.0.1:" + port + ":ping"));
+
+                Assert.True(answer.Join(5000));
+                Assert.Equal("ping\n", received);
+                Assert.Equal("Vol^44", reply2);
+            }
+        }
     }
 }
