@@ -809,5 +809,29 @@ namespace TouchControl.Tests
                 Assert.Equal("Vol^44", reply2);
             }
         }
+    
+        [Fact]
+        public void KeystrokeHelpersInsertKeysIntoTheAutoHotkeyScript()
+        {
+            bench.Start();
+            CommandBench.Edit("TV", "Script");
+            DeviceConfig w = TestProgram.Window;
+
+            string script = CommandBench.OnUi(() =>
+            {
+                CommandBench.Set("txtAHKScript", "Send ");
+                CommandBench.Field<TextBox>(w, "txtAHKScript").SelectionStart = 5;
+                CommandBench.Set("cbAHKHotKeyMode", "true");
+                KeystrokeHelpers helpers = CommandBench.Field<KeystrokeHelpers>(w, "kh");
+                Assert.True(helpers.Visible);
+                CommandBench.Call(helpers, "btnAHKCtrlDown_Click");
+                CommandBench.Call(helpers, "btnAHKCtrlUp_Click");
+                CommandBench.Set("cbAHKHotKeyMode", "false");
+                Assert.False(helpers.Visible);
+                return CommandBench.Field<TextBox>(w, "txtAHKScript").Text;
+            });
+
+            Assert.Equal("Send {Ctrl Down}{Ctrl Up}", script);
+        }
     }
 }
