@@ -180,5 +180,17 @@ namespace TouchControl.Tests
             Assert.Equal("snd tv,mute\nguide\n", bus.WaitFor("guide\n"));
             Assert.Equal("{press}Mute [TV]{release}Guide [TV]{prend}", StoredCode("Evening"));
         }
+    
+        [Fact]
+        public void ExecuteButtonRunsAMacro()
+        {
+            TestProgram.Start(folder);
+
+            // none of its steps asks for feedback
+            Assert.Equal("{\"feedback\":\"\"}", TestProgram.Http("json/executebutton?device=TV&button=Movie&feedback=true"));
+
+            Assert.Equal(InOrder, bus.WaitFor("snd tv,mute\n"));
+            TestProgram.WaitFor(() => IrSent().Contains(IrCode));
+        }
     }
 }
