@@ -392,6 +392,7 @@ namespace TouchControl.Tests
         [InlineData("Vol Up", "http", "GET /api/volume?step=up", "Vol^43")]
         [InlineData("Input", "cmd", "", null)]
         [InlineData("Play", "ir", Ir, null)]
+        [InlineData("Movie", "ir", "Pronto\t2\t0\t" + CommandBench.IrCode, "Vol: 42")]
         public void DesignerTestButtonSendsTheCommandAndShowsTheFeedback(string button, string device, string received, string feedback)
         {
             bench.Start();
