@@ -5,7 +5,6 @@ using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -815,6 +814,14 @@ namespace TouchControl
             for (int i = 0; i <= macro.Length; i++)
             {
                 char c = i < macro.Length ? macro[i] : '|';
+                int sectionEnd = c == '<' ? SectionEnd(macro, i) : -1;
+                if (sectionEnd > i)
+                {
+                    // parseMacro leaves the [~] and [~~] separators of properties as they are
+                    step.Append(macro, i, sectionEnd - i);
+                    i = sectionEnd - 1;
+                    continue;
+                }
                 int pause = 0;
                 if (c == '~' || c == '\u00bb')
                 {
@@ -853,6 +860,23 @@ namespace TouchControl
             }
 
             return string.Join("|", feedback.ToArray());
+        }
+
+        /// <summary>
+        /// The index after the closing tag of the script, prescript, postscript or properties
+        /// section that starts at start, or -1.
+        /// </summary>
+        private static int SectionEnd(string macro, int start)
+        {
+            foreach (string tag in new string[] { "script>", "prescript>", "postscript>", "properties>" })
+            {
+                if (string.CompareOrdinal(macro, start + 1, tag, 0, tag.Length) == 0)
+                {
+                    int end = macro.IndexOf("</" + tag, start);
+                    return end < 0 ? macro.Length : end + tag.Length + 2;
+                }
+            }
+            return -1;
         }
 
         /// <summary>
@@ -1101,12 +1125,6 @@ namespace TouchControl
                 code = payload;
             }
 
-            if (code.StartsWith("WOL["))
-            {
-                SendWakeOnLan(host, port, code.Replace("WOL[", "").Replace("]", "").Trim());
-                return "";
-            }
-
             if (code.EndsWith("\\/n"))
             {
                 code = code.Replace("\\/n", "\n");
@@ -1192,39 +1210,6 @@ namespace TouchControl
                     rsockDict.Add(host + ":" + port, new RemoteSocket(host, port));
                 }
                 return (RemoteSocket)rsockDict[host + ":" + port];
-            }
-        }
-
-        /// <summary>
-        /// WOL[001122AABBCC]: a magic packet (6 x FF, then the MAC 16 times) to host:port.
-        /// </summary>
-        private static void SendWakeOnLan(string host, string port, string macAddress)
-        {
-            byte[] magicPacket = new byte[102];
-            int offset = 0;
-            for (int i = 0; i < 6; i++)
-            {
-                magicPacket[offset++] = byte.MaxValue;
-            }
-            for (int i = 0; i < 16; i++)
-            {
-                for (int j = 0; j < 6; j++)
-                {
-                    magicPacket[offset++] = byte.Parse(macAddress.Substring(j * 2, 2), System.Globalization.NumberStyles.HexNumber);
-                }
-            }
-            using (UdpClient udpClient = new UdpClient())
-            {
-                try
-                {
-                    udpClient.Connect(new IPEndPoint(IPAddress.Parse(host), Convert.ToInt32(port)));
-                }
-                catch (FormatException)
-                {
-                    udpClient.Connect(host, Convert.ToInt32(port));
-                }
-                udpClient.EnableBroadcast = true;
-                udpClient.Send(magicPacket, magicPacket.Length);
             }
         }
 
