@@ -67,7 +67,7 @@ namespace TouchControl.Tests
             uiThread.SetApartmentState(ApartmentState.STA);
             uiThread.IsBackground = true;
             uiThread.Start();
-            WaitFor(() => Window != null && Window.IsHandleCreated && Window.InvokeRequired && Ui(ready), 30000);
+            WaitFor(() => Window != null && Window.IsHandleCreated && Ui(ready), 30000);
             return Window;
         }
 
@@ -89,14 +89,18 @@ namespace TouchControl.Tests
             uiThread = null;
         }
 
+        /// <summary>
+        /// Runs action on the window's thread. BeginInvoke always posts to that thread; under Mono
+        /// InvokeRequired may answer false on another thread, and Invoke would then run here.
+        /// </summary>
         internal static void Ui(Action action)
         {
-            Window.Invoke(action);
+            Window.EndInvoke(Window.BeginInvoke(action));
         }
 
         internal static T Ui<T>(Func<T> func)
         {
-            return (T)Window.Invoke(func);
+            return (T)Window.EndInvoke(Window.BeginInvoke(func));
         }
 
         /// <summary>Polls cond (any thread) until it holds; fails the test after timeoutMs.</summary>
