@@ -10,7 +10,8 @@ namespace TouchControl
             string configPath = Settings.Default.ConfigDataPath;
             if (Directory.Exists(configPath))
             {
-                Path = configPath;
+                // MONO_IOMAP does not map a watcher's path, so it gets the platform's separator.
+                Path = configPath.Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 // Only .xml files at the top level. Scripts, pages and images have their own
                 // watchers.
                 Filter = "*.xml";

@@ -73,6 +73,11 @@ namespace TouchControl
                     irc2Found = false;
                 }
                 irHardware = Settings.Default.IrHardware;
+                // Received IR is only broadcast to clients once the USB-UIRT has been opened.
+                if (Settings.Default.EnableUSBUIRTBroadcast)
+                {
+                    checkForUsbUirt();
+                }
                 if (Settings.Default.UniqueID == null || Settings.Default.UniqueID == "")
                 {
                     Settings.Default.UniqueID = Guid.NewGuid().ToString();

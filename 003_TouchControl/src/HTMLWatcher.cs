@@ -14,7 +14,8 @@ namespace TouchControl
             string htmlPath = Settings.Default.ConfigDataPath + "\\html";
             if (Directory.Exists(htmlPath))
             {
-                Path = htmlPath;
+                // MONO_IOMAP does not map a watcher's path, so it gets the platform's separator.
+                Path = htmlPath.Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 Changed += OnChanged;
                 Created += OnChanged;
                 Deleted += OnChanged;

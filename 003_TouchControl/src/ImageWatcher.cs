@@ -10,7 +10,8 @@ namespace TouchControl
             string imagesPath = Settings.Default.ConfigDataPath + "\\images";
             if (Directory.Exists(imagesPath))
             {                
-                Path = imagesPath;
+                // MONO_IOMAP does not map a watcher's path, so it gets the platform's separator.
+                Path = imagesPath.Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 // Only .zip files in this folder itself. Loose images and subfolders are not
                 // watched.
                 Filter = "*.zip";

@@ -10,7 +10,8 @@ namespace TouchControl
             string scriptPath = Settings.Default.ConfigDataPath;
             if (Directory.Exists(scriptPath))
             {
-                Path = scriptPath;
+                // MONO_IOMAP does not map a watcher's path, so it gets the platform's separator.
+                Path = scriptPath.Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 // Subfolders are included, so a .js change anywhere under the config folder marks
                 // the configuration for rebuild.
                 IncludeSubdirectories = true;

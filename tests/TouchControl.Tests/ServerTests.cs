@@ -202,7 +202,7 @@ namespace TouchControl.Tests
         {
             Zip("getconfigxml", "x-touchcontrol_appversion: 6.0.1", "x-touchcontrol_retrycount: 0").Dispose();
             File.WriteAllText(Path.Combine(f.Folder, "html", "added.html"), "<p>added</p>");
-            TestProgram.Window.generateNewConfig = true;
+            TestProgram.WaitFor(() => TestProgram.Window.generateNewConfig);
             using (ZipFile zip = Zip("getconfigxml", "x-touchcontrol_appversion: 6.0.1", "x-touchcontrol_retrycount: 0"))
             {
                 Assert.True(zip.ContainsEntry("html/added.html"));

@@ -91,15 +91,20 @@ namespace TouchControl.Tests
 
         /// <summary>
         /// Runs action on the window's thread. BeginInvoke always posts to that thread; under Mono
-        /// InvokeRequired may answer false on another thread, and Invoke would then run here.
+        /// InvokeRequired may answer false on another thread, and Invoke would then run here. On the
+        /// window's thread itself (a nested call) it runs at once.
         /// </summary>
         internal static void Ui(Action action)
         {
-            Window.EndInvoke(Window.BeginInvoke(action));
+            Ui<object>(() => { action(); return null; });
         }
 
         internal static T Ui<T>(Func<T> func)
         {
+            if (Thread.CurrentThread == uiThread)
+            {
+                return func();
+            }
             return (T)Window.EndInvoke(Window.BeginInvoke(func));
         }
 
