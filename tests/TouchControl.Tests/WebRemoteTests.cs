@@ -50,6 +50,7 @@ namespace TouchControl.Tests
             using (LoopbackTcp gc = new LoopbackTcp())
             using (LoopbackTcp events = new LoopbackTcp())
             {
+                gc.Reply = s => "completeir,1:1,1\r";
                 TestProgram.Start(ConfigBuilder.Standard(gc.Port, events.Port));
 
                 string home = Browser("webremote");
@@ -69,7 +70,6 @@ namespace TouchControl.Tests
                 Assert.True(press.Success, script);
                 Assert.Contains("sendButtonCommandHTTP(cmd,type,fb,int,button,buttonname,ispr)", script);
 
-                // the reply's status is left aside: under Mono the GC reply read fails (see report)
                 TestProgram.Http("buttoncommand?type=" + press.Groups[2].Value + "&fb=" + press.Groups[3].Value, press.Groups[1].Value);
                 Assert.Contains("sendir,1:1,1,38000,1,1,341,170,21,21", gc.WaitFor("sendir"));
                 Assert.Equal("", events.Received);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -81,7 +82,19 @@ namespace TouchControl.Tests
             {
                 if (Window != null && !Window.IsDisposed)
                 {
-                    Ui(() => Window.Close());
+                    // The process goes on after the program, so the windows it left open are
+                    // closed too, lest the next start find them.
+                    Ui(() =>
+                    {
+                        foreach (Form f in new System.Collections.Generic.List<Form>(Application.OpenForms.Cast<Form>()))
+                        {
+                            if (f != Window)
+                            {
+                                f.Close();
+                            }
+                        }
+                        Window.Close();
+                    });
                 }
             }
             catch (Exception) { }
