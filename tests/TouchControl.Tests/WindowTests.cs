@@ -106,7 +106,7 @@ namespace TouchControl.Tests
         [Fact]
         public void LocalEchoShowsARequestAndTheCommandSentFromTheListenerThread()
         {
-            using (LoopbackTcp gc = new LoopbackTcp())
+            using (LoopbackTcp gc = new LoopbackTcp { Reply = s => "completeir,1:1,1\r" })
             {
                 DeviceConfig w = Start(ConfigBuilder.Standard(gc.Port));
                 TestProgram.Ui(() => MenuItem(w, "Troubleshooting", "Local Command Echo").PerformClick());
