@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -114,12 +113,12 @@ namespace TouchControl.Tests
         /// <summary>The layout's button in an open PC remote.</summary>
         internal static RemoteImageButton RemoteButton(Remote remote, string name)
         {
-            return CommandBench.OnUi(() => Field<Panel>(remote, "RemoteLayout").Controls.OfType<RemoteImageButton>().First(b => b.ButtonName == name));
+            return TestProgram.Ui(() => Press.Field<Panel>(remote, "RemoteLayout").Controls.OfType<RemoteImageButton>().First(b => b.ButtonName == name));
         }
 
         internal static Remote OpenRemote()
         {
-            return CommandBench.OnUi(() => { Call(TestProgram.Window, "remoteToolStripMenuItem_Click"); return Remote.instance; });
+            return TestProgram.Ui(() => { Call(TestProgram.Window, "remoteToolStripMenuItem_Click"); return Remote.instance; });
         }
 
         public void Dispose()
@@ -139,90 +138,13 @@ namespace TouchControl.Tests
         /// </summary>
         internal static List<string> Click(Action handler, int timeoutMs = 20000)
         {
-            List<string> shown = new List<string>();
-            IAsyncResult done = TestProgram.Window.BeginInvoke(OnUiThread(() => { handler(); return true; }));
-            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (!done.IsCompleted)
-            {
-                string text = CommandBench.OnUi(() =>
-                {
-                    foreach (Form f in Application.OpenForms)
-                    {
-                        if (f.GetType().Name == "MessageBoxForm" && f.Visible)
-                        {
-                            string t = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-                            f.DialogResult = DialogResult.OK;
-                            return t;
-                        }
-                    }
-                    return null;
-                });
-                if (text != null)
-                {
-                    shown.Add(text);
-                }
-                if (DateTime.Now > end)
-                {
-                    throw new TimeoutException("Handler still running; message boxes: " + string.Join(" / ", shown));
-                }
-                System.Threading.Thread.Sleep(50);
-            }
-            TestProgram.Window.EndInvoke(done);
-            return shown;
+            return Press.Run(handler, DialogResult.OK, timeoutMs);
         }
 
-        /// <summary>
-        /// Runs code on the program's UI thread and waits for it; code already running there
-        /// runs at once. (Under Mono the main window's InvokeRequired is false on every thread,
-        /// so its Invoke would run the code on the caller's thread.)
-        /// </summary>
-        internal static void OnUi(Action action)
-        {
-            OnUi(() => { action(); return true; });
-        }
-
-        internal static T OnUi<T>(Func<T> func)
-        {
-            if (uiDepth > 0)
-            {
-                return func();
-            }
-            return (T)TestProgram.Window.EndInvoke(TestProgram.Window.BeginInvoke(OnUiThread(func)));
-        }
-
-        [ThreadStatic]
-        private static int uiDepth;
-
-        private static Func<T> OnUiThread<T>(Func<T> func)
-        {
-            return () =>
-            {
-                uiDepth++;
-                try
-                {
-                    return func();
-                }
-                finally
-                {
-                    uiDepth--;
-                }
-            };
-        }
-
-        /// <summary>A private member of the main window (controls and handlers).</summary>
-        internal static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
-        }
-
+        /// <summary>Calls a handler of owner as its control does (no sender, empty arguments).</summary>
         internal static void Call(object owner, string handler)
         {
-            owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(owner, new object[] { null, EventArgs.Empty });
-        }
-
-        internal static void Invoke(object owner, string method, params object[] args)
-        {
-            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(owner, args);
+            Press.Call(owner, handler, null, EventArgs.Empty);
         }
 
         /// <summary>
@@ -231,12 +153,12 @@ namespace TouchControl.Tests
         /// </summary>
         internal static void Edit(string device, string button)
         {
-            CommandBench.OnUi(() =>
+            TestProgram.Ui(() =>
             {
                 DeviceConfig w = TestProgram.Window;
-                Invoke(w, "lstAllDevices_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-                Field<ListView>(w, "lstAllDevices").Items.Cast<ListViewItem>().First(i => i.Text == device).Selected = true;
-                Field<ListView>(w, "lstButtons").Items.Cast<ListViewItem>().First(i => i.Text == button).Selected = true;
+                Press.Call(w, "lstAllDevices_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Press.Field<ListView>(w, "lstAllDevices").Items.Cast<ListViewItem>().First(i => i.Text == device).Selected = true;
+                Press.Field<ListView>(w, "lstButtons").Items.Cast<ListViewItem>().First(i => i.Text == button).Selected = true;
                 Call(w, "btnDefineCommand_Click");
             });
         }
@@ -244,7 +166,7 @@ namespace TouchControl.Tests
         /// <summary>Sets a control of the main window as a user does: text, check, choice or number.</summary>
         internal static void Set(string control, string value)
         {
-            Control c = Field<Control>(TestProgram.Window, control);
+            Control c = Press.Field<Control>(TestProgram.Window, control);
             if (c is CheckBox)
             {
                 ((CheckBox)c).Checked = bool.Parse(value);
@@ -380,9 +302,9 @@ namespace TouchControl.Tests
             Assert.Equal(received, bench.Received(device));
             if (feedbackButton != "")
             {
-                Assert.Equal(feedbackText, CommandBench.OnUi(() => CommandBench.RemoteButton(remote, feedbackButton).Text));
+                Assert.Equal(feedbackText, TestProgram.Ui(() => CommandBench.RemoteButton(remote, feedbackButton).Text));
             }
-            CommandBench.OnUi(() => remote.Close());
+            TestProgram.Ui(() => remote.Close());
         }
 
         [Theory]
@@ -396,13 +318,13 @@ namespace TouchControl.Tests
         public void DesignerTestButtonSendsTheCommandAndShowsTheFeedback(string button, string device, string received, string feedback)
         {
             bench.Start();
-            DeviceLayout layout = CommandBench.OnUi(() =>
+            DeviceLayout layout = TestProgram.Ui(() =>
             {
                 DeviceConfig w = TestProgram.Window;
                 w.cbCurrentLocation.SelectedItem = "Living Room";
                 w.cbCurrentActivity.SelectedItem = w.cbCurrentActivity.Items.Cast<string>().First(a => a.StartsWith("Watch TV"));
                 w.btnDesignLayout_Click(null, EventArgs.Empty);
-                DeviceLayout l = CommandBench.Field<DeviceLayout>(w, "deviceLayout");
+                DeviceLayout l = Press.Field<DeviceLayout>(w, "deviceLayout");
                 l.currentButton = l.currentDeviceLayout.Controls.OfType<ImageButton>().First(b => b.ButtonName == button);
                 return l;
             });
@@ -417,7 +339,7 @@ namespace TouchControl.Tests
             else if (feedback.StartsWith("Vol="))
             {
                 // event feedback goes onto the layout's button
-                Assert.Equal("42", CommandBench.OnUi(() => layout.currentDeviceLayout.Controls.OfType<ImageButton>().First(b => b.ButtonName == "Vol").Text.Trim()));
+                Assert.Equal("42", TestProgram.Ui(() => layout.currentDeviceLayout.Controls.OfType<ImageButton>().First(b => b.ButtonName == "Vol").Text.Trim()));
             }
             else
             {
@@ -464,12 +386,12 @@ namespace TouchControl.Tests
             // the signal the receiver sees once learning has started
             System.Threading.Tasks.Task.Run(() =>
             {
-                TestProgram.WaitFor(() => CommandBench.OnUi(() => CommandBench.Field<Button>(w, "btnStopLearning").Visible));
+                TestProgram.WaitFor(() => TestProgram.Ui(() => Press.Field<Button>(w, "btnStopLearning").Visible));
                 File.WriteAllText(bench.IrSignal, learned + "\n");
             });
 
             Assert.Empty(CommandBench.Click(() => CommandBench.Call(w, "btnStartLearning_Click")));
-            Assert.Equal(learned, CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "txtLearnedCode").Text));
+            Assert.Equal(learned, TestProgram.Ui(() => Press.Field<TextBox>(w, "txtLearnedCode").Text));
             CommandBench.Click(() => CommandBench.Call(w, "btnLearnDone_Click"));
 
             // stored with the repeat count of the editor
@@ -486,7 +408,7 @@ namespace TouchControl.Tests
                 CommandBench.Edit("TV", "Power");
                 DeviceConfig w = TestProgram.Window;
                 // the box is reached through a new Global Caché entry of the host list
-                CommandBench.OnUi(() =>
+                TestProgram.Ui(() =>
                 {
                     w.xmlParser.touchMasterXML.DocumentElement.SelectSingleNode("ipservers/server[@name='GC']").Attributes["port"].Value = box.Port.ToString();
                     CommandBench.Call(w, "btnLearnGCCommand_Click");
@@ -495,7 +417,7 @@ namespace TouchControl.Tests
                 Assert.Empty(CommandBench.Click(() => CommandBench.Call(w, "btnPerformGCLearn_Click")));
                 Assert.Equal("get_IRL\r", box.Received.ToString());
                 CommandBench.Click(() => CommandBench.Call(w, "btnSaveGCLearnedCommand_click"));
-                Assert.Equal(learned, CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "txtGCCommand").Text));
+                Assert.Equal(learned, TestProgram.Ui(() => Press.Field<TextBox>(w, "txtGCCommand").Text));
                 CommandBench.Click(() => CommandBench.Call(w, "btnConfirmGCCommand_Click"));
 
                 Assert.Equal(learned + "\\/r", bench.Stored("TV", "Power").SelectSingleNode("code").InnerText);
@@ -511,9 +433,9 @@ namespace TouchControl.Tests
             DeviceConfig w = TestProgram.Window;
 
             CommandBench.Click(() => CommandBench.Call(w, "btnLearnTransCommand_Click"));
-            Assert.Equal("iRTrans version: 5 2", CommandBench.OnUi(() => CommandBench.Field<Label>(w, "lblTransLearning").Text.Trim()));
+            Assert.Equal("iRTrans version: 5 2", TestProgram.Ui(() => Press.Field<Label>(w, "lblTransLearning").Text.Trim()));
             Assert.Empty(CommandBench.Click(() => CommandBench.Call(w, "btnPerformTransLearn_Click")));
-            Assert.Equal("0A1B2C3D", CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "tbTransLearnedCommand").Text));
+            Assert.Equal("0A1B2C3D", TestProgram.Ui(() => Press.Field<TextBox>(w, "tbTransLearnedCommand").Text));
             CommandBench.Click(() => CommandBench.Call(w, "btnSaveTransLearnedCommand_Click"));
             CommandBench.Click(() => CommandBench.Call(w, "btnConfirmTransCommand_Click"));
 
@@ -713,9 +635,9 @@ namespace TouchControl.Tests
             {
                 string name = setting.Substring(0, setting.IndexOf('='));
                 string value = setting.Substring(setting.IndexOf('=') + 1);
-                Assert.Equal(name + "=" + (name.StartsWith("txtButtonCommand") ? value.Trim() : value).ToLower(), name + "=" + CommandBench.OnUi(() =>
+                Assert.Equal(name + "=" + (name.StartsWith("txtButtonCommand") ? value.Trim() : value).ToLower(), name + "=" + TestProgram.Ui(() =>
                 {
-                    Control c = CommandBench.Field<Control>(TestProgram.Window, name);
+                    Control c = Press.Field<Control>(TestProgram.Window, name);
                     return c is CheckBox ? ((CheckBox)c).Checked.ToString() : c is RadioButton ? ((RadioButton)c).Checked.ToString() : c is NumericUpDown ? ((NumericUpDown)c).Value.ToString() : c.Text;
                 }).ToLower());
             }
@@ -729,7 +651,7 @@ namespace TouchControl.Tests
             // a click on the button in the list opens its command editor, if it has one
             CommandBench.Edit("TV", "Seg");
 
-            Assert.True(CommandBench.OnUi(() => CommandBench.Field<DeviceLayout>(TestProgram.Window, "deviceLayout").Enabled && CommandBench.Field<Control>(TestProgram.Window, "pnlNavBar").Enabled));
+            Assert.True(TestProgram.Ui(() => Press.Field<DeviceLayout>(TestProgram.Window, "deviceLayout").Enabled && Press.Field<Control>(TestProgram.Window, "pnlNavBar").Enabled));
         }
     
         [Fact]
@@ -744,7 +666,7 @@ namespace TouchControl.Tests
                 CommandBench.Set("cbETPreScript", "true");
                 CommandBench.Set("txtETPreScript", "old();");
                 CommandBench.Call(w, "btnETPreScriptEdit_Click");
-                Assert.Equal("old();", CommandBench.Field<TextBox>(w, "txtScriptEdit").Text);
+                Assert.Equal("old();", Press.Field<TextBox>(w, "txtScriptEdit").Text);
                 CommandBench.Set("txtScriptEdit", "edited();");
                 CommandBench.Call(w, "btnSaveScriptEdit_Click");
                 CommandBench.Call(w, "btnConfirmETCommand_Click");
@@ -775,7 +697,7 @@ namespace TouchControl.Tests
                     CommandBench.Set("cbETPreScript", "true");
                     CommandBench.Call(w, "btnETPreScriptEdit_Click");
                 });
-                TestProgram.WaitFor(() => CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "txtETPreScript").Text) == "fromEditor();");
+                TestProgram.WaitFor(() => TestProgram.Ui(() => Press.Field<TextBox>(w, "txtETPreScript").Text) == "fromEditor();");
                 CommandBench.Click(() => CommandBench.Call(w, "btnConfirmETCommand_Click"));
 
                 Assert.Equal("fromEditor();", bench.Stored("TV", "Guide").SelectSingleNode("prescript").InnerText);
@@ -818,18 +740,18 @@ namespace TouchControl.Tests
             CommandBench.Edit("TV", "Script");
             DeviceConfig w = TestProgram.Window;
 
-            string script = CommandBench.OnUi(() =>
+            string script = TestProgram.Ui(() =>
             {
                 CommandBench.Set("txtAHKScript", "Send ");
-                CommandBench.Field<TextBox>(w, "txtAHKScript").SelectionStart = 5;
+                Press.Field<TextBox>(w, "txtAHKScript").SelectionStart = 5;
                 CommandBench.Set("cbAHKHotKeyMode", "true");
-                KeystrokeHelpers helpers = CommandBench.Field<KeystrokeHelpers>(w, "kh");
+                KeystrokeHelpers helpers = Press.Field<KeystrokeHelpers>(w, "kh");
                 Assert.True(helpers.Visible);
                 CommandBench.Call(helpers, "btnAHKCtrlDown_Click");
                 CommandBench.Call(helpers, "btnAHKCtrlUp_Click");
                 CommandBench.Set("cbAHKHotKeyMode", "false");
                 Assert.False(helpers.Visible);
-                return CommandBench.Field<TextBox>(w, "txtAHKScript").Text;
+                return Press.Field<TextBox>(w, "txtAHKScript").Text;
             });
 
             Assert.Equal("Send {Ctrl Down}{Ctrl Up}", script);

@@ -71,7 +71,7 @@ namespace TouchControl.Tests
             Assert.EndsWith("Pronto\t2\t0\t" + IrCode + Environment.NewLine, IrSent());
             // ! (2) is two half-second pauses, . a tenth
             Assert.True(watch.ElapsedMilliseconds >= 1100, watch.ElapsedMilliseconds + " ms");
-            CommandBench.OnUi(() => remote.Close());
+            TestProgram.Ui(() => remote.Close());
         }
 
         [Fact]
@@ -80,7 +80,7 @@ namespace TouchControl.Tests
             TestProgram.Start(folder);
             // the app and the web remote send the macro as parseMacro writes it: 4-field hosts,
             // escaped scripts and properties, encrypted IR codes
-            string macro = CommandBench.OnUi(() => TestProgram.Window.xmlParser.parseMacro("Watch TV", "Living Room", "Movie", "TV",
+            string macro = TestProgram.Ui(() => TestProgram.Window.xmlParser.parseMacro("Watch TV", "Living Room", "Movie", "TV",
                 TestProgram.Window.xmlParser.XmlGetLearnedCode("TV", "Movie"), true, false, false));
             Assert.DoesNotContain(IrCode, macro);
 
@@ -99,17 +99,17 @@ namespace TouchControl.Tests
             RemoteImageButton hold = CommandBench.RemoteButton(remote, "Hold");
             MouseEventArgs left = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
 
-            CommandBench.Click(() => CommandBench.Invoke(remote, "remoteButton_MouseDown", hold, left));
+            CommandBench.Click(() => Press.Call(remote, "remoteButton_MouseDown", hold, left));
             Assert.Equal(GcCode + "\r", bus.WaitFor("\r"));
-            CommandBench.Click(() => CommandBench.Invoke(remote, "remoteButton_MouseUp", hold, left));
+            CommandBench.Click(() => Press.Call(remote, "remoteButton_MouseUp", hold, left));
 
             Assert.Equal(GcCode + "\rguide\n", bus.WaitFor("guide\n"));
-            CommandBench.OnUi(() => remote.Close());
+            TestProgram.Ui(() => remote.Close());
         }
     
         private static void Pick(string list, string item)
         {
-            ListView view = CommandBench.Field<ListView>(TestProgram.Window, list);
+            ListView view = Press.Field<ListView>(TestProgram.Window, list);
             view.SelectedItems.Clear();
             view.Items.Cast<ListViewItem>().First(i => i.Text == item).Selected = true;
         }
@@ -138,7 +138,7 @@ namespace TouchControl.Tests
                     {
                         CommandBench.Call(w, "btnAddMacroBigPause_Click");
                         // a right click on the pause sets how many it stands for
-                        CommandBench.Invoke(w, "lstIncludedMacroButtons_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+                        Press.Call(w, "lstIncludedMacroButtons_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
                         CommandBench.Set("nudMacroPauseCount", "2");
                         CommandBench.Call(w, "btnConfirmMacroPauseCount_Click");
                         continue;
@@ -153,7 +153,11 @@ namespace TouchControl.Tests
             });
 
             Assert.Empty(shown);
-            Assert.Equal(GcCode + "\rsnd tv,mute\nguide\n", bus.WaitFor("guide\n"));
+            // Mute and Guide go out on connections of their own with no pause between them, so
+            // the bus may read them in either order; the stored code below holds the order.
+            TestProgram.WaitFor(() => bus.Received.Contains("guide\n") && bus.Received.Contains("snd tv,mute\n"));
+            Assert.Equal(GcCode + "\r", bus.Received.Substring(0, GcCode.Length + 1));
+            Assert.Equal((GcCode + "\rsnd tv,mute\nguide\n").Length, bus.Received.Length);
             Assert.Equal("[{macrostart}{Power [TV]}|{! (2)}|{Mute [TV]}|{Guide [TV]}{macroend}]", StoredCode("Evening"));
         }
 
@@ -177,7 +181,9 @@ namespace TouchControl.Tests
             });
 
             Assert.Empty(shown);
-            Assert.Equal("snd tv,mute\nguide\n", bus.WaitFor("guide\n"));
+            // sent back to back on two connections: the bus may read them in either order
+            TestProgram.WaitFor(() => bus.Received.Contains("guide\n") && bus.Received.Contains("snd tv,mute\n"));
+            Assert.Equal("snd tv,mute\nguide\n".Length, bus.Received.Length);
             Assert.Equal("{press}Mute [TV]{release}Guide [TV]{prend}", StoredCode("Evening"));
         }
     

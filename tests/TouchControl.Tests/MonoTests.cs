@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 using TouchControl.Properties;
 using Xunit;
@@ -16,7 +15,7 @@ namespace TouchControl.Tests
 
         private static ToolStripMenuItem MenuItem(DeviceConfig w, string name)
         {
-            return (ToolStripMenuItem)typeof(DeviceConfig).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(w);
+            return Press.Field<ToolStripMenuItem>(w, name);
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using TouchControl.Properties;
@@ -49,35 +48,28 @@ namespace TouchControl.Tests
 
         #region helpers
 
-        /// <summary>A field of the main window (its controls are private to it).</summary>
-        private static T Get<T>(string name)
+        /// <summary>Runs action on the UI thread without waiting, for actions that open a modal box; EndInvoke waits for its end.</summary>
+        private static IAsyncResult Later(Action action)
         {
-            return (T)typeof(DeviceConfig).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(TestProgram.Window);
-        }
-
-        /// <summary>Runs action on the UI thread without waiting, for actions that open a modal box.</summary>
-        private static void Later(Action action)
-        {
-            TestProgram.Window.BeginInvoke((MethodInvoker)(() => action()));
-        }
-
-        private static T Open<T>() where T : Form
-        {
-            return Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+            return TestProgram.Window.BeginInvoke((MethodInvoker)(() => action()));
         }
 
         /// <summary>
         /// Waits for the next message box, presses the button with the given text and returns the
         /// message. Under Mono a message box is a form of its own.
+        /// Kept apart from Press.Answer: this one looks for the box from the test thread and only
+        /// then sends the click to the box, and the tests here follow it with Sync() rather than
+        /// waiting for the handler. With Press.Answer (which looks and clicks in one call on the UI
+        /// thread) that Sync at times returned before the handler had gone on after the box.
         /// </summary>
         private static string Answer(string button)
         {
             Form box = null;
-            TestProgram.WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible)) != null);
+            TestProgram.WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => Press.IsBox(f) && f.Visible)) != null);
             return (string)box.Invoke((Func<string>)delegate
             {
-                string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
-                foreach (Button b in (Button[])box.GetType().GetField("buttons", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box))
+                string text = Press.BoxText(box);
+                foreach (Button b in Press.Field<Button[]>(box, "buttons"))
                 {
                     if (b != null && b.Text == button)
                     {
@@ -137,7 +129,7 @@ namespace TouchControl.Tests
         {
             TestProgram.Ui(() =>
             {
-                object c = Get<object>(control);
+                object c = Press.Field<object>(control);
                 if (c is ToolStripItem)
                 {
                     ((ToolStripItem)c).PerformClick();
@@ -180,7 +172,7 @@ namespace TouchControl.Tests
             firstRun.Start();
 
             Eula eula = null;
-            TestProgram.WaitFor(() => (eula = Open<Eula>()) != null, 30000);
+            TestProgram.WaitFor(() => (eula = Press.Open<Eula>()) != null, 30000);
             Assert.False(Listening(port));
 
             // The licence has no visible Decline button; anything but OK declines it.
@@ -194,25 +186,25 @@ namespace TouchControl.Tests
         public void FirstRunAcceptedAsksForTheSettingsAndTheirSaveOpensTheMainWindow()
         {
             NewUser(TempFolder());
-            DeviceConfig w = TestProgram.Run(new string[0], () => Open<Eula>() != null);
-            Eula eula = Open<Eula>();
+            DeviceConfig w = TestProgram.Run(new string[0], () => Press.Open<Eula>() != null);
+            Eula eula = Press.Open<Eula>();
             TestProgram.Ui(() => eula.AcceptButton.PerformClick());
 
-            TestProgram.WaitFor(() => TestProgram.Ui(() => Get<Panel>("pnlSettings").Visible && !w.menuStrip1.Enabled));
-            Assert.Null(Get<HttpListener>("httpListener"));
+            TestProgram.WaitFor(() => TestProgram.Ui(() => Press.Field<Panel>("pnlSettings").Visible && !w.menuStrip1.Enabled));
+            Assert.Null(Press.Field<HttpListener>("httpListener"));
 
             string folder = ConfigBuilder.Standard();
             int port = TestProgram.FreePort();
             TestProgram.Ui(() =>
             {
-                Get<ComboBox>("txtConfFilePath").Text = folder;
-                Get<ComboBox>("lstIRHardware").SelectedItem = "USB-UIRT";
-                Get<TextBox>("txtHostPort").Text = port.ToString();
+                Press.Field<ComboBox>("txtConfFilePath").Text = folder;
+                Press.Field<ComboBox>("lstIRHardware").SelectedItem = "USB-UIRT";
+                Press.Field<TextBox>("txtHostPort").Text = port.ToString();
             });
-            Later(() => Get<Button>("btnSaveSettings").PerformClick());
+            Later(() => Press.Field<Button>("btnSaveSettings").PerformClick());
             Assert.Equal("New configuration loaded.", Answer("OK"));
 
-            TestProgram.WaitFor(() => TestProgram.Ui(() => w.menuStrip1.Enabled && !Get<Panel>("pnlSettings").Visible));
+            TestProgram.WaitFor(() => TestProgram.Ui(() => w.menuStrip1.Enabled && !Press.Field<Panel>("pnlSettings").Visible));
             Assert.True(Settings.Default.Initialized);
             Assert.Equal(port.ToString(), Settings.Default.HostPort);
             Assert.Contains("TV", Items(w.lstAllDevices));
@@ -224,7 +216,7 @@ namespace TouchControl.Tests
         {
             DeviceConfig w = TestProgram.Start(ConfigBuilder.Standard(), "-nolisten");
             Assert.False(Listening(TestProgram.HttpPort));
-            Assert.True(Listening(Get<int>("sockPort")));
+            Assert.True(Listening(Press.Field<int>("sockPort")));
 
             Click("startServerToolStripMenuItem");
             Assert.StartsWith("TouchControl Server version", TestProgram.Http("getserverinfo"));
@@ -264,7 +256,7 @@ namespace TouchControl.Tests
                 Click(o[0]);
                 TestProgram.Ui(() =>
                 {
-                    Panel panel = Get<Panel>(o[1]);
+                    Panel panel = Press.Field<Panel>(o[1]);
                     Assert.True(panel.Visible, o[1]);
                     Rectangle r = w.RectangleToClient(panel.RectangleToScreen(panel.ClientRectangle));
                     Assert.True(w.ClientRectangle.Contains(r), o[1] + " " + r);
@@ -278,12 +270,12 @@ namespace TouchControl.Tests
                     Assert.True(top == panel || panel.Contains(top), o[1] + " is under " + top.Name);
                 });
                 Click(o[2]);
-                Assert.False(TestProgram.Ui(() => Get<Panel>(o[1]).Visible), o[1]);
+                Assert.False(TestProgram.Ui(() => Press.Field<Panel>(o[1]).Visible), o[1]);
             }
             // The menu items hang in the menu bar.
             foreach (string item in new[] { "newConfigurationToolStripMenuItem", "settingsToolStripMenuItem" })
             {
-                ToolStripItem top = Get<ToolStripItem>(item);
+                ToolStripItem top = Press.Field<ToolStripItem>(item);
                 while (top.OwnerItem != null)
                 {
                     top = top.OwnerItem;
@@ -303,15 +295,15 @@ namespace TouchControl.Tests
             Click("settingsToolStripMenuItem");
             TestProgram.Ui(() =>
             {
-                Get<TextBox>("txtHostPort").Text = port;
+                Press.Field<TextBox>("txtHostPort").Text = port;
                 if (!withFolder)
                 {
-                    Get<ComboBox>("txtConfFilePath").Text = "";
+                    Press.Field<ComboBox>("txtConfFilePath").Text = "";
                 }
             });
-            Later(() => Get<Button>("btnSaveSettings").PerformClick());
+            Later(() => Press.Field<Button>("btnSaveSettings").PerformClick());
             Assert.Equal(message, Answer("OK"));
-            Assert.True(TestProgram.Ui(() => Get<Panel>("pnlSettings").Visible));
+            Assert.True(TestProgram.Ui(() => Press.Field<Panel>("pnlSettings").Visible));
             Assert.Equal(before, Settings.Default.HostPort);
         }
 
@@ -322,16 +314,16 @@ namespace TouchControl.Tests
             DeviceConfig w = TestProgram.Start(folder);
             string port = TestProgram.FreePort().ToString();
             Click("settingsToolStripMenuItem");
-            Assert.Equal(folder, TestProgram.Ui(() => Get<ComboBox>("txtConfFilePath").Text));
+            Assert.Equal(folder, TestProgram.Ui(() => Press.Field<ComboBox>("txtConfFilePath").Text));
             TestProgram.Ui(() =>
             {
-                Get<TextBox>("txtHostPort").Text = port;
-                Get<CheckBox>("cbMinimizeToTray").Checked = true;
-                Get<CheckBox>("cbEnableIFTTT").Checked = true;
-                Get<TextBox>("txtIFTTTKey").Text = "key-1";
+                Press.Field<TextBox>("txtHostPort").Text = port;
+                Press.Field<CheckBox>("cbMinimizeToTray").Checked = true;
+                Press.Field<CheckBox>("cbEnableIFTTT").Checked = true;
+                Press.Field<TextBox>("txtIFTTTKey").Text = "key-1";
             });
             Click("btnSaveSettings");
-            Assert.False(TestProgram.Ui(() => Get<Panel>("pnlSettings").Visible));
+            Assert.False(TestProgram.Ui(() => Press.Field<Panel>("pnlSettings").Visible));
 
             Settings.Default.Reload();
             Assert.Equal(port, Settings.Default.HostPort);
@@ -343,9 +335,9 @@ namespace TouchControl.Tests
 
             // Opened again, the panel shows what was saved.
             Click("settingsToolStripMenuItem");
-            Assert.Equal(port, TestProgram.Ui(() => Get<TextBox>("txtHostPort").Text));
-            Assert.True(TestProgram.Ui(() => Get<CheckBox>("cbMinimizeToTray").Checked && Get<CheckBox>("cbEnableIFTTT").Checked));
-            Assert.Equal("key-1", TestProgram.Ui(() => Get<TextBox>("txtIFTTTKey").Text));
+            Assert.Equal(port, TestProgram.Ui(() => Press.Field<TextBox>("txtHostPort").Text));
+            Assert.True(TestProgram.Ui(() => Press.Field<CheckBox>("cbMinimizeToTray").Checked && Press.Field<CheckBox>("cbEnableIFTTT").Checked));
+            Assert.Equal("key-1", TestProgram.Ui(() => Press.Field<TextBox>("txtIFTTTKey").Text));
         }
 
         [Theory]
@@ -382,8 +374,8 @@ namespace TouchControl.Tests
             }
 
             Click("settingsToolStripMenuItem");
-            TestProgram.Ui(() => Get<ComboBox>("txtConfFilePath").Text = folder);
-            Later(() => Get<Button>("btnSaveSettings").PerformClick());
+            TestProgram.Ui(() => Press.Field<ComboBox>("txtConfFilePath").Text = folder);
+            Later(() => Press.Field<Button>("btnSaveSettings").PerformClick());
             string last = null;
             foreach (string a in answers)
             {
@@ -409,21 +401,21 @@ namespace TouchControl.Tests
             Click("settingsToolStripMenuItem");
 
             string copy = TempFolder();
-            TestProgram.Ui(() => Get<ComboBox>("txtConfFilePath").Text = copy);
-            Later(() => Get<Button>("btnCopyConfigToPath").PerformClick());
+            TestProgram.Ui(() => Press.Field<ComboBox>("txtConfFilePath").Text = copy);
+            Later(() => Press.Field<Button>("btnCopyConfigToPath").PerformClick());
             Assert.StartsWith("Would you like to copy the currently active configuration", Answer("OK"));
             Assert.StartsWith("Configuration successfully copied to: " + copy, Answer("OK"));
             Assert.True(File.Exists(Path.Combine(copy, "TouchControlMasterConfig.xml")));
             Assert.True(File.Exists(Path.Combine(copy, "images", "Blue.zip")));
 
-            TestProgram.Ui(() => Get<ComboBox>("txtConfFilePath").Text = old);
+            TestProgram.Ui(() => Press.Field<ComboBox>("txtConfFilePath").Text = old);
             Click("btnRemoveDefaultPathFromMRU");
             Assert.DoesNotContain(old, Settings.Default.DataPathMRU.Cast<string>());
-            Assert.Equal(new object[] { folder }, TestProgram.Ui(() => Get<ComboBox>("txtConfFilePath").Items.Cast<object>().ToArray()));
+            Assert.Equal(new object[] { folder }, TestProgram.Ui(() => Press.Field<ComboBox>("txtConfFilePath").Items.Cast<object>().ToArray()));
 
             Click("btnSetDefaultPath");
             string documents = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            Assert.Equal(documents + "\\TouchControl\\", TestProgram.Ui(() => Get<ComboBox>("txtConfFilePath").Text));
+            Assert.Equal(documents + "\\TouchControl\\", TestProgram.Ui(() => Press.Field<ComboBox>("txtConfFilePath").Text));
         }
 
         [Fact]
@@ -435,22 +427,22 @@ namespace TouchControl.Tests
             string local = Path.Combine(folder, "TouchControlConfig.xml");
 
             Click("newConfigurationToolStripMenuItem");
-            TestProgram.Ui(() => Get<TextBox>("txtNewActivityName").Text = "Party");
+            TestProgram.Ui(() => Press.Field<TextBox>("txtNewActivityName").Text = "Party");
             Click("btnConfirmNewConfig");
             Assert.Contains("name=\"Party\"", File.ReadAllText(master));
-            Assert.False(TestProgram.Ui(() => Get<Panel>("pnlNewConfig").Visible));
+            Assert.False(TestProgram.Ui(() => Press.Field<Panel>("pnlNewConfig").Visible));
 
             Click("newConfigurationToolStripMenuItem");
-            TestProgram.Ui(() => Get<TextBox>("txtNewActivityName").Text = "Party");
-            Later(() => Get<Button>("btnConfirmNewConfig").PerformClick());
+            TestProgram.Ui(() => Press.Field<TextBox>("txtNewActivityName").Text = "Party");
+            Later(() => Press.Field<Button>("btnConfirmNewConfig").PerformClick());
             Assert.Equal("Activity name already exists.  Please choose a new name.", Answer("OK"));
             Click("btnCancelNewConfig");
 
             TestProgram.Ui(() => w.cbCurrentLocation.SelectedItem = "Den");
             TestProgram.Ui(() => w.cbCurrentActivity.SelectedItem = "Movie*");
-            Later(() => Get<ToolStripMenuItem>("removeConfigurationToolStripMenuItem").PerformClick());
+            IAsyncResult remove = Later(() => Press.Field<ToolStripMenuItem>("removeConfigurationToolStripMenuItem").PerformClick());
             Assert.Equal("Do you wish to remove activity \"Den - Movie\"?", Answer("Yes"));
-            Sync();
+            TestProgram.Window.EndInvoke(remove);
             Assert.DoesNotContain("name=\"Movie\"", File.ReadAllText(local));
             Assert.Contains("name=\"Watch TV\"", File.ReadAllText(local));
         }
@@ -463,14 +455,14 @@ namespace TouchControl.Tests
             Assert.DoesNotContain("Garage", TestProgram.Http("getconfigxml"));
 
             // A change the file watcher does not report reaches clients only after Force Client Update.
-            TestProgram.Ui(() => Get<FileSystemWatcher>("configWatcher").EnableRaisingEvents = false);
+            TestProgram.Ui(() => Press.Field<FileSystemWatcher>("configWatcher").EnableRaisingEvents = false);
             string master = Path.Combine(folder, "TouchControlMasterConfig.xml");
             File.WriteAllText(master, File.ReadAllText(master).Replace("<locations>", "<locations><location name=\"Garage\" index=\"2\" color=\"black\"/>"));
             Assert.DoesNotContain("Garage", TestProgram.Http("getconfigxml"));
             Click("forceUpdateConfigMenuItem");
             Assert.Contains("Garage", TestProgram.Http("getconfigxml"));
 
-            Later(() => Get<ToolStripMenuItem>("reloadConfigurationToolStripMenuItem").PerformClick());
+            Later(() => Press.Field<ToolStripMenuItem>("reloadConfigurationToolStripMenuItem").PerformClick());
             Assert.Equal("Configuration successfully reloaded.", Answer("OK"));
             Assert.Contains("Garage", TestProgram.Ui(() => w.cbCurrentLocation.Items.Cast<string>().ToList()));
         }
@@ -489,8 +481,7 @@ namespace TouchControl.Tests
             // Minimising to the tray hides the window (Xvfb has no window manager to minimise
             // it); a double-click on the icon brings it back.
             TestProgram.Ui(() => w.Visible = false);
-            TestProgram.Ui(() => typeof(DeviceConfig).GetMethod("notifyIcon1_MouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(w, new object[] { w.notifyIcon1, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) }));
+            TestProgram.Ui(() => Press.Call(w, "notifyIcon1_MouseDoubleClick", w.notifyIcon1, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
             Assert.True(TestProgram.Ui(() => w.Visible));
 
             Remote.instance = null;
@@ -523,7 +514,7 @@ namespace TouchControl.Tests
             TestProgram.Ui(() => w.btnLayoutHelp_Click(null, null));
             Form echo = TestProgram.Ui(() => w.localEchoForm);
             Form frame = TestProgram.Ui(() => w.grabber.frame);
-            Form help = Get<Form>("layoutHelp");
+            Form help = Press.Field<Form>("layoutHelp");
             Assert.True(TestProgram.Ui(() => echo.Visible && frame.Visible && help.Visible));
             Settings.Default.IFTTTKey = "kept at close";
 
@@ -547,14 +538,14 @@ namespace TouchControl.Tests
             TestProgram.Ui(() => w.cbCurrentActivity.SelectedItem = "Watch TV*");
             Click("btnDesignLayout");
             TestProgram.WaitFor(() => w.designerVisible);
-            TestProgram.Ui(() => Get<DeviceLayout>("deviceLayout").shouldSaveLayout = true);
+            TestProgram.Ui(() => Press.Field<DeviceLayout>("deviceLayout").shouldSaveLayout = true);
 
             Later(() => w.Close());
             Assert.Equal("Would you like to save the current activity layout?", Answer("Cancel"));
             Assert.False(TestProgram.Ui(() => w.IsDisposed));
             Assert.True(w.designerVisible);
             Assert.StartsWith("TouchControl Server version", TestProgram.Http("getserverinfo"));
-            TestProgram.Ui(() => Get<DeviceLayout>("deviceLayout").shouldSaveLayout = false);
+            TestProgram.Ui(() => Press.Field<DeviceLayout>("deviceLayout").shouldSaveLayout = false);
         }
 
         [Fact]
@@ -572,10 +563,10 @@ namespace TouchControl.Tests
                 DeviceConfig w = TestProgram.Start(ConfigBuilder.Standard());
 
                 File.WriteAllText(versions, "<releases><release version=\"1.0.0.0\" url=\"http://www.vendor.example/d.html\">First.</release><release version=\"1.1.0.0\" url=\"http://www.vendor.example/d.html\">Faster.</release></releases>");
-                Later(() => Get<ToolStripMenuItem>("checkForNewVersionToolStripMenuItem").PerformClick());
+                Later(() => Press.Field<ToolStripMenuItem>("checkForNewVersionToolStripMenuItem").PerformClick());
                 Assert.StartsWith("TouchControl Server 1.1.0.0 is available (you have 1.0.0.0).", Answer("No"));
                 File.WriteAllText(versions, "<releases><release version=\"1.0.0.0\" url=\"http://www.vendor.example/d.html\">First.</release></releases>");
-                Later(() => Get<ToolStripMenuItem>("checkForNewVersionToolStripMenuItem").PerformClick());
+                Later(() => Press.Field<ToolStripMenuItem>("checkForNewVersionToolStripMenuItem").PerformClick());
                 Assert.Equal("You have the latest version.", Answer("OK"));
 
                 // Opening the designer fetches the help index; its help button opens the topic.
@@ -585,12 +576,12 @@ namespace TouchControl.Tests
                 TestProgram.WaitFor(() => TestProgram.Ui(() => w.btnLayoutHelp.Visible));
                 Click("btnLayoutHelp");
                 Help help = null;
-                TestProgram.WaitFor(() => (help = Open<Help>()) != null);
+                TestProgram.WaitFor(() => (help = Press.Open<Help>()) != null);
                 Assert.Equal("Layout Designer Help", TestProgram.Ui(() => help.Text));
 
-                Later(() => Get<ToolStripMenuItem>("aboutToolStripMenuItem").PerformClick());
+                Later(() => Press.Field<ToolStripMenuItem>("aboutToolStripMenuItem").PerformClick());
                 Eula eula = null;
-                TestProgram.WaitFor(() => (eula = Open<Eula>()) != null);
+                TestProgram.WaitFor(() => (eula = Press.Open<Eula>()) != null);
                 TestProgram.Ui(() => eula.AcceptButton.PerformClick());
                 TestProgram.WaitFor(() => eula.IsDisposed || !eula.Visible);
                 Assert.False(w.IsDisposed);
