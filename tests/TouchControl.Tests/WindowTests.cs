@@ -140,7 +140,7 @@ namespace TouchControl.Tests
                 int id = int.Parse(File.ReadAllText(pidFile));
                 Assert.NotEqual(old.Id, id);
                 Process node = Process.GetProcessById(id);
-                Assert.Equal("node", node.ProcessName);
+                Assert.Equal("node", Path.GetFileName(node.ProcessName));
 
                 // an empty name stops it
                 TestProgram.Ui(() => { box.Text = ""; Press.Call(w, "txtNodeScriptFile_KeyDown", box, new KeyEventArgs(Keys.Return)); });

@@ -55,6 +55,7 @@ namespace TouchControl.Tests
         internal static List<string> Run(Action action, DialogResult answer = DialogResult.OK, int timeoutMs = 30000)
         {
             List<string> texts = new List<string>();
+            List<Form> answered = new List<Form>();
             IAsyncResult done = TestProgram.Window.BeginInvoke(action);
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (!done.IsCompleted)
@@ -68,9 +69,15 @@ namespace TouchControl.Tests
                 {
                     foreach (Form f in OpenForms())
                     {
-                        if (IsBox(f) && f.DialogResult == DialogResult.None)
+                        if (IsBox(f))
                         {
-                            texts.Add(BoxText(f));
+                            if (!answered.Contains(f))
+                            {
+                                answered.Add(f);
+                                texts.Add(BoxText(f));
+                            }
+                            // Set on every pass: a result set before the box has become modal
+                            // is kept but does not close it.
                             f.DialogResult = answer;
                         }
                     }
