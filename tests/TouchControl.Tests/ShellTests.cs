@@ -101,17 +101,7 @@ namespace TouchControl.Tests
         {
             Settings.Default.Initialized = false;
             Settings.Default.IrHardware = "";
-            Settings.Default.ConfigDataPath = dataFolder;
-            Settings.Default.HostPort = TestProgram.FreePort().ToString();
-            Settings.Default.SocketPort = "";
-            Settings.Default.VersionCheck = false;
-            Settings.Default.StartGrabWithServer = false;
-            Settings.Default.NodeScript = "";
-            Settings.Default.BlockSleep = false;
-            Settings.Default.MinToTray = false;
-            Settings.Default.ProtectWebRemote = false;
-            Settings.Default.UsePCRemoteServer = false;
-            Settings.Default.LocalEcho = false;
+            TestProgram.Quiet(dataFolder);
         }
 
         /// <summary>TestProgram.Start with some settings of the test's own.</summary>
