@@ -130,7 +130,7 @@ namespace TouchControl.Tests
             File.WriteAllText(file, "cmd,Eject,Eject,echo eject\r\nhttp,Vol Down,Vol -,AVR,/api/volume,step=down\r\n");
             TestProgram.Ui(() =>
             {
-                Press.SetField(w, "buttonsImportFilePath", file);
+                typeof(DeviceConfig).GetField("buttonsImportFilePath", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(w, file);
                 Press.Field<ComboBox>("cbImportButtonsDevices").Items.Add("Receiver");
                 Press.Field<ComboBox>("cbImportButtonsDevices").SelectedItem = "Receiver";
             });

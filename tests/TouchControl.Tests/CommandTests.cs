@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -113,12 +114,12 @@ namespace TouchControl.Tests
         /// <summary>The layout's button in an open PC remote.</summary>
         internal static RemoteImageButton RemoteButton(Remote remote, string name)
         {
-            return TestProgram.Ui(() => Press.Field<Panel>(remote, "RemoteLayout").Controls.OfType<RemoteImageButton>().First(b => b.ButtonName == name));
+            return CommandBench.OnUi(() => Field<Panel>(remote, "RemoteLayout").Controls.OfType<RemoteImageButton>().First(b => b.ButtonName == name));
         }
 
         internal static Remote OpenRemote()
         {
-            return TestProgram.Ui(() => { Call(TestProgram.Window, "remoteToolStripMenuItem_Click"); return Remote.instance; });
+            return CommandBench.OnUi(() => { Call(TestProgram.Window, "remoteToolStripMenuItem_Click"); return Remote.instance; });
         }
 
         public void Dispose()
@@ -138,13 +139,90 @@ namespace TouchControl.Tests
         /// </summary>
         internal static List<string> Click(Action handler, int timeoutMs = 20000)
         {
-            return Press.Run(handler, DialogResult.OK, timeoutMs);
+            List<string> shown = new List<string>();
+            IAsyncResult done = TestProgram.Window.BeginInvoke(OnUiThread(() => { handler(); return true; }));
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!done.IsCompleted)
+            {
+                string text = CommandBench.OnUi(() =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                    {
+                        if (f.GetType().Name == "MessageBoxForm" && f.Visible)
+                        {
+                            string t = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                            f.DialogResult = DialogResult.OK;
+                            return t;
+                        }
+                    }
+                    return null;
+                });
+                if (text != null)
+                {
+                    shown.Add(text);
+                }
+                if (DateTime.Now > end)
+                {
+                    throw new TimeoutException("Handler still running; message boxes: " + string.Join(" / ", shown));
+                }
+                System.Threading.Thread.Sleep(50);
+            }
+            TestProgram.Window.EndInvoke(done);
+            return shown;
         }
 
-        /// <summary>Calls a handler of owner as its control does (no sender, empty arguments).</summary>
+        /// <summary>
+        /// Runs code on the program's UI thread and waits for it; code already running there
+        /// runs at once. (Under Mono the main window's InvokeRequired is false on every thread,
+        /// so its Invoke would run the code on the caller's thread.)
+        /// </summary>
+        internal static void OnUi(Action action)
+        {
+            OnUi(() => { action(); return true; });
+        }
+
+        internal static T OnUi<T>(Func<T> func)
+        {
+            if (uiDepth > 0)
+            {
+                return func();
+            }
+            return (T)TestProgram.Window.EndInvoke(TestProgram.Window.BeginInvoke(OnUiThread(func)));
+        }
+
+        [ThreadStatic]
+        private static int uiDepth;
+
+        private static Func<T> OnUiThread<T>(Func<T> func)
+        {
+            return () =>
+            {
+                uiDepth++;
+                try
+                {
+                    return func();
+                }
+                finally
+                {
+                    uiDepth--;
+                }
+            };
+        }
+
+        /// <summary>A private member of the main window (controls and handlers).</summary>
+        internal static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
+        }
+
         internal static void Call(object owner, string handler)
         {
-            Press.Call(owner, handler, null, EventArgs.Empty);
+            owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(owner, new object[] { null, EventArgs.Empty });
+        }
+
+        internal static void Invoke(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(owner, args);
         }
 
         /// <summary>
@@ -153,12 +231,12 @@ namespace TouchControl.Tests
         /// </summary>
         internal static void Edit(string device, string button)
         {
-            TestProgram.Ui(() =>
+            CommandBench.OnUi(() =>
             {
                 DeviceConfig w = TestProgram.Window;
-                Press.Call(w, "lstAllDevices_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-                Press.Field<ListView>(w, "lstAllDevices").Items.Cast<ListViewItem>().First(i => i.Text == device).Selected = true;
-                Press.Field<ListView>(w, "lstButtons").Items.Cast<ListViewItem>().First(i => i.Text == button).Selected = true;
+                Invoke(w, "lstAllDevices_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Field<ListView>(w, "lstAllDevices").Items.Cast<ListViewItem>().First(i => i.Text == device).Selected = true;
+                Field<ListView>(w, "lstButtons").Items.Cast<ListViewItem>().First(i => i.Text == button).Selected = true;
                 Call(w, "btnDefineCommand_Click");
             });
         }
@@ -166,7 +244,7 @@ namespace TouchControl.Tests
         /// <summary>Sets a control of the main window as a user does: text, check, choice or number.</summary>
         internal static void Set(string control, string value)
         {
-            Control c = Press.Field<Control>(TestProgram.Window, control);
+            Control c = Field<Control>(TestProgram.Window, control);
             if (c is CheckBox)
             {
                 ((CheckBox)c).Checked = bool.Parse(value);
@@ -302,9 +380,9 @@ namespace TouchControl.Tests
             Assert.Equal(received, bench.Received(device));
             if (feedbackButton != "")
             {
-                Assert.Equal(feedbackText, TestProgram.Ui(() => CommandBench.RemoteButton(remote, feedbackButton).Text));
+                Assert.Equal(feedbackText, CommandBench.OnUi(() => CommandBench.RemoteButton(remote, feedbackButton).Text));
             }
-            TestProgram.Ui(() => remote.Close());
+            CommandBench.OnUi(() => remote.Close());
         }
 
         [Theory]
@@ -318,13 +396,13 @@ namespace TouchControl.Tests
         public void DesignerTestButtonSendsTheCommandAndShowsTheFeedback(string button, string device, string received, string feedback)
         {
             bench.Start();
-            DeviceLayout layout = TestProgram.Ui(() =>
+            DeviceLayout layout = CommandBench.OnUi(() =>
             {
                 DeviceConfig w = TestProgram.Window;
                 w.cbCurrentLocation.SelectedItem = "Living Room";
                 w.cbCurrentActivity.SelectedItem = w.cbCurrentActivity.Items.Cast<string>().First(a => a.StartsWith("Watch TV"));
                 w.btnDesignLayout_Click(null, EventArgs.Empty);
-                DeviceLayout l = Press.Field<DeviceLayout>(w, "deviceLayout");
+                DeviceLayout l = CommandBench.Field<DeviceLayout>(w, "deviceLayout");
                 l.currentButton = l.currentDeviceLayout.Controls.OfType<ImageButton>().First(b => b.ButtonName == button);
                 return l;
             });
@@ -339,7 +417,7 @@ namespace TouchControl.Tests
             else if (feedback.StartsWith("Vol="))
             {
                 // event feedback goes onto the layout's button
-                Assert.Equal("42", TestProgram.Ui(() => layout.currentDeviceLayout.Controls.OfType<ImageButton>().First(b => b.ButtonName == "Vol").Text.Trim()));
+                Assert.Equal("42", CommandBench.OnUi(() => layout.currentDeviceLayout.Controls.OfType<ImageButton>().First(b => b.ButtonName == "Vol").Text.Trim()));
             }
             else
             {
@@ -386,12 +464,12 @@ namespace TouchControl.Tests
             // the signal the receiver sees once learning has started
             System.Threading.Tasks.Task.Run(() =>
             {
-                TestProgram.WaitFor(() => TestProgram.Ui(() => Press.Field<Button>(w, "btnStopLearning").Visible));
+                TestProgram.WaitFor(() => CommandBench.OnUi(() => CommandBench.Field<Button>(w, "btnStopLearning").Visible));
                 File.WriteAllText(bench.IrSignal, learned + "\n");
             });
 
             Assert.Empty(CommandBench.Click(() => CommandBench.Call(w, "btnStartLearning_Click")));
-            Assert.Equal(learned, TestProgram.Ui(() => Press.Field<TextBox>(w, "txtLearnedCode").Text));
+            Assert.Equal(learned, CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "txtLearnedCode").Text));
             CommandBench.Click(() => CommandBench.Call(w, "btnLearnDone_Click"));
 
             // stored with the repeat count of the editor
@@ -408,7 +486,7 @@ namespace TouchControl.Tests
                 CommandBench.Edit("TV", "Power");
                 DeviceConfig w = TestProgram.Window;
                 // the box is reached through a new Global Caché entry of the host list
-                TestProgram.Ui(() =>
+                CommandBench.OnUi(() =>
                 {
                     w.xmlParser.touchMasterXML.DocumentElement.SelectSingleNode("ipservers/server[@name='GC']").Attributes["port"].Value = box.Port.ToString();
                     CommandBench.Call(w, "btnLearnGCCommand_Click");
@@ -417,7 +495,7 @@ namespace TouchControl.Tests
                 Assert.Empty(CommandBench.Click(() => CommandBench.Call(w, "btnPerformGCLearn_Click")));
                 Assert.Equal("get_IRL\r", box.Received.ToString());
                 CommandBench.Click(() => CommandBench.Call(w, "btnSaveGCLearnedCommand_click"));
-                Assert.Equal(learned, TestProgram.Ui(() => Press.Field<TextBox>(w, "txtGCCommand").Text));
+                Assert.Equal(learned, CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "txtGCCommand").Text));
                 CommandBench.Click(() => CommandBench.Call(w, "btnConfirmGCCommand_Click"));
 
                 Assert.Equal(learned + "\\/r", bench.Stored("TV", "Power").SelectSingleNode("code").InnerText);
@@ -433,9 +511,9 @@ namespace TouchControl.Tests
             DeviceConfig w = TestProgram.Window;
 
             CommandBench.Click(() => CommandBench.Call(w, "btnLearnTransCommand_Click"));
-            Assert.Equal("iRTrans version: 5 2", TestProgram.Ui(() => Press.Field<Label>(w, "lblTransLearning").Text.Trim()));
+            Assert.Equal("iRTrans version: 5 2", CommandBench.OnUi(() => CommandBench.Field<Label>(w, "lblTransLearning").Text.Trim()));
             Assert.Empty(CommandBench.Click(() => CommandBench.Call(w, "btnPerformTransLearn_Click")));
-            Assert.Equal("0A1B2C3D", TestProgram.Ui(() => Press.Field<TextBox>(w, "tbTransLearnedCommand").Text));
+            Assert.Equal("0A1B2C3D", CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "tbTransLearnedCommand").Text));
             CommandBench.Click(() => CommandBench.Call(w, "btnSaveTransLearnedCommand_Click"));
             CommandBench.Click(() => CommandBench.Call(w, "btnConfirmTransCommand_Click"));
 
@@ -635,9 +713,9 @@ namespace TouchControl.Tests
             {
                 string name = setting.Substring(0, setting.IndexOf('='));
                 string value = setting.Substring(setting.IndexOf('=') + 1);
-                Assert.Equal(name + "=" + (name.StartsWith("txtButtonCommand") ? value.Trim() : value).ToLower(), name + "=" + TestProgram.Ui(() =>
+                Assert.Equal(name + "=" + (name.StartsWith("txtButtonCommand") ? value.Trim() : value).ToLower(), name + "=" + CommandBench.OnUi(() =>
                 {
-                    Control c = Press.Field<Control>(TestProgram.Window, name);
+                    Control c = CommandBench.Field<Control>(TestProgram.Window, name);
                     return c is CheckBox ? ((CheckBox)c).Checked.ToString() : c is RadioButton ? ((RadioButton)c).Checked.ToString() : c is NumericUpDown ? ((NumericUpDown)c).Value.ToString() : c.Text;
                 }).ToLower());
             }
@@ -651,7 +729,7 @@ namespace TouchControl.Tests
             // a click on the button in the list opens its command editor, if it has one
             CommandBench.Edit("TV", "Seg");
 
-            Assert.True(TestProgram.Ui(() => Press.Field<DeviceLayout>(TestProgram.Window, "deviceLayout").Enabled && Press.Field<Control>(TestProgram.Window, "pnlNavBar").Enabled));
+            Assert.True(CommandBench.OnUi(() => CommandBench.Field<DeviceLayout>(TestProgram.Window, "deviceLayout").Enabled && CommandBench.Field<Control>(TestProgram.Window, "pnlNavBar").Enabled));
         }
     
         [Fact]
@@ -666,7 +744,7 @@ namespace TouchControl.Tests
                 CommandBench.Set("cbETPreScript", "true");
                 CommandBench.Set("txtETPreScript", "old();");
                 CommandBench.Call(w, "btnETPreScriptEdit_Click");
-                Assert.Equal("old();", Press.Field<TextBox>(w, "txtScriptEdit").Text);
+                Assert.Equal("old();", CommandBench.Field<TextBox>(w, "txtScriptEdit").Text);
                 CommandBench.Set("txtScriptEdit", "edited();");
                 CommandBench.Call(w, "btnSaveScriptEdit_Click");
                 CommandBench.Call(w, "btnConfirmETCommand_Click");
@@ -697,7 +775,7 @@ namespace TouchControl.Tests
                     CommandBench.Set("cbETPreScript", "true");
                     CommandBench.Call(w, "btnETPreScriptEdit_Click");
                 });
-                TestProgram.WaitFor(() => TestProgram.Ui(() => Press.Field<TextBox>(w, "txtETPreScript").Text) == "fromEditor();");
+                TestProgram.WaitFor(() => CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "txtETPreScript").Text) == "fromEditor();");
                 CommandBench.Click(() => CommandBench.Call(w, "btnConfirmETCommand_Click"));
 
                 Assert.Equal("fromEditor();", bench.Stored("TV", "Guide").SelectSingleNode("prescript").InnerText);
@@ -740,18 +818,18 @@ namespace TouchControl.Tests
             CommandBench.Edit("TV", "Script");
             DeviceConfig w = TestProgram.Window;
 
-            string script = TestProgram.Ui(() =>
+            string script = CommandBench.OnUi(() =>
             {
                 CommandBench.Set("txtAHKScript", "Send ");
-                Press.Field<TextBox>(w, "txtAHKScript").SelectionStart = 5;
+                CommandBench.Field<TextBox>(w, "txtAHKScript").SelectionStart = 5;
                 CommandBench.Set("cbAHKHotKeyMode", "true");
-                KeystrokeHelpers helpers = Press.Field<KeystrokeHelpers>(w, "kh");
+                KeystrokeHelpers helpers = CommandBench.Field<KeystrokeHelpers>(w, "kh");
                 Assert.True(helpers.Visible);
                 CommandBench.Call(helpers, "btnAHKCtrlDown_Click");
                 CommandBench.Call(helpers, "btnAHKCtrlUp_Click");
                 CommandBench.Set("cbAHKHotKeyMode", "false");
                 Assert.False(helpers.Visible);
-                return Press.Field<TextBox>(w, "txtAHKScript").Text;
+                return CommandBench.Field<TextBox>(w, "txtAHKScript").Text;
             });
 
             Assert.Equal("Send {Ctrl Down}{Ctrl Up}", script);

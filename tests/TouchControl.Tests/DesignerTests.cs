@@ -5,7 +5,9 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Ionic.Zip;
@@ -41,13 +43,13 @@ namespace TouchControl.Tests
         {
             try
             {
-                Press.Run(() =>
+                AnsweringDialogs(() =>
                 {
                     if (TestProgram.Window.designerVisible)
                     {
                         TestProgram.Window.btnDesignLayout_Click(null, null);
                     }
-                }, DialogResult.No);
+                });
             }
             catch (Exception) { }
             TestProgram.Stop();
@@ -112,7 +114,7 @@ namespace TouchControl.Tests
                 Application.DoEvents();
                 ListViewItem guide = w.lstButtons.Items.Cast<ListViewItem>().First(i => i.Text == "Guide");
                 Point p = d.currentDeviceLayout.PointToScreen(new Point(40, 200));
-                Press.Call(d, "d_DragDrop", d.currentDeviceLayout, new DragEventArgs(new DataObject(guide), 8, p.X, p.Y, DragDropEffects.All, DragDropEffects.All));
+                Call(d, "d_DragDrop", d.currentDeviceLayout, new DragEventArgs(new DataObject(guide), 8, p.X, p.Y, DragDropEffects.All, DragDropEffects.All));
             });
             Assert.True(TestProgram.Ui(() => d.choosingClonedButton));
             Click(Button(d, "Power"));
@@ -136,11 +138,11 @@ namespace TouchControl.Tests
 
             Click(Button(d, "Pad"), button: 3);
             Menu(d, "saveGroupToolStripMenuItem");
-            List<string> said = Press.Run(() =>
+            List<string> said = AnsweringDialogs(() =>
             {
                 w.cbTemplateName.Text = "Arrows";
-                Press.Field<Button>(w, "btnConfirmTemplateName").PerformClick();
-            }, DialogResult.No);
+                ((Button)Field(w, "btnConfirmTemplateName")).PerformClick();
+            });
             TestProgram.Ui(() => w.btnSaveLayout.PerformClick());
 
             Assert.Contains("Group template saved.", said);
@@ -194,7 +196,7 @@ namespace TouchControl.Tests
             DeviceConfig w = TestProgram.Start(folder);
             TestProgram.Ui(() => w.Location = Point.Empty);
 
-            List<string> said = Press.Run(() => Press.Field<ToolStripMenuItem>(w, "generateTouchFLowImagesToolStripMenuItem").PerformClick(), DialogResult.No);
+            List<string> said = AnsweringDialogs(() => ((ToolStripMenuItem)Field(w, "generateTouchFLowImagesToolStripMenuItem")).PerformClick());
 
             Assert.Contains("2 layout images generated.", said);
             Assert.Equal(new[] { "layouts/touchcontrol_remote_Den^Movie@2x.jpg" }, Entries(folder, "touchcontrol_remote_layouts_iphone"));
@@ -283,9 +285,41 @@ namespace TouchControl.Tests
         {
             TestProgram.Ui(() =>
             {
-                Press.Field<ToolStripMenuItem>(d, item).PerformClick();
-                Press.Field<ContextMenuStrip>(d, "buttonContextMenu").Close();
+                ((ToolStripMenuItem)Field(d, item)).PerformClick();
+                ((ContextMenuStrip)Field(d, "buttonContextMenu")).Close();
             });
+        }
+
+        internal static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        internal static void Call(object o, string name, params object[] args)
+        {
+            o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
+        }
+
+        /// <summary>
+        /// Runs action on the UI thread and answers No to (or closes) every message box it opens;
+        /// returns their texts.
+        /// </summary>
+        internal static List<string> AnsweringDialogs(Action action)
+        {
+            List<string> said = new List<string>();
+            Task run = Task.Run(() => TestProgram.Ui(action));
+            while (!run.Wait(200))
+            {
+                TestProgram.Ui(() =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        said.Add((string)Field(f, "msgbox_text"));
+                        f.DialogResult = DialogResult.No;
+                    }
+                });
+            }
+            return said;
         }
 
         /// <summary>The button of the activity as saved in TouchControlConfig.xml.</summary>

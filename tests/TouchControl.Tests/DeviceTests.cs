@@ -4,11 +4,74 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using TouchControl.Properties;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
 namespace TouchControl.Tests
 {
+    /// <summary>
+    /// Presses the main window's handlers on its UI thread as the designer wires them, and answers
+    /// the message boxes they show.
+    /// </summary>
+    internal static class Press
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        internal static T Field<T>(string name)
+        {
+            return TestProgram.Ui(() => (T)typeof(DeviceConfig).GetField(name, Any).GetValue(TestProgram.Window));
+        }
+
+        /// <summary>Runs handler(sender, e) (e defaults to EventArgs.Empty); returns the texts of the message boxes it showed, each answered with answer.</summary>
+        internal static List<string> Handler(string handler, object e = null, DialogResult answer = DialogResult.OK, object sender = null)
+        {
+            MethodInfo m = typeof(DeviceConfig).GetMethod(handler, Any);
+            return Run(() => m.Invoke(TestProgram.Window, new object[] { sender, e ?? EventArgs.Empty }), answer);
+        }
+
+        /// <summary>Runs action on the UI thread; returns the texts of the message boxes it showed, each answered with answer.</summary>
+        internal static List<string> Run(Action action, DialogResult answer = DialogResult.OK)
+        {
+            List<string> texts = new List<string>();
+            FieldInfo text = typeof(MessageBox).Assembly.GetType("System.Windows.Forms.MessageBox+MessageBoxForm").GetField("msgbox_text", Any);
+            IAsyncResult done = TestProgram.Window.BeginInvoke(action);
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!done.IsCompleted)
+            {
+                if (DateTime.Now > end)
+                {
+                    throw new TimeoutException("Handler did not return; message boxes: " + string.Join(" | ", texts));
+                }
+                Thread.Sleep(50);
+                TestProgram.Ui(() =>
+                {
+                    foreach (Form f in new List<Form>(Application.OpenForms.Count > 0 ? EnumerateForms() : new Form[0]))
+                    {
+                        if (f.GetType() == text.DeclaringType && f.Visible && f.DialogResult == DialogResult.None)
+                        {
+                            texts.Add((string)text.GetValue(f));
+                            f.DialogResult = answer;
+                        }
+                    }
+                });
+            }
+            TestProgram.Window.EndInvoke(done);
+            return texts;
+        }
+
+        private static IEnumerable<Form> EnumerateForms()
+        {
+            List<Form> forms = new List<Form>();
+            foreach (Form f in Application.OpenForms)
+            {
+                forms.Add(f);
+            }
+            return forms;
+        }
+    }
+
     public class DeviceTests : IDisposable
     {
         public void Dispose()

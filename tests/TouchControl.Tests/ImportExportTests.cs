@@ -64,10 +64,10 @@ namespace TouchControl.Tests
             Driver.Click("importGCButtonsFromDatabaseToolStripMenuItem");
             TestProgram.Ui(() =>
             {
-                Press.Field<ListBox>("lstRetrieveGCIRDBBrands").SelectedItem = "Acme";
-                Press.Field<ListBox>("lstRetrieveGCIRDBTypes").SelectedItem = "TV";
-                Press.Field<ListBox>("lstRetrieveGCIRDBModels").SelectedIndex = 0;
-                foreach (ListViewItem f in Press.Field<ListView>("lstRetrieveGCIRDBFunctions").Items)
+                Driver.F<ListBox>("lstRetrieveGCIRDBBrands").SelectedItem = "Acme";
+                Driver.F<ListBox>("lstRetrieveGCIRDBTypes").SelectedItem = "TV";
+                Driver.F<ListBox>("lstRetrieveGCIRDBModels").SelectedIndex = 0;
+                foreach (ListViewItem f in Driver.F<ListView>("lstRetrieveGCIRDBFunctions").Items)
                 {
                     f.Checked = f.Text == "VOLUME UP" || f.Text == "MUTE TOGGLE";
                 }
@@ -75,18 +75,18 @@ namespace TouchControl.Tests
             Driver.Click("btnRetrieveGCIRDBNormalize");
             TestProgram.Ui(() =>
             {
-                Press.Field<CheckBox>("cbRetrieveGCIRDBNormalizeUp").Checked = true;
-                Press.Field<CheckBox>("cbRetrieveGCIRDBNormalizeToggle").Checked = true;
+                Driver.F<CheckBox>("cbRetrieveGCIRDBNormalizeUp").Checked = true;
+                Driver.F<CheckBox>("cbRetrieveGCIRDBNormalizeToggle").Checked = true;
             });
             Driver.Click("btnRetrieveGCIRDBNormalizeOK");
 
             Task retrieve = Driver.Start("btnRetrieveGCIRDBRetrieve");
-            Assert.Contains("select a device to import into", Press.Answer("OK", retrieve));
+            Assert.Contains("select a device to import into", Driver.Answer("OK", retrieve));
             Driver.Finish(retrieve);
 
-            TestProgram.Ui(() => Press.Field<ComboBox>("cbRetrieveGCIRDBDevice").SelectedItem = "Receiver");
+            TestProgram.Ui(() => Driver.F<ComboBox>("cbRetrieveGCIRDBDevice").SelectedItem = "Receiver");
             retrieve = Driver.Start("btnRetrieveGCIRDBRetrieve");
-            Assert.Equal("2 buttons imported.", Press.Answer("OK", retrieve));
+            Assert.Equal("2 buttons imported.", Driver.Answer("OK", retrieve));
             Driver.Finish(retrieve);
             foreach (string name in new[] { "VOLUME +", "MUTE" })
             {
@@ -107,15 +107,15 @@ namespace TouchControl.Tests
             Driver.Click("btnFindGCCommand");
             TestProgram.Ui(() =>
             {
-                Press.Field<ListBox>("lstGCIRDBBrands").SelectedItem = "Brightway";
-                Press.Field<ListBox>("lstGCIRDBTypes").SelectedItem = "Cable Box";
-                Press.Field<ListBox>("lstGCIRDBModels").SelectedIndex = 0;
-                Press.Field<ListBox>("lstGCIRDBFuncs").SelectedItem = "GUIDE";
-                Press.Field<NumericUpDown>("nudGCIRDBConnector").Value = 2;
+                Driver.F<ListBox>("lstGCIRDBBrands").SelectedItem = "Brightway";
+                Driver.F<ListBox>("lstGCIRDBTypes").SelectedItem = "Cable Box";
+                Driver.F<ListBox>("lstGCIRDBModels").SelectedIndex = 0;
+                Driver.F<ListBox>("lstGCIRDBFuncs").SelectedItem = "GUIDE";
+                Driver.F<NumericUpDown>("nudGCIRDBConnector").Value = 2;
             });
             Driver.Click("btnUseFoundGCIRCode");
             Driver.Click("btnSaveGCLearnedCommand");
-            Assert.StartsWith("sendir,1:2,1,38029,1,", TestProgram.Ui(() => Press.Field<TextBox>("txtGCCommand").Text));
+            Assert.StartsWith("sendir,1:2,1,38029,1,", TestProgram.Ui(() => Driver.F<TextBox>("txtGCCommand").Text));
         }
 
         [Fact]
@@ -127,9 +127,9 @@ namespace TouchControl.Tests
                 Driver.OpenEditor("TV", "Power");
                 Driver.Click("btnLearnGCCommand");
                 Driver.Click("btnPerformGCLearn");
-                Assert.Equal("38000", TestProgram.Ui(() => Press.Field<TextBox>("txtGCLearnedFrequency").Text));
+                Assert.Equal("38000", TestProgram.Ui(() => Driver.F<TextBox>("txtGCLearnedFrequency").Text));
                 Driver.Click("btnSaveGCLearnedCommand");
-                Assert.StartsWith("sendir,1:1,1,38000,1,1,100,50,20,", TestProgram.Ui(() => Press.Field<TextBox>("txtGCCommand").Text));
+                Assert.StartsWith("sendir,1:1,1,38000,1,1,100,50,20,", TestProgram.Ui(() => Driver.F<TextBox>("txtGCCommand").Text));
                 Assert.StartsWith("get_IRL\r", unit.Received);
             }
         }
@@ -140,22 +140,22 @@ namespace TouchControl.Tests
             TestProgram.Start(ConfigBuilder.Standard());
             Driver.OpenEditor("TV", "Power");
             Driver.Click("btnImportGCCommand");
-            TestProgram.Ui(() => Press.Field<RadioButton>("rbGCImportCCF").Checked = true);
+            TestProgram.Ui(() => Driver.F<RadioButton>("rbGCImportCCF").Checked = true);
             Task import = Driver.Start("btnPerformGCImport");
-            Assert.Contains("No CCF code found", Press.Answer("OK", import));
+            Assert.Contains("No CCF code found", Driver.Answer("OK", import));
             Driver.Finish(import);
-            TestProgram.Ui(() => Press.Field<TextBox>("tbGCCCFImport").Text = Ccf);
+            TestProgram.Ui(() => Driver.F<TextBox>("tbGCCCFImport").Text = Ccf);
             Driver.Click("btnPerformGCImport");
-            Assert.Equal("sendir,1:1,1,38000,1,5,16,32,48,64,80,96", TestProgram.Ui(() => Press.Field<TextBox>("txtGCCommand").Text));
+            Assert.Equal("sendir,1:1,1,38000,1,5,16,32,48,64,80,96", TestProgram.Ui(() => Driver.F<TextBox>("txtGCCommand").Text));
             Driver.Click("btnCancelGCCommand");
 
             Driver.OpenEditor("TV", "Mute");
             Driver.Click("btnImportTransCommand");
-            TestProgram.Ui(() => Press.Field<RadioButton>("rbTransImportCCF").Checked = true);
-            Assert.True(TestProgram.Ui(() => Press.Field<TextBox>("tbTransCCFImport").Enabled));
-            TestProgram.Ui(() => Press.Field<TextBox>("tbTransCCFImport").Text = Ccf);
+            TestProgram.Ui(() => Driver.F<RadioButton>("rbTransImportCCF").Checked = true);
+            Assert.True(TestProgram.Ui(() => Driver.F<TextBox>("tbTransCCFImport").Enabled));
+            TestProgram.Ui(() => Driver.F<TextBox>("tbTransCCFImport").Text = Ccf);
             Driver.Click("btnPerformTransImport");
-            Assert.Equal("sndccf " + Ccf, TestProgram.Ui(() => Press.Field<TextBox>("txtTransCommand").Text));
+            Assert.Equal("sndccf " + Ccf, TestProgram.Ui(() => Driver.F<TextBox>("txtTransCommand").Text));
         }
 
         [Fact]
@@ -179,11 +179,11 @@ namespace TouchControl.Tests
             Driver.ChooseFile(pcf);
             Driver.Finish(import);
 
-            TestProgram.Ui(() => Press.Field<TextBox>("txtAddDeviceName").Text = "TV");
+            TestProgram.Ui(() => Driver.F<TextBox>("txtAddDeviceName").Text = "TV");
             Task rename = Driver.Start("btnConfirmAddDevice");
-            Assert.Contains("already exists", Press.Answer("OK", rename));
+            Assert.Contains("already exists", Driver.Answer("OK", rename));
             Driver.Finish(rename);
-            TestProgram.Ui(() => Press.Field<TextBox>("txtAddDeviceName").Text = "Pronto");
+            TestProgram.Ui(() => Driver.F<TextBox>("txtAddDeviceName").Text = "Pronto");
             Driver.Click("btnConfirmAddDevice");
 
             Assert.Equal("006D 0001 0000 0010 0020", Button(folder, "Pronto", "Power").SelectSingleNode("code").InnerText);
@@ -263,11 +263,11 @@ namespace TouchControl.Tests
             Driver.Finish(choose);
             TestProgram.Ui(() =>
             {
-                Press.Field<ComboBox>("cbImportIconFolders").Text = "arrows";
-                Press.Field<CheckBox>("cbIgnoreDuplicateButtons").Checked = skipExisting;
+                Driver.F<ComboBox>("cbImportIconFolders").Text = "arrows";
+                Driver.F<CheckBox>("cbIgnoreDuplicateButtons").Checked = skipExisting;
             });
             Task import = Driver.Start("btnConfirmImportIcons");
-            string message = Press.Answer("OK", import);
+            string message = Driver.Answer("OK", import);
             Driver.Finish(import);
             return message;
         }
@@ -278,7 +278,7 @@ namespace TouchControl.Tests
             string folder = ConfigBuilder.Standard();
             DeviceConfig w = TestProgram.Start(folder);
             Task export = Driver.Start("entireConfigurationToolStripMenuItem");
-            Assert.StartsWith("Configuration exported successfully", Press.Answer("OK", export));
+            Assert.StartsWith("Configuration exported successfully", Driver.Answer("OK", export));
             Driver.Finish(export);
             string zip = Directory.GetFiles(Path.Combine(folder, "export"), "TouchControlServer_export_full_*.zip")[0];
             string exported = File.ReadAllText(Path.Combine(folder, "TouchControlMasterConfig.xml"));
@@ -289,9 +289,9 @@ namespace TouchControl.Tests
 
             Task import = Driver.Start("importConfigurationToolStripMenuItem");
             Driver.ChooseFile(zip);
-            Assert.Contains("full configuration backup", Press.Answer("Yes", import));
-            Press.Answer("Yes", import);
-            Assert.Equal("Configuration imported successfully.", Press.Answer("OK", import));
+            Assert.Contains("full configuration backup", Driver.Answer("Yes", import));
+            Driver.Answer("Yes", import);
+            Assert.Equal("Configuration imported successfully.", Driver.Answer("OK", import));
             Driver.Finish(import);
             Assert.Equal(exported, File.ReadAllText(Path.Combine(folder, "TouchControlMasterConfig.xml")));
             Assert.True(File.Exists(Path.Combine(folder, "images", "Blue.zip")));
@@ -305,27 +305,27 @@ namespace TouchControl.Tests
             Driver.Click("selectedActivitiesToolStripMenuItem");
             TestProgram.Ui(() =>
             {
-                CheckedListBox list = Press.Field<CheckedListBox>("clbExportActivities");
+                CheckedListBox list = Driver.F<CheckedListBox>("clbExportActivities");
                 list.SetItemChecked(list.Items.IndexOf("Living Room - Watch TV"), true);
             });
             Task export = Driver.Start("btnConfirmExportActivities");
-            Assert.Contains("exported successfully", Press.Answer("Done", export));
+            Assert.Contains("exported successfully", Driver.Answer("Done", export));
             Driver.Finish(export);
             string zip = Directory.GetFiles(Path.Combine(folder, "export"), "*Watch*.zip")[0];
             File.Delete(Path.Combine(folder, "images", "Blue.zip"));
 
             Task open = Driver.Start("importConfigurationToolStripMenuItem");
             Driver.ChooseFile(zip);
-            Assert.StartsWith("1 activities found", Press.Answer("Yes", open));
+            Assert.StartsWith("1 activities found", Driver.Answer("Yes", open));
             Driver.Finish(open);
 
             // The name is taken: Cancel gives the devices a prefix and keeps them ticked.
             Task import = Driver.Start("btnConfirmActivityImport");
-            Assert.Contains("already exists", Press.Answer("Cancel", import));
+            Assert.Contains("already exists", Driver.Answer("Cancel", import));
             Driver.Finish(import);
             Assert.Equal(new[] { "import_TV", "import_Receiver" }, TestProgram.Ui(() =>
             {
-                CheckedListBox devices = Press.Field<CheckedListBox>("clbImportActivityDevices");
+                CheckedListBox devices = Driver.F<CheckedListBox>("clbImportActivityDevices");
                 string[] ticked = new string[devices.CheckedItems.Count];
                 devices.CheckedItems.CopyTo(ticked, 0);
                 return ticked;
@@ -333,11 +333,11 @@ namespace TouchControl.Tests
 
             TestProgram.Ui(() =>
             {
-                Press.Field<TextBox>("txtImportRenamedActivity").Text = "Watch TV 2";
-                Press.Field<CheckedListBox>("clbImportIncludeButtons").SetItemChecked(0, true);
+                Driver.F<TextBox>("txtImportRenamedActivity").Text = "Watch TV 2";
+                Driver.F<CheckedListBox>("clbImportIncludeButtons").SetItemChecked(0, true);
             });
             import = Driver.Start("btnConfirmActivityImport");
-            Assert.Equal("Activity imported successfully.", Press.Answer("OK", import));
+            Assert.Equal("Activity imported successfully.", Driver.Answer("OK", import));
             Driver.Finish(import);
             XmlDocument activities = new XmlDocument();
             activities.Load(Path.Combine(folder, "TouchControlConfig.xml"));
@@ -352,10 +352,10 @@ namespace TouchControl.Tests
             string folder = ConfigBuilder.Standard();
             TestProgram.Start(folder);
             Driver.Click("uploadToolStripMenuItem");
-            TestProgram.Ui(() => Press.Field<ComboBox>("lstUploadDevices").SelectedItem = "Receiver");
+            TestProgram.Ui(() => Driver.F<ComboBox>("lstUploadDevices").SelectedItem = "Receiver");
             Driver.Click("btnConfirmUploadDevices");
             Driver.Click("btnExportDeviceOK");
-            Assert.True(TestProgram.Ui(() => Press.Field<Panel>("pnlMain").Enabled && Press.Field<MenuStrip>("menuStrip1").Enabled));
+            Assert.True(TestProgram.Ui(() => Driver.F<Panel>("pnlMain").Enabled && Driver.F<MenuStrip>("menuStrip1").Enabled));
             string export = Directory.GetFiles(Path.Combine(folder, "export"), "Receiver_*.xml")[0];
             XmlDocument device = new XmlDocument();
             device.Load(export);
@@ -363,7 +363,7 @@ namespace TouchControl.Tests
 
             Task download = Driver.Start("downloadToolStripMenuItem");
             Driver.ChooseFile(export);
-            Assert.Contains("\"Receiver\" already exists", Press.Answer("OK", download));
+            Assert.Contains("\"Receiver\" already exists", Driver.Answer("OK", download));
             Driver.Finish(download);
             Assert.Single(Driver.Master(folder).SelectNodes("//devices/device[@name='Receiver']").Cast<XmlNode>());
         }
@@ -376,7 +376,7 @@ namespace TouchControl.Tests
             TestProgram.Start(folder);
             TestProgram.Ui(() =>
             {
-                foreach (ListViewItem item in Press.Field<ListView>("lstAllDevices").Items)
+                foreach (ListViewItem item in Driver.F<ListView>("lstAllDevices").Items)
                 {
                     item.Selected = item.Text == "TV";
                 }
@@ -385,18 +385,18 @@ namespace TouchControl.Tests
 
             // No description: refused, and the panel can be used again.
             Task share = Driver.Start("btnShareDevice");
-            Assert.Contains("enter a description", Press.Answer("OK", share));
+            Assert.Contains("enter a description", Driver.Answer("OK", share));
             Driver.Finish(share);
-            Assert.True(TestProgram.Ui(() => Press.Field<Panel>("pnlShareDevice").Enabled));
+            Assert.True(TestProgram.Ui(() => Driver.F<Panel>("pnlShareDevice").Enabled));
 
-            TestProgram.Ui(() => Press.Field<TextBox>("txtShareDeviceDescription").Text = "Living room TV");
+            TestProgram.Ui(() => Driver.F<TextBox>("txtShareDeviceDescription").Text = "Living room TV");
             share = Driver.Start("btnShareDevice");
-            Assert.Equal("Device uploaded successfully.", Press.Answer("OK", share));
+            Assert.Equal("Device uploaded successfully.", Driver.Answer("OK", share));
             Driver.Finish(share);
             Driver.Click("shareDeviceMenuItem");
-            TestProgram.Ui(() => Press.Field<TextBox>("txtShareDeviceDescription").Text = "Living room TV");
+            TestProgram.Ui(() => Driver.F<TextBox>("txtShareDeviceDescription").Text = "Living room TV");
             share = Driver.Start("btnShareDevice");
-            Assert.Contains("Duplicate device was found and replaced.", Press.Answer("OK", share));
+            Assert.Contains("Duplicate device was found and replaced.", Driver.Answer("OK", share));
             Driver.Finish(share);
 
             string shared = Directory.GetFiles(Path.Combine(store, "devices"), "TV.zip", SearchOption.AllDirectories)[0];
@@ -410,9 +410,9 @@ namespace TouchControl.Tests
 
             Task import = Driver.Start("importConfigurationToolStripMenuItem");
             Driver.ChooseFile(downloaded);
-            Assert.Contains("Device \"TV\" found", Press.Answer("Yes", import));
-            Assert.Contains("\"TV-1\" imported", Press.Answer("OK", import));
-            Press.Answer("OK", import);
+            Assert.Contains("Device \"TV\" found", Driver.Answer("Yes", import));
+            Assert.Contains("\"TV-1\" imported", Driver.Answer("OK", import));
+            Driver.Answer("OK", import);
             Driver.Finish(import);
             XmlElement power = Button(folder, "TV-1", "Power");
             Assert.Equal("GC-1", power.GetAttribute("remoteHost"));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml;
@@ -32,13 +33,13 @@ namespace TouchControl.Tests
             Driver.Click("btnAddIPServersAndDevices");
             TestProgram.Ui(() =>
             {
-                Press.Field<RadioButton>("rbSrvDevTypeRequest").Checked = true;
-                Press.Field<TextBox>("txtSrvDevName").Text = "Amp";
-                Press.Field<TextBox>("txtSrvDevAddress").Text = "127.0.0.1";
-                Press.Field<NumericUpDown>("nudSrvDevPort").Value = 8090;
-                Press.Field<CheckBox>("cbInterfaceHTTPAuth").Checked = true;
-                Press.Field<TextBox>("txtInterfaceHTTPAuthID").Text = "admin";
-                Press.Field<TextBox>("txtInterfaceHTTPAuthPass").Text = "secret";
+                Driver.F<RadioButton>("rbSrvDevTypeRequest").Checked = true;
+                Driver.F<TextBox>("txtSrvDevName").Text = "Amp";
+                Driver.F<TextBox>("txtSrvDevAddress").Text = "127.0.0.1";
+                Driver.F<NumericUpDown>("nudSrvDevPort").Value = 8090;
+                Driver.F<CheckBox>("cbInterfaceHTTPAuth").Checked = true;
+                Driver.F<TextBox>("txtInterfaceHTTPAuthID").Text = "admin";
+                Driver.F<TextBox>("txtInterfaceHTTPAuthPass").Text = "secret";
             });
             Driver.Click("btnSaveSrvDevSettings");
             XmlElement amp = Driver.Server(folder, "Amp");
@@ -52,8 +53,8 @@ namespace TouchControl.Tests
             Driver.Click("EditIPSrvDevMenuItem");
             TestProgram.Ui(() =>
             {
-                Press.Field<TextBox>("txtSrvDevName").Text = "Receiver AVR";
-                Press.Field<CheckBox>("cbServerDeviceProxy").Checked = true;
+                Driver.F<TextBox>("txtSrvDevName").Text = "Receiver AVR";
+                Driver.F<CheckBox>("cbServerDeviceProxy").Checked = true;
             });
             Driver.Click("btnSaveSrvDevSettings");
             Assert.Null(Driver.Server(folder, "AVR"));
@@ -65,10 +66,10 @@ namespace TouchControl.Tests
             Driver.Click("CopyIPSrvDevMenuItem");
             TestProgram.Ui(() =>
             {
-                Press.Field<CheckBox>("cbServerDeviceHeartbeat").Checked = true;
-                Press.Field<TextBox>("txtServerDeviceHeartbeatData").Text = "ping";
-                Press.Field<CheckBox>("cbServerDeviceBypass").Checked = true;
-                Press.Field<TextBox>("txtServerDeviceBypassFeedback").Text = "OK";
+                Driver.F<CheckBox>("cbServerDeviceHeartbeat").Checked = true;
+                Driver.F<TextBox>("txtServerDeviceHeartbeatData").Text = "ping";
+                Driver.F<CheckBox>("cbServerDeviceBypass").Checked = true;
+                Driver.F<TextBox>("txtServerDeviceBypassFeedback").Text = "OK";
             });
             Driver.Click("btnSaveSrvDevSettings");
             Assert.NotNull(Driver.Server(folder, "EG"));
@@ -78,7 +79,7 @@ namespace TouchControl.Tests
             // Delete after a Yes; the list no longer shows it.
             Driver.SelectHost("Amp");
             Task delete = Driver.Start("DeleteIPSrvDevMenuItem");
-            Assert.Contains("Server name: Amp", Press.Answer("Yes", delete));
+            Assert.Contains("Server name: Amp", Driver.Answer("Yes", delete));
             Driver.Finish(delete);
             Assert.Null(Driver.Server(folder, "Amp"));
             Assert.DoesNotContain("Amp", Driver.HostNames());
@@ -113,7 +114,7 @@ namespace TouchControl.Tests
             Driver.OpenManager();
             Driver.SelectHost("GC2");
             Task delete = Driver.Start("DeleteIPSrvDevMenuItem");
-            Press.Answer("Yes", delete);
+            Driver.Answer("Yes", delete);
             Driver.Finish(delete);
             Assert.Equal("true", Driver.Server(folder, "GC").GetAttribute("default"));
             Assert.True(Driver.HostChecked("GC"));
@@ -133,21 +134,21 @@ namespace TouchControl.Tests
             Driver.Click("btnAddIPServersAndDevices");
             TestProgram.Ui(() =>
             {
-                if (type == "event") Press.Field<RadioButton>("rbSrvDevTypeEvent").Checked = true;
+                if (type == "event") Driver.F<RadioButton>("rbSrvDevTypeEvent").Checked = true;
                 if (type == "multipeer")
                 {
-                    Press.Field<RadioButton>("rbSrvDevTypeMultiPeer").Checked = true;
-                    Press.Field<RadioButton>("rbMultiPeerBrowser").Checked = true;
-                    Press.Field<TextBox>("txtMultiPeerId").Text = multiPeerId;
+                    Driver.F<RadioButton>("rbSrvDevTypeMultiPeer").Checked = true;
+                    Driver.F<RadioButton>("rbMultiPeerBrowser").Checked = true;
+                    Driver.F<TextBox>("txtMultiPeerId").Text = multiPeerId;
                 }
-                Press.Field<TextBox>("txtSrvDevName").Text = "New host";
-                Press.Field<TextBox>("txtSrvDevAddress").Text = address;
+                Driver.F<TextBox>("txtSrvDevName").Text = "New host";
+                Driver.F<TextBox>("txtSrvDevAddress").Text = address;
             });
             Task save = Driver.Start("btnSaveSrvDevSettings");
-            Assert.Contains(message, Press.Answer("OK", save));
+            Assert.Contains(message, Driver.Answer("OK", save));
             Driver.Finish(save);
             Assert.Equal(before, File.ReadAllText(Path.Combine(folder, "TouchControlMasterConfig.xml")));
-            Assert.True(TestProgram.Ui(() => Press.Field<Panel>("pnlAddIPServerDevice").Visible));
+            Assert.True(TestProgram.Ui(() => Driver.F<Panel>("pnlAddIPServerDevice").Visible));
         }
 
         /// <summary>The MultiPeer session ID box keeps only lower-case letters, digits and
@@ -162,10 +163,10 @@ namespace TouchControl.Tests
             Driver.Click("btnAddIPServersAndDevices");
             TestProgram.Ui(() =>
             {
-                Press.Field<RadioButton>("rbSrvDevTypeMultiPeer").Checked = true;
-                Press.Field<TextBox>("txtMultiPeerId").Text = typed;
+                Driver.F<RadioButton>("rbSrvDevTypeMultiPeer").Checked = true;
+                Driver.F<TextBox>("txtMultiPeerId").Text = typed;
             });
-            Assert.Equal(kept, TestProgram.Ui(() => Press.Field<TextBox>("txtMultiPeerId").Text));
+            Assert.Equal(kept, TestProgram.Ui(() => Driver.F<TextBox>("txtMultiPeerId").Text));
         }
 
         [Fact]
@@ -175,33 +176,39 @@ namespace TouchControl.Tests
             TestProgram.Start(folder);
             Driver.OpenEditor("TV", "Power");
             Driver.Click("btnAddGCHost");
-            Assert.False(TestProgram.Ui(() => Press.Field<Panel>("pnlGCCommand").Enabled));
+            Assert.False(TestProgram.Ui(() => Driver.F<Panel>("pnlGCCommand").Enabled));
             TestProgram.Ui(() =>
             {
-                Press.Field<RadioButton>("rbSrvDevTypeITach").Checked = true;
-                Press.Field<TextBox>("txtSrvDevName").Text = "Den iTach";
-                Press.Field<TextBox>("txtSrvDevAddress").Text = "127.0.0.1";
+                Driver.F<RadioButton>("rbSrvDevTypeITach").Checked = true;
+                Driver.F<TextBox>("txtSrvDevName").Text = "Den iTach";
+                Driver.F<TextBox>("txtSrvDevAddress").Text = "127.0.0.1";
             });
             Driver.Click("btnSaveSrvDevSettings");
             Driver.Click("btnCancelIPServersAndDevices");
             Assert.Equal("itach:127.0.0.1", Driver.Server(folder, "Den iTach").GetAttribute("ip"));
             Assert.Equal("4998", Driver.Server(folder, "Den iTach").GetAttribute("port"));
-            Assert.True(TestProgram.Ui(() => Press.Field<Panel>("pnlGCCommand").Enabled));
-            Assert.Equal("Den iTach", TestProgram.Ui(() => (string)Press.Field<ComboBox>("cbButtonGCHost").SelectedItem));
+            Assert.True(TestProgram.Ui(() => Driver.F<Panel>("pnlGCCommand").Enabled));
+            Assert.Equal("Den iTach", TestProgram.Ui(() => (string)Driver.F<ComboBox>("cbButtonGCHost").SelectedItem));
         }
 
         /// <summary>
-        /// Drives the program's own controls on its UI thread: buttons and menu items are pressed
-        /// by name, file dialogs (ordinary forms under Mono) are answered by their buttons; fields
-        /// and message boxes go through Press.
+        /// Drives the program's own controls on its UI thread: fields are read by name, buttons
+        /// and menu items are pressed, message boxes and file dialogs (ordinary forms under Mono)
+        /// are answered by their buttons.
         /// </summary>
         internal static class Driver
         {
             internal static DeviceConfig W { get { return TestProgram.Window; } }
 
-            private static void Push(string name)
+            internal static T F<T>(string name) where T : class
             {
-                object control = Press.Field<object>(name);
+                FieldInfo field = typeof(DeviceConfig).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                return (T)field.GetValue(W);
+            }
+
+            private static void Press(string name)
+            {
+                object control = F<object>(name);
                 if (control is ToolStripItem)
                 {
                     ((ToolStripItem)control).PerformClick();
@@ -226,7 +233,7 @@ namespace TouchControl.Tests
             /// <summary>Presses it without waiting, for a handler that opens a modal window.</summary>
             internal static Task Start(string name)
             {
-                return Run(() => Push(name));
+                return Run(() => Press(name));
             }
 
             internal static Task Run(Action action)
@@ -249,7 +256,86 @@ namespace TouchControl.Tests
 
             internal static void Finish(Task task)
             {
-                Assert.True(task.Wait(30000), "the handler did not return; open: " + Press.OpenWindows());
+                Assert.True(task.Wait(30000), "the handler did not return; open: " + OpenWindows());
+            }
+
+            private static string OpenWindows()
+            {
+                return TestProgram.Ui(() => string.Join(", ", OpenForms().ConvertAll(f => f.GetType().Name + " '" + f.Text + "' " + (f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic) != null ? (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f) : "") + " [" + string.Join("|", ButtonTexts(f)) + "]")));
+            }
+
+            private static List<Form> OpenForms()
+            {
+                List<Form> forms = new List<Form>();
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.Visible && f != W)
+                    {
+                        forms.Add(f);
+                    }
+                }
+                return forms;
+            }
+
+            private static T Find<T>(Control parent, Func<T, bool> match) where T : Control
+            {
+                foreach (Control c in parent.Controls)
+                {
+                    T found = (c is T && match((T)c)) ? (T)c : Find(c, match);
+                    if (found != null)
+                    {
+                        return found;
+                    }
+                }
+                return null;
+            }
+
+            /// <summary>
+            /// Presses the button of the next message box and returns its text; fails at once if
+            /// the pending handler failed instead.
+            /// </summary>
+            internal static string Answer(string button, Task pending = null)
+            {
+                DateTime end = DateTime.Now.AddSeconds(20);
+                while (true)
+                {
+                    if (pending != null && pending.IsFaulted)
+                    {
+                        throw pending.Exception.InnerException;
+                    }
+                    Assert.False(pending != null && pending.IsCompleted, "the handler returned without a message box");
+                    string text = TestProgram.Ui(() =>
+                    {
+                        foreach (Form f in OpenForms())
+                        {
+                            Button b = Find<Button>(f, x => x.Text.Replace("&", "") == button);
+                            if (f.GetType().Name == "MessageBoxForm" && b != null)
+                            {
+                                string message = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                                b.PerformClick();
+                                return message;
+                            }
+                        }
+                        return null;
+                    });
+                    if (text != null)
+                    {
+                        return text;
+                    }
+                    Assert.True(DateTime.Now < end, "no message box with " + button + "; open: " + OpenWindows());
+                    System.Threading.Thread.Sleep(100);
+                }
+            }
+
+            private static List<string> ButtonTexts(Control parent)
+            {
+                List<string> texts = new List<string>();
+                foreach (Control c in parent.Controls)
+                {
+                    if (c is Button) texts.Add(c.Text);
+                    texts.AddRange(ButtonTexts(c));
+                }
+                return texts;
             }
 
             /// <summary>Closes the windows a failed test left open, so the next test starts clean.</summary>
@@ -263,7 +349,7 @@ namespace TouchControl.Tests
                 {
                     TestProgram.Ui(() =>
                     {
-                        foreach (Form f in Press.OpenForms())
+                        foreach (Form f in OpenForms())
                         {
                             f.Close();
                         }
@@ -277,10 +363,10 @@ namespace TouchControl.Tests
             {
                 TestProgram.WaitFor(() => TestProgram.Ui(() =>
                 {
-                    foreach (Form f in Press.OpenForms())
+                    foreach (Form f in OpenForms())
                     {
-                        ComboBox name = Press.Find<ComboBox>(f, x => x.GetType() == typeof(ComboBox) && x.DropDownStyle == ComboBoxStyle.DropDown);
-                        Button open = Press.Find<Button>(f, x => x.Text.Replace("&", "") == "Open");
+                        ComboBox name = Find<ComboBox>(f, x => x.GetType() == typeof(ComboBox) && x.DropDownStyle == ComboBoxStyle.DropDown);
+                        Button open = Find<Button>(f, x => x.Text.Replace("&", "") == "Open");
                         if (name != null && open != null)
                         {
                             name.Text = path;
@@ -294,7 +380,7 @@ namespace TouchControl.Tests
 
             internal static ListViewItem Host(string name)
             {
-                foreach (ListViewItem item in Press.Field<ListView>("lstIPServersAndDevices").Items)
+                foreach (ListViewItem item in F<ListView>("lstIPServersAndDevices").Items)
                 {
                     if (item.SubItems[1].Text == name)
                     {
@@ -314,7 +400,7 @@ namespace TouchControl.Tests
                 return TestProgram.Ui(() =>
                 {
                     List<string> names = new List<string>();
-                    foreach (ListViewItem item in Press.Field<ListView>("lstIPServersAndDevices").Items)
+                    foreach (ListViewItem item in F<ListView>("lstIPServersAndDevices").Items)
                     {
                         names.Add(item.SubItems[1].Text);
                     }
@@ -325,11 +411,11 @@ namespace TouchControl.Tests
             /// <summary>Tools > Settings..., the Tools tab, Interface Manager...</summary>
             internal static void OpenManager()
             {
-                if (!TestProgram.Ui(() => Press.Field<Panel>("pnlSettings").Visible))
+                if (!TestProgram.Ui(() => F<Panel>("pnlSettings").Visible))
                 {
                     Click("settingsToolStripMenuItem");
                 }
-                TestProgram.Ui(() => Press.Field<TabControl>("tabSettings").SelectedTab = Press.Field<TabPage>("tabPageTools"));
+                TestProgram.Ui(() => F<TabControl>("tabSettings").SelectedTab = F<TabPage>("tabPageTools"));
                 Click("btnIPServersAndDeviceSettings");
             }
 
@@ -338,7 +424,7 @@ namespace TouchControl.Tests
             {
                 TestProgram.Ui(() =>
                 {
-                    Press.Field<ListView>("lstIPServersAndDevices").SelectedItems.Clear();
+                    F<ListView>("lstIPServersAndDevices").SelectedItems.Clear();
                     Host(name).Selected = true;
                 });
             }
@@ -349,15 +435,15 @@ namespace TouchControl.Tests
                 // A click on the list lets its selection load the device's buttons.
                 TestProgram.Ui(() =>
                 {
-                    Press.SetField(W, "shouldMoveFocusToButtons", true);
-                    foreach (ListViewItem item in Press.Field<ListView>("lstAllDevices").Items)
+                    typeof(DeviceConfig).GetField("shouldMoveFocusToButtons", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(W, true);
+                    foreach (ListViewItem item in F<ListView>("lstAllDevices").Items)
                     {
                         item.Selected = item.Text == device;
                     }
                 });
                 TestProgram.WaitFor(() => TestProgram.Ui(() =>
                 {
-                    foreach (ListViewItem item in Press.Field<ListView>("lstButtons").Items)
+                    foreach (ListViewItem item in F<ListView>("lstButtons").Items)
                     {
                         if (item.Text == button)
                         {

@@ -71,7 +71,7 @@ namespace TouchControl.Tests
             Assert.EndsWith("Pronto\t2\t0\t" + IrCode + Environment.NewLine, IrSent());
             // ! (2) is two half-second pauses, . a tenth
             Assert.True(watch.ElapsedMilliseconds >= 1100, watch.ElapsedMilliseconds + " ms");
-            TestProgram.Ui(() => remote.Close());
+            CommandBench.OnUi(() => remote.Close());
         }
 
         [Fact]
@@ -80,7 +80,7 @@ namespace TouchControl.Tests
             TestProgram.Start(folder);
             // the app and the web remote send the macro as parseMacro writes it: 4-field hosts,
             // escaped scripts and properties, encrypted IR codes
-            string macro = TestProgram.Ui(() => TestProgram.Window.xmlParser.parseMacro("Watch TV", "Living Room", "Movie", "TV",
+            string macro = CommandBench.OnUi(() => TestProgram.Window.xmlParser.parseMacro("Watch TV", "Living Room", "Movie", "TV",
                 TestProgram.Window.xmlParser.XmlGetLearnedCode("TV", "Movie"), true, false, false));
             Assert.DoesNotContain(IrCode, macro);
 
@@ -99,17 +99,17 @@ namespace TouchControl.Tests
             RemoteImageButton hold = CommandBench.RemoteButton(remote, "Hold");
             MouseEventArgs left = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
 
-            CommandBench.Click(() => Press.Call(remote, "remoteButton_MouseDown", hold, left));
+            CommandBench.Click(() => CommandBench.Invoke(remote, "remoteButton_MouseDown", hold, left));
             Assert.Equal(GcCode + "\r", bus.WaitFor("\r"));
-            CommandBench.Click(() => Press.Call(remote, "remoteButton_MouseUp", hold, left));
+            CommandBench.Click(() => CommandBench.Invoke(remote, "remoteButton_MouseUp", hold, left));
 
             Assert.Equal(GcCode + "\rguide\n", bus.WaitFor("guide\n"));
-            TestProgram.Ui(() => remote.Close());
+            CommandBench.OnUi(() => remote.Close());
         }
     
         private static void Pick(string list, string item)
         {
-            ListView view = Press.Field<ListView>(TestProgram.Window, list);
+            ListView view = CommandBench.Field<ListView>(TestProgram.Window, list);
             view.SelectedItems.Clear();
             view.Items.Cast<ListViewItem>().First(i => i.Text == item).Selected = true;
         }
@@ -138,7 +138,7 @@ namespace TouchControl.Tests
                     {
                         CommandBench.Call(w, "btnAddMacroBigPause_Click");
                         // a right click on the pause sets how many it stands for
-                        Press.Call(w, "lstIncludedMacroButtons_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+                        CommandBench.Invoke(w, "lstIncludedMacroButtons_MouseUp", null, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
                         CommandBench.Set("nudMacroPauseCount", "2");
                         CommandBench.Call(w, "btnConfirmMacroPauseCount_Click");
                         continue;

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 using TouchControl.Properties;
 using Xunit;
@@ -15,7 +16,7 @@ namespace TouchControl.Tests
 
         private static ToolStripMenuItem MenuItem(DeviceConfig w, string name)
         {
-            return Press.Field<ToolStripMenuItem>(w, name);
+            return (ToolStripMenuItem)typeof(DeviceConfig).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(w);
         }
 
         /// <summary>

@@ -80,12 +80,12 @@ namespace TouchControl.Tests
             DeviceConfig w = TestProgram.Start(folder);
             Remote r = Open(w, "Living Room - Music");
 
-            TestProgram.Ui(() => Press.Field<ToolStripMenuItem>(r, "zoom125Item").PerformClick());
+            TestProgram.Ui(() => ((ToolStripMenuItem)DesignerTests.Field(r, "zoom125Item")).PerformClick());
             TestProgram.Ui(() => r.Close());
 
             Assert.Equal("125", (string)XDocument.Load(Path.Combine(folder, "TouchControlConfig.xml")).Root.Descendants("activity").First(a => (string)a.Attribute("name") == "Music").Attribute("zoom"));
             r = Open(w, "Living Room - Music");
-            Assert.Equal(125f, TestProgram.Ui(() => Press.Field<float>(r, "zoom")));
+            Assert.Equal(125f, TestProgram.Ui(() => (float)DesignerTests.Field(r, "zoom")));
         }
 
         [Fact]
@@ -115,11 +115,11 @@ namespace TouchControl.Tests
 
                 TestProgram.Ui(() =>
                 {
-                    Press.Call(r, "setProxyServer", null, null);
-                    Press.Field<CheckBox>(r, "cbEnableRmoteProxy").Checked = true;
-                    Press.Field<TextBox>(r, "txtProxyHost").Text = "127.0.0.1";
-                    Press.Field<TextBox>(r, "txtProxyPort").Text = otherServer.Port.ToString();
-                    Press.Field<Button>(r, "btnSaveProxy").PerformClick();
+                    DesignerTests.Call(r, "setProxyServer", null, null);
+                    ((CheckBox)DesignerTests.Field(r, "cbEnableRmoteProxy")).Checked = true;
+                    ((TextBox)DesignerTests.Field(r, "txtProxyHost")).Text = "127.0.0.1";
+                    ((TextBox)DesignerTests.Field(r, "txtProxyPort")).Text = otherServer.Port.ToString();
+                    ((Button)DesignerTests.Field(r, "btnSaveProxy")).PerformClick();
                 });
                 DesignerTests.Click(Button(r, "Input"));
 
@@ -141,7 +141,7 @@ namespace TouchControl.Tests
         private static Remote Open(DeviceConfig w, string activity)
         {
             Remote.instance = null;
-            TestProgram.Ui(() => Press.Field<ToolStripMenuItem>(w, "remoteToolStripMenuItem").PerformClick());
+            TestProgram.Ui(() => ((ToolStripMenuItem)DesignerTests.Field(w, "remoteToolStripMenuItem")).PerformClick());
             TestProgram.WaitFor(() => Remote.instance != null);
             Remote r = Remote.instance;
             TestProgram.Ui(() => Combo(r).SelectedItem = activity);
@@ -151,12 +151,12 @@ namespace TouchControl.Tests
 
         private static ComboBox Combo(Remote r)
         {
-            return Press.Field<ComboBox>(r, "cbRemotes");
+            return (ComboBox)DesignerTests.Field(r, "cbRemotes");
         }
 
         private static RemoteImageButton Button(Remote r, string name)
         {
-            return TestProgram.Ui(() => Press.Field<Panel>(r, "RemoteLayout").Controls.OfType<RemoteImageButton>().FirstOrDefault(b => b.ButtonName == name));
+            return TestProgram.Ui(() => ((Panel)DesignerTests.Field(r, "RemoteLayout")).Controls.OfType<RemoteImageButton>().FirstOrDefault(b => b.ButtonName == name));
         }
 
         private static string Middle(Control c)

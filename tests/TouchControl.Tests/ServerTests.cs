@@ -77,10 +77,48 @@ namespace TouchControl.Tests
             return folder;
         }
 
+        /// <summary>A request to the running server with "name: value" headers; body null means GET.</summary>
+        internal static byte[] Request(string path, byte[] body, out HttpStatusCode status, params string[] headers)
+        {
+            HttpWebRequest req = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + TestProgram.HttpPort + "/touchcontrol/" + path);
+            req.Proxy = null;
+            req.Timeout = 20000;
+            req.ReadWriteTimeout = 20000;
+            foreach (string h in headers)
+            {
+                req.Headers.Add(h.Substring(0, h.IndexOf(':')), h.Substring(h.IndexOf(':') + 1).Trim());
+            }
+            if (body != null)
+            {
+                req.Method = "POST";
+                req.ContentLength = body.Length;
+                using (Stream s = req.GetRequestStream())
+                {
+                    s.Write(body, 0, body.Length);
+                }
+            }
+            HttpWebResponse resp;
+            try
+            {
+                resp = (HttpWebResponse)req.GetResponse();
+            }
+            catch (WebException ex) when (ex.Response != null)
+            {
+                resp = (HttpWebResponse)ex.Response;
+            }
+            using (resp)
+            using (MemoryStream ms = new MemoryStream())
+            {
+                status = resp.StatusCode;
+                resp.GetResponseStream().CopyTo(ms);
+                return ms.ToArray();
+            }
+        }
+
         internal static ZipFile Zip(string path, params string[] headers)
         {
             HttpStatusCode status;
-            byte[] data = TestProgram.Request(path, null, out status, headers);
+            byte[] data = Request(path, null, out status, headers);
             Assert.Equal(HttpStatusCode.OK, status);
             return ZipFile.Read(new MemoryStream(data));
         }
@@ -130,7 +168,7 @@ namespace TouchControl.Tests
         public void ConfigXmlForApp5HasTheLayoutsWithTheirMasterButtons()
         {
             HttpStatusCode status;
-            string xml = Encoding.UTF8.GetString(TestProgram.Request("getconfigxml", null, out status, "x-touchcontrol_appversion: 5.2.0", "x-touchcontrol_udid: phone", "x-touchcontrol_retrycount: 0"));
+            string xml = Encoding.UTF8.GetString(Request("getconfigxml", null, out status, "x-touchcontrol_appversion: 5.2.0", "x-touchcontrol_udid: phone", "x-touchcontrol_retrycount: 0"));
             Assert.Equal(HttpStatusCode.OK, status);
             System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
             doc.LoadXml(xml.TrimStart('\uFEFF'));
@@ -205,7 +243,7 @@ namespace TouchControl.Tests
         public void ImageAndImageSizeComeFromThePack()
         {
             HttpStatusCode status;
-            byte[] png = TestProgram.Request("getimage?Blue/ok.png", null, out status);
+            byte[] png = Request("getimage?Blue/ok.png", null, out status);
             using (Bitmap b = new Bitmap(new MemoryStream(png)))
             {
                 Assert.Equal(new Size(40, 40), b.Size);
@@ -224,7 +262,7 @@ namespace TouchControl.Tests
                 png = ms.ToArray();
             }
             HttpStatusCode status;
-            TestProgram.Request("uploadimage", png, out status, "x-touchcontrol_imagescale: 2");
+            Request("uploadimage", png, out status, "x-touchcontrol_imagescale: 2");
             Assert.Equal(HttpStatusCode.OK, status);
             Assert.Equal("width:15;height:10;", TestProgram.Http("getimagesize?backgrounds/upload0@2x.png"));
         }
@@ -264,7 +302,7 @@ namespace TouchControl.Tests
             string code = Convert.ToBase64String(Encoding.UTF8.GetBytes("127.0.0.1:" + f.Events.Port + ":ask volume"));
             Assert.Equal("Vol^42", TestProgram.Http("buttoncommand?type=et&fb=true", "et:1.0.0.0:" + code));
             HttpStatusCode status;
-            TestProgram.Request("executecommand", Encoding.UTF8.GetBytes("127.0.0.1:" + f.Events.Port + ":legacy"), out status, "x-touchcontrol_commandtype: et");
+            Request("executecommand", Encoding.UTF8.GetBytes("127.0.0.1:" + f.Events.Port + ":legacy"), out status, "x-touchcontrol_commandtype: et");
             Assert.Equal(HttpStatusCode.OK, status);
             f.Events.WaitFor("ask volume\nlegacy\n");
         }

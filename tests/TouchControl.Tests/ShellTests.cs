@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using TouchControl.Properties;
@@ -48,28 +49,35 @@ namespace TouchControl.Tests
 
         #region helpers
 
+        /// <summary>A field of the main window (its controls are private to it).</summary>
+        private static T Get<T>(string name)
+        {
+            return (T)typeof(DeviceConfig).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(TestProgram.Window);
+        }
+
         /// <summary>Runs action on the UI thread without waiting, for actions that open a modal box; EndInvoke waits for its end.</summary>
         private static IAsyncResult Later(Action action)
         {
             return TestProgram.Window.BeginInvoke((MethodInvoker)(() => action()));
         }
 
+        private static T Open<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+        }
+
         /// <summary>
         /// Waits for the next message box, presses the button with the given text and returns the
         /// message. Under Mono a message box is a form of its own.
-        /// Kept apart from Press.Answer: this one looks for the box from the test thread and only
-        /// then sends the click to the box, and the tests here follow it with Sync() rather than
-        /// waiting for the handler. With Press.Answer (which looks and clicks in one call on the UI
-        /// thread) that Sync at times returned before the handler had gone on after the box.
         /// </summary>
         private static string Answer(string button)
         {
             Form box = null;
-            TestProgram.WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => Press.IsBox(f) && f.Visible)) != null);
+            TestProgram.WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible)) != null);
             return (string)box.Invoke((Func<string>)delegate
             {
-                string text = Press.BoxText(box);
-                foreach (Button b in Press.Field<Button[]>(box, "buttons"))
+                string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+                foreach (Button b in (Button[])box.GetType().GetField("buttons", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box))
                 {
                     if (b != null && b.Text == button)
                     {
@@ -101,7 +109,17 @@ namespace TouchControl.Tests
         {
             Settings.Default.Initialized = false;
             Settings.Default.IrHardware = "";
-            TestProgram.Quiet(dataFolder);
+            Settings.Default.ConfigDataPath = dataFolder;
+            Settings.Default.HostPort = TestProgram.FreePort().ToString();
+            Settings.Default.SocketPort = "";
+            Settings.Default.VersionCheck = false;
+            Settings.Default.StartGrabWithServer = false;
+            Settings.Default.NodeScript = "";
+            Settings.Default.BlockSleep = false;
+            Settings.Default.MinToTray = false;
+            Settings.Default.ProtectWebRemote = false;
+            Settings.Default.UsePCRemoteServer = false;
+            Settings.Default.LocalEcho = false;
         }
 
         /// <summary>TestProgram.Start with some settings of the test's own.</summary>
@@ -119,7 +137,7 @@ namespace TouchControl.Tests
         {
             TestProgram.Ui(() =>
             {
-                object c = Press.Field<object>(control);
+                object c = Get<object>(control);
                 if (c is ToolStripItem)
                 {
                     ((ToolStripItem)c).PerformClick();
@@ -162,7 +180,7 @@ namespace TouchControl.Tests
             firstRun.Start();
 
             Eula eula = null;
-            TestProgram.WaitFor(() => (eula = Press.Open<Eula>()) != null, 30000);
+            TestProgram.WaitFor(() => (eula = Open<Eula>()) != null, 30000);
             Assert.False(Listening(port));
 
             // The licence has no visible Decline button; anything but OK declines it.
@@ -176,25 +194,25 @@ namespace TouchControl.Tests
         public void FirstRunAcceptedAsksForTheSettingsAndTheirSaveOpensTheMainWindow()
         {
             NewUser(TempFolder());
-            DeviceConfig w = TestProgram.Run(new string[0], () => Press.Open<Eula>() != null);
-            Eula eula = Press.Open<Eula>();
+            DeviceConfig w = TestProgram.Run(new string[0], () => Open<Eula>() != null);
+            Eula eula = Open<Eula>();
             TestProgram.Ui(() => eula.AcceptButton.PerformClick());
 
-            TestProgram.WaitFor(() => TestProgram.Ui(() => Press.Field<Panel>("pnlSettings").Visible && !w.menuStrip1.Enabled));
-            Assert.Null(Press.Field<HttpListener>("httpListener"));
+            TestProgram.WaitFor(() => TestProgram.Ui(() => Get<Panel>("pnlSettings").Visible && !w.menuStrip1.Enabled));
+            Assert.Null(Get<HttpListener>("httpListener"));
 
             string folder = ConfigBuilder.Standard();
             int port = TestProgram.FreePort();
             TestProgram.Ui(() =>
             {
-                Press.Field<ComboBox>("txtConfFilePath").Text = folder;
-                Press.Field<ComboBox>("lstIRHardware").SelectedItem = "USB-UIRT";
-                Press.Field<TextBox>("txtHostPort").Text = port.ToString();
+                Get<ComboBox>("txtConfFilePath").Text = folder;
+                Get<ComboBox>("lstIRHardware").SelectedItem = "USB-UIRT";
+                Get<TextBox>("txtHostPort").Text = port.ToString();
             });
-            Later(() => Press.Field<Button>("btnSaveSettings").PerformClick());
+            Later(() => Get<Button>("btnSaveSettings").PerformClick());
             Assert.Equal("New configuration loaded.", Answer("OK"));
 
-            TestProgram.WaitFor(() => TestProgram.Ui(() => w.menuStrip1.Enabled && !Press.Field<Panel>("pnlSettings").Visible));
+            TestProgram.WaitFor(() => TestProgram.Ui(() => w.menuStrip1.Enabled && !Get<Panel>("pnlSettings").Visible));
             Assert.True(Settings.Default.Initialized);
             Assert.Equal(port.ToString(), Settings.Default.HostPort);
             Assert.Contains("TV", Items(w.lstAllDevices));
@@ -206,7 +224,7 @@ namespace TouchControl.Tests
         {
             DeviceConfig w = TestProgram.Start(ConfigBuilder.Standard(), "-nolisten");
             Assert.False(Listening(TestProgram.HttpPort));
-            Assert.True(Listening(Press.Field<int>("sockPort")));
+            Assert.True(Listening(Get<int>("sockPort")));
 
             Click("startServerToolStripMenuItem");
             Assert.StartsWith("TouchControl Server version", TestProgram.Http("getserverinfo"));
@@ -246,7 +264,7 @@ namespace TouchControl.Tests
                 Click(o[0]);
                 TestProgram.Ui(() =>
                 {
-                    Panel panel = Press.Field<Panel>(o[1]);
+                    Panel panel = Get<Panel>(o[1]);
                     Assert.True(panel.Visible, o[1]);
                     Rectangle r = w.RectangleToClient(panel.RectangleToScreen(panel.ClientRectangle));
                     Assert.True(w.ClientRectangle.Contains(r), o[1] + " " + r);
@@ -260,12 +278,12 @@ namespace TouchControl.Tests
                     Assert.True(top == panel || panel.Contains(top), o[1] + " is under " + top.Name);
                 });
                 Click(o[2]);
-                Assert.False(TestProgram.Ui(() => Press.Field<Panel>(o[1]).Visible), o[1]);
+                Assert.False(TestProgram.Ui(() => Get<Panel>(o[1]).Visible), o[1]);
             }
             // The menu items hang in the menu bar.
             foreach (string item in new[] { "newConfigurationToolStripMenuItem", "settingsToolStripMenuItem" })
             {
-                ToolStripItem top = Press.Field<ToolStripItem>(item);
+                ToolStripItem top = Get<ToolStripItem>(item);
                 while (top.OwnerItem != null)
                 {
                     top = top.OwnerItem;
@@ -285,15 +303,15 @@ namespace TouchControl.Tests
             Click("settingsToolStripMenuItem");
             TestProgram.Ui(() =>
             {
-                Press.Field<TextBox>("txtHostPort").Text = port;
+                Get<TextBox>("txtHostPort").Text = port;
                 if (!withFolder)
                 {
-                    Press.Field<ComboBox>("txtConfFilePath").Text = "";
+                    Get<ComboBox>("txtConfFilePath").Text = "";
                 }
             });
-            Later(() => Press.Field<Button>("btnSaveSettings").PerformClick());
+            Later(() => Get<Button>("btnSaveSettings").PerformClick());
             Assert.Equal(message, Answer("OK"));
-            Assert.True(TestProgram.Ui(() => Press.Field<Panel>("pnlSettings").Visible));
+            Assert.True(TestProgram.Ui(() => Get<Panel>("pnlSettings").Visible));
             Assert.Equal(before, Settings.Default.HostPort);
         }
 
@@ -304,16 +322,16 @@ namespace TouchControl.Tests
             DeviceConfig w = TestProgram.Start(folder);
             string port = TestProgram.FreePort().ToString();
             Click("settingsToolStripMenuItem");
-            Assert.Equal(folder, TestProgram.Ui(() => Press.Field<ComboBox>("txtConfFilePath").Text));
+            Assert.Equal(folder, TestProgram.Ui(() => Get<ComboBox>("txtConfFilePath").Text));
             TestProgram.Ui(() =>
             {
-                Press.Field<TextBox>("txtHostPort").Text = port;
-                Press.Field<CheckBox>("cbMinimizeToTray").Checked = true;
-                Press.Field<CheckBox>("cbEnableIFTTT").Checked = true;
-                Press.Field<TextBox>("txtIFTTTKey").Text = "key-1";
+                Get<TextBox>("txtHostPort").Text = port;
+                Get<CheckBox>("cbMinimizeToTray").Checked = true;
+                Get<CheckBox>("cbEnableIFTTT").Checked = true;
+                Get<TextBox>("txtIFTTTKey").Text = "key-1";
             });
             Click("btnSaveSettings");
-            Assert.False(TestProgram.Ui(() => Press.Field<Panel>("pnlSettings").Visible));
+            Assert.False(TestProgram.Ui(() => Get<Panel>("pnlSettings").Visible));
 
             Settings.Default.Reload();
             Assert.Equal(port, Settings.Default.HostPort);
@@ -325,9 +343,9 @@ namespace TouchControl.Tests
 
             // Opened again, the panel shows what was saved.
             Click("settingsToolStripMenuItem");
-            Assert.Equal(port, TestProgram.Ui(() => Press.Field<TextBox>("txtHostPort").Text));
-            Assert.True(TestProgram.Ui(() => Press.Field<CheckBox>("cbMinimizeToTray").Checked && Press.Field<CheckBox>("cbEnableIFTTT").Checked));
-            Assert.Equal("key-1", TestProgram.Ui(() => Press.Field<TextBox>("txtIFTTTKey").Text));
+            Assert.Equal(port, TestProgram.Ui(() => Get<TextBox>("txtHostPort").Text));
+            Assert.True(TestProgram.Ui(() => Get<CheckBox>("cbMinimizeToTray").Checked && Get<CheckBox>("cbEnableIFTTT").Checked));
+            Assert.Equal("key-1", TestProgram.Ui(() => Get<TextBox>("txtIFTTTKey").Text));
         }
 
         [Theory]
@@ -364,8 +382,8 @@ namespace TouchControl.Tests
             }
 
             Click("settingsToolStripMenuItem");
-            TestProgram.Ui(() => Press.Field<ComboBox>("txtConfFilePath").Text = folder);
-            Later(() => Press.Field<Button>("btnSaveSettings").PerformClick());
+            TestProgram.Ui(() => Get<ComboBox>("txtConfFilePath").Text = folder);
+            Later(() => Get<Button>("btnSaveSettings").PerformClick());
             string last = null;
             foreach (string a in answers)
             {
@@ -391,21 +409,21 @@ namespace TouchControl.Tests
             Click("settingsToolStripMenuItem");
 
             string copy = TempFolder();
-            TestProgram.Ui(() => Press.Field<ComboBox>("txtConfFilePath").Text = copy);
-            Later(() => Press.Field<Button>("btnCopyConfigToPath").PerformClick());
+            TestProgram.Ui(() => Get<ComboBox>("txtConfFilePath").Text = copy);
+            Later(() => Get<Button>("btnCopyConfigToPath").PerformClick());
             Assert.StartsWith("Would you like to copy the currently active configuration", Answer("OK"));
             Assert.StartsWith("Configuration successfully copied to: " + copy, Answer("OK"));
             Assert.True(File.Exists(Path.Combine(copy, "TouchControlMasterConfig.xml")));
             Assert.True(File.Exists(Path.Combine(copy, "images", "Blue.zip")));
 
-            TestProgram.Ui(() => Press.Field<ComboBox>("txtConfFilePath").Text = old);
+            TestProgram.Ui(() => Get<ComboBox>("txtConfFilePath").Text = old);
             Click("btnRemoveDefaultPathFromMRU");
             Assert.DoesNotContain(old, Settings.Default.DataPathMRU.Cast<string>());
-            Assert.Equal(new object[] { folder }, TestProgram.Ui(() => Press.Field<ComboBox>("txtConfFilePath").Items.Cast<object>().ToArray()));
+            Assert.Equal(new object[] { folder }, TestProgram.Ui(() => Get<ComboBox>("txtConfFilePath").Items.Cast<object>().ToArray()));
 
             Click("btnSetDefaultPath");
             string documents = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            Assert.Equal(documents + "\\TouchControl\\", TestProgram.Ui(() => Press.Field<ComboBox>("txtConfFilePath").Text));
+            Assert.Equal(documents + "\\TouchControl\\", TestProgram.Ui(() => Get<ComboBox>("txtConfFilePath").Text));
         }
 
         [Fact]
@@ -417,20 +435,20 @@ namespace TouchControl.Tests
             string local = Path.Combine(folder, "TouchControlConfig.xml");
 
             Click("newConfigurationToolStripMenuItem");
-            TestProgram.Ui(() => Press.Field<TextBox>("txtNewActivityName").Text = "Party");
+            TestProgram.Ui(() => Get<TextBox>("txtNewActivityName").Text = "Party");
             Click("btnConfirmNewConfig");
             Assert.Contains("name=\"Party\"", File.ReadAllText(master));
-            Assert.False(TestProgram.Ui(() => Press.Field<Panel>("pnlNewConfig").Visible));
+            Assert.False(TestProgram.Ui(() => Get<Panel>("pnlNewConfig").Visible));
 
             Click("newConfigurationToolStripMenuItem");
-            TestProgram.Ui(() => Press.Field<TextBox>("txtNewActivityName").Text = "Party");
-            Later(() => Press.Field<Button>("btnConfirmNewConfig").PerformClick());
+            TestProgram.Ui(() => Get<TextBox>("txtNewActivityName").Text = "Party");
+            Later(() => Get<Button>("btnConfirmNewConfig").PerformClick());
             Assert.Equal("Activity name already exists.  Please choose a new name.", Answer("OK"));
             Click("btnCancelNewConfig");
 
             TestProgram.Ui(() => w.cbCurrentLocation.SelectedItem = "Den");
             TestProgram.Ui(() => w.cbCurrentActivity.SelectedItem = "Movie*");
-            IAsyncResult remove = Later(() => Press.Field<ToolStripMenuItem>("removeConfigurationToolStripMenuItem").PerformClick());
+            IAsyncResult remove = Later(() => Get<ToolStripMenuItem>("removeConfigurationToolStripMenuItem").PerformClick());
             Assert.Equal("Do you wish to remove activity \"Den - Movie\"?", Answer("Yes"));
             TestProgram.Window.EndInvoke(remove);
             Assert.DoesNotContain("name=\"Movie\"", File.ReadAllText(local));
@@ -445,14 +463,14 @@ namespace TouchControl.Tests
             Assert.DoesNotContain("Garage", TestProgram.Http("getconfigxml"));
 
             // A change the file watcher does not report reaches clients only after Force Client Update.
-            TestProgram.Ui(() => Press.Field<FileSystemWatcher>("configWatcher").EnableRaisingEvents = false);
+            TestProgram.Ui(() => Get<FileSystemWatcher>("configWatcher").EnableRaisingEvents = false);
             string master = Path.Combine(folder, "TouchControlMasterConfig.xml");
             File.WriteAllText(master, File.ReadAllText(master).Replace("<locations>", "<locations><location name=\"Garage\" index=\"2\" color=\"black\"/>"));
             Assert.DoesNotContain("Garage", TestProgram.Http("getconfigxml"));
             Click("forceUpdateConfigMenuItem");
             Assert.Contains("Garage", TestProgram.Http("getconfigxml"));
 
-            Later(() => Press.Field<ToolStripMenuItem>("reloadConfigurationToolStripMenuItem").PerformClick());
+            Later(() => Get<ToolStripMenuItem>("reloadConfigurationToolStripMenuItem").PerformClick());
             Assert.Equal("Configuration successfully reloaded.", Answer("OK"));
             Assert.Contains("Garage", TestProgram.Ui(() => w.cbCurrentLocation.Items.Cast<string>().ToList()));
         }
@@ -471,7 +489,8 @@ namespace TouchControl.Tests
             // Minimising to the tray hides the window (Xvfb has no window manager to minimise
             // it); a double-click on the icon brings it back.
             TestProgram.Ui(() => w.Visible = false);
-            TestProgram.Ui(() => Press.Call(w, "notifyIcon1_MouseDoubleClick", w.notifyIcon1, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
+            TestProgram.Ui(() => typeof(DeviceConfig).GetMethod("notifyIcon1_MouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(w, new object[] { w.notifyIcon1, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) }));
             Assert.True(TestProgram.Ui(() => w.Visible));
 
             Remote.instance = null;
@@ -504,7 +523,7 @@ namespace TouchControl.Tests
             TestProgram.Ui(() => w.btnLayoutHelp_Click(null, null));
             Form echo = TestProgram.Ui(() => w.localEchoForm);
             Form frame = TestProgram.Ui(() => w.grabber.frame);
-            Form help = Press.Field<Form>("layoutHelp");
+            Form help = Get<Form>("layoutHelp");
             Assert.True(TestProgram.Ui(() => echo.Visible && frame.Visible && help.Visible));
             Settings.Default.IFTTTKey = "kept at close";
 
@@ -528,14 +547,14 @@ namespace TouchControl.Tests
             TestProgram.Ui(() => w.cbCurrentActivity.SelectedItem = "Watch TV*");
             Click("btnDesignLayout");
             TestProgram.WaitFor(() => w.designerVisible);
-            TestProgram.Ui(() => Press.Field<DeviceLayout>("deviceLayout").shouldSaveLayout = true);
+            TestProgram.Ui(() => Get<DeviceLayout>("deviceLayout").shouldSaveLayout = true);
 
             Later(() => w.Close());
             Assert.Equal("Would you like to save the current activity layout?", Answer("Cancel"));
             Assert.False(TestProgram.Ui(() => w.IsDisposed));
             Assert.True(w.designerVisible);
             Assert.StartsWith("TouchControl Server version", TestProgram.Http("getserverinfo"));
-            TestProgram.Ui(() => Press.Field<DeviceLayout>("deviceLayout").shouldSaveLayout = false);
+            TestProgram.Ui(() => Get<DeviceLayout>("deviceLayout").shouldSaveLayout = false);
         }
 
         [Fact]
@@ -553,10 +572,10 @@ namespace TouchControl.Tests
                 DeviceConfig w = TestProgram.Start(ConfigBuilder.Standard());
 
                 File.WriteAllText(versions, "<releases><release version=\"1.0.0.0\" url=\"http://www.vendor.example/d.html\">First.</release><release version=\"1.1.0.0\" url=\"http://www.vendor.example/d.html\">Faster.</release></releases>");
-                Later(() => Press.Field<ToolStripMenuItem>("checkForNewVersionToolStripMenuItem").PerformClick());
+                Later(() => Get<ToolStripMenuItem>("checkForNewVersionToolStripMenuItem").PerformClick());
                 Assert.StartsWith("TouchControl Server 1.1.0.0 is available (you have 1.0.0.0).", Answer("No"));
                 File.WriteAllText(versions, "<releases><release version=\"1.0.0.0\" url=\"http://www.vendor.example/d.html\">First.</release></releases>");
-                Later(() => Press.Field<ToolStripMenuItem>("checkForNewVersionToolStripMenuItem").PerformClick());
+                Later(() => Get<ToolStripMenuItem>("checkForNewVersionToolStripMenuItem").PerformClick());
                 Assert.Equal("You have the latest version.", Answer("OK"));
 
                 // Opening the designer fetches the help index; its help button opens the topic.
@@ -566,12 +585,12 @@ namespace TouchControl.Tests
                 TestProgram.WaitFor(() => TestProgram.Ui(() => w.btnLayoutHelp.Visible));
                 Click("btnLayoutHelp");
                 Help help = null;
-                TestProgram.WaitFor(() => (help = Press.Open<Help>()) != null);
+                TestProgram.WaitFor(() => (help = Open<Help>()) != null);
                 Assert.Equal("Layout Designer Help", TestProgram.Ui(() => help.Text));
 
-                Later(() => Press.Field<ToolStripMenuItem>("aboutToolStripMenuItem").PerformClick());
+                Later(() => Get<ToolStripMenuItem>("aboutToolStripMenuItem").PerformClick());
                 Eula eula = null;
-                TestProgram.WaitFor(() => (eula = Press.Open<Eula>()) != null);
+                TestProgram.WaitFor(() => (eula = Open<Eula>()) != null);
                 TestProgram.Ui(() => eula.AcceptButton.PerformClick());
                 TestProgram.WaitFor(() => eula.IsDisposed || !eula.Visible);
                 Assert.False(w.IsDisposed);

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using TouchControl.Properties;
@@ -77,7 +78,13 @@ namespace TouchControl.Tests
         public void RecalculatePortsOpensANewSocketAndShowsThePorts()
         {
             int old = int.Parse(Settings.Default.SocketPort);
-            string text = Assert.Single(Press.Handler("recalculatePortsToolStripMenuItem_Click"));
+            IAsyncResult pressed = TestProgram.Window.BeginInvoke(new Action(() =>
+                typeof(DeviceConfig).GetMethod("recalculatePortsToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(TestProgram.Window, new object[] { null, EventArgs.Empty })));
+            Form box = null;
+            TestProgram.WaitFor(() => (box = TestProgram.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(fm => fm.GetType().Name == "MessageBoxForm"))) != null);
+            string text = TestProgram.Ui(() => (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+            TestProgram.Ui(() => box.Close());
+            Assert.True(pressed.AsyncWaitHandle.WaitOne(20000));
 
             Assert.NotEqual(old.ToString(), Settings.Default.SocketPort);
             Assert.Contains("HTTP: " + TestProgram.HttpPort + "\r\nSocket: " + Settings.Default.SocketPort, text);

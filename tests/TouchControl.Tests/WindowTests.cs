@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using TouchControl.Properties;
@@ -42,6 +43,12 @@ namespace TouchControl.Tests
                 items = item.DropDownItems;
             }
             return item;
+        }
+
+        /// <summary>Runs one of the main window's private event handlers, as its control does.</summary>
+        private static void Handler(DeviceConfig w, string name, object sender, EventArgs e)
+        {
+            typeof(DeviceConfig).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(w, new object[] { sender, e });
         }
 
         private static byte[] GetBytes(string pathAndQuery, out string contentType)
@@ -134,7 +141,7 @@ namespace TouchControl.Tests
                 DeviceConfig w = Start(ConfigBuilder.Standard());
                 ToolStripTextBox box = TestProgram.Ui(() => (ToolStripTextBox)MenuItem(w, "Tools", "Node.js Script").DropDownItems[0]);
 
-                TestProgram.Ui(() => { box.Text = script; Press.Call(w, "txtNodeScriptFile_KeyDown", box, new KeyEventArgs(Keys.Return)); });
+                TestProgram.Ui(() => { box.Text = script; Handler(w, "txtNodeScriptFile_KeyDown", box, new KeyEventArgs(Keys.Return)); });
                 Assert.Equal(script, Settings.Default.NodeScript);
                 Assert.True(old.WaitForExit(10000));
                 int id = int.Parse(File.ReadAllText(pidFile));
@@ -143,7 +150,7 @@ namespace TouchControl.Tests
                 Assert.Equal("node", Path.GetFileName(node.ProcessName));
 
                 // an empty name stops it
-                TestProgram.Ui(() => { box.Text = ""; Press.Call(w, "txtNodeScriptFile_KeyDown", box, new KeyEventArgs(Keys.Return)); });
+                TestProgram.Ui(() => { box.Text = ""; Handler(w, "txtNodeScriptFile_KeyDown", box, new KeyEventArgs(Keys.Return)); });
                 Assert.True(node.WaitForExit(10000));
                 Assert.False(File.Exists(pidFile));
             }
@@ -166,9 +173,9 @@ namespace TouchControl.Tests
             DeviceConfig w = Start(folder);
             ListBox packs = TestProgram.Ui(() => (ListBox)w.Controls.Find("lstButtonPacks", true)[0]);
 
-            w.BeginInvoke(new Action(() => Press.Call(w, "btnAddButtonPack_Click", null, EventArgs.Empty)));
+            w.BeginInvoke(new Action(() => Handler(w, "btnAddButtonPack_Click", null, EventArgs.Empty)));
             ButtonPacks dialog = null;
-            TestProgram.WaitFor(() => (dialog = TestProgram.Ui(() => Press.Open<ButtonPacks>())) != null);
+            TestProgram.WaitFor(() => (dialog = TestProgram.Ui(() => Application.OpenForms.OfType<ButtonPacks>().FirstOrDefault(f => f.Visible))) != null);
             ListBox offered = TestProgram.Ui(() => dialog.Controls.OfType<ListBox>().First());
             // Blue is in the list already and backgrounds holds no buttons
             Assert.Equal(new[] { "Red" }, TestProgram.Ui(() => offered.Items.Cast<string>().ToArray()));

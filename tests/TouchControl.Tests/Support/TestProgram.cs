@@ -46,16 +46,6 @@ namespace TouchControl.Tests
             Stop();
             Settings.Default.Initialized = true;
             Settings.Default.IrHardware = "USB-UIRT";
-            Quiet(dataFolder);
-            return Run(args, () => Window.sock != null && Window.cbCurrentLocation.Items.Count > 0);
-        }
-
-        /// <summary>
-        /// Settings for a test: the data folder, a free port, and nothing started beside the
-        /// server (no version check, grabber, node, sleep block, tray, password, proxy or echo).
-        /// </summary>
-        internal static void Quiet(string dataFolder)
-        {
             Settings.Default.ConfigDataPath = dataFolder;
             Settings.Default.HostPort = FreePort().ToString();
             Settings.Default.SocketPort = "";
@@ -67,6 +57,7 @@ namespace TouchControl.Tests
             Settings.Default.ProtectWebRemote = false;
             Settings.Default.UsePCRemoteServer = false;
             Settings.Default.LocalEcho = false;
+            return Run(args, () => Window.sock != null && Window.cbCurrentLocation.Items.Count > 0);
         }
 
         /// <summary>Runs Main with args and waits until ready() holds (on the UI thread).</summary>
@@ -170,35 +161,18 @@ namespace TouchControl.Tests
 
         internal static string Http(string pathAndQuery, string body, out HttpStatusCode status)
         {
-            byte[] data = Request(pathAndQuery, body == null ? null : System.Text.Encoding.UTF8.GetBytes(body), out status);
-            using (StreamReader r = new StreamReader(new MemoryStream(data)))
-            {
-                return r.ReadToEnd();
-            }
-        }
-
-        /// <summary>
-        /// A request to the running server with "name: value" headers; body null means GET, a body
-        /// is posted as text/plain.
-        /// </summary>
-        internal static byte[] Request(string pathAndQuery, byte[] body, out HttpStatusCode status, params string[] headers)
-        {
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + HttpPort + "/touchcontrol/" + pathAndQuery);
             req.Proxy = null;
             req.Timeout = 20000;
-            req.ReadWriteTimeout = 20000;
-            foreach (string h in headers)
-            {
-                req.Headers.Add(h.Substring(0, h.IndexOf(':')), h.Substring(h.IndexOf(':') + 1).Trim());
-            }
             if (body != null)
             {
                 req.Method = "POST";
+                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(body);
                 req.ContentType = "text/plain";
-                req.ContentLength = body.Length;
+                req.ContentLength = bytes.Length;
                 using (Stream s = req.GetRequestStream())
                 {
-                    s.Write(body, 0, body.Length);
+                    s.Write(bytes, 0, bytes.Length);
                 }
             }
             HttpWebResponse resp;
@@ -211,11 +185,10 @@ namespace TouchControl.Tests
                 resp = (HttpWebResponse)ex.Response;
             }
             using (resp)
-            using (MemoryStream ms = new MemoryStream())
+            using (StreamReader r = new StreamReader(resp.GetResponseStream()))
             {
                 status = resp.StatusCode;
-                resp.GetResponseStream().CopyTo(ms);
-                return ms.ToArray();
+                return r.ReadToEnd();
             }
         }
     }
