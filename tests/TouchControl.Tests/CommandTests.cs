@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -140,7 +141,7 @@ namespace TouchControl.Tests
         internal static List<string> Click(Action handler, int timeoutMs = 20000)
         {
             List<string> shown = new List<string>();
-            IAsyncResult done = TestProgram.Window.BeginInvoke(OnUiThread(() => { handler(); return true; }));
+            IAsyncResult done = TestProgram.Window.BeginInvoke(handler);
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (!done.IsCompleted)
             {
@@ -171,42 +172,15 @@ namespace TouchControl.Tests
             return shown;
         }
 
-        /// <summary>
-        /// Runs code on the program's UI thread and waits for it; code already running there
-        /// runs at once. (Under Mono the main window's InvokeRequired is false on every thread,
-        /// so its Invoke would run the code on the caller's thread.)
-        /// </summary>
-        internal static void OnUi(Action action)
+        /// <summary>Runs code on the program's UI thread and waits for it, as TestProgram.Ui does.</summary>
+        internal static void OnUi(Action action, [CallerFilePath] string file = "", [CallerLineNumber] int line = 0)
         {
-            OnUi(() => { action(); return true; });
+            TestProgram.Ui(action, file, line);
         }
 
-        internal static T OnUi<T>(Func<T> func)
+        internal static T OnUi<T>(Func<T> func, [CallerFilePath] string file = "", [CallerLineNumber] int line = 0)
         {
-            if (uiDepth > 0)
-            {
-                return func();
-            }
-            return (T)TestProgram.Window.EndInvoke(TestProgram.Window.BeginInvoke(OnUiThread(func)));
-        }
-
-        [ThreadStatic]
-        private static int uiDepth;
-
-        private static Func<T> OnUiThread<T>(Func<T> func)
-        {
-            return () =>
-            {
-                uiDepth++;
-                try
-                {
-                    return func();
-                }
-                finally
-                {
-                    uiDepth--;
-                }
-            };
+            return TestProgram.Ui(func, file, line);
         }
 
         /// <summary>A private member of the main window (controls and handlers).</summary>

@@ -55,7 +55,7 @@ namespace TouchControl.Tests
             return (T)typeof(DeviceConfig).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(TestProgram.Window);
         }
 
-        /// <summary>Runs action on the UI thread without waiting, for actions that open a modal box; EndInvoke waits for its end.</summary>
+        /// <summary>Runs action on the UI thread without waiting, for actions that open a modal box.</summary>
         private static IAsyncResult Later(Action action)
         {
             return TestProgram.Window.BeginInvoke((MethodInvoker)(() => action()));
@@ -184,7 +184,7 @@ namespace TouchControl.Tests
             Assert.False(Listening(port));
 
             // The licence has no visible Decline button; anything but OK declines it.
-            eula.Invoke((MethodInvoker)(() => eula.Close()));
+            eula.BeginInvoke((MethodInvoker)(() => eula.Close()));
             Assert.True(firstRun.Join(20000));
             Assert.False(Settings.Default.Initialized);
             Assert.False(Listening(port));
@@ -450,7 +450,7 @@ namespace TouchControl.Tests
             TestProgram.Ui(() => w.cbCurrentActivity.SelectedItem = "Movie*");
             IAsyncResult remove = Later(() => Get<ToolStripMenuItem>("removeConfigurationToolStripMenuItem").PerformClick());
             Assert.Equal("Do you wish to remove activity \"Den - Movie\"?", Answer("Yes"));
-            TestProgram.Window.EndInvoke(remove);
+            Assert.True(remove.AsyncWaitHandle.WaitOne(20000), "removing the activity did not return");
             Assert.DoesNotContain("name=\"Movie\"", File.ReadAllText(local));
             Assert.Contains("name=\"Watch TV\"", File.ReadAllText(local));
         }

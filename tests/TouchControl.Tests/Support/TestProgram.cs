@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using TouchControl.Properties;
@@ -105,26 +106,36 @@ namespace TouchControl.Tests
         /// <summary>
         /// Runs action on the window's thread. BeginInvoke always posts to that thread; under Mono
         /// InvokeRequired may answer false on another thread, and Invoke would then run here. On the
-        /// window's thread itself (a nested call) it runs at once.
+        /// window's thread itself (a nested call) it runs at once. A window thread that does not run
+        /// it within UiTimeoutMs fails the test with the caller's place, so a stuck window ends the
+        /// test instead of the run.
         /// </summary>
-        internal static void Ui(Action action)
+        internal static void Ui(Action action, [CallerFilePath] string file = "", [CallerLineNumber] int line = 0)
         {
-            Ui<object>(() => { action(); return null; });
+            Ui<object>(() => { action(); return null; }, file, line);
         }
 
-        internal static T Ui<T>(Func<T> func)
+        internal static T Ui<T>(Func<T> func, [CallerFilePath] string file = "", [CallerLineNumber] int line = 0)
         {
             if (Thread.CurrentThread == uiThread)
             {
                 return func();
             }
-            return (T)Window.EndInvoke(Window.BeginInvoke(func));
+            IAsyncResult call = Window.BeginInvoke(func);
+            if (!call.AsyncWaitHandle.WaitOne(UiTimeoutMs))
+            {
+                throw new TimeoutException("The window thread did not run the call of " + Path.GetFileName(file) + ":" + line + " within " + UiTimeoutMs / 1000 + " s");
+            }
+            return (T)Window.EndInvoke(call);
         }
 
-        /// <summary>Polls cond (any thread) until it holds; fails the test after timeoutMs.</summary>
-        internal static void WaitFor(Func<bool> cond, int timeoutMs = 10000)
+        internal const int UiTimeoutMs = 60000;
+
+        /// <summary>Polls cond (any thread) until it holds; fails the test after timeoutMs with the caller's place.</summary>
+        internal static void WaitFor(Func<bool> cond, int timeoutMs = 10000, [CallerFilePath] string file = "", [CallerLineNumber] int line = 0)
         {
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            Exception last = null;
             while (true)
             {
                 try
@@ -134,10 +145,13 @@ namespace TouchControl.Tests
                         return;
                     }
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    last = ex;
+                }
                 if (DateTime.Now > end)
                 {
-                    throw new TimeoutException("Condition not met in " + timeoutMs + " ms");
+                    throw new TimeoutException("The condition of " + Path.GetFileName(file) + ":" + line + " was not met in " + timeoutMs + " ms" + (last == null ? "" : " (last error: " + last.Message + ")"));
                 }
                 Thread.Sleep(50);
             }
