@@ -222,16 +222,16 @@ namespace TouchControl
                     string bkimg = fdg.FileName;
                     ZipFile bkgZip = ZipFile.Read((Properties.Settings.Default.ConfigDataPath.EndsWith("\\") ? Properties.Settings.Default.ConfigDataPath : Properties.Settings.Default.ConfigDataPath + "\\") + @"images\backgrounds.zip");
                     bool addBkg = true;
-                    // The entry name is the picked file's name after its last backslash. This
+                    // The entry name is the picked file's name after its last separator. This
                     // matches the path UpdateFile uses, so the duplicate check sees the entry that
                     // would be overwritten.
-                    string bf = "backgrounds/" + bkimg.Substring(bkimg.LastIndexOf('\\') + 1);
+                    string bf = "backgrounds/" + bkimg.Substring(bkimg.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                     if (bkgZip.ContainsEntry(bf))
                     {
-						if (MessageBox.Show("The background \"" + bkimg.Substring(bkimg.LastIndexOf('\\') + 1) + "\" already exists. Replace?", "TouchControl Server", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+						if (MessageBox.Show("The background \"" + bkimg.Substring(bkimg.LastIndexOf(Path.DirectorySeparatorChar) + 1) + "\" already exists. Replace?", "TouchControl Server", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 						{
 							addBkg = false;
-							MessageBox.Show("Background image \"" + bkimg.Substring(bkimg.LastIndexOf('\\') + 1) + "\" not added.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show("Background image \"" + bkimg.Substring(bkimg.LastIndexOf(Path.DirectorySeparatorChar) + 1) + "\" not added.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
                     }
                     if (addBkg)
@@ -241,7 +241,7 @@ namespace TouchControl
                         // overwrites the stored background.
                         bkgZip.UpdateFile(bkimg, "backgrounds");
                         bkgZip.Save();
-						MessageBox.Show("Background image \"" + bkimg.Substring(bkimg.LastIndexOf('\\') + 1) + "\" added.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Information);
+						MessageBox.Show("Background image \"" + bkimg.Substring(bkimg.LastIndexOf(Path.DirectorySeparatorChar) + 1) + "\" added.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
             }

@@ -83,10 +83,10 @@ namespace TouchControl
             {
                 Process[] procs = System.Diagnostics.Process.GetProcessesByName("node");
                 int nodeJsId = -1;
-                // This keeps the script's folder with its trailing backslash. Example: a script in
-                // C:\scripts\ gives C:\scripts\ plus nodeJsPidFile. With no backslash, LastIndexOf
+                // This keeps the script's folder with its trailing separator. Example: a script in
+                // C:\scripts\ gives C:\scripts\ plus nodeJsPidFile. With no separator, LastIndexOf
                 // returns -1 and the prefix becomes empty.
-                nodePidFile = Settings.Default.NodeScript.Substring(0, Settings.Default.NodeScript.LastIndexOf('\\')+1) + nodeJsPidFile;
+                nodePidFile = Settings.Default.NodeScript.Substring(0, Settings.Default.NodeScript.LastIndexOf(Path.DirectorySeparatorChar)+1) + nodeJsPidFile;
                 if(File.Exists(nodePidFile))
                 {
                     try

@@ -361,6 +361,15 @@ namespace TouchControl
         }
 
         /// <summary>
+        /// Under Mono, Enter in a menu's text box closes the menu as an item click instead of
+        /// raising KeyDown; the text box's KeyDown is then given the Enter once the menu has closed.
+        /// </summary>
+        private void applyEnterWhenMenuCloses(ToolStripMenuItem menu, KeyEventHandler keyDown)
+        {
+            menu.DropDown.Closed += (s, e) => { if (e.CloseReason == ToolStripDropDownCloseReason.ItemClicked) BeginInvoke((MethodInvoker)(() => keyDown(s, new KeyEventArgs(Keys.Return)))); };
+        }
+
+        /// <summary>
         /// Fills a list with the interface hosts, one group per type, with the default host of
         /// each type checked. Columns: type, name, address, LAN port, WAN port. A GC address is
         /// shown without its "itach:" or "gc100:" prefix, which goes into the Tag instead (the

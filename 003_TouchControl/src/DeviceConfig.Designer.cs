@@ -10954,6 +10954,7 @@ namespace TouchControl
             this.txtScriptFileEditor.Size = new System.Drawing.Size(150, 23);
             this.txtScriptFileEditor.ToolTipText = "Editor program; type or drop its path and press Enter.";
             this.txtScriptFileEditor.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtScriptFileEditor_KeyDown);
+            this.applyEnterWhenMenuCloses(this.setScriptFileEditorMenuItem, this.txtScriptFileEditor_KeyDown);
             this.txtScriptFileEditor.DragOver += new System.Windows.Forms.DragEventHandler(this.txtScriptFileEditor_DragOver);
             this.txtScriptFileEditor.DragDrop += new System.Windows.Forms.DragEventHandler(this.txtScriptFileEditor_DragDrop);
             // 
@@ -12704,6 +12705,7 @@ namespace TouchControl
             this.tbDataToDecrypt.Size = new System.Drawing.Size(150, 23);
             this.tbDataToDecrypt.ToolTipText = "Paste the text to decrypt and press Enter.";
             this.tbDataToDecrypt.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbDataToDecrypt_KeyDown);
+            this.applyEnterWhenMenuCloses(this.decryptToolStripMenuItem, this.tbDataToDecrypt_KeyDown);
             // 
             // cbWebViewInteractive
             // 
@@ -12730,6 +12732,7 @@ namespace TouchControl
             this.txtNodeScriptFile.Size = new System.Drawing.Size(150, 23);
             this.txtNodeScriptFile.ToolTipText = "Node.js script file; press Enter to start it, an empty name stops it.";
             this.txtNodeScriptFile.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtNodeScriptFile_KeyDown);
+            this.applyEnterWhenMenuCloses(this.nodejsScriptToolStripMenuItem, this.txtNodeScriptFile_KeyDown);
             // 
             // cbUSBUIRTBroadcast
             // 
@@ -15400,6 +15403,7 @@ namespace TouchControl
             this.locationCustomTextBox.Name = "locationCustomTextBox";
             this.locationCustomTextBox.Size = new System.Drawing.Size(150, 23);
             this.locationCustomTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.locationCustomTextBox_KeyDown);
+            this.applyEnterWhenMenuCloses(this.locationCustomMenuItem, this.locationCustomTextBox_KeyDown);
             // 
             // cbShowLocationColor
             // 

@@ -530,6 +530,11 @@ namespace TouchControl
                 hideWithKeyItem.Checked = Properties.Settings.Default.AutoHideRemoteNav && Properties.Settings.Default.KeyHideRemoteNav;
                 hideWithKeyItem.Enabled = Properties.Settings.Default.AutoHideRemoteNav;
                 navItem = new ToolStripMenuItem("Navigation bar", null, hideItem, hideWithMouseItem, hideWithKeyItem);
+                // Mono leaves the shared items in the last menu's Zoom too, and then shows them in neither.
+                if (zoomItem != null)
+                {
+                    zoomItem.DropDownItems.Clear();
+                }
                 zoomItem = new ToolStripMenuItem("Zoom", null, zoomInItem, zoomOutItem, zoom50Item, zoom75Item, zoom100Item, zoom125Item, zoom150Item);
 
                 proxyItem = new ToolStripMenuItem("Use Remote Server", null, new EventHandler(this.setProxyServer));

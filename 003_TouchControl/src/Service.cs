@@ -197,7 +197,7 @@ namespace TouchControl
         /// </summary>
         internal void NodeJS(string scriptPath)
         {
-            string scriptFolder = scriptPath.Substring(0, scriptPath.LastIndexOf('\\') + 1);
+            string scriptFolder = scriptPath.Substring(0, scriptPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             ProcessStartInfo processStartInfo = new ProcessStartInfo("node");
             processStartInfo.Arguments = "\"" + scriptPath + "\"";

@@ -16,6 +16,10 @@ namespace TouchControl
                 Application.SetCompatibleTextRenderingDefault(false);
             }
             catch { }
+            // A handler's exception is shown and the program goes on, as Windows Forms does by
+            // default; under Mono it would end the program. Attached once, however often Main runs.
+            Application.ThreadException -= ShowThreadException;
+            Application.ThreadException += ShowThreadException;
             DeviceConfig f = new DeviceConfig();
             if (args.Length != 0)
             {
@@ -88,6 +92,11 @@ namespace TouchControl
                 f.notifyIcon1.Visible = false;
             }
             catch { }
+        }
+
+        private static void ShowThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
+        {
+            new ThreadExceptionDialog(e.Exception).ShowDialog();
         }
 
         public static void Exit()

@@ -214,6 +214,33 @@ namespace TouchControl.Tests
             }
         }
 
+        [Fact]
+        public void ABackgroundAddedUnderAnExistingNameIsReplacedOnlyWhenTheUserSays()
+        {
+            string folder = ConfigBuilder.Standard();
+            using (ZipFile backgrounds = new ZipFile())
+            {
+                backgrounds.AddEntry("backgrounds/bg.png", Encoding.UTF8.GetBytes("kept"));
+                backgrounds.Save(Path.Combine(folder, "images", "backgrounds.zip"));
+            }
+            string picked = Path.Combine(folder, "export", "bg.png");
+            Directory.CreateDirectory(Path.GetDirectoryName(picked));
+            File.WriteAllText(picked, "new");
+            TestProgram.Start(folder);
+
+            Task add = Driver.Start("addBackgroundToolStripMenuItem");
+            Driver.ChooseFile(picked);
+            Assert.Equal("The background \"bg.png\" already exists. Replace?", Driver.Answer("No", add));
+            Assert.Equal("Background image \"bg.png\" not added.", Driver.Answer("OK", add));
+            Driver.Finish(add);
+            using (ZipFile backgrounds = ZipFile.Read(Path.Combine(folder, "images", "backgrounds.zip")))
+            using (MemoryStream kept = new MemoryStream())
+            {
+                backgrounds["backgrounds/bg.png"].Extract(kept);
+                Assert.Equal("kept", Encoding.UTF8.GetString(kept.ToArray()));
+            }
+        }
+
         private static HttpStatusCode Upload(byte[] image, string scale)
         {
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + TestProgram.HttpPort + "/touchcontrol/uploadimage");

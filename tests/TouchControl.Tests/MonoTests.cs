@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using TouchControl.Properties;
@@ -43,6 +44,28 @@ namespace TouchControl.Tests
                 Assert.False(MenuItem(w, "nodejsScriptToolStripMenuItem").Available);
                 edit.HideDropDown();
             });
+        }
+
+        /// <summary>
+        /// A handler's exception is shown in the exception dialog, as Windows Forms does, and the
+        /// program goes on: here the PC remote opened at start for a remote that does not exist.
+        /// </summary>
+        [Fact]
+        public void AHandlersExceptionIsShownAndTheProgramGoesOn()
+        {
+            DeviceConfig w = TestProgram.Start(ConfigBuilder.Standard(), "Nowhere - Nothing");
+            TestProgram.WaitFor(() => TestProgram.Ui(() => Application.OpenForms.OfType<ThreadExceptionDialog>().Any()));
+            // Ignore (a result set before the dialog is modal is not taken, so it is set until it closes)
+            TestProgram.WaitFor(() => TestProgram.Ui(() =>
+            {
+                foreach (ThreadExceptionDialog d in Application.OpenForms.OfType<ThreadExceptionDialog>().ToList())
+                {
+                    d.DialogResult = DialogResult.Ignore;
+                }
+                return !Application.OpenForms.OfType<ThreadExceptionDialog>().Any();
+            }));
+            Assert.False(w.IsDisposed);
+            Assert.StartsWith("TouchControl Server version", TestProgram.Http("getserverinfo"));
         }
 
         /// <summary>With "keep the computer awake" on, the server stops and starts again from the File menu.</summary>

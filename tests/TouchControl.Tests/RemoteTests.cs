@@ -80,7 +80,20 @@ namespace TouchControl.Tests
             DeviceConfig w = TestProgram.Start(folder);
             Remote r = Open(w, "Living Room - Music");
 
-            TestProgram.Ui(() => ((ToolStripMenuItem)DesignerTests.Field(r, "zoom125Item")).PerformClick());
+            // each right-click on the mover builds its menu anew, the Zoom items shown in it
+            TestProgram.Ui(() =>
+            {
+                ToolStripMenuItem zoom125 = (ToolStripMenuItem)DesignerTests.Field(r, "zoom125Item");
+                for (int click = 1; click <= 2; click++)
+                {
+                    DesignerTests.Call(r, "Mover_MouseClick", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+                    ToolStripMenuItem zoom = (ToolStripMenuItem)DesignerTests.Field(r, "zoomItem");
+                    zoom.ShowDropDown();
+                    Assert.True(zoom125.Visible, "125% not shown at right-click " + click);
+                    ((ToolStripDropDown)zoom.Owner).Close();
+                }
+                zoom125.PerformClick();
+            });
             TestProgram.Ui(() => r.Close());
 
             Assert.Equal("125", (string)XDocument.Load(Path.Combine(folder, "TouchControlConfig.xml")).Root.Descendants("activity").First(a => (string)a.Attribute("name") == "Music").Attribute("zoom"));

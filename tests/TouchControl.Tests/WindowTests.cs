@@ -130,19 +130,27 @@ namespace TouchControl.Tests
             Directory.CreateDirectory(dir);
             string script = Path.Combine(dir, "helper.js");
             File.WriteAllText(script, "setInterval(function () { }, 1000);\n");
+            // the PID file lies beside the script, whatever the working folder
             string pidFile = Path.Combine(dir, DeviceConfig.nodeJsPidFile);
-            string cwd = Environment.CurrentDirectory;
-            // A path without '\' has no folder part, so the PID file goes to the working folder.
-            Environment.CurrentDirectory = dir;
             Process old = Process.Start(new ProcessStartInfo("node", "\"" + script + "\"") { UseShellExecute = false });
             try
             {
                 File.WriteAllText(pidFile, old.Id.ToString());
                 DeviceConfig w = Start(ConfigBuilder.Standard());
-                ToolStripTextBox box = TestProgram.Ui(() => (ToolStripTextBox)MenuItem(w, "Tools", "Node.js Script").DropDownItems[0]);
-
-                TestProgram.Ui(() => { box.Text = script; Handler(w, "txtNodeScriptFile_KeyDown", box, new KeyEventArgs(Keys.Return)); });
-                Assert.Equal(script, Settings.Default.NodeScript);
+                // Tools opened with Ctrl held shows the item; Enter in its box applies the name. Under
+                // Mono that Enter closes the menus as an item click and raises no KeyDown.
+                ToolStripTextBox box = TestProgram.Ui(() =>
+                {
+                    ToolStripMenuItem tools = MenuItem(w, "Tools"), node = MenuItem(w, "Tools", "Node.js Script");
+                    tools.ShowDropDown();
+                    node.Visible = true;
+                    node.ShowDropDown();
+                    ((ToolStripTextBox)node.DropDownItems[0]).Text = script;
+                    node.DropDown.Close(ToolStripDropDownCloseReason.ItemClicked);
+                    return (ToolStripTextBox)node.DropDownItems[0];
+                });
+                TestProgram.WaitFor(() => Settings.Default.NodeScript == script);
+                TestProgram.Ui(() => { }); // after the Enter's handler
                 Assert.True(old.WaitForExit(10000));
                 int id = int.Parse(File.ReadAllText(pidFile));
                 Assert.NotEqual(old.Id, id);
@@ -156,7 +164,6 @@ namespace TouchControl.Tests
             }
             finally
             {
-                Environment.CurrentDirectory = cwd;
                 if (!old.HasExited)
                 {
                     old.Kill();
