@@ -272,6 +272,7 @@ namespace TouchControl
 					}
 					TouchControl.Properties.Settings.Default.DataPathMRU = mru;
 
+					bool firstSave = !TouchControl.Properties.Settings.Default.Initialized;
 					TouchControl.Properties.Settings.Default.Initialized = true;
 					TouchControl.Properties.Settings.Default.ButtonPacks = buttonPacks;
 					TouchControl.Properties.Settings.Default.IrHardware = lstIRHardware.Text;
@@ -353,6 +354,11 @@ namespace TouchControl
 						// All options are persisted here, before the panel closes and the lists
 						// refresh.
 						TouchControl.Properties.Settings.Default.Save();
+						if (firstSave)
+						{
+							// the UDP server waited for the port chosen here
+							startUdpServer();
+						}
 						pnlSettings.Visible = false;
 						pnlSettings.SendToBack();
 						Application.DoEvents();

@@ -838,6 +838,23 @@ namespace TouchControl
             closeInterfaceManager();
         }
 
+        /// <summary>
+        /// A type has one default host: ticking a host unticks the other hosts of its type.
+        /// </summary>
+        private void lstIPServersAndDevices_ItemChecked(object sender, ItemCheckedEventArgs e)
+        {
+            if (e.Item.Checked && e.Item.Group != null)
+            {
+                foreach (ListViewItem item in e.Item.Group.Items)
+                {
+                    if (item != e.Item)
+                    {
+                        item.Checked = false;
+                    }
+                }
+            }
+        }
+
         private void btnCancelIPServersAndDevices_Click(object sender, EventArgs e)
         {
             closeInterfaceManager();

@@ -153,7 +153,11 @@ namespace TouchControl
             }
             try
             {
-                startUdpServer();
+                // Like the HTTP server, on a first run it starts when the settings are saved.
+                if (!firstRun)
+                {
+                    startUdpServer();
+                }
             }
             catch (Exception ex)
             {

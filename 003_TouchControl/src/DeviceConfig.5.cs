@@ -547,8 +547,8 @@ namespace TouchControl
                     System.IO.File.WriteAllText(this.tempScriptFilePath, source.Text);
 
                     // The temp path is quoted so a path with spaces reaches the editor as one
-                    // argument.
-                    System.Diagnostics.Process.Start(TouchControl.Properties.Settings.Default.ScriptFileEditor, "\"" + this.tempScriptFilePath + "\"");
+                    // argument, and given with the platform's separator, as the editor opens it.
+                    System.Diagnostics.Process.Start(TouchControl.Properties.Settings.Default.ScriptFileEditor, "\"" + this.tempScriptFilePath.Replace('\\', System.IO.Path.DirectorySeparatorChar) + "\"");
                     return;
                 }
 

@@ -4222,6 +4222,7 @@ namespace TouchControl
             this.lstIncludedMacroButtons.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader3,
             this.columnHeader5});
+            this.lstIncludedMacroButtons.ContextMenuStrip = this.macroButtonContextMenu;
             this.lstIncludedMacroButtons.FullRowSelect = true;
             this.lstIncludedMacroButtons.HideSelection = false;
             this.lstIncludedMacroButtons.Location = new System.Drawing.Point(8, 325);
@@ -5164,7 +5165,6 @@ namespace TouchControl
             // 
             // btnGestureSwipeUpAction
             // 
-            this.btnGestureSwipeUpAction.Enabled = false;
             this.btnGestureSwipeUpAction.Location = new System.Drawing.Point(109, 27);
             this.btnGestureSwipeUpAction.Name = "btnGestureSwipeUpAction";
             this.btnGestureSwipeUpAction.Size = new System.Drawing.Size(30, 23);
@@ -5211,7 +5211,6 @@ namespace TouchControl
             // 
             // btnGestureSwipeRightAction
             // 
-            this.btnGestureSwipeRightAction.Enabled = false;
             this.btnGestureSwipeRightAction.Location = new System.Drawing.Point(109, 114);
             this.btnGestureSwipeRightAction.Name = "btnGestureSwipeRightAction";
             this.btnGestureSwipeRightAction.Size = new System.Drawing.Size(30, 23);
@@ -5222,7 +5221,6 @@ namespace TouchControl
             // 
             // btnGestureSwipeLeftAction
             // 
-            this.btnGestureSwipeLeftAction.Enabled = false;
             this.btnGestureSwipeLeftAction.Location = new System.Drawing.Point(109, 85);
             this.btnGestureSwipeLeftAction.Name = "btnGestureSwipeLeftAction";
             this.btnGestureSwipeLeftAction.Size = new System.Drawing.Size(30, 23);
@@ -5233,7 +5231,6 @@ namespace TouchControl
             // 
             // btnGestureSwipeDownAction
             // 
-            this.btnGestureSwipeDownAction.Enabled = false;
             this.btnGestureSwipeDownAction.Location = new System.Drawing.Point(109, 56);
             this.btnGestureSwipeDownAction.Name = "btnGestureSwipeDownAction";
             this.btnGestureSwipeDownAction.Size = new System.Drawing.Size(30, 23);
@@ -5391,7 +5388,6 @@ namespace TouchControl
             // 
             // btnGestureSingleTapAction
             // 
-            this.btnGestureSingleTapAction.Enabled = false;
             this.btnGestureSingleTapAction.Location = new System.Drawing.Point(109, 201);
             this.btnGestureSingleTapAction.Name = "btnGestureSingleTapAction";
             this.btnGestureSingleTapAction.Size = new System.Drawing.Size(30, 23);
@@ -5474,7 +5470,6 @@ namespace TouchControl
             // 
             // btnGestureRotateRightAction
             // 
-            this.btnGestureRotateRightAction.Enabled = false;
             this.btnGestureRotateRightAction.Location = new System.Drawing.Point(109, 172);
             this.btnGestureRotateRightAction.Name = "btnGestureRotateRightAction";
             this.btnGestureRotateRightAction.Size = new System.Drawing.Size(30, 23);
@@ -5485,7 +5480,6 @@ namespace TouchControl
             // 
             // btnGestureRotateLeftAction
             // 
-            this.btnGestureRotateLeftAction.Enabled = false;
             this.btnGestureRotateLeftAction.Location = new System.Drawing.Point(109, 143);
             this.btnGestureRotateLeftAction.Name = "btnGestureRotateLeftAction";
             this.btnGestureRotateLeftAction.Size = new System.Drawing.Size(30, 23);
@@ -6606,6 +6600,7 @@ namespace TouchControl
             this.lstIPServersAndDevices.TabIndex = 1;
             this.lstIPServersAndDevices.View = System.Windows.Forms.View.Details;
             this.lstIPServersAndDevices.MouseUp += new System.Windows.Forms.MouseEventHandler(this.lstIPServersAndDevices_MouseUp);
+            this.lstIPServersAndDevices.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.lstIPServersAndDevices_ItemChecked);
             // 
             // IPAddress
             // 
@@ -10748,6 +10743,7 @@ namespace TouchControl
             this.columnHeader22,
             this.columnHeader23});
             this.lstScriptFiles.AllowDrop = true;
+            this.lstScriptFiles.ContextMenuStrip = this.scriptFilesContextMenuStrip;
             this.lstScriptFiles.FullRowSelect = true;
             this.lstScriptFiles.HideSelection = false;
             this.lstScriptFiles.Location = new System.Drawing.Point(3, 3);
@@ -15458,7 +15454,6 @@ namespace TouchControl
             // 
             // btnGestureDoubleTapAction
             // 
-            this.btnGestureDoubleTapAction.Enabled = false;
             this.btnGestureDoubleTapAction.Location = new System.Drawing.Point(109, 230);
             this.btnGestureDoubleTapAction.Name = "btnGestureDoubleTapAction";
             this.btnGestureDoubleTapAction.Size = new System.Drawing.Size(30, 23);
@@ -15699,9 +15694,9 @@ namespace TouchControl
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(548, 600);
+            this.Controls.Add(this.pnlNavBar);
             this.Controls.Add(this.menuStrip1);
             this.Controls.Add(this.statusStrip1);
-            this.Controls.Add(this.pnlNavBar);
             this.Controls.Add(this.deviceLayout);
             this.Controls.Add(this.pnlButtonImageContainer);
             this.Controls.Add(this.txtScriptEdit);

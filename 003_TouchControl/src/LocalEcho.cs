@@ -35,7 +35,8 @@ namespace TouchControl
                     BeginInvoke(new Action<string>(WriteString), message);
                     return;
                 }
-                txtEcho.AppendText(DateTime.Now.ToString("HH:mm:ss") + " " + message + "\r\n");
+                // A message's own line end is dropped, so each message stays on one line.
+                txtEcho.AppendText(DateTime.Now.ToString("HH:mm:ss") + " " + message.TrimEnd('\r', '\n') + "\r\n");
             }
             catch
             {

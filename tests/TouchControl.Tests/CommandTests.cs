@@ -602,7 +602,7 @@ namespace TouchControl.Tests
     
         // ---- job 7: configure a button's command by type, then open it again. Settings are
         // control=value as a user types, ticks or picks them (+control=value: in a chooser the
-        // editor does not show again); !handler presses a button; $Setting=value is a setting.
+        // editor does not show again); !button_Click presses a button; $Setting=value is a setting.
 
         [Theory]
         [InlineData("Play", new[] { "txtLearnedCode=0000 0001", "cbIRPreScript=true", "txtIRPreScript=pre();", "cbIRPostScript=true", "txtIRPostScript=post();" }, "btnLearnDone_Click",
@@ -664,7 +664,7 @@ namespace TouchControl.Tests
                 {
                     if (setting.StartsWith("!"))
                     {
-                        CommandBench.Call(TestProgram.Window, setting.Substring(1));
+                        InterfaceTests.Driver.Press(setting.Substring(1, setting.LastIndexOf('_') - 1));
                     }
                     else
                     {
@@ -719,6 +719,8 @@ namespace TouchControl.Tests
                 CommandBench.Set("txtETPreScript", "old();");
                 CommandBench.Call(w, "btnETPreScriptEdit_Click");
                 Assert.Equal("old();", CommandBench.Field<TextBox>(w, "txtScriptEdit").Text);
+                Button save = CommandBench.Field<Button>(w, "btnSaveScriptEdit");
+                Assert.Same(save, ShellTests.TopAt(w, save));
                 CommandBench.Set("txtScriptEdit", "edited();");
                 CommandBench.Call(w, "btnSaveScriptEdit_Click");
                 CommandBench.Call(w, "btnConfirmETCommand_Click");
@@ -734,7 +736,7 @@ namespace TouchControl.Tests
             // the external editor is a program of the user's; this one writes the script it is
             // given a moment later, as a user saving it would
             string editor = Path.Combine(Path.GetTempPath(), "tc-editor-" + Guid.NewGuid().ToString("N"));
-            File.WriteAllText(editor, "#!/bin/sh\nf=$(printf '%s' \"$1\" | tr '\\\\' '/')\nsleep 1\nprintf 'fromEditor();' > \"$f\"\n");
+            File.WriteAllText(editor, "#!/bin/sh\nsleep 1\nprintf 'fromEditor();' > \"$1\"\n");
             System.Diagnostics.Process.Start("chmod", "+x " + editor).WaitForExit();
             Settings.Default.UseExternalScriptEditor = true;
             Settings.Default.ScriptFileEditor = editor;

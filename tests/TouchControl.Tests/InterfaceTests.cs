@@ -99,12 +99,10 @@ namespace TouchControl.Tests
             Assert.True(Driver.HostChecked("GC"));
             Assert.False(Driver.HostChecked("GC2"));
 
-            // The manager's Save stores the tick; a GC address is matched with its prefix.
-            TestProgram.Ui(() =>
-            {
-                Driver.Host("GC").Checked = false;
-                Driver.Host("GC2").Checked = true;
-            });
+            // Ticking a host unticks the other of its type; the manager's Save stores the tick; a GC
+            // address is matched with its prefix.
+            TestProgram.Ui(() => Driver.Host("GC2").Checked = true);
+            Assert.False(Driver.HostChecked("GC"));
             Driver.Click("btnSaveIPServersAndDevices");
             Assert.Equal("true", Driver.Server(folder, "GC2").GetAttribute("default"));
             Assert.Equal("", Driver.Server(folder, "GC").GetAttribute("default"));
@@ -206,7 +204,7 @@ namespace TouchControl.Tests
                 return (T)field.GetValue(W);
             }
 
-            private static void Press(string name)
+            internal static void Press(string name)
             {
                 object control = F<object>(name);
                 if (control is ToolStripItem)

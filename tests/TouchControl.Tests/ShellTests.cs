@@ -49,6 +49,18 @@ namespace TouchControl.Tests
 
         #region helpers
 
+        /// <summary>The control a click at the middle of c reaches (the topmost visible one there).</summary>
+        internal static Control TopAt(Form w, Control c)
+        {
+            Control top = w;
+            Point centre = c.PointToScreen(new Point(c.Width / 2, c.Height / 2));
+            for (Control at = w; at != null; at = at.GetChildAtPoint(at.PointToClient(centre), GetChildAtPointSkip.Invisible))
+            {
+                top = at;
+            }
+            return top;
+        }
+
         /// <summary>A field of the main window (its controls are private to it).</summary>
         private static T Get<T>(string name)
         {
@@ -217,6 +229,8 @@ namespace TouchControl.Tests
             Assert.Equal(port.ToString(), Settings.Default.HostPort);
             Assert.Contains("TV", Items(w.lstAllDevices));
             Assert.StartsWith("TouchControl Server version", TestProgram.Http("getserverinfo"));
+            // the UDP server took the chosen port too (Linux lists the bound ones in /proc/net/udp)
+            TestProgram.WaitFor(() => File.ReadAllText("/proc/net/udp").Contains(":" + port.ToString("X4") + " "));
         }
 
         [Fact]
@@ -269,17 +283,15 @@ namespace TouchControl.Tests
                     Rectangle r = w.RectangleToClient(panel.RectangleToScreen(panel.ClientRectangle));
                     Assert.True(w.ClientRectangle.Contains(r), o[1] + " " + r);
                     // Nothing else lies over the middle of the panel.
-                    Control top = w;
-                    Point centre = panel.PointToScreen(new Point(panel.Width / 2, panel.Height / 2));
-                    for (Control c = w; c != null; c = c.GetChildAtPoint(c.PointToClient(centre), GetChildAtPointSkip.Invisible))
-                    {
-                        top = c;
-                    }
+                    Control top = TopAt(w, panel);
                     Assert.True(top == panel || panel.Contains(top), o[1] + " is under " + top.Name);
                 });
                 Click(o[2]);
                 Assert.False(TestProgram.Ui(() => Get<Panel>(o[1]).Visible), o[1]);
             }
+            // The lists' context menus open on a right-click.
+            Assert.Same(Get<ContextMenuStrip>("scriptFilesContextMenuStrip"), Get<ListView>("lstScriptFiles").ContextMenuStrip);
+            Assert.Same(Get<ContextMenuStrip>("macroButtonContextMenu"), Get<ListView>("lstIncludedMacroButtons").ContextMenuStrip);
             // The menu items hang in the menu bar.
             foreach (string item in new[] { "newConfigurationToolStripMenuItem", "settingsToolStripMenuItem" })
             {
