@@ -86,7 +86,7 @@ namespace TouchControl.Tests
         {
             Form box = null;
             TestProgram.WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible)) != null);
-            return (string)box.Invoke((Func<string>)delegate
+            return TestProgram.Ui(() =>
             {
                 string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
                 foreach (Button b in (Button[])box.GetType().GetField("buttons", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box))

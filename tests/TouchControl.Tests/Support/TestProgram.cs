@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -79,28 +80,45 @@ namespace TouchControl.Tests
             {
                 return;
             }
+            Thread program = uiThread;
+            uiThread = null;
             try
             {
                 if (Window != null && !Window.IsDisposed)
                 {
                     // The process goes on after the program, so the windows it left open are
-                    // closed too, lest the next start find them.
+                    // closed too, lest the next start find them; only its own, as closing a window
+                    // of another thread waits for that thread. Its dialogs go first, each in a call
+                    // of its own: the main window closed from inside a dialog's loop would leave the
+                    // program's main loop running, as the dialog's loop takes its end.
+                    WaitFor(() => Ui(() =>
+                    {
+                        List<Form> dialogs = Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.InvokeRequired).ToList();
+                        dialogs.ForEach(f => f.Close());
+                        return dialogs.Count == 0;
+                    }), 30000);
                     Ui(() =>
                     {
-                        foreach (Form f in new System.Collections.Generic.List<Form>(Application.OpenForms.Cast<Form>()))
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != Window && !f.InvokeRequired).ToList())
                         {
-                            if (f != Window)
-                            {
-                                f.Close();
-                            }
+                            f.Close();
                         }
                         Window.Close();
                     });
                 }
             }
             catch (Exception) { }
-            uiThread.Join(20000);
-            uiThread = null;
+            if (!program.Join(20000))
+            {
+                // A program left running would go on reading the X events of the whole process,
+                // and Mono's scrolling in the next program waits for an X event such a loop takes,
+                // then never returns.
+                program.Abort();
+                if (!program.Join(20000))
+                {
+                    throw new TimeoutException("The program's window thread did not end");
+                }
+            }
         }
 
         /// <summary>
