@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -115,12 +114,12 @@ namespace TouchControl.Tests
         /// <summary>The layout's button in an open PC remote.</summary>
         internal static RemoteImageButton RemoteButton(Remote remote, string name)
         {
-            return CommandBench.OnUi(() => Field<Panel>(remote, "RemoteLayout").Controls.OfType<RemoteImageButton>().First(b => b.ButtonName == name));
+            return TestProgram.Ui(() => Field<Panel>(remote, "RemoteLayout").Controls.OfType<RemoteImageButton>().First(b => b.ButtonName == name));
         }
 
         internal static Remote OpenRemote()
         {
-            return CommandBench.OnUi(() => { Call(TestProgram.Window, "remoteToolStripMenuItem_Click"); return Remote.instance; });
+            return TestProgram.Ui(() => { Call(TestProgram.Window, "remoteToolStripMenuItem_Click"); return Remote.instance; });
         }
 
         public void Dispose()
@@ -145,7 +144,7 @@ namespace TouchControl.Tests
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (!done.IsCompleted)
             {
-                string text = CommandBench.OnUi(() =>
+                string text = TestProgram.Ui(() =>
                 {
                     foreach (Form f in Application.OpenForms)
                     {
@@ -172,17 +171,6 @@ namespace TouchControl.Tests
             return shown;
         }
 
-        /// <summary>Runs code on the program's UI thread and waits for it, as TestProgram.Ui does.</summary>
-        internal static void OnUi(Action action, [CallerFilePath] string file = "", [CallerLineNumber] int line = 0)
-        {
-            TestProgram.Ui(action, file, line);
-        }
-
-        internal static T OnUi<T>(Func<T> func, [CallerFilePath] string file = "", [CallerLineNumber] int line = 0)
-        {
-            return TestProgram.Ui(func, file, line);
-        }
-
         /// <summary>A private member of the main window (controls and handlers).</summary>
         internal static T Field<T>(object owner, string name)
         {
@@ -205,7 +193,7 @@ namespace TouchControl.Tests
         /// </summary>
         internal static void Edit(string device, string button)
         {
-            CommandBench.OnUi(() =>
+            TestProgram.Ui(() =>
             {
                 DeviceConfig w = TestProgram.Window;
                 Invoke(w, "lstAllDevices_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
@@ -354,9 +342,9 @@ namespace TouchControl.Tests
             Assert.Equal(received, bench.Received(device));
             if (feedbackButton != "")
             {
-                Assert.Equal(feedbackText, CommandBench.OnUi(() => CommandBench.RemoteButton(remote, feedbackButton).Text));
+                Assert.Equal(feedbackText, TestProgram.Ui(() => CommandBench.RemoteButton(remote, feedbackButton).Text));
             }
-            CommandBench.OnUi(() => remote.Close());
+            TestProgram.Ui(() => remote.Close());
         }
 
         [Theory]
@@ -370,7 +358,7 @@ namespace TouchControl.Tests
         public void DesignerTestButtonSendsTheCommandAndShowsTheFeedback(string button, string device, string received, string feedback)
         {
             bench.Start();
-            DeviceLayout layout = CommandBench.OnUi(() =>
+            DeviceLayout layout = TestProgram.Ui(() =>
             {
                 DeviceConfig w = TestProgram.Window;
                 w.cbCurrentLocation.SelectedItem = "Living Room";
@@ -391,7 +379,7 @@ namespace TouchControl.Tests
             else if (feedback.StartsWith("Vol="))
             {
                 // event feedback goes onto the layout's button
-                Assert.Equal("42", CommandBench.OnUi(() => layout.currentDeviceLayout.Controls.OfType<ImageButton>().First(b => b.ButtonName == "Vol").Text.Trim()));
+                Assert.Equal("42", TestProgram.Ui(() => layout.currentDeviceLayout.Controls.OfType<ImageButton>().First(b => b.ButtonName == "Vol").Text.Trim()));
             }
             else
             {
@@ -438,12 +426,12 @@ namespace TouchControl.Tests
             // the signal the receiver sees once learning has started
             System.Threading.Tasks.Task.Run(() =>
             {
-                TestProgram.WaitFor(() => CommandBench.OnUi(() => CommandBench.Field<Button>(w, "btnStopLearning").Visible));
+                TestProgram.WaitFor(() => TestProgram.Ui(() => CommandBench.Field<Button>(w, "btnStopLearning").Visible));
                 File.WriteAllText(bench.IrSignal, learned + "\n");
             });
 
             Assert.Empty(CommandBench.Click(() => CommandBench.Call(w, "btnStartLearning_Click")));
-            Assert.Equal(learned, CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "txtLearnedCode").Text));
+            Assert.Equal(learned, TestProgram.Ui(() => CommandBench.Field<TextBox>(w, "txtLearnedCode").Text));
             CommandBench.Click(() => CommandBench.Call(w, "btnLearnDone_Click"));
 
             // stored with the repeat count of the editor
@@ -460,7 +448,7 @@ namespace TouchControl.Tests
                 CommandBench.Edit("TV", "Power");
                 DeviceConfig w = TestProgram.Window;
                 // the box is reached through a new Global Caché entry of the host list
-                CommandBench.OnUi(() =>
+                TestProgram.Ui(() =>
                 {
                     w.xmlParser.touchMasterXML.DocumentElement.SelectSingleNode("ipservers/server[@name='GC']").Attributes["port"].Value = box.Port.ToString();
                     CommandBench.Call(w, "btnLearnGCCommand_Click");
@@ -469,7 +457,7 @@ namespace TouchControl.Tests
                 Assert.Empty(CommandBench.Click(() => CommandBench.Call(w, "btnPerformGCLearn_Click")));
                 Assert.Equal("get_IRL\r", box.Received.ToString());
                 CommandBench.Click(() => CommandBench.Call(w, "btnSaveGCLearnedCommand_click"));
-                Assert.Equal(learned, CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "txtGCCommand").Text));
+                Assert.Equal(learned, TestProgram.Ui(() => CommandBench.Field<TextBox>(w, "txtGCCommand").Text));
                 CommandBench.Click(() => CommandBench.Call(w, "btnConfirmGCCommand_Click"));
 
                 Assert.Equal(learned + "\\/r", bench.Stored("TV", "Power").SelectSingleNode("code").InnerText);
@@ -485,9 +473,9 @@ namespace TouchControl.Tests
             DeviceConfig w = TestProgram.Window;
 
             CommandBench.Click(() => CommandBench.Call(w, "btnLearnTransCommand_Click"));
-            Assert.Equal("iRTrans version: 5 2", CommandBench.OnUi(() => CommandBench.Field<Label>(w, "lblTransLearning").Text.Trim()));
+            Assert.Equal("iRTrans version: 5 2", TestProgram.Ui(() => CommandBench.Field<Label>(w, "lblTransLearning").Text.Trim()));
             Assert.Empty(CommandBench.Click(() => CommandBench.Call(w, "btnPerformTransLearn_Click")));
-            Assert.Equal("0A1B2C3D", CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "tbTransLearnedCommand").Text));
+            Assert.Equal("0A1B2C3D", TestProgram.Ui(() => CommandBench.Field<TextBox>(w, "tbTransLearnedCommand").Text));
             CommandBench.Click(() => CommandBench.Call(w, "btnSaveTransLearnedCommand_Click"));
             CommandBench.Click(() => CommandBench.Call(w, "btnConfirmTransCommand_Click"));
 
@@ -687,7 +675,7 @@ namespace TouchControl.Tests
             {
                 string name = setting.Substring(0, setting.IndexOf('='));
                 string value = setting.Substring(setting.IndexOf('=') + 1);
-                Assert.Equal(name + "=" + (name.StartsWith("txtButtonCommand") ? value.Trim() : value).ToLower(), name + "=" + CommandBench.OnUi(() =>
+                Assert.Equal(name + "=" + (name.StartsWith("txtButtonCommand") ? value.Trim() : value).ToLower(), name + "=" + TestProgram.Ui(() =>
                 {
                     Control c = CommandBench.Field<Control>(TestProgram.Window, name);
                     return c is CheckBox ? ((CheckBox)c).Checked.ToString() : c is RadioButton ? ((RadioButton)c).Checked.ToString() : c is NumericUpDown ? ((NumericUpDown)c).Value.ToString() : c.Text;
@@ -703,7 +691,7 @@ namespace TouchControl.Tests
             // a click on the button in the list opens its command editor, if it has one
             CommandBench.Edit("TV", "Seg");
 
-            Assert.True(CommandBench.OnUi(() => CommandBench.Field<DeviceLayout>(TestProgram.Window, "deviceLayout").Enabled && CommandBench.Field<Control>(TestProgram.Window, "pnlNavBar").Enabled));
+            Assert.True(TestProgram.Ui(() => CommandBench.Field<DeviceLayout>(TestProgram.Window, "deviceLayout").Enabled && CommandBench.Field<Control>(TestProgram.Window, "pnlNavBar").Enabled));
         }
     
         [Fact]
@@ -751,7 +739,7 @@ namespace TouchControl.Tests
                     CommandBench.Set("cbETPreScript", "true");
                     CommandBench.Call(w, "btnETPreScriptEdit_Click");
                 });
-                TestProgram.WaitFor(() => CommandBench.OnUi(() => CommandBench.Field<TextBox>(w, "txtETPreScript").Text) == "fromEditor();");
+                TestProgram.WaitFor(() => TestProgram.Ui(() => CommandBench.Field<TextBox>(w, "txtETPreScript").Text) == "fromEditor();");
                 CommandBench.Click(() => CommandBench.Call(w, "btnConfirmETCommand_Click"));
 
                 Assert.Equal("fromEditor();", bench.Stored("TV", "Guide").SelectSingleNode("prescript").InnerText);
@@ -794,7 +782,7 @@ namespace TouchControl.Tests
             CommandBench.Edit("TV", "Script");
             DeviceConfig w = TestProgram.Window;
 
-            string script = CommandBench.OnUi(() =>
+            string script = TestProgram.Ui(() =>
             {
                 CommandBench.Set("txtAHKScript", "Send ");
                 CommandBench.Field<TextBox>(w, "txtAHKScript").SelectionStart = 5;

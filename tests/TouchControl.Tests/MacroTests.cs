@@ -71,7 +71,7 @@ namespace TouchControl.Tests
             Assert.EndsWith("Pronto\t2\t0\t" + IrCode + Environment.NewLine, IrSent());
             // ! (2) is two half-second pauses, . a tenth
             Assert.True(watch.ElapsedMilliseconds >= 1100, watch.ElapsedMilliseconds + " ms");
-            CommandBench.OnUi(() => remote.Close());
+            TestProgram.Ui(() => remote.Close());
         }
 
         [Fact]
@@ -80,7 +80,7 @@ namespace TouchControl.Tests
             TestProgram.Start(folder);
             // the app and the web remote send the macro as parseMacro writes it: 4-field hosts,
             // escaped scripts and properties, encrypted IR codes
-            string macro = CommandBench.OnUi(() => TestProgram.Window.xmlParser.parseMacro("Watch TV", "Living Room", "Movie", "TV",
+            string macro = TestProgram.Ui(() => TestProgram.Window.xmlParser.parseMacro("Watch TV", "Living Room", "Movie", "TV",
                 TestProgram.Window.xmlParser.XmlGetLearnedCode("TV", "Movie"), true, false, false));
             Assert.DoesNotContain(IrCode, macro);
 
@@ -104,7 +104,7 @@ namespace TouchControl.Tests
             CommandBench.Click(() => CommandBench.Invoke(remote, "remoteButton_MouseUp", hold, left));
 
             Assert.Equal(GcCode + "\rguide\n", bus.WaitFor("guide\n"));
-            CommandBench.OnUi(() => remote.Close());
+            TestProgram.Ui(() => remote.Close());
         }
     
         private static void Pick(string list, string item)
