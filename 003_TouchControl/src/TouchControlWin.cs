@@ -96,7 +96,10 @@ namespace TouchControl
 
         private static void ShowThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
         {
-            new ThreadExceptionDialog(e.Exception).ShowDialog();
+            using (ThreadExceptionDialog dialog = new ThreadExceptionDialog(e.Exception))
+            {
+                dialog.ShowDialog();
+            }
         }
 
         public static void Exit()
