@@ -978,5 +978,167 @@ namespace TouchControl
                 lblUirtSuccess.Visible = false;
             }
         }
+
+        /// <summary>
+        /// Handles choosing IR (USB-UIRT). Like the command kind it shows voice control and repeat
+        /// and allows follow-up actions, but it has no feedback and shows the USB-UIRT status.
+        /// </summary>
+        private void rbButtonTypeIR_CheckedChanged(object sender, System.EventArgs e)
+        {
+            if (rbButtonTypeIR.Checked)
+            {
+                // Show as appropriate.
+                lblVoiceControl.Visible = true;
+                txtVoiceControl.Visible = true;
+                cbButtonRepeat.Enabled = true;
+                cbButtonFeedback.Visible = false;
+                gbButtonSettings.Visible = true;
+                gbButtonText.Visible = true;
+                rbButtonHtmlText.Enabled = true;
+
+                // Stop editing button as a label.
+                rbButtonTypeMacro.Checked = false;
+                rbButtonTypeSlider.Checked = false;
+                rbButtonTypeSpinner.Checked = false;
+                rbButtonTypeSegmented.Checked = false;
+                rbButtonTypeGesturePad.Checked = false;
+                rbButtonTypeLabel.Checked = false;
+                rbButtonTypeLink.Checked = false;
+                rbButtonTypeUrl.Checked = false;
+                rbButtonTypeWeb.Checked = false;
+                rbButtonTypeFBClient.Checked = false;
+                rbButtonTypeFBServer.Checked = false;
+                rbButtonTypeScript.Checked = false;
+                rbButtonTypeGroup.Checked = false;
+                rbButtonTypeText.Checked = false;
+
+                // Reset everything as necessary.
+                txtLabelText.Text = "";
+                txtLabelText.Enabled = false;
+                cbWebViewAutoRefresh.Enabled = false;
+                cbWebViewTapRefresh.Enabled = false;
+                cbWebViewTapRefresh.Checked = true;
+                cbWebViewInteractive.Enabled = false;
+                cbWebViewInteractive.Checked = false;
+                nudWebViewRefreshInterval.Enabled = false;
+                cbWebViewAutoRefresh.Checked = false;
+                cbWebViewZoom.Enabled = false;
+
+                rbDoNothing.Checked = true;
+                rbButtonOpenMousePad.Checked = false;
+                rbOpenKeyboard.Checked = false;
+                grpAfterExecuteButton.Enabled = true;
+                // Shows the USB-UIRT status label.
+                checkForUsbUirt();
+            }
+        }
+
+        /// <summary>
+        /// Handles choosing an IR macro. It shows voice control and button text, hides the button
+        /// settings and allows follow-up actions. Repeat keeps its state, which the edit code reads
+        /// from the stored type before it chooses this kind.
+        /// </summary>
+        private void rbButtonTypeMacro_CheckedChanged(object sender, System.EventArgs e)
+        {
+            if (rbButtonTypeMacro.Checked)
+            {
+                // Show as appropriate.
+                lblVoiceControl.Visible = true;
+                txtVoiceControl.Visible = true;
+                gbButtonSettings.Visible = false;
+                gbButtonText.Visible = true;
+                rbButtonHtmlText.Enabled = true;
+
+                // Clear options.
+                rbButtonTypeIR.Checked = false;
+                rbButtonTypeCommand.Checked = false;
+                rbButtonTypeAHK.Checked = false;
+                rbButtonTypeET.Checked = false;
+                rbButtonTypeGC.Checked = false;
+                rbButtonTypeTrans.Checked = false;
+                rbButtonTypeHttpRequest.Checked = false;
+
+                // Stop editing button as a label.
+                rbButtonTypeLabel.Checked = false;
+                rbButtonTypeLink.Checked = false;
+                rbButtonTypeUrl.Checked = false;
+                rbButtonTypeWeb.Checked = false;
+                rbButtonTypeFBClient.Checked = false;
+                rbButtonTypeFBServer.Checked = false;
+                rbButtonTypeScript.Checked = false;
+                rbButtonTypeGroup.Checked = false;
+                rbButtonTypeText.Checked = false;
+
+                // Reset everything as necessary.
+                txtLabelText.Text = "";
+                txtLabelText.Enabled = false;
+                cbWebViewAutoRefresh.Enabled = false;
+                cbWebViewTapRefresh.Enabled = false;
+                cbWebViewTapRefresh.Checked = true;
+                cbWebViewInteractive.Enabled = false;
+                cbWebViewInteractive.Checked = false;
+                nudWebViewRefreshInterval.Enabled = false;
+                cbWebViewAutoRefresh.Checked = false;
+                cbWebViewZoom.Enabled = false;
+
+                rbDoNothing.Checked = true;
+                rbButtonOpenMousePad.Checked = false;
+                rbOpenKeyboard.Checked = false;
+                grpAfterExecuteButton.Enabled = true;
+                lblUirtSuccess.Visible = false;
+            }
+        }
+
+        /// <summary>
+        /// Handles choosing a link. Like the URL kind it keeps voice control and button text but
+        /// hides repeat, timer and feedback, and it locks follow-up actions.
+        /// </summary>
+        private void rbButtonTypeLink_CheckedChanged(object sender, System.EventArgs e)
+        {
+            if (rbButtonTypeLink.Checked)
+            {
+                // Show as appropriate.
+                lblVoiceControl.Visible = true;
+                txtVoiceControl.Visible = true;
+                gbButtonSettings.Visible = false;
+                gbButtonText.Visible = true;
+                rbButtonHtmlText.Enabled = true;
+
+                // Clear options.
+                cbButtonFeedback.Checked = false;
+                cbButtonRepeat.Checked = false;
+                cbButtonTimer.Checked = false;
+                rbButtonTypeIR.Checked = false;
+                rbButtonTypeCommand.Checked = false;
+                rbButtonTypeAHK.Checked = false;
+                rbButtonTypeET.Checked = false;
+                rbButtonTypeGC.Checked = false;
+                rbButtonTypeTrans.Checked = false;
+                rbButtonTypeHttpRequest.Checked = false;
+                rbButtonTypeMacro.Checked = false;
+                rbButtonTypeSlider.Checked = false;
+                rbButtonTypeSpinner.Checked = false;
+                rbButtonTypeSegmented.Checked = false;
+                rbButtonTypeGesturePad.Checked = false;
+
+                // Reset everything as necessary.
+                txtLabelText.Text = "";
+                txtLabelText.Enabled = false;
+                cbWebViewAutoRefresh.Enabled = false;
+                cbWebViewAutoRefresh.Checked = false;
+                cbWebViewTapRefresh.Enabled = false;
+                cbWebViewTapRefresh.Checked = true;
+                cbWebViewInteractive.Enabled = false;
+                cbWebViewInteractive.Checked = false;
+                nudWebViewRefreshInterval.Enabled = false;
+                cbWebViewZoom.Enabled = false;
+
+                rbDoNothing.Checked = true;
+                rbButtonOpenMousePad.Checked = false;
+                rbOpenKeyboard.Checked = false;
+                grpAfterExecuteButton.Enabled = false;
+                lblUirtSuccess.Visible = false;
+            }
+        }
     }
 }

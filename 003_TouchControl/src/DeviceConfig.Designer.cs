@@ -3561,6 +3561,7 @@ namespace TouchControl
             this.rbButtonTypeLink.TabIndex = 1;
             this.rbButtonTypeLink.Text = "Link";
             this.rbButtonTypeLink.UseVisualStyleBackColor = true;
+            this.rbButtonTypeLink.CheckedChanged += new System.EventHandler(this.rbButtonTypeLink_CheckedChanged);
             // 
             // rbButtonTypeIR
             // 
@@ -3571,6 +3572,7 @@ namespace TouchControl
             this.rbButtonTypeIR.TabIndex = 0;
             this.rbButtonTypeIR.Text = "IR (USB-UIRT)";
             this.rbButtonTypeIR.UseVisualStyleBackColor = true;
+            this.rbButtonTypeIR.CheckedChanged += new System.EventHandler(this.rbButtonTypeIR_CheckedChanged);
             // 
             // label23
             // 
@@ -7403,6 +7405,7 @@ namespace TouchControl
             this.rbButtonTypeMacro.TabIndex = 0;
             this.rbButtonTypeMacro.Text = "IR Macro";
             this.rbButtonTypeMacro.UseVisualStyleBackColor = true;
+            this.rbButtonTypeMacro.CheckedChanged += new System.EventHandler(this.rbButtonTypeMacro_CheckedChanged);
             // 
             // lblPressReleaseTestHelp
             // 

@@ -48,6 +48,30 @@ namespace TouchControl.Tests
         }
 
         [Fact]
+        public void TheLastTypeChosenIsStoredOnAddAndOnUpdate()
+        {
+            DeviceConfig w = TestProgram.Start(MacroConfig());
+            Pick(w.lstAllDevices, "TV");
+            Press.Handler("btnAddButton_Click");
+            TestProgram.Ui(() => Press.Field<RadioButton>("rbButtonTypeMacro").Checked = true);
+            TestProgram.Ui(() => Press.Field<RadioButton>("rbButtonTypeIR").Checked = true);
+            Type("txtAddButtonName", "Input");
+            Press.Handler("btnConfirmAddButton_Click");
+            Assert.Equal("ir", (string)MasterButton("TV", "Input").Attribute("type"));
+
+            // A macro button opened before an IR button leaves no macro choice behind.
+            Pick(w.lstAllDevices, "Receiver");
+            Pick(w.lstButtons, "All On");
+            Press.Handler("editButtonToolStripMenuItem_Click");
+            Press.Handler("btnCancelAddButton_Click");
+            Pick(w.lstAllDevices, "TV");
+            Pick(w.lstButtons, "Input");
+            Press.Handler("editButtonToolStripMenuItem_Click");
+            Press.Handler("btnConfirmAddButton_Click");
+            Assert.Equal("ir", (string)MasterButton("TV", "Input").Attribute("type"));
+        }
+
+        [Fact]
         public void RenameButtonCarriesTheNewNameIntoMacrosAndLayouts()
         {
             DeviceConfig w = TestProgram.Start(MacroConfig());
