@@ -346,7 +346,8 @@ namespace TouchControl
         }
 
         /// <summary>
-        /// Creates the data folder and the subfolders the program writes to.
+        /// Creates the data folder and the subfolders the program writes to, and the background
+        /// and icon archives as empty archives where they are missing.
         /// </summary>
         private void createSubDirectories(string root)
         {
@@ -357,6 +358,16 @@ namespace TouchControl
             foreach (string folder in new string[] { "", "backup", "images", "script", "html", "export", "export\\temp", "temp" })
             {
                 Directory.CreateDirectory(root + folder);
+            }
+            foreach (string archive in new string[] { "images\\backgrounds.zip", "images\\buttonicons.zip" })
+            {
+                if (!File.Exists(root + archive))
+                {
+                    using (ZipFile zip = new ZipFile())
+                    {
+                        zip.Save(root + archive);
+                    }
+                }
             }
         }
 

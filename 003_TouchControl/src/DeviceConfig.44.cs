@@ -172,6 +172,12 @@ namespace TouchControl
             {
                 screenGrabToolStripMenuItem_Click(this, EventArgs.Empty);
             }
+            // The echo window is opened as the menu item opens it; the senders write to it.
+            if (Settings.Default.LocalEcho)
+            {
+                localEchoForm = new LocalEcho();
+                localEchoForm.Show();
+            }
             setServerTitle();
             if (Settings.Default.VersionCheck)
             {

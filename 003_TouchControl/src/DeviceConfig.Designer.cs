@@ -5180,7 +5180,7 @@ namespace TouchControl
             this.lblGestureSwipeRightAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureSwipeRightAction.Location = new System.Drawing.Point(145, 117);
             this.lblGestureSwipeRightAction.Name = "lblGestureSwipeRightAction";
-            this.lblGestureSwipeRightAction.Size = new System.Drawing.Size(240, 13);
+            this.lblGestureSwipeRightAction.Size = new System.Drawing.Size(240, 17);
             this.lblGestureSwipeRightAction.TabIndex = 18;
             this.lblGestureSwipeRightAction.Text = "";
             // 
@@ -5189,7 +5189,7 @@ namespace TouchControl
             this.lblGestureSwipeLeftAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureSwipeLeftAction.Location = new System.Drawing.Point(145, 88);
             this.lblGestureSwipeLeftAction.Name = "lblGestureSwipeLeftAction";
-            this.lblGestureSwipeLeftAction.Size = new System.Drawing.Size(240, 13);
+            this.lblGestureSwipeLeftAction.Size = new System.Drawing.Size(240, 17);
             this.lblGestureSwipeLeftAction.TabIndex = 13;
             this.lblGestureSwipeLeftAction.Text = "";
             // 
@@ -5198,7 +5198,7 @@ namespace TouchControl
             this.lblGestureSwipeDownAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureSwipeDownAction.Location = new System.Drawing.Point(145, 59);
             this.lblGestureSwipeDownAction.Name = "lblGestureSwipeDownAction";
-            this.lblGestureSwipeDownAction.Size = new System.Drawing.Size(240, 13);
+            this.lblGestureSwipeDownAction.Size = new System.Drawing.Size(240, 17);
             this.lblGestureSwipeDownAction.TabIndex = 8;
             this.lblGestureSwipeDownAction.Text = "";
             // 
@@ -5207,7 +5207,7 @@ namespace TouchControl
             this.lblGestureSwipeUpAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureSwipeUpAction.Location = new System.Drawing.Point(145, 30);
             this.lblGestureSwipeUpAction.Name = "lblGestureSwipeUpAction";
-            this.lblGestureSwipeUpAction.Size = new System.Drawing.Size(240, 13);
+            this.lblGestureSwipeUpAction.Size = new System.Drawing.Size(240, 17);
             this.lblGestureSwipeUpAction.TabIndex = 3;
             this.lblGestureSwipeUpAction.Text = "";
             // 
@@ -5384,7 +5384,7 @@ namespace TouchControl
             this.lblGestureSingleTapAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureSingleTapAction.Location = new System.Drawing.Point(145, 204);
             this.lblGestureSingleTapAction.Name = "lblGestureSingleTapAction";
-            this.lblGestureSingleTapAction.Size = new System.Drawing.Size(240, 13);
+            this.lblGestureSingleTapAction.Size = new System.Drawing.Size(240, 17);
             this.lblGestureSingleTapAction.TabIndex = 35;
             this.lblGestureSingleTapAction.Text = "";
             // 
@@ -5495,7 +5495,7 @@ namespace TouchControl
             this.lblGestureRotateRightAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureRotateRightAction.Location = new System.Drawing.Point(145, 175);
             this.lblGestureRotateRightAction.Name = "lblGestureRotateRightAction";
-            this.lblGestureRotateRightAction.Size = new System.Drawing.Size(240, 13);
+            this.lblGestureRotateRightAction.Size = new System.Drawing.Size(240, 17);
             this.lblGestureRotateRightAction.TabIndex = 29;
             this.lblGestureRotateRightAction.Text = "";
             // 
@@ -5504,7 +5504,7 @@ namespace TouchControl
             this.lblGestureRotateLeftAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureRotateLeftAction.Location = new System.Drawing.Point(145, 146);
             this.lblGestureRotateLeftAction.Name = "lblGestureRotateLeftAction";
-            this.lblGestureRotateLeftAction.Size = new System.Drawing.Size(240, 13);
+            this.lblGestureRotateLeftAction.Size = new System.Drawing.Size(240, 17);
             this.lblGestureRotateLeftAction.TabIndex = 23;
             this.lblGestureRotateLeftAction.Text = "";
             // 
@@ -15451,7 +15451,7 @@ namespace TouchControl
             this.lblGestureDoubleTapAction.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.lblGestureDoubleTapAction.Location = new System.Drawing.Point(145, 233);
             this.lblGestureDoubleTapAction.Name = "lblGestureDoubleTapAction";
-            this.lblGestureDoubleTapAction.Size = new System.Drawing.Size(240, 13);
+            this.lblGestureDoubleTapAction.Size = new System.Drawing.Size(240, 17);
             this.lblGestureDoubleTapAction.TabIndex = 40;
             this.lblGestureDoubleTapAction.Text = "";
             // 

@@ -2140,6 +2140,9 @@ namespace TouchControl
         /// <param name="e"></param>
         protected override void OnPaint(PaintEventArgs e)
         {
+            // Mono paints a button as it, or its page, is removed from the layout; out of the
+            // layout it is not shown, so nothing is drawn.
+            if (this.Parent == null || this.Parent.Parent == null) return;
             try
             {
                 Graphics g = e.Graphics;

@@ -695,11 +695,54 @@ namespace TouchControl.Tests
         }
     
         [Fact]
+        public void AChosenGestureActionIsDrawnBesideItsButton()
+        {
+            bench.Start();
+            CommandBench.Edit("TV", "Pad");
+            CommandBench.Click(() =>
+            {
+                CommandBench.Set("cbGestureSwipeUp", "true");
+                InterfaceTests.Driver.Press("btnGestureSwipeUpAction");
+                CommandBench.Set("cbSelectGestureDevice", "TV");
+                CommandBench.Set("cbSelectGestureButton", "Power");
+                InterfaceTests.Driver.Press("btnConfirmSelectGestureAction");
+            });
+
+            // the label's own painting, into a picture: dark pixels are its text
+            Label action = CommandBench.Field<Label>(TestProgram.Window, "lblGestureSwipeUpAction");
+            int inked = TestProgram.Ui(() =>
+            {
+                using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(action.Width, action.Height))
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(picture))
+                {
+                    g.Clear(System.Drawing.Color.White);
+                    typeof(Control).GetMethod("OnPaint", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(action, new object[] { new PaintEventArgs(g, action.ClientRectangle) });
+                    int dark = 0;
+                    for (int x = 0; x < picture.Width; x++)
+                        for (int y = 0; y < picture.Height; y++)
+                            if (picture.GetPixel(x, y).GetBrightness() < 0.5f) dark++;
+                    return dark;
+                }
+            });
+            Assert.Equal("TV - Power", TestProgram.Ui(() => action.Text));
+            Assert.True(inked > 0, "the action's text is not drawn");
+        }
+
+        [Fact]
         public void ScriptEditorEditsAPreScriptThatIsSaved()
         {
             bench.Start();
-            CommandBench.Edit("TV", "Guide");
             DeviceConfig w = TestProgram.Window;
+            // The script editor takes the place of the layout designer, which it closes.
+            TestProgram.Ui(() =>
+            {
+                w.cbCurrentLocation.SelectedItem = "Living Room";
+                w.cbCurrentActivity.SelectedItem = w.cbCurrentActivity.Items.Cast<string>().First(a => a.StartsWith("Watch TV"));
+                w.btnDesignLayout_Click(null, EventArgs.Empty);
+                w.lstDevices.Items.Cast<ListViewItem>().First(i => i.Text == "TV").Selected = true;
+                w.lstButtons.Items.Cast<ListViewItem>().First(i => i.Text == "Guide").Selected = true;
+                CommandBench.Call(w, "btnDefineCommand_Click");
+            });
 
             List<string> shown = CommandBench.Click(() =>
             {

@@ -215,6 +215,25 @@ namespace TouchControl.Tests
         }
 
         [Fact]
+        public void ANewDataFolderTakesABackgroundAndOpensTheIconImport()
+        {
+            // no background or icon archive yet
+            string folder = new ConfigBuilder().Location("Home", 0).Activity("Home", "Watch TV").Write();
+            string picked = Path.Combine(folder, "bg.png");
+            File.WriteAllText(picked, "new");
+            TestProgram.Start(folder);
+
+            Task add = Driver.Start("addBackgroundToolStripMenuItem");
+            Driver.ChooseFile(picked);
+            Assert.Equal("Background image \"bg.png\" added.", Driver.Answer("OK", add));
+            Driver.Finish(add);
+            Task import = Driver.Start("importIconImagesToolStripMenuItem");
+            Driver.ChooseFile(picked);
+            Driver.Finish(import);
+            Assert.True(TestProgram.Ui(() => Driver.F<Panel>("pnlImportIcons").Visible));
+        }
+
+        [Fact]
         public void ABackgroundAddedUnderAnExistingNameIsReplacedOnlyWhenTheUserSays()
         {
             string folder = ConfigBuilder.Standard();

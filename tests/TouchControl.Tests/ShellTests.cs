@@ -517,6 +517,14 @@ namespace TouchControl.Tests
         }
 
         [Fact]
+        public void LocalEchoTurnedOnBeforeARestartOpensItsWindowAndEchoes()
+        {
+            DeviceConfig w = StartWith(ConfigBuilder.Standard(), () => Settings.Default.LocalEcho = true);
+            TestProgram.Http("getserverinfo");
+            TestProgram.WaitFor(() => TestProgram.Ui(() => w.localEchoForm != null && w.localEchoForm.Visible && w.localEchoForm.Controls.OfType<TextBox>().First().Text.Contains("[client]")));
+        }
+
+        [Fact]
         public void ClosingStopsTheServersClosesTheOtherWindowsAndSavesTheSettings()
         {
             string folder = ConfigBuilder.Standard();
