@@ -135,10 +135,18 @@ namespace TouchControl
         public static IRCButton GetButton(string deviceName, string buttonPath)
         {
             object[] parms = { deviceName, buttonPath };
-            // The result is cast straight to IRCButton, so this only succeeds if the COM call
-            // returns that exact managed type; any other returned object makes the cast throw
-            // InvalidCastException.
-            return (IRCButton)t.InvokeMember("FindButton", BindingFlags.InvokeMethod, null, o, parms);
+            // The COM call returns a COM button object, whose attributes are copied into an
+            // IRCButton model the same way GetConfig does.
+            object button = t.InvokeMember("FindButton", BindingFlags.InvokeMethod, null, o, parms);
+            if (button == null)
+            {
+                return null;
+            }
+            IRCButton button2 = new IRCButton();
+            button2.Name = ((string)getProperty(button, "Name", null)).Replace("'", "");
+            button2.ShortName = ((string)getProperty(button, "ShortName", null)).Replace("'", "");
+            button2.PathName = ((string)getProperty(button, "PathName", null)).Replace("'", "");
+            return button2;
         }
 
         /// <summary>
