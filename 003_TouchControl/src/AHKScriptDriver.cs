@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.CSharp;
 
@@ -43,19 +44,19 @@ namespace TouchControl
                     {
                         // All scripts share one persistent process, so ExitApp in one script would
                         // end every launcher.
-                        body = body.ToLower().Replace("exitapp", "return");
+                        body = Regex.Replace(body, "exitapp", "return", RegexOptions.IgnoreCase);
                     }
                     if (!body.Contains("return"))
                     {
                         body += "\r\nreturn";
                     }
-                    // Spaces become underscores, e.g. profile "Living Room" and name "TV On" give
-                    // Living_Room_TV_On().
-                    scriptMethods.Append(profile.Replace(" ", "_") + "_" + name.Replace(" ", "_") +
+                    // Spaces and other non-word characters become underscores, e.g. profile
+                    // "Living Room" and name "TV On" give Living_Room_TV_On().
+                    scriptMethods.Append(FunctionName(profile, name) +
                         "()\r\n{\r\nCritical\r\n" + body + "\r\n}\r\n");
-                    // Each ::Name:: hotstring calls the function of the same name.
+                    // Each ::Name:: hotstring calls the function built from the same profile and name.
                     launcherMethods.Append("::" + profile.Replace(" ", "_") + "_" + name.Replace(" ", "_") + "::" +
-                            "\r\n" + profile.Replace(" ", "_") + "_" + name.Replace(" ", "_") + "()\r\n" +
+                            "\r\n" + FunctionName(profile, name) + "()\r\n" +
                             "return\r\n");
                 }
                 scriptMethods.Append("TouchControlCompiledScriptExit()" + "\r\n" + "{" +
@@ -76,6 +77,11 @@ namespace TouchControl
                     CreateNoWindow = true,
                 });
             }
+        }
+
+        private static string FunctionName(string profile, string name)
+        {
+            return Regex.Replace(profile + "_" + name, @"\W", "_");
         }
     }
 }
