@@ -358,7 +358,9 @@ namespace TouchControl
 				this.deviceLayout.clearMultiSelectButtons(null, null);
 				this.deviceLayout.SaveDeviceLayout((float)(DeviceConfig.instance.originalHeight / DeviceConfig.instance.scaledHeight), DeviceConfig.instance.currentScaleHeight);
 			}
-			catch { }
+			catch (Exception ex) {
+				MessageBox.Show(this, "The layout could not be saved: " + ex.Message, "Designer", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 		}
 
 		private void btnLayoutHelp_Click(object sender, EventArgs e) {
