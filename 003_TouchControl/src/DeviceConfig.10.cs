@@ -486,11 +486,18 @@ namespace TouchControl
 		}
 
 		/// <summary>
-		/// Multipeer only brings its own panel to the front. The address, port and protocol
-		/// controls stay as the last type left them.
+		/// Multipeer brings its own panel to the front when checked and hides it when cleared.
+		/// The address, port and protocol controls stay as the last type left them.
 		/// </summary>
 		private void rbSrvDevTypeMultiPeer_CheckedChanged(object sender, EventArgs e)
 		{
+			if (!rbSrvDevTypeMultiPeer.Checked)
+			{
+				pnlMultiPeerInterface.Visible = false;
+				pnlMultiPeerInterface.SendToBack();
+				return;
+			}
+
 			pnlMultiPeerInterface.BringToFront();
 			showHideInterfaceHTTPAuth(false);
 			pnlMultiPeerInterface.Visible = true;
