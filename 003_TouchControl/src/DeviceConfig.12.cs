@@ -323,7 +323,7 @@ namespace TouchControl
                     if (button.GetType() == typeof(ImageButton) && button.Visible == true)
                     {
                         button.Focus();
-                        deviceLayout.currentButton = (ImageButton)button;
+                        newLayout.currentButton = (ImageButton)button;
                         break;
                     }
                 }
