@@ -322,8 +322,9 @@ namespace TouchControl
                 // The factor is original height over scaled height, e.g. 1920 / 960 gives 2.
                 deviceLayout.SaveDeviceLayout((float)(this.originalHeight / this.scaledHeight), currentScaleHeight);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "TouchControl", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
