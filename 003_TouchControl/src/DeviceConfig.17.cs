@@ -779,15 +779,19 @@ namespace TouchControl
 
                                 if ((sender != null && (string)((PictureBox)sender).Tag != "") || ib.ButtonType.ToLower() == "slide")
                                 {
-                                    if (ib.ButtonType.ToLower() != "slide" || ib.ButtonType.ToLower() != "spin")
+                                    if (ib.ButtonType.ToLower() != "slide" && ib.ButtonType.ToLower() != "spin")
                                     {
                                         ib.ButtonPack = ((string)((PictureBox)sender).Tag).Split(delim2, StringSplitOptions.None)[0];
                                         ib.ButtonFile = ((string)((PictureBox)sender).Tag).Split(delim2, StringSplitOptions.None)[1];
                                     }
+                                    // The hotspot tile has no image; a slider then gets its design
+                                    // image, as when it is added alone.
                                     if (((PictureBox)sender).Image != null)
                                         ib.Image = (Image)((PictureBox)sender).Image.Clone();
-                                    else
+                                    else if (((PictureBox)sender).BackgroundImage != null)
                                         ib.Image = (Image)((PictureBox)sender).BackgroundImage.Clone();
+                                    else
+                                        ib.Image = touchcontrolresources.slider_design;
                                 }
                                 else
                                 {
