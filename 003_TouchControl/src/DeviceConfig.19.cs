@@ -806,7 +806,8 @@ namespace TouchControl
             deviceLayout.Visible = true;
             this.deviceLayout.findNewCurrentButton();
             this.cancelScriptEditWatcher(true);
-
+            this.currentConfigureDevice = "";
+            this.currentConfigureButton = "";
         }
 
         private void btnCancelScriptButtonScript_Click(object sender, EventArgs e)
