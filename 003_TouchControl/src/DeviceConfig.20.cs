@@ -756,6 +756,7 @@ namespace TouchControl
 						pnlFindGCCommand.Visible = false;
 						pnlFindGCCommand.Enabled = false;
 						pnlFindGCCommand.SendToBack();
+						setGCCommandControlsEnabled(true);
 						Cursor.Current = Cursors.Default;
 						return;
 					}
