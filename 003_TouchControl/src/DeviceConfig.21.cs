@@ -198,7 +198,11 @@ namespace TouchControl {
                     gcCommand.Append(",");
                     gcCommand.Append(txtGCLearnedOffset.Text);
                     gcCommand.Append(",");
-                    gcCommand.Append(parseLearnedGC(tbGCLearnedCommand.Text.Trim(), false));
+                    string durations = parseLearnedGC(tbGCLearnedCommand.Text.Trim(), false);
+                    if (durations == "") {
+                        return;
+                    }
+                    gcCommand.Append(durations);
                 }
                 txtGCCommand.Text = gcCommand.ToString();
             }
@@ -423,10 +427,10 @@ namespace TouchControl {
                 int ch = 0;
                 // Reads one character at a time until CR, and the CR is not kept. DoEvents runs
                 // between characters, so the form keeps repainting while learning.
-                while (ch != 0x0d) {
+                while (ch != 0x0d && ch != -1) {
                     Application.DoEvents();
                     ch = myReader.Read();
-                    if (ch != 0x0d) {
+                    if (ch != 0x0d && ch != -1) {
                         learnedGCChars.Append((char)ch);
                     }
                 }
@@ -516,7 +520,7 @@ namespace TouchControl {
                 btnTestGCCommand.Enabled = true;
                 btnAddGCHost.Enabled = true;
 
-                pnlLearnGCCommand.Visible = false;
+                pnlGCSerialCommand.Visible = false;
 
                 btnImportGCCommand.Enabled = true;
                 btnPerformGCLearn.Enabled = true;
