@@ -242,7 +242,7 @@ namespace TouchControl
                         req = (HttpWebRequest)WebRequest.Create(httpScheme + "://" + httpHost + ":" + httpPort + "/trigger/" + txtIftttTrigger.Text + "/json/with/key/" + Properties.Settings.Default.IFTTTKey);
                         req.Method = httpMethod;
                         req.ContentType = "application/json";
-                        req.ContentLength = txtIftttJSON.Text.Length;
+                        req.ContentLength = System.Text.Encoding.UTF8.GetByteCount(txtIftttJSON.Text);
                         StreamWriter myWriter = new StreamWriter(req.GetRequestStream());
                         myWriter.Write(txtIftttJSON.Text);
                         myWriter.Close();
@@ -376,10 +376,10 @@ namespace TouchControl
                     {
                         if (txtHttpRequestQuery.Text != "")
                         {
-                            // The body length is the character count of the text, and an empty
+                            // The body length is the UTF-8 byte count of the text, and an empty
                             // field sends ContentLength 0. Either value overrides a content-length
                             // header from props.
-                            req.ContentLength = txtHttpRequestQuery.Text.Length;
+                            req.ContentLength = System.Text.Encoding.UTF8.GetByteCount(txtHttpRequestQuery.Text);
                             StreamWriter myWriter = new StreamWriter(req.GetRequestStream());
                             myWriter.Write(txtHttpRequestQuery.Text);
                             myWriter.Close();
