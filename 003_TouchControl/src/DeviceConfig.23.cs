@@ -371,7 +371,7 @@ namespace TouchControl
                                                 // give newScriptName "TV_Vol" and fileName
                                                 // "TV_vol.js".
                                                 string newScriptName = deviceName + "_" + baseScriptName;
-                                                fileName = deviceName + "_" + fileName;
+                                                fileName = deviceName + "_" + fileName.Replace("script/", "");
 
                                                 string configRoot = (Settings.Default.ConfigDataPath.EndsWith("\\") ? Settings.Default.ConfigDataPath : Settings.Default.ConfigDataPath + "\\");
                                                 // Both the temporary extraction path and the final
@@ -395,7 +395,7 @@ namespace TouchControl
                                                 File.Delete((Settings.Default.ConfigDataPath.EndsWith("\\") ? Settings.Default.ConfigDataPath : Settings.Default.ConfigDataPath + "\\") + "script\\" + fileName);
                                                 File.Move((Settings.Default.ConfigDataPath.EndsWith("\\") ? Settings.Default.ConfigDataPath : Settings.Default.ConfigDataPath + "\\") + "export\\temp\\" + currentEntry.FileName, (Settings.Default.ConfigDataPath.EndsWith("\\") ? Settings.Default.ConfigDataPath : Settings.Default.ConfigDataPath + "\\") + "script\\" + fileName);
 
-                                                xmlParser.XmlAddNewScriptFile(newScriptName, (Settings.Default.ConfigDataPath.EndsWith("\\") ? Settings.Default.ConfigDataPath : Settings.Default.ConfigDataPath + "\\") + "script\\" + newScriptName);
+                                                xmlParser.XmlAddNewScriptFile(newScriptName, (Settings.Default.ConfigDataPath.EndsWith("\\") ? Settings.Default.ConfigDataPath : Settings.Default.ConfigDataPath + "\\") + "script\\" + fileName);
 
                                                 addedScripts.Add("• " + newScriptName);
                                                 scriptsAdded = true;
