@@ -392,13 +392,15 @@ namespace TouchControl
                             }
                             else
                             {
-                                // Returning here or in the catch below leaves the import panel
-                                // open and the queue unchanged. Html, background, button pack and
+                                // Returning here or in the catch below closes the import panel
+                                // and empties the queue. Html, background, button pack and
                                 // script files written earlier stay in place.
                                 MessageBox.Show("Not a configuration export file.  Please select a different file.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                 importZip.Dispose();
                                 importZip = null;
                                 Cursor.Current = Cursors.Default;
+                                activitiesToImport.Clear();
+                                btnCancelActivityImport_Click(null, null);
                                 return;
                             }
                         }
@@ -408,6 +410,8 @@ namespace TouchControl
                             importZip.Dispose();
                             importZip = null;
                             Cursor.Current = Cursors.Default;
+                            activitiesToImport.Clear();
+                            btnCancelActivityImport_Click(null, null);
                             return;
                         }
                         string locationToImport = "";
