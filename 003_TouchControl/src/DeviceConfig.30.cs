@@ -306,7 +306,16 @@ namespace TouchControl
             if (fdg.FileName != null && fdg.FileName != "")
             {
                 lblImportFileName.Text = fdg.FileName;
-                ZipFile pcf = ZipFile.Read(fdg.FileName);
+                ZipFile pcf;
+                try
+                {
+                    pcf = ZipFile.Read(fdg.FileName);
+                }
+                catch (Exception readErr)
+                {
+                    MessageBox.Show(readErr.Message, "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 // The entry name is checked with a leading slash. Any archive that fails this
                 // check is rejected before anything is extracted.
                 if (!pcf.ContainsEntry("/ConfigEdit.xml"))
