@@ -483,12 +483,15 @@ namespace TouchControl
                 if (cbCustomSpinnerDevice.Items.Count > 0)
                 {
                     cbCustomSpinnerDevice.SelectedIndex = 0;
-                    ArrayList buttons = xmlParser.XmlLoadDeviceButtons((string)cbCustomSpinnerDevice.Items[0]);
-                    foreach (string[] s in buttons)
+                    if (cbCustomSpinnerButton.Items.Count == 0)
                     {
-                        cbCustomSpinnerButton.Items.Add(s[0]);
+                        ArrayList buttons = xmlParser.XmlLoadDeviceButtons((string)cbCustomSpinnerDevice.Items[0]);
+                        foreach (string[] s in buttons)
+                        {
+                            cbCustomSpinnerButton.Items.Add(s[0]);
+                        }
+                        if (cbCustomSpinnerButton.Items.Count > 0) cbCustomSpinnerButton.SelectedIndex = 0;
                     }
-                    if (cbCustomSpinnerButton.Items.Count > 0) cbCustomSpinnerButton.SelectedIndex = 0;
                 }
                 txtSpinWatcher.Enabled = true;
             }
