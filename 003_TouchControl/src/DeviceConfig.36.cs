@@ -70,6 +70,10 @@ namespace TouchControl
                 btnEditButtonHtmlText.Enabled = false;
                 txtButtonHtmlText.Enabled = false;
                 rbButtonTypeHttpRequest.Visible = true;
+                if (txtButtonHtmlText.Visible)
+                {
+                    btnButtonHtmlText_Click(null, null);
+                }
 
                 pnlPrimaryButtons.Enabled = true;
                 pnlCompositeButtons.Enabled = true;
