@@ -653,7 +653,7 @@ namespace TouchControl
                     tvTranLearnRemoteCommands.BringToFront();
                     // select remote and command
                     tvTranLearnRemoteCommands.CollapseAll();
-                    if (properties.Length > 0)
+                    if (properties.Length > 1)
                     {
                         // A command saved by the snd branch always has at least two fields,
                         // because save writes the Tag, a comma and the node text.
@@ -774,7 +774,7 @@ namespace TouchControl
                     tvTranLearnRemoteCommands.BringToFront();
                     // select remote and command
                     tvTranLearnRemoteCommands.CollapseAll();
-                    if (properties.Length > 0)
+                    if (properties.Length > 1)
                     {
                         string remote = properties[0];
                         string command = properties[1];
@@ -891,7 +891,7 @@ namespace TouchControl
                     tvTranLearnRemoteCommands.BringToFront();
 
                     tvTranLearnRemoteCommands.CollapseAll();
-                    if (properties.Length > 0)
+                    if (properties.Length > 1)
                     {
                         string remote = properties[0];
                         string command = properties[1];
@@ -1005,7 +1005,7 @@ namespace TouchControl
                     tvTranLearnRemoteCommands.BringToFront();
 
                     tvTranLearnRemoteCommands.CollapseAll();
-                    if (properties.Length > 0)
+                    if (properties.Length > 1)
                     {
                         string remote = properties[0];
                         string command = properties[1];
