@@ -190,9 +190,13 @@ namespace TouchControl
 				}
 				catch (System.Exception ex)
 				{
-					// Errors caught here are shown only; the panel and the disabled main form stay
-					// as they are.
+					// Errors caught here are shown, then the panel is hidden and the main form
+					// re-enabled.
 					MessageBox.Show("Error: " + ex.Message, "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					pnlRetrieveGCIRDBCodes.Visible = false;
+					pnlRetrieveGCIRDBCodes.SendToBack();
+					pnlMain.Enabled = true;
+					menuStrip1.Enabled = true;
 				}
 			}
 			catch
@@ -660,7 +664,10 @@ namespace TouchControl
 		{
 			try
 			{
-				lblSelectedGCIRModel.Text = ((ListViewItem)lstRetrieveGCIRDBModels.SelectedItem).SubItems[0].Text;
+				if (lstRetrieveGCIRDBModels.SelectedItem != null)
+				{
+					lblSelectedGCIRModel.Text = ((ListViewItem)lstRetrieveGCIRDBModels.SelectedItem).SubItems[0].Text;
+				}
 				btnUseFoundGCIRCode.Enabled = false;
 
 				cbRetrieveGCIRDBSelectAll.Checked = false;
