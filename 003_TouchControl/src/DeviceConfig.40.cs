@@ -119,6 +119,7 @@ namespace TouchControl
 					{
 						MemoryStream stream         = null;
 						DataContractJsonSerializer s;
+						bool retriedLogin           = false;
 						
 						try
 						{
@@ -130,11 +131,16 @@ namespace TouchControl
 									s      = new DataContractJsonSerializer(typeof(List<GCIRDBCode>));
 									codes  = (List<GCIRDBCode>)s.ReadObject(stream);
 									
-									// An empty or missing codeset triggers a new login and another
-									// request; only a non-empty list ends the loop.
+									// An empty or missing codeset triggers one new login and another
+									// request; a second empty result ends the loop.
 									if (codes == null || codes.Count == 0)
 									{
 										loadSuccess = false;
+										if (retriedLogin)
+										{
+											break;
+										}
+										retriedLogin = true;
 										gcAPILogin();
 									}
 									else
@@ -145,6 +151,7 @@ namespace TouchControl
 								catch (WebException webEx)
 								{
 									MessageBox.Show("Error attempting to access online IR code database: " + webEx.Message + " Please try again later.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+									break;
 								}
 							}
 
@@ -413,27 +420,35 @@ namespace TouchControl
 									buttonName = item.Text;
 
 									MemoryStream stream = null;
-									try
+									code                = null;
+									for (int attempt = 0; attempt < 2; attempt++)
 									{
-										stream              = new MemoryStream(wc.DownloadData(GCIRDBBaseUrl + "codesets/" + cleanGCIRDBString(selectedGCIRDBModelID) + "/functions/" + cleanGCIRDBString(item.Text) + "/codes?output=direct&apikey=" + GCIRDBApiKey));
-										DataContractJsonSerializer s = new DataContractJsonSerializer(typeof (GCIRDBCode));
-										code                         = (GCIRDBCode) s.ReadObject(stream);
-									}
-									catch (WebException webEx)
-									{
-										MessageBox.Show("Error attempting to access online IR code database: " + webEx.Message + " Please try again later.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+										try
+										{
+											stream              = new MemoryStream(wc.DownloadData(GCIRDBBaseUrl + "codesets/" + cleanGCIRDBString(selectedGCIRDBModelID) + "/functions/" + cleanGCIRDBString(item.Text) + "/codes?output=direct&apikey=" + GCIRDBApiKey));
+											DataContractJsonSerializer s = new DataContractJsonSerializer(typeof (GCIRDBCode));
+											code                         = (GCIRDBCode) s.ReadObject(stream);
+										}
+										catch (WebException webEx)
+										{
+											MessageBox.Show("Error attempting to access online IR code database: " + webEx.Message + " Please try again later.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+											break;
+										}
+										// log back in, if an error, and ask once more
+										if (attempt == 0 && code != null && code.Status == "failure" && code.Code == 2)
+										{
+											gcAPILogin();
+											continue;
+										}
+										break;
 									}
 
 									// check for failure, when a code isn't found
 									if (code == null || (code.Status != null && (code.Status == "failure" && code.Code == 2)))
 									{
 										loadSuccess = false;
-										if (code != null)
-										{
-											// log back in, if an error
-											gcAPILogin();
-										}
-										break;
+										notFound += (buttonName + "\r\n");
+										continue;
 									}
 									else
 									{
@@ -637,6 +652,7 @@ namespace TouchControl
 							}
 
 							MessageBox.Show(newCount2 + " buttons imported.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Information);
+							loadSuccess = true;
 						}
 					}
 				}
