@@ -29,6 +29,8 @@ namespace TouchControl
                 {
                     // The designer toggle runs only while the designer is showing, so here it
                     // closes it rather than opening it.
+                    if (lstAllDevices.SelectedItems.Count == 0 && lstDevices.SelectedItems.Count == 0) return;
+
                     if (this.designerVisible) btnDesignLayout_Click(sender, e);
 
                     if (TouchControl.Properties.Settings.Default.UndockDesigner)
