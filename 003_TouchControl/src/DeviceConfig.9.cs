@@ -242,7 +242,7 @@ namespace TouchControl
                             }
                         }
                     }
-                    if (shouldReloadFBServers)
+                    if (shouldReloadFBServers && (_deviceType == "fbclient" || _deviceType == "fblistener"))
                     {
                         cbFBClientServerRemoteHost.Items.Clear();
                         // The list is filled only from the same feedback type as the entry just
@@ -573,7 +573,7 @@ namespace TouchControl
                 cbServerDeviceProxyInternal.Visible = false;
                 cbServerDeviceProxyInternal.Checked = false;
             }    
-            this.oldipsrvvals = new string[] { _deviceType, txtSrvDevName.Text, (_deviceType != "multipeer" ? (((txtSrvDevMultiCastAddress.Text != "" ) ? (txtSrvDevMultiCastAddress.Text) : ((txtSrvDevAddress.Text.ToLower() == "local device") ? "0.0.0.0" : txtSrvDevAddress.Text))) : (txtMultiPeerId.Text)), (_deviceType != "multipeer" ? (nudSrvDevPort.Value.ToString()) : (rbMultiPeerBrowser.Checked) ? "browse" : (rbMultiPeerAdvertiser.Checked ? "advertise" : "")), (_deviceType != "multipeer" ? (nudSrvDev3GPort.Value.ToString()) : "" )};
+            this.oldipsrvvals = new string[] { _deviceType, txtSrvDevName.Text, (_deviceType != "multipeer" ? (((multicast != "" ) ? (multicast) : ((txtSrvDevAddress.Text.ToLower() == "local device") ? "0.0.0.0" : txtSrvDevAddress.Text))) : (txtMultiPeerId.Text)), (_deviceType != "multipeer" ? (nudSrvDevPort.Value.ToString()) : (rbMultiPeerBrowser.Checked) ? "browse" : (rbMultiPeerAdvertiser.Checked ? "advertise" : "")), (_deviceType != "multipeer" ? (nudSrvDev3GPort.Value.ToString()) : "" )};
             nudSrvDevPort.Enabled = true;
             pnlAddIPServerDevice.BringToFront();
             pnlAddIPServerDevice.Visible = true;
