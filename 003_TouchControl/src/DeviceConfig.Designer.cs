@@ -14,7 +14,7 @@ namespace TouchControl
 
             if (rbTransImportButton.Checked)
             {
-                if (tvTransImportButtonList.SelectedNode == tvTransImportButtonList.TopNode)
+                if (tvTransImportButtonList.SelectedNode == null || tvTransImportButtonList.SelectedNode == tvTransImportButtonList.TopNode)
                 {
                     MessageBox.Show("Please select a button.", "TouchControl Server",
                         MessageBoxButtons.OK, MessageBoxIcon.Hand);
