@@ -125,7 +125,7 @@ namespace TouchControl
                             } else {
                                 if (cmd.StartsWith(".")) {
                                     if (cmd.EndsWith("X")) {
-                                        sb.Append("$%");
+                                        sb.Append("«");
                                     } else {
                                         sb.Append("`");
                                     }
