@@ -19,9 +19,9 @@ namespace TouchControl
         /// </summary>
         private void centerVertMenuItem1_Click(object sender, EventArgs e)
         {
-            // This branch runs whenever any buttons are multi-selected; it does not also test
-            // currentButton.multiSelect as the other group handlers do.
-            if (multiSelButtons.Count > 0)
+            // This branch runs when buttons are multi-selected and the current button is one of
+            // them, as in the other group handlers.
+            if (multiSelButtons.Count > 0 && currentButton.multiSelect)
             {
                 // Get the top most and bottom most vertical coordinates from all selected buttons
                 int top = currentButton.Parent.Height;
