@@ -252,7 +252,7 @@ namespace TouchControl
                             ((ImageButton)sender).DragRect = Rectangle.FromLTRB(((ImageButton)sender).CurrentDragPoint.X, ((ImageButton)sender).CurrentDragPoint.Y, ((ImageButton)sender).BeginDragPoint.X, ((ImageButton)sender).BeginDragPoint.Y);
 
                         ((ImageButton)sender).dragGraphics.DrawRectangle(((ImageButton)sender).dragPen, ((ImageButton)sender).dragRect);
-                        foreach (Control buttonBox in ((Control)sender).Parent.Controls)
+                        foreach (Control buttonBox in ((Control)sender).Controls)
                         {
                             if (buttonBox.GetType() == typeof(ImageButton) && buttonBox != currentButton)
                             {
@@ -312,7 +312,7 @@ namespace TouchControl
             int newButtonY = buttonLocation.Y + (currentDeviceLayout.PointToClient(Control.MousePosition).Y - mouseLocation.Y);
             Point newButtonPoint = new Point(newButtonX, newButtonY);
             Point point = currentDeviceLayout.PointToClient(Control.MousePosition);
-            if (this.choosingClonedButton || (((ImageButton)sender).ButtonType.ToLower() == "spin" && ((ImageButton)sender).IsDocked)) return;
+            if (this.choosingClonedButton || (((ImageButton)sender).ButtonType.ToLower() == "spin" && ((ImageButton)sender).IsDocked)) { currentDeviceLayout.ResumeLayout(); return; }
 
             if (e.Button == MouseButtons.Left)
             {
@@ -363,7 +363,7 @@ namespace TouchControl
                 else if (!((ImageButton)sender).QuickDragging)
                 {
                     ((ImageButton)sender).Visible = false;
-                    foreach (Control subControl in ((Control)sender).Parent.Controls)
+                    foreach (Control subControl in ((ImageButton)sender).Controls)
                         subControl.Visible = false;
                     ((ImageButton)sender).Visible = true;
                     ((ImageButton)sender).QuickDragging = true;
@@ -399,16 +399,16 @@ namespace TouchControl
                 }
                 else if (((ImageButton)sender).QuickDragging)
                 {
-                    ((Control)sender).Parent.Update();
+                    ((ImageButton)sender).Update();
                     if (!(((ImageButton)sender).ButtonType.ToLower() == "group" && DeviceLayout.groupEdit) || ((ImageButton)sender).ButtonType.ToLower() != "group")
                     {
-                        ((Control)sender).Parent.SuspendLayout();
-                        foreach (Control subControl in ((Control)sender).Parent.Controls)
+                        ((ImageButton)sender).SuspendLayout();
+                        foreach (Control subControl in ((ImageButton)sender).Controls)
                         {
                             subControl.Visible = true;
                             subControl.Update();
                         }
-                        ((Control)sender).Parent.ResumeLayout();
+                        ((ImageButton)sender).ResumeLayout();
                     }
                     ((ImageButton)sender).QuickDragging = false;
                 }
