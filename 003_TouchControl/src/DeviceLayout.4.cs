@@ -473,11 +473,11 @@ namespace TouchControl
             // the location and size update live while dragging.
             if (currentButtonInfoButton != (ImageButton)sender || e.Button == MouseButtons.Left)
             {
+                currentButtonInfoButton = (ImageButton)sender;
                 if (properties)
                 {
                     setThePropText();
                 }
-                currentButtonInfoButton = (ImageButton)sender;
 
                 string watchIndex = currentButtonInfoButton.getPropertyValue("WatchIndex");
 
