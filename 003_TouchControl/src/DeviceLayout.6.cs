@@ -437,6 +437,7 @@ namespace TouchControl
                 {
                     var aStream = new MemoryStream();
                     aZip[imageFileName].Extract(aStream);
+                    aStream.Position = 0;
                     Image aImage = Image.FromStream(aStream);
                     // Sizes come back as "W:H". Names containing "@2x" are halved with integer
                     // division, so an 89x60 "@2x" image gives "44:30".
@@ -450,6 +451,7 @@ namespace TouchControl
                 {
                     var aStream = new MemoryStream();
                     aZip[imageFileName.Substring(imageFileName.IndexOf("buttonicons/") + 12)].Extract(aStream);
+                    aStream.Position = 0;
                     Image aImage = Image.FromStream(aStream);
                     string theSize = (imageFileName.ToLower().Contains("@2x") ? (aImage.Size.Width / 2).ToString() : aImage.Size.Width.ToString()) + ":" + (imageFileName.ToLower().Contains("@2x") ? (aImage.Size.Height / 2).ToString() : aImage.Size.Height.ToString());
                     aImage.Dispose();
@@ -461,6 +463,7 @@ namespace TouchControl
                 {
                     var aStream = new MemoryStream();
                     aZip[imageFileName.Substring(imageFileName.IndexOf("buttonicons/buttonicons/") + 24)].Extract(aStream);
+                    aStream.Position = 0;
                     Image aImage = Image.FromStream(aStream);
                     string theSize = (imageFileName.ToLower().Contains("@2x") ? (aImage.Size.Width / 2).ToString() : aImage.Size.Width.ToString()) + ":" + (imageFileName.ToLower().Contains("@2x") ? (aImage.Size.Height / 2).ToString() : aImage.Size.Height.ToString());
                     aImage.Dispose();
@@ -493,6 +496,7 @@ namespace TouchControl
                 {
                     var aStream = new MemoryStream();
                     aZip[imageFileName].Extract(aStream);
+                    aStream.Position = 0;
                     Image aImage = Image.FromStream(aStream);
                     // Image.FromStream needs its stream for the image's whole life. Copying into a
                     // new Bitmap lets the source image be disposed, and the caller owns the
@@ -507,6 +511,7 @@ namespace TouchControl
                 {
                     var aStream = new MemoryStream();
                     aZip[imageFileName.Substring(imageFileName.IndexOf("buttonicons/") + 12)].Extract(aStream);
+                    aStream.Position = 0;
                     Image aImage = Image.FromStream(aStream);
                     Image bImage = new Bitmap(aImage);
                     aImage.Dispose();
@@ -518,6 +523,7 @@ namespace TouchControl
                 {
                     var aStream = new MemoryStream();
                     aZip[imageFileName.Substring(imageFileName.IndexOf("buttonicons/buttonicons/") + 24)].Extract(aStream);
+                    aStream.Position = 0;
                     Image aImage = Image.FromStream(aStream);
                     Image bImage = new Bitmap(aImage);
                     aImage.Dispose();
