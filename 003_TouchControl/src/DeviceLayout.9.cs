@@ -25,6 +25,16 @@ namespace TouchControl
         {
             if (e.KeyCode == Keys.Enter)
             {
+                string customColor = txtCustomBackgroundColor.Text.StartsWith("#") ? txtCustomBackgroundColor.Text : "#" + txtCustomBackgroundColor.Text;
+                try
+                {
+                    ColorTranslator.FromHtml(customColor.Replace(")", ""));
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
                 // The change goes to the whole selection only when the list is non-empty and the
                 // current button is itself part of it. Otherwise only currentButton changes.
                 if (multiSelButtons.Count > 0 && currentButton.multiSelect)
