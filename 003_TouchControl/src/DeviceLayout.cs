@@ -500,10 +500,8 @@ namespace TouchControl
                 // Get the bounds within which the cursor 
                 // can move.
                 Rectangle bounds = ((Control)sender).Bounds;
-                // Bounds is in the coordinates of the button's parent, while pt is in
-                // currentDeviceLayout's. The zones below line up only for buttons whose parent is
-                // currentDeviceLayout.
-                Point pt = this.currentDeviceLayout.PointToClient(MousePosition);
+                // Bounds and pt are both in the coordinates of the button's parent.
+                Point pt = ((Control)sender).Parent.PointToClient(MousePosition);
                 // Check if the cursor is in the bounds within
                 // which it can move.
                 if (bounds.Contains(pt))
