@@ -1437,22 +1437,22 @@ namespace TouchControl
                             case 0: //Up
                                 button.Top = (
                                     ((int)Math.Round((double)(
-                                   button.Location.Y - (button.Location.Y % DeviceLayout.instance.snapGridSize)))));
+                                   button.Location.Y - ((button.Location.Y % DeviceLayout.instance.snapGridSize) == 0 ? DeviceLayout.instance.snapGridSize : (button.Location.Y % DeviceLayout.instance.snapGridSize))))));
                                 break;
                             case 1: //Right
                                 button.Left = (
                                     ((int)Math.Round((double)(
-                                   button.Location.X + (button.Location.X % DeviceLayout.instance.snapGridSize)))));
+                                   button.Location.X + (DeviceLayout.instance.snapGridSize - (button.Location.X % DeviceLayout.instance.snapGridSize))))));
                                 break;
                             case 2: //Down
                                 button.Top = (
                                     ((int)Math.Round((double)(
-                                   button.Location.Y + (button.Location.Y % DeviceLayout.instance.snapGridSize)))));
+                                   button.Location.Y + (DeviceLayout.instance.snapGridSize - (button.Location.Y % DeviceLayout.instance.snapGridSize))))));
                                 break;
                             case 3: //Left
                                 button.Left = (
                                     ((int)Math.Round((double)(
-                                   button.Location.X - (button.Location.X % DeviceLayout.instance.snapGridSize)))));
+                                   button.Location.X - ((button.Location.X % DeviceLayout.instance.snapGridSize) == 0 ? DeviceLayout.instance.snapGridSize : (button.Location.X % DeviceLayout.instance.snapGridSize))))));
                                 break;
                         }
                         // Grid moves for a multi-selection replace the one-pixel nudge below
@@ -2018,9 +2018,9 @@ namespace TouchControl
                                         if (toksValue[1].Contains("^"))
                                         {
                                             tfFont = toksValue[1].Split(
-                                                new string[] { "^" }, StringSplitOptions.RemoveEmptyEntries)[0];
+                                                new string[] { "^" }, StringSplitOptions.None)[0];
                                             tfSize = toksValue[1].Split(
-                                                new string[] { "^" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                                                new string[] { "^" }, StringSplitOptions.None)[1];
                                         }
                                         else
                                         {
