@@ -410,7 +410,12 @@ namespace TouchControl
             try
             {
                 System.Xml.XmlNodeList groupNodes = touchXML.DocumentElement.SelectNodes(".//button[@type='group' and @template='" + templateName + "!']");
-                foreach (System.Xml.XmlNode groupInstance in groupNodes)
+                System.Xml.XmlNode[] groupNodeArray = new System.Xml.XmlNode[groupNodes.Count];
+                for (int i = 0; i < groupNodeArray.Length; i++)
+                {
+                    groupNodeArray[i] = groupNodes[i];
+                }
+                foreach (System.Xml.XmlNode groupInstance in groupNodeArray)
                 {
                     // Get group details from target group
                     string groupInstanceName = groupInstance.Attributes.GetNamedItem("name").InnerText.ToString();
