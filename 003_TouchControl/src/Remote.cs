@@ -747,6 +747,7 @@ namespace TouchControl
             this.lblMin.Left = (pnlNav.Width - lblX.Width) - lblMin.Width;
 
             cbRemotes.Width = RemoteLayout.Width - lblX.Width - lblMin.Width - Mover.Width;
+            this.RemoteLayout.Top = cbRemotes.Height;
 
             // DoEvents runs any queued messages in the middle of the zoom, including user input,
             // before layout resumes and the new height is read.
@@ -4034,6 +4035,10 @@ namespace TouchControl
                                                             DeviceConfig.instance.localEchoForm.WriteString("[" + testType.ToLower() + " " + method.Replace("$", "") + "]" + protocol + @"://" + httpsvr + @":" + httpprt + "/" + xmlParser.XmlGetLearnedCode(currentButton.DeviceName, currentButton.ButtonName).TrimStart('/'));
                                                         }
                                                         string s = xmlParser.XmlGetButtonHttpRequestCommand(currentButton.DeviceName, currentButton.ButtonName).TrimStart('/');
+                                                        if (currentButton.SliderAction)
+                                                        {
+                                                            s = s.Replace("%value%", currentButton.SliderValue.ToString());
+                                                        }
                                                         string method2 = xmlParser.XmlGetButtonHttpMethod(currentButton.DeviceName, currentButton.ButtonName);
                                                         if (method2.EndsWith("$"))
                                                         {
