@@ -574,7 +574,7 @@ namespace TouchControl
                 // rotate it about the computed origin.
                 if (rAngle != 0 && rAngle != 180 && rAngle != -180)
                 {
-                    g.TranslateTransform((this.ClientRectangle.Width + ((w * (float)Math.Sin(theta))) - (h * (float)Math.Cos(theta))) / 2, (this.ClientRectangle.Height - ((h * (float)Math.Cos(theta))) - ((w * (float)Math.Sin(theta)))) / 2);
+                    g.TranslateTransform((this.ClientRectangle.Width + ((h * (float)Math.Sin(theta))) - (w * (float)Math.Cos(theta))) / 2, (this.ClientRectangle.Height - ((h * (float)Math.Cos(theta))) - ((w * (float)Math.Sin(theta)))) / 2);
                     g.RotateTransform((float)rAngle);
                     g.ScaleTransform(Remote.instance.scaleFactor, Remote.instance.scaleFactor);
                     g.DrawString(this.Text, this.Font, brush, 0, 0);
