@@ -208,7 +208,7 @@ namespace TouchControl
                 // An infinite timeout lets this loop block until the device sends something.
                 socketForRemote.ReadTimeout = -1;
                 StreamReader receiveroReader = null;
-                receiveroReader = new StreamReader(socketForRemote, Encoding.UTF7);
+                receiveroReader = new StreamReader(socketForRemote, Encoding.UTF7, true, 1024, true);
                 StringBuilder hexString = new StringBuilder();
                 ArrayList rbytes = new ArrayList();
                 int rchr = -1;
@@ -315,7 +315,7 @@ namespace TouchControl
                                     string cbixBytes = "";
                                     for (int i = 0; i < remoteEvent.Trim().Length; i++)
                                     {
-                                        if (remoteEvent.Substring(i, 2) == "\\x")
+                                        if (i + 1 < remoteEvent.Length && remoteEvent.Substring(i, 2) == "\\x")
                                         {
                                             cbixBytes += remoteEvent.Substring(i + 2, 2);
                                             // Skipping 3 here plus the loop's own increment moves
@@ -371,7 +371,7 @@ namespace TouchControl
                                     string cbixBytes = "";
                                     for (int i = 0; i < remoteEvent.Trim().Length; i++)
                                     {
-                                        if (remoteEvent.Substring(i, 2) == "\\x")
+                                        if (i + 1 < remoteEvent.Length && remoteEvent.Substring(i, 2) == "\\x")
                                         {
                                             cbixBytes += remoteEvent.Substring(i + 2, 2);
                                             i = i + 3;
@@ -424,7 +424,7 @@ namespace TouchControl
                                     string cbixBytes = "";
                                     for (int i = 0; i < remoteEvent.Trim().Length; i++)
                                     {
-                                        if (remoteEvent.Substring(i, 2) == "\\x")
+                                        if (i + 1 < remoteEvent.Length && remoteEvent.Substring(i, 2) == "\\x")
                                         {
                                             cbixBytes += remoteEvent.Substring(i + 2, 2);
                                             i = i + 3;
@@ -498,7 +498,7 @@ namespace TouchControl
 
                                 if (isGC)
                                 {
-                                    receiveroReader = new StreamReader(socketForRemote, System.Text.Encoding.UTF8);
+                                    receiveroReader = new StreamReader(socketForRemote, System.Text.Encoding.UTF8, true, 1024, true);
                                     StringBuilder response = new StringBuilder();
                                     StringBuilder hexString = new StringBuilder();
 
@@ -510,6 +510,8 @@ namespace TouchControl
                                     while ((rchr != 13) || (scriptLenOK == false || scriptTermOK == false))
                                     {
                                         rchr = receiveroReader.Read();
+                                        if (rchr == -1)
+                                            break;
 
                                         if (rchr != 13)
                                         {
@@ -534,7 +536,7 @@ namespace TouchControl
                                 }
                                 else if (isTrans)
                                 {
-                                    receiveroReader = new StreamReader(socketForRemote, System.Text.Encoding.UTF8);
+                                    receiveroReader = new StreamReader(socketForRemote, System.Text.Encoding.UTF8, true, 1024, true);
                                     StringBuilder hexString = new StringBuilder();
                                     ArrayList rbytes = new ArrayList();
                                     int rchr = -1;
@@ -545,6 +547,8 @@ namespace TouchControl
                                     while ((receiveroReader.Peek() >= 0) || (scriptLenOK == false || scriptTermOK == false))
                                     {
                                         rchr = receiveroReader.Read();
+                                        if (rchr == -1)
+                                            break;
 
                                         if (rchr == '+')
                                         {
@@ -572,7 +576,7 @@ namespace TouchControl
                                     // Replies from the remote server are decoded as UTF-7, and the
                                     // '+' handling below keeps a literal '+' intact when the bytes
                                     // are decoded again.
-                                    receiveroReader = new StreamReader(socketForRemote, System.Text.Encoding.UTF7);
+                                    receiveroReader = new StreamReader(socketForRemote, System.Text.Encoding.UTF7, true, 1024, true);
                                     StringBuilder hexString = new StringBuilder();
                                     ArrayList rbytes = new ArrayList();
                                     int rchr = -1;
@@ -580,6 +584,8 @@ namespace TouchControl
                                     while ((receiveroReader.Peek() >= 0) || (scriptLenOK == false || scriptTermOK == false))
                                     {
                                         rchr = receiveroReader.Read();
+                                        if (rchr == -1)
+                                            break;
 
                                         if (rchr == '+')
                                         {
