@@ -412,7 +412,7 @@ namespace TouchControl
 			if (masterServerListNode != null)
 			{
 				XmlNode exportServerNode = importDoc.DocumentElement.SelectSingleNode("./ipservers/server[@name=\"" + name + "\"]");
-				string serverName = exportServerNode.Attributes.GetNamedItem("name").InnerText;
+				string serverName = exportServerNode != null ? exportServerNode.Attributes.GetNamedItem("name").InnerText : null;
 				if (serverName != null && serverName.Length > 0)
 				{
 					string newName = XmlNewInterfaceName(serverName);
