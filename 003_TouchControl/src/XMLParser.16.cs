@@ -255,7 +255,8 @@ namespace TouchControl
 
         /// <summary>
         /// This adds a server or updates one in place. An existing server is reused only when type,
-        /// name, ip and port all match; any difference appends a new server element. The master
+        /// name, ip and port all match (multipeer servers have no port and match on type, name, ip
+        /// and protocol); any difference appends a new server element. The master
         /// config is saved at the end.
         /// </summary>
         internal void XmlAddIPServerDevice(
@@ -298,7 +299,9 @@ namespace TouchControl
             {
                 updateDefault = true;
             }
-            XmlNode r = n.SelectSingleNode("server[@type=\"" + type + "\" and @name=\"" + name + "\" and @ip=\"" + address + "\" and @port=\"" + port + "\"]");
+            XmlNode r = (type.ToLower() == "multipeer")
+                ? n.SelectSingleNode("server[@type=\"" + type + "\" and @name=\"" + name + "\" and @ip=\"" + multiPeerId + "\" and @protocol=\"" + (isMPBrowser ? "browse" : "advertise") + "\"]")
+                : n.SelectSingleNode("server[@type=\"" + type + "\" and @name=\"" + name + "\" and @ip=\"" + address + "\" and @port=\"" + port + "\"]");
             if (r == null)
             {
                 r = touchMasterXML.CreateElement("server");
