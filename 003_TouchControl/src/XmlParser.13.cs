@@ -414,7 +414,7 @@ namespace TouchControl
 
 				StringBuilder exportXml = new StringBuilder();
 				exportXml.Append("<?xml version=\"1.0\"?>" +
-					"<sharedDevice name=\"" + name + "\" description=\"" + description + "\" publisher=\"" + Properties.Settings.Default.UniqueID + "\">" +
+					"<sharedDevice name=\"" + System.Security.SecurityElement.Escape(name) + "\" description=\"" + System.Security.SecurityElement.Escape(description) + "\" publisher=\"" + Properties.Settings.Default.UniqueID + "\">" +
 					"</sharedDevice>");
 
 				// Load device into a new XmlDocument
