@@ -429,12 +429,11 @@ namespace TouchControl
                     {
                         foreach (XmlNode tochange in devicenode.SelectNodes("buttons/button[@type='et' or @type='et+' or @type='et<' or @type='et+<' or @type='et!' or @type='et#' or @type='et!<' or @type='et#<' or @type='gc' or @type='gc+' or @type='gc<' or @type='gc+<' or @type='gc!' or @type='gc#' or @type='gc!<' or @type='gc#<' or @type='trans' or @type='trans+' or @type='trans<' or @type='trans+<' or @type='trans!' or @type='trans#' or @type='trans!<' or @type='trans#<' or @type='http' or @type='http+' or @type='http<' or @type='http+<' or @type='http!' or @type='http#' or @type='http!<' or @type='http#<']"))
                         {
-                            // Matching is by substring, and Replace rewrites every occurrence. For
-                            // example, renaming "Den" to "Office" also turns a remoteHost of
-                            // "Den2" into "Office2".
-                            if ((tochange.Attributes.GetNamedItem("remoteHost") != null) && (tochange.Attributes.GetNamedItem("remoteHost").InnerText.Contains(oldvals[1])))
+                            // Only a remoteHost equal to the old name is renamed. For example,
+                            // renaming "Den" to "Office" leaves a remoteHost of "Den2" as it is.
+                            if ((tochange.Attributes.GetNamedItem("remoteHost") != null) && (tochange.Attributes.GetNamedItem("remoteHost").InnerText == oldvals[1]))
                             {
-                                tochange.Attributes.GetNamedItem("remoteHost").InnerText = tochange.Attributes.GetNamedItem("remoteHost").InnerText.Replace(oldvals[1], newvals[1]);
+                                tochange.Attributes.GetNamedItem("remoteHost").InnerText = newvals[1];
                             }
                         }
                     }
@@ -446,9 +445,9 @@ namespace TouchControl
                 {
                     foreach (XmlNode tochange in devicenode.SelectNodes("buttons/button[@type='et' or @type='et+' or @type='et<' or @type='et+<' or @type='et!' or @type='et#' or @type='et!<' or @type='et#<' or @type='gc' or @type='gc+' or @type='gc<' or @type='gc+<' or @type='gc!' or @type='gc#' or @type='gc!<' or @type='gc#<' or @type='trans' or @type='trans+' or @type='trans<' or @type='trans+<' or @type='trans!' or @type='trans#' or @type='trans!<' or @type='trans#<' or @type='http' or @type='http+' or @type='http<' or @type='http+<' or @type='http!' or @type='http#' or @type='http!<' or @type='http#<']"))
                     {
-                        if ((tochange.Attributes.GetNamedItem("remoteHost") != null) && (tochange.Attributes.GetNamedItem("remoteHost").InnerText.Contains(oldvals[1])))
+                        if ((tochange.Attributes.GetNamedItem("remoteHost") != null) && (tochange.Attributes.GetNamedItem("remoteHost").InnerText == oldvals[1]))
                         {
-                            tochange.Attributes.GetNamedItem("remoteHost").InnerText = tochange.Attributes.GetNamedItem("remoteHost").InnerText.Replace(oldvals[1], newvals[1]);
+                            tochange.Attributes.GetNamedItem("remoteHost").InnerText = newvals[1];
                         }
                     }
                 }
