@@ -365,7 +365,7 @@ namespace TouchControl
 
         /// <summary>
         /// Removes, from every activity in the touch config, the buttons whose group attribute
-        /// contains "deviceName^". The master and hold documents are not touched.
+        /// starts with "deviceName^". The master and hold documents are not touched.
         /// </summary>
         internal void XmlRemoveGroupButtonsForDevice(string deviceName)
         {
@@ -376,7 +376,7 @@ namespace TouchControl
                 {
                     // The device name sits inside an apostrophe-quoted XPath literal here, unlike
                     // the double-quoted lookups elsewhere.
-                    foreach (XmlNode button in activity.SelectNodes("device/buttons/button[contains(@group,'"+deviceName+"^')]"))
+                    foreach (XmlNode button in activity.SelectNodes("device/buttons/button[starts-with(@group,'"+deviceName+"^')]"))
                     {
                         button.ParentNode.RemoveChild(button);
                     }
