@@ -1129,9 +1129,9 @@ namespace TouchControl
                 }
 
 
-                // irc2 is filled only by GetIRC2, so this branch relies on it having been set when
-                // the parser was built.
-                if (includeIRC2 && Properties.Settings.Default.UseIrc2)
+                // irc2 is filled only by GetIRC2, so this branch is skipped when it was not set
+                // when the parser was built.
+                if (includeIRC2 && Properties.Settings.Default.UseIrc2 && irc2 != null)
                 {
                     foreach (IRC2Wrapper.IRCDevice irc2Dev in irc2.Devices)
                     {
