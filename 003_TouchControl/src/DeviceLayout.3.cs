@@ -765,6 +765,7 @@ namespace TouchControl {
 				newMovePoint = currentDeviceLayout.PointToClient(Control.MousePosition);
 			}
 			if (choosingClonedButton) {
+				currentDeviceLayout.ResumeLayout();
 				return;
 			}
 			if (e.Button == MouseButtons.Left) {
