@@ -1129,7 +1129,7 @@ namespace TouchControl
 
         private void centerHorzMenuItem1_Click(object sender, EventArgs e)
         {
-            if (multiSelButtons.Count > 0)
+            if (multiSelButtons.Count > 0 && currentButton.multiSelect)
             {
                 // selLeft starts at the parent width and selRight at 0, so the loop finds the
                 // selection's bounding box. All selected buttons are measured against
