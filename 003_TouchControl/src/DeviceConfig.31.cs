@@ -326,12 +326,15 @@ namespace TouchControl
                 if (cbSpinnerMMDevice.Items.Count > 0)
                 {
                     cbSpinnerMMDevice.SelectedIndex = 0;
-                    ArrayList buttons = xmlParser.XmlLoadDeviceButtons((string)cbSpinnerMMDevice.Items[0]);
-                    foreach (string[] s in buttons)
+                    if (cbSpinnerMMButton.Items.Count == 0)
                     {
-                        cbSpinnerMMButton.Items.Add(s[0]);
+                        ArrayList buttons = xmlParser.XmlLoadDeviceButtons((string)cbSpinnerMMDevice.Items[0]);
+                        foreach (string[] s in buttons)
+                        {
+                            cbSpinnerMMButton.Items.Add(s[0]);
+                        }
+                        if (cbSpinnerMMButton.Items.Count > 0) cbSpinnerMMButton.SelectedIndex = 0;
                     }
-                    if (cbSpinnerMMButton.Items.Count > 0) cbSpinnerMMButton.SelectedIndex = 0;
                 }
                 tbSpinnerCustomButtons.Enabled = false;
                 cbCustomSpinnerDevice.Items.Clear();

@@ -1924,11 +1924,14 @@ namespace TouchControl
                         }
                         if (cbSpinnerMMDevice.Items.Count > 0) {
                             cbSpinnerMMDevice.SelectedIndex = 0;
-                            // The button list is filled for the first device before the stored
+                            // Selecting the first device fills its button list before the stored
                             // device is selected below.
-                            foreach (string[] b in xmlParser.XmlLoadDeviceButtons((string)cbSpinnerMMDevice.Items[0]))
+                            if (cbSpinnerMMButton.Items.Count == 0)
                             {
-                                cbSpinnerMMButton.Items.Add((string)b[0]);
+                                foreach (string[] b in xmlParser.XmlLoadDeviceButtons((string)cbSpinnerMMDevice.Items[0]))
+                                {
+                                    cbSpinnerMMButton.Items.Add((string)b[0]);
+                                }
                             }
                         }
                         // Min-max layout is "min:max:inc:device^button:style", e.g.
