@@ -4187,10 +4187,9 @@ namespace TouchControl
                                                             {
                                                                 if (sData != "")
                                                                 {
-                                                                    // ContentLength counts characters while StreamWriter
-                                                                    // writes UTF-8 bytes, so the body must be ASCII for
-                                                                    // the two to match.
-                                                                    httpWebRequest.ContentLength = sData.Length;
+                                                                    // ContentLength is the count of the UTF-8 bytes that
+                                                                    // StreamWriter writes.
+                                                                    httpWebRequest.ContentLength = System.Text.Encoding.UTF8.GetByteCount(sData);
                                                                     StreamWriter httpRequestStream = new StreamWriter(httpWebRequest.GetRequestStream());
                                                                     httpRequestStream.Write(sData);
                                                                     httpRequestStream.Close();
