@@ -632,6 +632,7 @@ namespace TouchControl
                             {
                                 ms = new MemoryStream();
                                 e.Extract(ms);
+                                ms.Position = 0;
                                 System.Drawing.Image theImage = null;
                                 if (ms != null)
                                 {
