@@ -86,6 +86,50 @@ namespace TouchControl.Tests
         }
 
         [Fact]
+        public void RenamingAHostRenamesOnlyTheButtonsOfThatHost()
+        {
+            string folder = new ConfigBuilder()
+                .Location("Den", 0).Activity("Den", "Movie")
+                .Server("request", "AVR", "127.0.0.1", 8080).Server("request", "AVR 2", "127.0.0.2", 8080, isDefault: false)
+                .Device("Receiver", "AVR")
+                .Button("Receiver", "Vol Up", "http", "/api/volume", "Vol +", "AVR", "GET")
+                .Button("Receiver", "Zone 2 Up", "http", "/api/volume", "Zone 2 +", "AVR 2", "GET")
+                .Write();
+            TestProgram.Start(folder);
+            Driver.OpenManager();
+            Driver.SelectHost("AVR");
+            Driver.Click("EditIPSrvDevMenuItem");
+            TestProgram.Ui(() => Driver.F<TextBox>("txtSrvDevName").Text = "Amp");
+            Driver.Click("btnSaveSrvDevSettings");
+            XmlDocument master = Driver.Master(folder);
+            Assert.Equal("Amp", ((XmlElement)master.SelectSingleNode("//devices/device/buttons/button[@name='Vol Up']")).GetAttribute("remoteHost"));
+            Assert.Equal("AVR 2", ((XmlElement)master.SelectSingleNode("//devices/device/buttons/button[@name='Zone 2 Up']")).GetAttribute("remoteHost"));
+        }
+
+        [Fact]
+        public void AHostEditedAfterAListenerIsRenamedWithItsButtons()
+        {
+            string folder = new ConfigBuilder()
+                .Location("Den", 0).Activity("Den", "Movie")
+                .Server("fblistener", "FBL", "127.0.0.1", 9102).Server("request", "AVR", "127.0.0.1", 8080)
+                .Device("Receiver", "AVR").Button("Receiver", "Vol Up", "http", "/api/volume", "Vol +", "AVR", "GET")
+                .Write();
+            TestProgram.Start(folder);
+            Driver.OpenManager();
+            Driver.SelectHost("FBL");
+            Driver.Click("EditIPSrvDevMenuItem");
+            TestProgram.Ui(() => Driver.F<TextBox>("txtSrvDevMultiCastAddress").Text = "239.1.1.1");
+            Driver.Click("btnCancelSrvDevSettings");
+            Driver.SelectHost("AVR");
+            Driver.Click("EditIPSrvDevMenuItem");
+            TestProgram.Ui(() => Driver.F<TextBox>("txtSrvDevName").Text = "Receiver AVR");
+            Driver.Click("btnSaveSrvDevSettings");
+            Assert.Null(Driver.Server(folder, "AVR"));
+            Assert.Equal("8080", Driver.Server(folder, "Receiver AVR").GetAttribute("port"));
+            Assert.Equal("Receiver AVR", ((XmlElement)Driver.Master(folder).SelectSingleNode("//devices/device/buttons/button[@name='Vol Up']")).GetAttribute("remoteHost"));
+        }
+
+        [Fact]
         public void TheTickedHostOfEachTypeIsItsDefault()
         {
             string folder = new ConfigBuilder()
