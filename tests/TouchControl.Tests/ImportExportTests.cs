@@ -465,6 +465,52 @@ namespace TouchControl.Tests
             Assert.Equal("xxx.xxx.xxx.xxx", Driver.Server(folder, "GC-1").GetAttribute("ip"));
         }
 
+        [Theory]
+        [InlineData("script/vol.js", "TV_vol.js")]
+        [InlineData("script/Vol^vol.js", "TV_Vol")]
+        public void AScriptFileOfAnImportedDeviceIsCopiedUnderTheDeviceNameAndRegistered(string entry, string name)
+        {
+            string folder = ConfigBuilder.Standard();
+            string shared = Path.Combine(folder, "TV.zip");
+            using (ZipFile zip = new ZipFile())
+            {
+                zip.AddEntry("TV_tcdevice_1.xml", "<sharedDevice name=\"TV\" description=\"TV\"><device name=\"TV\"><buttons><button name=\"Js\" type=\"script\" remoteHost=\"\"><code/><script>vol();</script></button></buttons></device></sharedDevice>");
+                zip.AddEntry(entry, "vol = 1;").Comment = "Vol";
+                zip.Save(shared);
+            }
+            TestProgram.Start(folder);
+
+            Task import = Driver.Start("importConfigurationToolStripMenuItem");
+            Driver.ChooseFile(shared);
+            Assert.Contains("Device \"TV\" found", Driver.Answer("Yes", import));
+            Assert.Contains("\"TV-1\" imported", Driver.Answer("OK", import));
+            Assert.Contains("• " + name, Driver.Answer("OK", import));
+            Driver.Finish(import);
+            Assert.Equal("vol = 1;", File.ReadAllText(Path.Combine(folder, "script", "TV_vol.js")));
+            Assert.Equal(folder + "\\script\\TV_vol.js", Driver.Master(folder).SelectSingleNode("//javascript/jsFile[@name='" + name + "']").InnerText);
+        }
+
+        [Fact]
+        public void ADeviceImportedWithoutTheInterfaceOfItsButtonKeepsTheButtonWithNoHost()
+        {
+            string folder = ConfigBuilder.Standard();
+            string shared = Path.Combine(folder, "TV.zip");
+            using (ZipFile zip = new ZipFile())
+            {
+                zip.AddEntry("TV_tcdevice_1.xml", "<sharedDevice name=\"TV\" description=\"TV\"><device name=\"TV\"><buttons><button name=\"Power\" type=\"gc\" remoteHost=\"Gone\"><code>sendir,1:1,1,38000,1,1,341,170,21,21</code></button></buttons></device><ipservers/></sharedDevice>");
+                zip.Save(shared);
+            }
+            TestProgram.Start(folder);
+
+            Task import = Driver.Start("importConfigurationToolStripMenuItem");
+            Driver.ChooseFile(shared);
+            Assert.Contains("Device \"TV\" found", Driver.Answer("Yes", import));
+            Assert.Contains("\"TV-1\" imported", Driver.Answer("OK", import));
+            Driver.Answer("OK", import);
+            Driver.Finish(import);
+            Assert.Equal("", Button(folder, "TV-1", "Power").GetAttribute("remoteHost"));
+        }
+
         /// <summary>
         /// A Global Caché unit in learner mode: it enables learning on "get_IRL" and, a moment
         /// later, reports the code it "received".

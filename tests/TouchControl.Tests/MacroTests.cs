@@ -39,6 +39,7 @@ namespace TouchControl.Tests
                 .Button("TV", "Movie", "mac", "[{macrostart}{Power [TV]}|{! (2)}|{Guide [TV]}|{.}|{Mute [TV]}|{Play [TV]^^}{macroend}]", "Movie")
                 .Button("TV", "Hold", "mac", "{press}Power [TV]{release}Guide [TV]{prend}", "Hold")
                 .Button("TV", "Evening", "mac", "", "Evening")
+                .Button("TV", "Js", "script", "", "Js")
                 .Place("Living Room", "Watch TV", "TV", "Movie", 20, 20)
                 .Place("Living Room", "Watch TV", "TV", "Hold", 80, 20)
                 .Write();
@@ -187,6 +188,35 @@ namespace TouchControl.Tests
             Assert.Equal("{press}Mute [TV]{release}Guide [TV]{prend}", StoredCode("Evening"));
         }
     
+        [Fact]
+        public void ScriptStepEditedFromTheMacroEditorKeepsItsScriptWhenTheMacroIsSaved()
+        {
+            TestProgram.Start(folder);
+            CommandBench.Edit("TV", "Evening");
+            DeviceConfig w = TestProgram.Window;
+
+            List<string> shown = CommandBench.Click(() =>
+            {
+                CommandBench.Set("rbIRButtonMacroType", "true");
+                Pick("lstAvailableMacroDevices", "TV");
+                Pick("lstAvailableMacroButtons", "Power");
+                CommandBench.Call(w, "btnMoveMacroButtonTo_Click");
+                Pick("lstAvailableMacroButtons", "Js");
+                CommandBench.Call(w, "btnMoveMacroButtonTo_Click");
+                Pick("lstIncludedMacroButtons", "Js [TV]");
+                CommandBench.Call(w, "lstIncludedMacroButtons_DoubleClick");
+                CommandBench.Set("txtScriptButtonScript", "run2();");
+                CommandBench.Call(w, "btnConfirmScriptButtonScript_Click");
+                CommandBench.Call(w, "btnLearnDone_Click");
+            });
+
+            Assert.Empty(shown);
+            XmlDocument master = new XmlDocument();
+            master.Load(Path.Combine(folder, "TouchControlMasterConfig.xml"));
+            Assert.Equal("run2();", master.SelectSingleNode("//device[@name='TV']/buttons/button[@name='Js']/script").InnerText);
+            Assert.Equal("[{macrostart}{Power [TV]}|{Js [TV]}{macroend}]", StoredCode("Evening"));
+        }
+
         [Fact]
         public void ExecuteButtonRunsAMacro()
         {
