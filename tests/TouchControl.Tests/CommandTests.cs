@@ -325,6 +325,31 @@ namespace TouchControl.Tests
             Assert.Equal(feedback, reply);
         }
 
+        [Fact]
+        public void ButtonCommandEndsWhenTheGlobalCacheClosesWithoutAnAnswer()
+        {
+            System.Net.Sockets.TcpListener box = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            box.Start();
+            string received = null;
+            System.Threading.Thread hangUp = new System.Threading.Thread(() =>
+            {
+                using (System.Net.Sockets.TcpClient client = box.AcceptTcpClient())
+                {
+                    byte[] buf = new byte[1024];
+                    received = Encoding.ASCII.GetString(buf, 0, client.GetStream().Read(buf, 0, buf.Length));
+                }
+            }) { IsBackground = true };
+            hangUp.Start();
+            bench.Start();
+
+            string reply = TestProgram.Http("buttoncommand?type=gc&fb=true", CommandBench.Base64("127.0.0.1:" + ((System.Net.IPEndPoint)box.LocalEndpoint).Port + ":" + CommandBench.GcCode));
+
+            Assert.True(hangUp.Join(5000));
+            box.Stop();
+            Assert.Equal(Gc, received);
+            Assert.Equal("", reply);
+        }
+
         [Theory]
         [InlineData("Power", "gc", Gc, "", "")]
         [InlineData("Guide", "et", "guide\n", "Vol", "42")]
@@ -497,6 +522,8 @@ namespace TouchControl.Tests
         [InlineData("[et]{et}:{port}:a", "et", "a\n")]
         [InlineData("[et]{et}::a:b", "et", "a:b\n")]
         [InlineData("[gc]{gc}:{port}:sendir,1:1,1,38000,1,1,341,170\\/r", "gc", "sendir,1:1,1,38000,1,1,341,170\r")]
+        // \xHH is the byte of that hex, also when plain text ends the code
+        [InlineData("[et]{et}:\\x41b\\//", "et", "Ab")]
         // escapes of ~ and ` in codes
         [InlineData("[et]{et}:a=_=b", "et", "a~b\n")]
         [InlineData("[et]{et}:a[_^^_]b[_^_]c", "et", "a~b`c\n")]

@@ -1,4 +1,8 @@
 using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TouchControl.Properties;
 using Xunit;
 
 namespace TouchControl.Tests
@@ -8,6 +12,7 @@ namespace TouchControl.Tests
         public void Dispose()
         {
             TestProgram.Stop();
+            Settings.Default.UseIrc2 = false;
         }
 
         [Fact]
@@ -18,6 +23,17 @@ namespace TouchControl.Tests
             Assert.Contains("Living Room", TestProgram.Ui(() => w.cbCurrentLocation.Items.Contains("Living Room") ? "Living Room" : ""));
             Assert.True(TestProgram.Ui(() => w.lstAllDevices.Items.Count == 2 && w.cbCurrentActivity.Items.Contains("Watch TV+")));
             Assert.StartsWith("TouchControl Server version", TestProgram.Http("getserverinfo"));
+        }
+
+        [Fact]
+        public void StartWithIrCommand2ChosenButAbsentStillListsTheDevices()
+        {
+            Settings.Default.UseIrc2 = true;
+            Exception start = Record.Exception(() => TestProgram.Start(ConfigBuilder.Standard()));
+            Assert.Empty(TestProgram.Ui(() => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm")
+                .Select(f => (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).ToList()));
+            Assert.Null(start);
+            Assert.Equal(2, TestProgram.Ui(() => TestProgram.Window.lstAllDevices.Items.Count));
         }
     }
 }
