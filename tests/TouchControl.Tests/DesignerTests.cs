@@ -86,6 +86,36 @@ namespace TouchControl.Tests
         }
 
         [Fact]
+        public void AnInvalidCustomColourTypedForTwoCtrlClickedButtonsIsRefusedWithAMessage()
+        {
+            DeviceConfig w = TestProgram.Start(ConfigBuilder.Standard());
+            DeviceLayout d = Open(w, "Living Room", "Watch TV");
+
+            Click(Button(d, "Guide"), ctrl: true);
+            Click(Button(d, "Mute"), ctrl: true);
+            Point guide = TestProgram.Ui(() => Button(d, "Guide").PointToScreen(new Point(10, 10)));
+            Xdo("mousemove " + guide.X + " " + guide.Y + " click 3");
+            Thread.Sleep(500);
+            TextBox box = TestProgram.Ui(() =>
+            {
+                foreach (string item in new[] { "imageToolStripMenuItem", "setBackgroundColorMenuItem", "customBackgroundMenuItem" })
+                {
+                    ((ToolStripMenuItem)Field(d, item)).Select();
+                    ((ToolStripMenuItem)Field(d, item)).ShowDropDown();
+                }
+                return ((ToolStripTextBox)Field(d, "txtCustomBackgroundColor")).TextBox;
+            });
+            Thread.Sleep(500);
+            Click(box);
+            Xdo("type GG0000");
+            Xdo("key Return");
+            Thread.Sleep(800);
+
+            Assert.Equal(new[] { "", "" }, TestProgram.Ui(() => new[] { Button(d, "Guide").ButtonPack, Button(d, "Mute").ButtonPack }));
+            Assert.Contains("MessageBoxForm", TestProgram.Ui(() => Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name).ToArray()));
+        }
+
+        [Fact]
         public void CtrlClickTogglesAButtonInTheSelectionAndAPlainClickEndsIt()
         {
             DeviceConfig w = TestProgram.Start(ConfigBuilder.Standard());
@@ -150,6 +180,41 @@ namespace TouchControl.Tests
             XElement master = XDocument.Load(Path.Combine(folder, "TouchControlMasterConfig.xml")).Root;
             Assert.Contains("Arrows", master.Descendants("group").Select(g => (string)g.Attribute("name")));
             Assert.Contains("buttons/touchcontrol_button_Arrows.jpg", Entries(folder, "touchcontrol_saved_button_images"));
+        }
+
+        [Fact]
+        public void SavingAGroupTemplateReplacesEachGroupLinkedToItOnce()
+        {
+            string folder = Designed();
+            string config = Path.Combine(folder, "TouchControlConfig.xml");
+            string linked = "<button name=\"{0}\" type=\"group\" template=\"Arrows!\" top=\"{1}\" left=\"20\" width=\"240\" height=\"120\" index=\"{1}\"/>";
+            File.WriteAllText(config, File.ReadAllText(config).Replace("<button name=\"Power\"", string.Format(linked, "North", 100) + string.Format(linked, "South", 240) + "<button name=\"Power\""));
+            DeviceConfig w = TestProgram.Start(folder);
+            DeviceLayout d = Open(w, "Den", "Movie");
+
+            Click(Button(d, "Pad"), button: 3);
+            Menu(d, "saveGroupToolStripMenuItem");
+            List<string> said = AnsweringDialogs(() =>
+            {
+                w.cbTemplateName.Text = "Arrows";
+                ((Button)Field(w, "btnConfirmTemplateName")).PerformClick();
+            });
+
+            Assert.Contains("Group template saved.", said);
+            Assert.Equal(new[] { "North", "South" }, XDocument.Load(config).Root.Descendants("button")
+                .Where(b => (string)b.Attribute("template") == "Arrows!").Select(b => (string)b.Attribute("name")).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void ADeviceButtonsTextFontGivingOnlyASizeSetsTheSizeOfItsText()
+        {
+            string folder = ConfigBuilder.Standard();
+            string master = Path.Combine(folder, "TouchControlMasterConfig.xml");
+            File.WriteAllText(master, File.ReadAllText(master).Replace("<code>guide</code>", "<code>guide</code><properties>TextFont[~~]^large</properties>"));
+            DeviceConfig w = TestProgram.Start(folder);
+            DeviceLayout d = Open(w, "Living Room", "Watch TV");
+
+            Assert.Equal("large", TestProgram.Ui(() => Button(d, "Guide").TextSize));
         }
 
         [Fact]
