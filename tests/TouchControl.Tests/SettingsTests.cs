@@ -10,7 +10,7 @@ namespace TouchControl.Tests
     {
         /// <summary>
         /// A first start (every setting at its default) that imports a button pack
-        /// (ButtonPacks.Add, DeviceConfig.29.cs) and saves the settings panel: after Reload (the
+        /// (ButtonPacks.Add, DeviceConfig.ActivityImport.cs) and saves the settings panel: after Reload (the
         /// next start) the pack, the chosen folder and the untouched default port are all there.
         /// </summary>
         [Fact]

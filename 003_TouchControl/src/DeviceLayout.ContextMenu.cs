@@ -241,7 +241,7 @@ namespace TouchControl
 
         #region Background colour
 
-        // Saved as buttonPack; LoadButton maps the same names back (DeviceLayout.8.cs).
+        // Saved as buttonPack; LoadButton maps the same names back (DeviceLayout.LoadSaveButtons.cs).
         private static readonly string[] backgroundColors = { "Clear", "Black", "White", "Blue", "Red", "Green", "Yellow", "Orange", "Purple", "Brown", "Cyan", "Magenta", "Gray", "LightGray", "DarkGray", "TransDark", "TransLight", "TransExtraLight" };
 
         private ToolStripMenuItem[] backgroundColorItems()
@@ -669,7 +669,7 @@ namespace TouchControl
 
         /// <summary>
         /// Opens the size panel with the current button's on-screen size and location, in the same
-        /// units MoveButton keeps in step (DeviceLayout.3.cs).
+        /// units MoveButton keeps in step (DeviceLayout.MoveResize.cs).
         /// </summary>
         private void buttonSizeToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -733,7 +733,7 @@ namespace TouchControl
         /// it as layouts/touchcontrol_remote_Location^Activity[@2x].jpg (@2x when retina) in the
         /// iPhone (0) or iPad (1) layouts archive, or in the hidden layouts archive for an inactive
         /// activity. Other variants of the name are dropped, as the picker takes @2x first. The
-        /// template picker (DeviceConfig.15.cs) reads it from there. A failure does not stop the
+        /// template picker (DeviceConfig.ActivitySelection.cs) reads it from there. A failure does not stop the
         /// layout save that calls this.
         /// </summary>
         internal void saveLayoutImage(bool retina, int deviceType, bool inactive)
