@@ -68,7 +68,7 @@ namespace TouchControl
                             foundButton = true;
                             foundPanel = true;
                         }
-                        //Changed to fix issue with slider buttons not updating when name is at end
+                        // The name can also end a slider's code, with no colon after it
                         if (codeNode != null && codeNode.InnerText.EndsWith(":" + oldButtonName))
                         {
                             // This cuts at the last colon, which is the one just before the
@@ -112,7 +112,7 @@ namespace TouchControl
                             foundButton = true;
                             foundPanel = true;
                         }
-                        //Changed to fix issue with gp buttons not updating when name is at end
+                        // The name can also end a gesture pad's code, with no colon after it
                         if (codeNode != null && codeNode.InnerText.EndsWith(":" + oldButtonName))
                         {
                             codeNode.InnerText = codeNode.InnerText.Substring(0, codeNode.InnerText.LastIndexOf(":"));
@@ -173,7 +173,7 @@ namespace TouchControl
                             codeNode.InnerText = codeNode.InnerText.Replace(":" + oldButtonName + ":", ":" + newButtonName + ":");
                             foundPanelTouch = true;
                         }
-                        //Changed to fix issue with slider buttons not updating when name is at end
+                        // The name can also end a slider's code, with no colon after it
                         if (codeNode != null && codeNode.InnerText.EndsWith(":" + oldButtonName))
                         {
                             codeNode.InnerText = codeNode.InnerText.Substring(0, codeNode.InnerText.LastIndexOf(":"));
@@ -199,7 +199,7 @@ namespace TouchControl
                             codeNode.InnerText = codeNode.InnerText.Replace(":" + oldButtonName + "|", ":" + newButtonName + "|");
                             foundPanelTouch = true;
                         }
-                        //Changed to fix issue with gp buttons not updating when name is at end
+                        // The name can also end a gesture pad's code, with no colon after it
                         if (codeNode != null && codeNode.InnerText.EndsWith(":" + oldButtonName))
                         {
                             codeNode.InnerText = codeNode.InnerText.Substring(0, codeNode.InnerText.LastIndexOf(":"));
@@ -270,7 +270,7 @@ namespace TouchControl
                             codeNode.InnerText = codeNode.InnerText.Replace(":" + oldButtonName + ":", ":" + newButtonName + ":");
                             foundPanel = true;
                         }
-                        //Changed to fix issue with slider buttons not updating when name is at end
+                        // The name can also end a slider's code, with no colon after it
                         if (codeNode != null && codeNode.InnerText.EndsWith(":" + oldButtonName))
                         {
                             codeNode.InnerText = codeNode.InnerText.Substring(0, codeNode.InnerText.LastIndexOf(":"));
@@ -296,7 +296,7 @@ namespace TouchControl
                             codeNode.InnerText = codeNode.InnerText.Replace(":" + oldButtonName + "|", ":" + newButtonName + "|");
                             foundPanel = true;
                         }
-                        //Changed to fix issue with gp buttons not updating when name is at end
+                        // The name can also end a gesture pad's code, with no colon after it
                         if (codeNode != null && codeNode.InnerText.EndsWith(":" + oldButtonName))
                         {
                             codeNode.InnerText = codeNode.InnerText.Substring(0, codeNode.InnerText.LastIndexOf(":"));
@@ -362,7 +362,7 @@ namespace TouchControl
                         {
                             codeNode.InnerText = codeNode.InnerText.Replace(":" + oldButtonName + ":", ":" + newButtonName + ":");
                         }
-                        //Changed to fix issue with slider buttons not updating when name is at end
+                        // The name can also end a slider's code, with no colon after it
                         if (codeNode != null && codeNode.InnerText.EndsWith(":" + oldButtonName))
                         {
                             codeNode.InnerText = codeNode.InnerText.Substring(0, codeNode.InnerText.LastIndexOf(":"));
@@ -385,7 +385,7 @@ namespace TouchControl
                         {
                             codeNode.InnerText = codeNode.InnerText.Replace(":" + oldButtonName + "|", ":" + newButtonName + "|");
                         }
-                        //Changed to fix issue with gp buttons not updating when name is at end
+                        // The name can also end a gesture pad's code, with no colon after it
                         if (codeNode != null && codeNode.InnerText.EndsWith(":" + oldButtonName))
                         {
                             codeNode.InnerText = codeNode.InnerText.Substring(0, codeNode.InnerText.LastIndexOf(":"));

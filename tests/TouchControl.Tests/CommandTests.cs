@@ -298,7 +298,7 @@ namespace TouchControl.Tests
         private const string Gc = CommandBench.GcCode + "\r";
         private const string Ir = "Pronto\t1\t0\t" + CommandBench.IrCode;
 
-        // ---- issue 7: a button of each type, pressed through each caller, reaches its device
+        // ---- a button of each type, pressed through each caller, reaches its device
 
         [Theory]
         [InlineData("gc", "gc", Gc, "completeir,1:1,1")]
@@ -412,7 +412,7 @@ namespace TouchControl.Tests
             }
         }
 
-        // ---- job 9: the command editor's Test buttons
+        // ---- the command editor's Test buttons
 
         [Theory]
         [InlineData("Play", "btnTestCode_Click", "ir", Ir, null)]
@@ -439,7 +439,7 @@ namespace TouchControl.Tests
             }
         }
     
-        // ---- job 8: learning IR
+        // ---- learning IR
 
         [Fact]
         public void UsbUirtLearnFillsTheCodeAndDoneSavesIt()
@@ -615,7 +615,7 @@ namespace TouchControl.Tests
             Assert.Equal("{\"feedback\":\"Vol^43\"}", reply);
         }
     
-        // ---- job 7: configure a button's command by type, then open it again. Settings are
+        // ---- configure a button's command by type, then open it again. Settings are
         // control=value as a user types, ticks or picks them (+control=value: in a chooser the
         // editor does not show again); !button_Click presses a button; $Setting=value is a setting.
 

@@ -16,7 +16,7 @@ using Xunit;
 namespace TouchControl.Tests
 {
     /// <summary>
-    /// The layout designer (job 16), driven as a user does: clicks go through the X server
+    /// The layout designer, driven as a user does: clicks go through the X server
     /// (xdotool), menu items and buttons are pressed on the UI thread, results are read from the
     /// configuration files and image archives.
     /// </summary>

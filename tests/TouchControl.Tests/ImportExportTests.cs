@@ -17,8 +17,8 @@ using Driver = TouchControl.Tests.InterfaceTests.Driver;
 namespace TouchControl.Tests
 {
     /// <summary>
-    /// The Global Caché IR database (job 11) and the imports, exports and shares (jobs 12 and
-    /// 15), against the stand-in online services in this process.
+    /// The Global Caché IR database and the imports, exports and shares, against the stand-in
+    /// online services in this process.
     /// </summary>
     public class ImportExportTests : IDisposable
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace TouchControl.Tests
 {
     /// <summary>
-    /// The Interface Manager (job 10): hosts are added, edited, copied and deleted through its
+    /// The Interface Manager: hosts are added, edited, copied and deleted through its
     /// forms, the ticked host of each type is the default, and the host form refuses what it
     /// checks. The "add host" button of the GC command editor goes through the same manager.
     /// </summary>

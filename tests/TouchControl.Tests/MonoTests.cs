@@ -7,7 +7,7 @@ using Xunit;
 
 namespace TouchControl.Tests
 {
-    /// <summary>Paths that stopped a job under Mono until their Windows-only call was mended.</summary>
+    /// <summary>Paths that reach a Windows-only call and still run under Mono.</summary>
     public class MonoTests : IDisposable
     {
         public void Dispose()

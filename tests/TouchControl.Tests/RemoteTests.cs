@@ -12,7 +12,7 @@ using Xunit;
 namespace TouchControl.Tests
 {
     /// <summary>
-    /// The PC remote window (job 17): opened from the main window's menu or a switch, an
+    /// The PC remote window: opened from the main window's menu or a switch, an
     /// activity picked, buttons pressed with the mouse through the X server; the devices are
     /// loopback listeners.
     /// </summary>
