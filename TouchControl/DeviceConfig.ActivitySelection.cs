@@ -636,7 +636,7 @@ namespace TouchControl
             pbAddNew.BorderStyle = BorderStyle.Fixed3D;
             pbAddNew.Image = addNewImage;
             pbAddNew.Anchor = AnchorStyles.Top;
-            pbAddNew.MouseClick += new MouseEventHandler(pb3_MouseClick);
+            pbAddNew.MouseClick += new MouseEventHandler(templateThumb_MouseClick);
             // The empty Tag marks the no-template choice, while template pictures carry their
             // actLoc key.
             pbAddNew.Tag = "";
@@ -659,7 +659,7 @@ namespace TouchControl
             lbl.TextAlign = ContentAlignment.TopCenter;
             lbl.Text = "[no template]";
             lbl.Tag = "";
-            lbl.MouseClick += new MouseEventHandler(pb3_MouseClick);
+            lbl.MouseClick += new MouseEventHandler(templateThumb_MouseClick);
             lbl.Location = new Point(newPanel.Width / 2 - lbl.Width / 2, newPanel.Height / 2 - 10);
             newPanel.Controls.Add(lbl);
             lbl.BringToFront();
@@ -759,7 +759,7 @@ namespace TouchControl
                     pb3.Image = img;
                     pb3.SizeMode = PictureBoxSizeMode.Zoom;
                     pb3.Anchor = AnchorStyles.Top;
-                    pb3.MouseClick += new MouseEventHandler(pb3_MouseClick);
+                    pb3.MouseClick += new MouseEventHandler(templateThumb_MouseClick);
                     pb3.Tag = actLoc;
                     // Control.Scale multiplies the size taken from the image by dim.
                     pb3.Scale(new SizeF(dim, dim));
@@ -777,7 +777,7 @@ namespace TouchControl
                     lblTemplate.TextAlign = ContentAlignment.TopCenter;
                     lblTemplate.Text = actLoc.Replace("^", "-");
                     lblTemplate.Tag = "";
-                    lblTemplate.MouseClick += new MouseEventHandler(pb3_MouseClick);
+                    lblTemplate.MouseClick += new MouseEventHandler(templateThumb_MouseClick);
                     // Cell height fits the picture, the 20 px label and 10 px of spacing. The
                     // label sits 26 px above the bottom.
                     newPanel2.Size = new Size(tableLayoutPanel2.Width / 2, pb3.Height + lblTemplate.Height + 10);

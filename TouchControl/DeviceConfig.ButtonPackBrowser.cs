@@ -11,7 +11,7 @@ namespace TouchControl
 {
     public partial class DeviceConfig : Form
     {
-        private void pb3_MouseClick(object sender, MouseEventArgs e)
+        private void templateThumb_MouseClick(object sender, MouseEventArgs e)
         {
             if(deviceLayout.currentDeviceLayout!=null)
             {
@@ -384,13 +384,13 @@ namespace TouchControl
             if (isSlider)
             {
                 Image slider = touchcontrolresources.slider_design;
-                // A PictureBox is built and passed through pb_MouseClick as if the slider tile had
+                // A PictureBox is built and passed through buttonImageThumb_MouseClick as if the slider tile had
                 // been clicked, with null event args and an empty Tag like the hotspot tile.
                 PictureBox pbSlider = new PictureBox();
                 pbSlider.Image = slider;
                 pbSlider.Tag = "";
 
-                pb_MouseClick(pbSlider, null);
+                buttonImageThumb_MouseClick(pbSlider, null);
             }
             else if(isSpinner)
             {
@@ -427,7 +427,7 @@ namespace TouchControl
                 pbSpinner.Image = spinner;
                 pbSpinner.Tag = "";
 
-                pb_MouseClick(pbSpinner, null);
+                buttonImageThumb_MouseClick(pbSpinner, null);
             }
             else
             {
@@ -918,11 +918,11 @@ namespace TouchControl
 
                 if(currentPack=="buttonicons")
                 {
-                    pbNoImg.MouseClick += new MouseEventHandler(pb_icon_MouseClick);
+                    pbNoImg.MouseClick += new MouseEventHandler(iconThumb_MouseClick);
                 }
                 else
                 {
-                    pbNoImg.MouseClick += new MouseEventHandler(pb_MouseClick);
+                    pbNoImg.MouseClick += new MouseEventHandler(buttonImageThumb_MouseClick);
                 }
                 pbNoImg.Tag = "";
 
@@ -1006,12 +1006,12 @@ namespace TouchControl
                 pb.Anchor = AnchorStyles.Top;
                 if (currentPack == "buttonicons")
                 {
-                    pb.MouseClick += new MouseEventHandler(pb_icon_MouseClick);
+                    pb.MouseClick += new MouseEventHandler(iconThumb_MouseClick);
                     pb.Tag = (string)buttonImage[3];
                 }
                 else
                 {
-                    pb.MouseClick += new MouseEventHandler(pb_MouseClick);
+                    pb.MouseClick += new MouseEventHandler(buttonImageThumb_MouseClick);
                     // Pack tiles join fields 2 and 3 with "[^]"; icon tiles keep field 3 alone.
                     pb.Tag = (string)buttonImage[2] + "[^]" + (string)buttonImage[3];
                 }

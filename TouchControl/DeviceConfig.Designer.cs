@@ -327,17 +327,17 @@ namespace TouchControl
             string transHost = xmlParser.XmlGetButtonTransHost(deviceName, lstButtons.SelectedItems[0].SubItems[0].Text);
             string transPort = "21000"; // always use default port for iRTrans command discovery
 
-            if (learnTranss == null)
-                learnTranss = new RemoteSocket(transHost, transPort);
+            if (transLearnSocket == null)
+                transLearnSocket = new RemoteSocket(transHost, transPort);
 
-            if ((learnTranss != null) && !(learnTranss.OpenSocket(true, true, false)))
+            if ((transLearnSocket != null) && !(transLearnSocket.OpenSocket(true, true, false)))
             {
-                learnTranss = null;
+                transLearnSocket = null;
                 MessageBox.Show("Unable to connect to iRTrans device.", "TouchControl Server",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
-            if (learnTranss != null)
+            if (transLearnSocket != null)
             {
                 tvTranLearnRemoteCommands.Nodes.Clear();
 
@@ -351,7 +351,7 @@ namespace TouchControl
 
                 while (tr < totalRemotes)
                 {
-                    string cstatus = learnTranss.SendRemoteEvent("Agetremotes " + tr.ToString(), true, false, true);
+                    string cstatus = transLearnSocket.SendRemoteEvent("Agetremotes " + tr.ToString(), true, false, true);
 
                     if (cstatus.Contains(" " + "REMOTELIST" + " "))
                     {
@@ -386,7 +386,7 @@ namespace TouchControl
 
                                         while (tc < totalCommands)
                                         {
-                                            string rstatus = learnTranss.SendRemoteEvent("Agetcommands " + listVals[i] + "," + tc.ToString(), true, false, true);
+                                            string rstatus = transLearnSocket.SendRemoteEvent("Agetcommands " + listVals[i] + "," + tc.ToString(), true, false, true);
 
                                             if (rstatus.Contains(" " + "COMMANDLIST" + " "))
                                             {
@@ -456,15 +456,15 @@ namespace TouchControl
                 }
             }
 
-            if (learnTranss != null)
+            if (transLearnSocket != null)
             {
                 try
                 {
-                    learnTranss.CloseSocket();
+                    transLearnSocket.CloseSocket();
                 }
                 catch { }
 
-                learnTranss = null;
+                transLearnSocket = null;
             }
 
             Cursor.Current = Cursors.Default;

@@ -457,8 +457,8 @@ namespace TouchControl
         /// </summary>
         private void blinkTimer_Tick(object sender, EventArgs e)
         {
-            lblTransLearning.Visible = TranssLearning ? !lblTransLearning.Visible : true;
-            lblGCLearning.Visible = GCsLearning ? !lblGCLearning.Visible : true;
+            lblTransLearning.Visible = transLearning ? !lblTransLearning.Visible : true;
+            lblGCLearning.Visible = gcLearning ? !lblGCLearning.Visible : true;
         }
 
         /// <summary>
@@ -466,7 +466,7 @@ namespace TouchControl
         /// or none for the "[no background]" entry, and the layout is marked unsaved. The picker
         /// is then closed as by its cancel button.
         /// </summary>
-        private void pb2_MouseClick(object sender, MouseEventArgs e)
+        private void backgroundThumb_MouseClick(object sender, MouseEventArgs e)
         {
             try
             {
@@ -1171,10 +1171,10 @@ namespace TouchControl
                     remoteHost = remoteHost.Substring(remoteHost.IndexOf(":") + 1);
                 }
 
-                learnGCs = new RemoteSocket(remoteHost, remotePort);
-                if (!learnGCs.OpenSocket(true, true, false))
+                gcLearnSocket = new RemoteSocket(remoteHost, remotePort);
+                if (!gcLearnSocket.OpenSocket(true, true, false))
                 {
-                    learnGCs = null;
+                    gcLearnSocket = null;
                     MessageBox.Show("Unable to connect to " + remoteHost + ". Please make sure your device is available and try again.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     lblGCLearning.Text = "";
                     return;
@@ -1182,8 +1182,8 @@ namespace TouchControl
 
                 // The unit answers "IR Learner Enabled". The reply is read here without closing
                 // the connection, which LearnGC goes on reading.
-                learnGCs.SendRemoteEvent("get_IRL\r", false, true, false);
-                StreamReader replyReader = learnGCs.getReader();
+                gcLearnSocket.SendRemoteEvent("get_IRL\r", false, true, false);
+                StreamReader replyReader = gcLearnSocket.getReader();
                 StringBuilder reply = new StringBuilder();
                 int ch = replyReader.Read();
                 while (ch >= 0 && ch != 0x0d)
@@ -1193,8 +1193,8 @@ namespace TouchControl
                 }
                 if (!reply.ToString().ToLower().Contains("learner enabled"))
                 {
-                    learnGCs.CloseSocket();
-                    learnGCs = null;
+                    gcLearnSocket.CloseSocket();
+                    gcLearnSocket = null;
                     MessageBox.Show("Unexpected result:\n\n" + reply.ToString().Trim(), "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     lblGCLearning.Text = "";
                     return;
@@ -1213,12 +1213,12 @@ namespace TouchControl
                 blinkTimer.Start();
 
                 learnedGCChars = new StringBuilder();
-                GCsLearning = true;
-                itLearnThread = new Thread(new ThreadStart(this.LearnGC));
-                itLearnThread.Start();
-                // LearnGC clears GCsLearning when the line is read, on a time-out or when
+                gcLearning = true;
+                gcLearnThread = new Thread(new ThreadStart(this.LearnGC));
+                gcLearnThread.Start();
+                // LearnGC clears gcLearning when the line is read, on a time-out or when
                 // btnCancelGCLearn aborts it.
-                while (GCsLearning)
+                while (gcLearning)
                 {
                     Application.DoEvents();
                     Thread.Sleep(100);
@@ -1240,20 +1240,20 @@ namespace TouchControl
                         MessageBox.Show("Unexpected result:\n\n" + learned, "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     }
                 }
-                if (learnGCs != null)
+                if (gcLearnSocket != null)
                 {
-                    learnGCs.CloseSocket();
-                    learnGCs = null;
+                    gcLearnSocket.CloseSocket();
+                    gcLearnSocket = null;
                 }
                 btnPerformGCLearn.Enabled = true;
             }
             catch (Exception ex)
             {
-                GCsLearning = false;
-                if (learnGCs != null)
+                gcLearning = false;
+                if (gcLearnSocket != null)
                 {
-                    learnGCs.CloseSocket();
-                    learnGCs = null;
+                    gcLearnSocket.CloseSocket();
+                    gcLearnSocket = null;
                 }
                 btnPerformGCLearn.Enabled = true;
                 MessageBox.Show(ex.Message, "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Error);

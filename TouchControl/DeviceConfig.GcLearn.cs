@@ -420,10 +420,10 @@ namespace TouchControl {
         void LearnGC() {
             StreamReader myReader = null;
             try {
-                if (!learnGCs.isReadable()) {
-                    learnGCs.OpenSocket(false, true, false);
+                if (!gcLearnSocket.isReadable()) {
+                    gcLearnSocket.OpenSocket(false, true, false);
                 }
-                myReader = learnGCs.getReader();
+                myReader = gcLearnSocket.getReader();
                 int ch = 0;
                 // Reads one character at a time until CR, and the CR is not kept. DoEvents runs
                 // between characters, so the form keeps repainting while learning.
@@ -438,18 +438,18 @@ namespace TouchControl {
                     myReader.DiscardBufferedData();
                     myReader.Close();
                 }
-                GCsLearning = false;
+                gcLearning = false;
             } catch (System.Threading.ThreadAbortException) {
                 if (myReader != null) {
                     myReader.DiscardBufferedData();
                     myReader.Close();
                 }
                 MessageBox.Show("Learning cancelled.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                GCsLearning = false;
+                gcLearning = false;
             } catch (Exception e) {
                 // Errors are shown only while learning is still flagged, so a cancel that has
                 // already cleared the flag gets no second message.
-                if (GCsLearning) {
+                if (gcLearning) {
                     // A socket timeout is recognised by its message text.
                     if (e.Message.ToLower().Contains("after a period of time")) {
                         MessageBox.Show("Timed out waiting for IR signal.", "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -461,7 +461,7 @@ namespace TouchControl {
                     myReader.DiscardBufferedData();
                     myReader.Close();
                 }
-                GCsLearning = false;
+                gcLearning = false;
             }
 
             if (blinkTimer != null) {
@@ -471,13 +471,13 @@ namespace TouchControl {
 
         private void btnCancelGCLearn_Click(object sender, EventArgs e) {
             try {
-                if (itLearnThread != null) {
-                    itLearnThread.Abort();
+                if (gcLearnThread != null) {
+                    gcLearnThread.Abort();
                 }
                 if (blinkTimer != null) {
                     blinkTimer.Stop();
                 }
-                GCsLearning = false;
+                gcLearning = false;
 
                 if (rbGCCommandIR.Checked) {
                     btnPerformGCLearn.Enabled = true;

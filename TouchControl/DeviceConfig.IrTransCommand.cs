@@ -707,14 +707,14 @@ namespace TouchControl
                 }
                 string host = xmlParser.XmlGetButtonTransHost(deviceName, lstButtons.SelectedItems[0].SubItems[0].Text);
                 string port = xmlParser.XmlGetButtonTransPort(deviceName, lstButtons.SelectedItems[0].SubItems[0].Text);
-                // The connection is kept in learnTranss, and btnPerformTransLearn_Click reuses it
+                // The connection is kept in transLearnSocket, and btnPerformTransLearn_Click reuses it
                 // if it is still set.
-                learnTranss = new RemoteSocket(host, port);
-                if (learnTranss != null)
+                transLearnSocket = new RemoteSocket(host, port);
+                if (transLearnSocket != null)
                 {
-                    if (!learnTranss.OpenSocket(true, true, false))
+                    if (!transLearnSocket.OpenSocket(true, true, false))
                     {
-                        learnTranss = null;
+                        transLearnSocket = null;
                         lblTransLearning.Text = "Unable to open connection to iRTRans";
                         lblTransLearning.ForeColor = Color.Firebrick;
                         lblTransLearning.Visible = true;
@@ -722,12 +722,12 @@ namespace TouchControl
                         Application.DoEvents();
                     }
                 }
-                if (learnTranss != null)
+                if (transLearnSocket != null)
                 {
                     // Sends "ASCI" without reading a reply, then asks for the version and shows
                     // the parsed answer as proof the connection works.
-                    learnTranss.SendRemoteEvent("ASCI", false, false, true);
-                    string transVersion = learnTranss.SendRemoteEvent("Aver\r", true, false, true);
+                    transLearnSocket.SendRemoteEvent("ASCI", false, false, true);
+                    string transVersion = transLearnSocket.SendRemoteEvent("Aver\r", true, false, true);
                     lblTransLearning.Text = parseTransCommand(transVersion); // Trans version here
                         lblTransLearning.ForeColor = Color.ForestGreen;
                         lblTransLearning.Visible = true;
@@ -739,7 +739,7 @@ namespace TouchControl
             {
                 // The timeout wording is used only while learning; other failures show the raw
                 // error.
-                if (TranssLearning)
+                if (transLearning)
                 {
                     if (ex.Message.ToLower().Contains("connected host has failed to respond"))
                     {
@@ -754,7 +754,7 @@ namespace TouchControl
                 {
                     MessageBox.Show(ex.Message, "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 }
-                TranssLearning = false;
+                transLearning = false;
                 lblTransLearning.Text = "";
                 lblTransLearning.ForeColor = Color.Black;
             }
@@ -790,19 +790,19 @@ namespace TouchControl
                 }
                 string host = xmlParser.XmlGetButtonTransHost(deviceName, lstButtons.SelectedItems[0].SubItems[0].Text);
                 string port = xmlParser.XmlGetButtonTransPort(deviceName, lstButtons.SelectedItems[0].SubItems[0].Text);
-                if (learnTranss == null)
+                if (transLearnSocket == null)
                 {
-                    learnTranss = new RemoteSocket(host, port);
+                    transLearnSocket = new RemoteSocket(host, port);
                 }
-                if (learnTranss != null)
+                if (transLearnSocket != null)
                 {
-					if (!learnTranss.OpenSocket(true, true, false))
+					if (!transLearnSocket.OpenSocket(true, true, false))
                     {
-                        learnTranss = null;
+                        transLearnSocket = null;
                         blinkTimer.Stop();
                     }
                 }
-                if (learnTranss != null)
+                if (transLearnSocket != null)
                 {
                     btnPerformTransLearn.Enabled = false;
                     btnSaveTransLearnedCommand.Enabled = false;
@@ -814,7 +814,7 @@ namespace TouchControl
                     Application.DoEvents();
                     btnCancelTransLearn.BringToFront();
                     btnCancelTransLearn.Focus();
-                    TranssLearning = true;
+                    transLearning = true;
                     btnClearTransCommand.Enabled = false;
                     btnConfirmTransCommand.Enabled = false;
                     btnCancelTransCommand.Enabled = false;
@@ -826,12 +826,12 @@ namespace TouchControl
                     // learn thread has finished.
                     btnCancelTransLearn.Enabled = false;
                     ThreadStart threadStart2 = new ThreadStart(this.LearnTrans);
-                    irtLearnThread = new Thread(threadStart2);
-                    irtLearnThread.Start();
+                    transLearnThread = new Thread(threadStart2);
+                    transLearnThread.Start();
                     // The learn request blocks on LearnTrans's thread. This loop keeps the form
-                    // pumping messages every 100 ms until that thread clears TranssLearning, then
+                    // pumping messages every 100 ms until that thread clears transLearning, then
                     // reads learnedTransChars on the UI thread.
-                    while (TranssLearning)
+                    while (transLearning)
                     {
                         Application.DoEvents();
                         Thread.Sleep(100);
@@ -855,8 +855,8 @@ namespace TouchControl
                     }             
                     try
                     {
-                        learnTranss.CloseSocket();
-                        learnTranss = null;
+                        transLearnSocket.CloseSocket();
+                        transLearnSocket = null;
                     }
                     catch { }
                     btnPerformTransLearn.Enabled = true;
@@ -865,7 +865,7 @@ namespace TouchControl
             }
             catch (Exception ex)
             {
-                if (TranssLearning)
+                if (transLearning)
                 {
                     MessageBox.Show(ex.Message, "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 }
@@ -882,7 +882,7 @@ namespace TouchControl
             {
                 string learnedResponse = "";
                 // Blocks until the iRTrans replies with a learned code or the read times out.
-                learnedResponse = learnTranss.SendRemoteEvent("Alearn M0,I0,R1\r", true, false, true);
+                learnedResponse = transLearnSocket.SendRemoteEvent("Alearn M0,I0,R1\r", true, false, true);
                 learnedTransChars.Append(learnedResponse);
             }
             catch (Exception ex)
@@ -903,7 +903,7 @@ namespace TouchControl
             }
             // Every path through LearnTrans must end here, because the wait loop in
             // btnPerformTransLearn_Click spins until this flag is false.
-            TranssLearning = false;
+            transLearning = false;
         }
 
         /// <summary>
@@ -943,27 +943,27 @@ namespace TouchControl
         {
             try
             {
-                if (irtLearnThread != null)
+                if (transLearnThread != null)
                 {
-                    irtLearnThread.Abort();
+                    transLearnThread.Abort();
                 }
                 if (blinkTimer != null)
                 {
                     blinkTimer.Stop();
                 }
-                if (learnTranss != null)
+                if (transLearnSocket != null)
                 {
                     try
                     {
-                        learnTranss.CloseSocket();
+                        transLearnSocket.CloseSocket();
                     }
                     catch { }
-                    learnTranss = null;
+                    transLearnSocket = null;
                 }
-                // The cancel handler clears TranssLearning and stops the timer itself. Abort
+                // The cancel handler clears transLearning and stops the timer itself. Abort
                 // raises ThreadAbortException in LearnTrans, and that exception is re-raised after
                 // its catch block, so the thread never reaches its own reset lines.
-                TranssLearning = false;
+                transLearning = false;
                 btnPerformTransLearn.Enabled = true;
                 btnPerformTransLearn.Visible = true;
                 btnLearnTransCommand.Enabled = true;

@@ -19,12 +19,12 @@ namespace TouchControl
             {
                 // A learn may still be in progress, so its socket is closed and the learning flag
                 // cleared before the entry box is read.
-                if (learnTranss != null)
+                if (transLearnSocket != null)
                 {
-                    learnTranss.CloseSocket();
-                    learnTranss = null;
+                    transLearnSocket.CloseSocket();
+                    transLearnSocket = null;
                 }
-                TranssLearning = false;
+                transLearning = false;
 
                 // The send types snd, sndr, asnd and asndr take their command from the tree, so
                 // only the other types need text in the entry box. sndhex, sndccf and [other] with

@@ -86,7 +86,7 @@ namespace TouchControl
             pb.BorderStyle = BorderStyle.Fixed3D;
             pb.Image = i;
             pb.Anchor = AnchorStyles.Top;
-            pb.MouseClick += new System.Windows.Forms.MouseEventHandler(this.pb2_MouseClick);
+            pb.MouseClick += new System.Windows.Forms.MouseEventHandler(this.backgroundThumb_MouseClick);
             // The empty Tag is what identifies this "no background" entry to the click handler.
             pb.Tag = "";
             pb.Location = new System.Drawing.Point((panel1.Width / 2) - (pb.Width / 2), 0);
@@ -110,7 +110,7 @@ namespace TouchControl
             label2.TextAlign = ContentAlignment.TopCenter; 
             label2.Text = "[no background]";
             label2.Tag = "";
-            label2.MouseClick += new System.Windows.Forms.MouseEventHandler(this.pb2_MouseClick);
+            label2.MouseClick += new System.Windows.Forms.MouseEventHandler(this.backgroundThumb_MouseClick);
             // Centers the label and sets it 10 pixels above the middle of the 180-high panel, at Y
             // = 80.
             label2.Location = new Point((panel1.Width / 2) - (label2.Width / 2), (panel1.Height / 2) - 10);
@@ -156,7 +156,7 @@ namespace TouchControl
                 pb2.Image = b;
                 pb2.SizeMode = PictureBoxSizeMode.StretchImage;
                 pb2.Anchor = AnchorStyles.Top;
-                pb2.MouseClick += new System.Windows.Forms.MouseEventHandler(this.pb2_MouseClick);
+                pb2.MouseClick += new System.Windows.Forms.MouseEventHandler(this.backgroundThumb_MouseClick);
                 pb2.Tag = or[0];
                 pb2.Scale(new SizeF(scale, scale));
                 
@@ -176,7 +176,7 @@ namespace TouchControl
                 // "name.png". A "/" at index 0 is kept, because the test is > 0.
                 label.Text = ((string)or[3]).IndexOf("/") > 0 ? ((string)or[3]).Substring(((string)or[3]).IndexOf("/") + 1) : (string) or[3];
                 label.Tag = "";
-                label.MouseClick += new System.Windows.Forms.MouseEventHandler(this.pb2_MouseClick);
+                label.MouseClick += new System.Windows.Forms.MouseEventHandler(this.backgroundThumb_MouseClick);
 
                 // The panel height is the scaled picture height plus the 20-pixel label plus a
                 // 10-pixel margin, for example 100 + 20 + 10 = 130.
@@ -208,7 +208,7 @@ namespace TouchControl
         /// Applies the clicked icon to the current button or to the multi-selection, and an empty
         /// Tag clears it. Does nothing when no button is selected.
         /// </summary>
-        internal void pb_icon_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
+        internal void iconThumb_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             try
             {
@@ -345,7 +345,7 @@ namespace TouchControl
         /// pressed image, updates the multi-selection or the current button, adds one new button,
         /// or adds every listed button.
         /// </summary>
-        internal void pb_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
+        internal void buttonImageThumb_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             try
             {

@@ -133,7 +133,7 @@ namespace TouchControl
                     // false. For MultiPeer the address slot carries the session ID, the port slots
                     // are empty, and the protocol slot carries "browse" or "advertise" instead of
                     // TCP or UDP.
-                    if (!xmlParser.XmlUpdateIPServerDevice(this.oldipsrvvals, new string[] { _deviceType,
+                    if (!xmlParser.XmlUpdateIPServerDevice(this.previousServerValues, new string[] { _deviceType,
                             txtSrvDevName.Text,
                             (_deviceType != "multipeer" ? ((rbSrvDevTypeGC100.Checked ? "gc100:" : (rbSrvDevTypeITach.Checked ? "itach:" : "")) + devaddr) : txtMultiPeerId.Text),
                             (_deviceType != "multipeer" ? ((int)nudSrvDevPort.Value).ToString() : ""),
@@ -573,7 +573,7 @@ namespace TouchControl
                 cbServerDeviceProxyInternal.Visible = false;
                 cbServerDeviceProxyInternal.Checked = false;
             }    
-            this.oldipsrvvals = new string[] { _deviceType, txtSrvDevName.Text, (_deviceType != "multipeer" ? (((multicast != "" ) ? (multicast) : ((txtSrvDevAddress.Text.ToLower() == "local device") ? "0.0.0.0" : txtSrvDevAddress.Text))) : (txtMultiPeerId.Text)), (_deviceType != "multipeer" ? (nudSrvDevPort.Value.ToString()) : (rbMultiPeerBrowser.Checked) ? "browse" : (rbMultiPeerAdvertiser.Checked ? "advertise" : "")), (_deviceType != "multipeer" ? (nudSrvDev3GPort.Value.ToString()) : "" )};
+            this.previousServerValues = new string[] { _deviceType, txtSrvDevName.Text, (_deviceType != "multipeer" ? (((multicast != "" ) ? (multicast) : ((txtSrvDevAddress.Text.ToLower() == "local device") ? "0.0.0.0" : txtSrvDevAddress.Text))) : (txtMultiPeerId.Text)), (_deviceType != "multipeer" ? (nudSrvDevPort.Value.ToString()) : (rbMultiPeerBrowser.Checked) ? "browse" : (rbMultiPeerAdvertiser.Checked ? "advertise" : "")), (_deviceType != "multipeer" ? (nudSrvDev3GPort.Value.ToString()) : "" )};
             nudSrvDevPort.Enabled = true;
             pnlAddIPServerDevice.BringToFront();
             pnlAddIPServerDevice.Visible = true;

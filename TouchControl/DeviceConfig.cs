@@ -141,9 +141,9 @@ namespace TouchControl
 
 		internal int buttonRotation;
 
-		private RemoteSocket learnGCs;
+		private RemoteSocket gcLearnSocket;
 
-		private RemoteSocket learnTranss;
+		private RemoteSocket transLearnSocket;
 
 		internal string currentRemote;
 
@@ -157,9 +157,9 @@ namespace TouchControl
 
 		private ComboBox cbIconPacks;
 
-		private bool GCsLearning;
+		private bool gcLearning;
 
-		private bool TranssLearning;
+		private bool transLearning;
 
 		internal bool isLandscapeIPadLayout;
 
@@ -167,9 +167,9 @@ namespace TouchControl
 
 		private StringBuilder learnedTransChars;
 
-		private Thread itLearnThread;
+		private Thread gcLearnThread;
 
-		private Thread irtLearnThread;
+		private Thread transLearnThread;
 
 		/// <summary>
 		/// Qualified because both System.Threading and System.Windows.Forms are imported, and a
@@ -178,7 +178,7 @@ namespace TouchControl
 		/// </summary>
 		private System.Windows.Forms.Timer blinkTimer;
 
-		private string[] oldipsrvvals;
+		private string[] previousServerValues;
 
 		private bool shouldReloadHttpServers;
 

@@ -661,7 +661,7 @@ namespace TouchControl
         {
             DeviceConfig.instance.btnDesignLayout.Enabled = false;
             altImage = false;
-            // The chooser shows the icon packs, and pb_icon_MouseClick applies the icon and marks
+            // The chooser shows the icon packs, and iconThumb_MouseClick applies the icon and marks
             // the layout changed.
             iconImage = true;
             configForm.chooseLayoutImage(false, false, false);

@@ -175,7 +175,7 @@ namespace TouchControl
             else
             {
                 // Clearing spinGhost lets the next spin drop create a new spinner ghost, since
-                // d_DragDrop only builds one while spinGhost is null.
+                // layoutPanel_DragDrop only builds one while spinGhost is null.
                 if (currentButton.ButtonType.ToLower() == "spin" && currentButton.linkActivity.ToLower() != "freetext")
                 {
                     spinGhost = null;
@@ -350,9 +350,9 @@ namespace TouchControl
                     }
                     currentDeviceLayout.Location = new Point(0, 0);
                     currentDeviceLayout.AllowDrop = true;
-                    currentDeviceLayout.DragOver += d_DragOver;
-                    currentDeviceLayout.DragDrop += d_DragDrop;
-                    currentDeviceLayout.DragLeave += d_DragLeave;
+                    currentDeviceLayout.DragOver += layoutPanel_DragOver;
+                    currentDeviceLayout.DragDrop += layoutPanel_DragDrop;
+                    currentDeviceLayout.DragLeave += layoutPanel_DragLeave;
                     currentDeviceLayout.BorderStyle = System.Windows.Forms.BorderStyle.None;
                     currentDeviceLayout.BringToFront();
                     currentDeviceLayout.AutoSize = false;
@@ -542,7 +542,7 @@ namespace TouchControl
             }
         }
 
-        private void d_DragOver(object sender, DragEventArgs e)
+        private void layoutPanel_DragOver(object sender, DragEventArgs e)
         {
             var anLVItem = ((ListViewItem)e.Data.GetData(typeof(ListViewItem)));
             // SubItems[1] holds the button type. Watch layouts refuse spin, slide, gp, client,
@@ -557,11 +557,11 @@ namespace TouchControl
             }
         }
 
-        private void d_DragLeave(object sender, EventArgs e)
+        private void layoutPanel_DragLeave(object sender, EventArgs e)
         {
         }
 
-        void d_DragDrop(object sender, DragEventArgs e)
+        void layoutPanel_DragDrop(object sender, DragEventArgs e)
         {
             clearMultiSelectButtons(null, null);
             // Dropping onto a group button makes it the drop target, and its dragging highlight is

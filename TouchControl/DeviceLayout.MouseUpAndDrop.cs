@@ -242,7 +242,7 @@ namespace TouchControl
 				e.Effect =  DragDropEffects.All;
 			}
 
-			// A non-label row dropped on a label is handed to d_DragDrop at the end of the drop
+			// A non-label row dropped on a label is handed to layoutPanel_DragDrop at the end of the drop
 			// instead of replacing the label.
 			bool label = false;
 			if (e.Data.GetDataPresent(typeof(System.Windows.Forms.ListViewItem)) && ((System.Windows.Forms.ListViewItem)e.Data.GetData(typeof(System.Windows.Forms.ListViewItem))).SubItems[1].Text.ToLower() != "label" && ((ImageButton)sender).ButtonType.ToLower() == "label")
@@ -338,7 +338,7 @@ namespace TouchControl
 			// The highlight is cleared first so the label repaints before the drop is forwarded.
 			if (label)
 			{
-                d_DragDrop(sender, e);
+                layoutPanel_DragDrop(sender, e);
                 return;
             }
         }
@@ -366,7 +366,7 @@ namespace TouchControl
 			// such as a replace, does not switch handlers.
 			if (newButton.ButtonType.ToLower() == "gp" || newButton.ButtonType.ToLower() == "group" || newButton.ButtonType.ToLower().StartsWith("web"))
 			{
-				newButton.DragDrop += d_DragDrop;
+				newButton.DragDrop += layoutPanel_DragDrop;
 			}
 			else
 			{

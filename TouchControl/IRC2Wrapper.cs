@@ -10,12 +10,12 @@ namespace TouchControl
         /// <summary>
         /// IRC2 API type
         /// </summary>
-        static Type t=null;
+        static Type irc2AppType=null;
 
         /// <summary>
         /// COM object reference
         /// </summary>
-        static object o=null; 
+        static object irc2App=null; 
 
         /// <summary>
         /// IRC2 API program ID
@@ -42,7 +42,7 @@ namespace TouchControl
 
             try
             {
-                if (!Irc2Exists() || (t = Type.GetTypeFromProgID(IRC2PROGID)) == null)
+                if (!Irc2Exists() || (irc2AppType = Type.GetTypeFromProgID(IRC2PROGID)) == null)
                 {
                     // Null, rather than an empty config, means the automation interface is not
                     // registered; callers must tell these apart.
@@ -50,61 +50,61 @@ namespace TouchControl
                 }
                 // Stored in a static field so the later ClickButton and GetButton calls reuse this
                 // instance; each call to GetConfig replaces it.
-                o = Activator.CreateInstance(t); // Create the IRC2 API instance
+                irc2App = Activator.CreateInstance(irc2AppType); // Create the IRC2 API instance
 
 
                 // Test the number of devices in the database
-                config.DeviceCount = (short)getProperty(o, "DeviceCount", null);
+                config.DeviceCount = (short)getProperty(irc2App, "DeviceCount", null);
 
                 // Get the collection of devices
-                object Devices = getProperty(o, "Devices", null); 
+                object Devices = getProperty(irc2App, "Devices", null); 
  
                 // COM collection indices here start at 1, so the loop runs from 1 through
                 // DeviceCount inclusive. A count of zero yields an empty Devices list.
-                for (int i2 = 1; i2 <= config.DeviceCount; i2++)
+                for (int deviceIndex = 1; deviceIndex <= config.DeviceCount; deviceIndex++)
                 {
                     // Get the attributes of the device
-                    object[] parms = { i2 };
+                    object[] parms = { deviceIndex };
                     object device = getProperty(Devices, "Item", parms);
-                    IRCDevice device2 = new IRCDevice();
+                    IRCDevice ircDevice = new IRCDevice();
                     // Single quotes are stripped from every name, so a name like "Mom's TV" is
                     // stored as "Moms TV" and will not match the COM-side name exactly. A null
                     // name throws here.
-                    device2.Name = ((string)getProperty(device, "Name", null)).Replace("'", "");
+                    ircDevice.Name = ((string)getProperty(device, "Name", null)).Replace("'", "");
                     // ButtonCount keeps the raw COM count, so after flattening groups,
                     // Buttons.Count can differ from it.
-                    device2.ButtonCount = (short)getProperty(device, "ButtonCount", null);
+                    ircDevice.ButtonCount = (short)getProperty(device, "ButtonCount", null);
 
                     // Get the collection of buttons
                     object Buttons = getProperty(device, "Buttons", null);
 
                     // Test the number of buttons in the device
-                    for (int i4 = 1; i4 <= device2.ButtonCount; i4++)
+                    for (int buttonIndex = 1; buttonIndex <= ircDevice.ButtonCount; buttonIndex++)
                     {
                         // Get the attributes of the button
-                        object[] args3 = new object[] { i4 };
-                        object button = getProperty(Buttons, "Item", args3);
+                        object[] itemArgs = new object[] { buttonIndex };
+                        object button = getProperty(Buttons, "Item", itemArgs);
                         // A Type above zero marks a group button; its members are flattened into
                         // the device's button list instead of the group itself being added. A Type
                         // of zero or below is a plain button.
                         if ((short)getProperty(button, "Type", null) > 0)
                         {
                             ArrayList arrayList = getButtons(button);
-                            device2.Buttons.AddRange(arrayList);
+                            ircDevice.Buttons.AddRange(arrayList);
                         }
                         else
                         {
-                            IRCButton button2 = new IRCButton();
-                            button2.Name = ((string)getProperty(button, "Name", null)).Replace("'", "");
-                            button2.ShortName = ((string)getProperty(button, "ShortName", null)).Replace("'", "");
-                            button2.PathName = ((string)getProperty(button, "PathName", null)).Replace("'", "");
-                            device2.Buttons.Add(button2);
+                            IRCButton ircButton = new IRCButton();
+                            ircButton.Name = ((string)getProperty(button, "Name", null)).Replace("'", "");
+                            ircButton.ShortName = ((string)getProperty(button, "ShortName", null)).Replace("'", "");
+                            ircButton.PathName = ((string)getProperty(button, "PathName", null)).Replace("'", "");
+                            ircDevice.Buttons.Add(ircButton);
                         }
                     }
   
                     // Devices are added after all their buttons, so a failure partway through a
                     // device propagates and no partial config is returned.
-                    config.Devices.Add(device2);
+                    config.Devices.Add(ircDevice);
                 }
 
             }
@@ -126,10 +126,10 @@ namespace TouchControl
         public static bool ClickButton(string deviceName, string buttonPath)
         {
             object[] parms = {deviceName, buttonPath};
-            // Depends on GetConfig having run first: t and o are only assigned there, so calling
-            // this before GetConfig throws a NullReferenceException. Every request shares the same
-            // static instance.
-            return (bool)t.InvokeMember("ClickButton", BindingFlags.InvokeMethod, null, o, parms);
+            // Depends on GetConfig having run first: irc2AppType and irc2App are only assigned
+            // there, so calling this before GetConfig throws a NullReferenceException. Every
+            // request shares the same static instance.
+            return (bool)irc2AppType.InvokeMember("ClickButton", BindingFlags.InvokeMethod, null, irc2App, parms);
         }
 
         public static IRCButton GetButton(string deviceName, string buttonPath)
@@ -137,16 +137,16 @@ namespace TouchControl
             object[] parms = { deviceName, buttonPath };
             // The COM call returns a COM button object, whose attributes are copied into an
             // IRCButton model the same way GetConfig does.
-            object button = t.InvokeMember("FindButton", BindingFlags.InvokeMethod, null, o, parms);
+            object button = irc2AppType.InvokeMember("FindButton", BindingFlags.InvokeMethod, null, irc2App, parms);
             if (button == null)
             {
                 return null;
             }
-            IRCButton button2 = new IRCButton();
-            button2.Name = ((string)getProperty(button, "Name", null)).Replace("'", "");
-            button2.ShortName = ((string)getProperty(button, "ShortName", null)).Replace("'", "");
-            button2.PathName = ((string)getProperty(button, "PathName", null)).Replace("'", "");
-            return button2;
+            IRCButton ircButton = new IRCButton();
+            ircButton.Name = ((string)getProperty(button, "Name", null)).Replace("'", "");
+            ircButton.ShortName = ((string)getProperty(button, "ShortName", null)).Replace("'", "");
+            ircButton.PathName = ((string)getProperty(button, "PathName", null)).Replace("'", "");
+            return ircButton;
         }
 
         /// <summary>
@@ -158,10 +158,11 @@ namespace TouchControl
         /// <returns>The class attribute value</returns>
         private static object getProperty(object obj, string prop, object[] args)
         {
-            // The same Type t is used to read properties of the app, device, button and collection
-            // objects alike; this works because InvokeMember on a COM type dispatches by name on
-            // whatever object is passed, so t must be set first (GetConfig does this).
-            return t.InvokeMember(prop, BindingFlags.GetProperty, null, obj, args);
+            // The same Type irc2AppType is used to read properties of the app, device, button and
+            // collection objects alike; this works because InvokeMember on a COM type dispatches
+            // by name on whatever object is passed, so irc2AppType must be set first (GetConfig
+            // does this).
+            return irc2AppType.InvokeMember(prop, BindingFlags.GetProperty, null, obj, args);
 
         }
 
@@ -191,11 +192,11 @@ namespace TouchControl
                 }
                 else
                 {
-                    IRCButton button2 = new IRCButton();
-                    button2.Name = ((string)getProperty(button, "Name", null)).Replace("'", "");
-                    button2.ShortName = ((string)getProperty(button, "ShortName", null)).Replace("'", "");
-                    button2.PathName = ((string)getProperty(button, "PathName", null)).Replace("'", "");
-                    list.Add(button2);
+                    IRCButton ircButton = new IRCButton();
+                    ircButton.Name = ((string)getProperty(button, "Name", null)).Replace("'", "");
+                    ircButton.ShortName = ((string)getProperty(button, "ShortName", null)).Replace("'", "");
+                    ircButton.PathName = ((string)getProperty(button, "PathName", null)).Replace("'", "");
+                    list.Add(ircButton);
                 }
             }
             return list;

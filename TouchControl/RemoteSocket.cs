@@ -207,12 +207,12 @@ namespace TouchControl
                 string response = "";
                 // An infinite timeout lets this loop block until the device sends something.
                 socketForRemote.ReadTimeout = -1;
-                StreamReader receiveroReader = null;
-                receiveroReader = new StreamReader(socketForRemote, Encoding.UTF7, true, 1024, true);
+                StreamReader responseReader = null;
+                responseReader = new StreamReader(socketForRemote, Encoding.UTF7, true, 1024, true);
                 StringBuilder hexString = new StringBuilder();
                 ArrayList rbytes = new ArrayList();
                 int rchr = -1;
-                rchr = receiveroReader.Read();
+                rchr = responseReader.Read();
 
                 // A NUL character or end of stream ends one message. Read returns 0 or -1 for
                 // these, and neither value is stored.
@@ -229,13 +229,13 @@ namespace TouchControl
                     }
 
                     hexString.Append((String.Format("{0:X}", rchr).Length == 1 ? "0" : "") + String.Format("{0:X}", rchr));
-                    rchr = receiveroReader.Read();
+                    rchr = responseReader.Read();
                 }
 
                 response = Encoding.UTF7.GetString((byte[])rbytes.ToArray(typeof(byte)));
 
-                receiveroReader.Close();
-                receiveroReader = null;
+                responseReader.Close();
+                responseReader = null;
                 socketForRemote.Flush();
 
                 // The decoded text is re-encoded as ASCII, so non-ASCII characters are not
@@ -494,11 +494,11 @@ namespace TouchControl
                             // only when waitForFeedback is true.
                             if ((isGC && (remoteEvent.ToLower().StartsWith("sendir,") || remoteEvent.ToLower().StartsWith("setstate,") || remoteEvent.ToLower().StartsWith("getstate,"))) || waitForFeedback == true)
                             {
-                                StreamReader receiveroReader = null;
+                                StreamReader responseReader = null;
 
                                 if (isGC)
                                 {
-                                    receiveroReader = new StreamReader(socketForRemote, System.Text.Encoding.UTF8, true, 1024, true);
+                                    responseReader = new StreamReader(socketForRemote, System.Text.Encoding.UTF8, true, 1024, true);
                                     StringBuilder response = new StringBuilder();
                                     StringBuilder hexString = new StringBuilder();
 
@@ -509,7 +509,7 @@ namespace TouchControl
                                     // returns until both are satisfied.
                                     while ((rchr != 13) || (scriptLenOK == false || scriptTermOK == false))
                                     {
-                                        rchr = receiveroReader.Read();
+                                        rchr = responseReader.Read();
                                         if (rchr == -1)
                                             break;
 
@@ -536,7 +536,7 @@ namespace TouchControl
                                 }
                                 else if (isTrans)
                                 {
-                                    receiveroReader = new StreamReader(socketForRemote, System.Text.Encoding.UTF8, true, 1024, true);
+                                    responseReader = new StreamReader(socketForRemote, System.Text.Encoding.UTF8, true, 1024, true);
                                     StringBuilder hexString = new StringBuilder();
                                     ArrayList rbytes = new ArrayList();
                                     int rchr = -1;
@@ -544,9 +544,9 @@ namespace TouchControl
                                     // Reading goes on while data is buffered or while a requested
                                     // length or terminator has not yet been seen. With neither
                                     // requested, it stops as soon as Peek reports nothing pending.
-                                    while ((receiveroReader.Peek() >= 0) || (scriptLenOK == false || scriptTermOK == false))
+                                    while ((responseReader.Peek() >= 0) || (scriptLenOK == false || scriptTermOK == false))
                                     {
-                                        rchr = receiveroReader.Read();
+                                        rchr = responseReader.Read();
                                         if (rchr == -1)
                                             break;
 
@@ -576,14 +576,14 @@ namespace TouchControl
                                     // Replies from the remote server are decoded as UTF-7, and the
                                     // '+' handling below keeps a literal '+' intact when the bytes
                                     // are decoded again.
-                                    receiveroReader = new StreamReader(socketForRemote, System.Text.Encoding.UTF7, true, 1024, true);
+                                    responseReader = new StreamReader(socketForRemote, System.Text.Encoding.UTF7, true, 1024, true);
                                     StringBuilder hexString = new StringBuilder();
                                     ArrayList rbytes = new ArrayList();
                                     int rchr = -1;
 
-                                    while ((receiveroReader.Peek() >= 0) || (scriptLenOK == false || scriptTermOK == false))
+                                    while ((responseReader.Peek() >= 0) || (scriptLenOK == false || scriptTermOK == false))
                                     {
-                                        rchr = receiveroReader.Read();
+                                        rchr = responseReader.Read();
                                         if (rchr == -1)
                                             break;
 
@@ -607,8 +607,8 @@ namespace TouchControl
                                     retString = System.Text.Encoding.UTF7.GetString((byte[])rbytes.ToArray(typeof(byte)));
                                 }
 
-                                receiveroReader.Close();
-                                receiveroReader = null;
+                                responseReader.Close();
+                                responseReader = null;
                             }
 
                             socketForRemote.Flush();

@@ -144,7 +144,7 @@ namespace TouchControl.Tests
                 Application.DoEvents();
                 ListViewItem guide = w.lstButtons.Items.Cast<ListViewItem>().First(i => i.Text == "Guide");
                 Point p = d.currentDeviceLayout.PointToScreen(new Point(40, 200));
-                Call(d, "d_DragDrop", d.currentDeviceLayout, new DragEventArgs(new DataObject(guide), 8, p.X, p.Y, DragDropEffects.All, DragDropEffects.All));
+                Call(d, "layoutPanel_DragDrop", d.currentDeviceLayout, new DragEventArgs(new DataObject(guide), 8, p.X, p.Y, DragDropEffects.All, DragDropEffects.All));
             });
             Assert.True(TestProgram.Ui(() => d.choosingClonedButton));
             Click(Button(d, "Power"));
