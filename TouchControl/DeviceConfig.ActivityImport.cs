@@ -186,10 +186,10 @@ namespace TouchControl
                         // Checked items read "archiveName -> localName" when a pack is renamed.
                         // tempFilename is the name in the archive and tempFile the local target.
                         // The split uses " -> " with spaces, while the test only looks for "->".
-                        if (((string)buttonPack).Contains("->"))
+                        if (buttonPack.Contains("->"))
                         {
-                            tempFilename = ((string)buttonPack).Substring(0, ((string)buttonPack).IndexOf(" -> "));
-                            tempFile = ((string)buttonPack).Substring(((string)buttonPack).IndexOf(" -> ") + 4);
+                            tempFilename = buttonPack.Substring(0, buttonPack.IndexOf(" -> "));
+                            tempFile = buttonPack.Substring(buttonPack.IndexOf(" -> ") + 4);
                         }
 
                         // check all zipped files for the button pack

@@ -257,7 +257,7 @@ namespace TouchControl {
 
 		private void choosePointToolStripMenuItem_Click(object sender, EventArgs e) {
 			deviceLayout.currentButton = null;
-			addAllButtonsMode = 2;
+			addAllButtonsMode = (int)AddAllButtonsModes.udAddAllButtonsModeCustomDS;
 		}
 
 		private void cbSpinnerN09Device_SelectedIndexChanged(object sender, EventArgs e) {

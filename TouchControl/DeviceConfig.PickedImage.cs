@@ -758,7 +758,7 @@ namespace TouchControl
                             Point setPoint;
 
                             //Paste Group
-                            if (addAllButtonsMode == 2)
+                            if (addAllButtonsMode == (int)AddAllButtonsModes.udAddAllButtonsModeCustomDS)
                             {
                                 setPoint = deviceLayout.configButtonPoint;
                                 if (deviceLayout.currentButton != null && deviceLayout.currentButton.buttonType.ToLower().StartsWith("group"))

@@ -18,7 +18,7 @@ namespace TouchControl
                     // Group buttons in drag-select with the left button held, or any group button
                     // when addAllButtonsMode is 2, show a cross cursor and skip the tooltip and
                     // resize handling.
-                    if (( ((ImageButton)((Control)sender).Parent).DragSelect && e.Button == MouseButtons.Left) || DeviceConfig.instance.addAllButtonsMode ==2)
+                    if (( ((ImageButton)((Control)sender).Parent).DragSelect && e.Button == MouseButtons.Left) || DeviceConfig.instance.addAllButtonsMode == (int)DeviceConfig.AddAllButtonsModes.udAddAllButtonsModeCustomDS)
                     {
                         ((ImageButton)((Control)sender).Parent).Cursor = System.Windows.Forms.Cursors.Cross;
                         return;

@@ -379,8 +379,7 @@ namespace TouchControl
             // scrolling to the active control when the panel loses and regains focus
             try
             {
-                System.Drawing.Rectangle displayRectangle = DisplayRectangle;
-                return displayRectangle.Location;
+                return DisplayRectangle.Location;
             }
             catch { }
             return new System.Drawing.Point(0, 0);

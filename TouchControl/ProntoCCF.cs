@@ -97,7 +97,7 @@ namespace TouchControl
         {
             char[] delims={' ',',','\t','\n','\r'};
             string[] items = ccfIrCode.Split(delims);
-            int index = (int)0;
+            int index = 0;
             string item;
             int iIndex=0;
             int iRepIndex=0;
@@ -114,19 +114,19 @@ namespace TouchControl
                     int val = int.Parse(item,System.Globalization.NumberStyles.AllowHexSpecifier);
                     switch(index) {
                         case 0:
-                            this.FormatID = (int)val;
+                            this.FormatID = val;
                             if(this.FormatID!=0) {
                                 throw new System.Exception("Invalid CCF format. Only raw formats currently supported.");
                             }
                             break;
                         case 1:
-                            this.FreqDivider = (int)val;
+                            this.FreqDivider = val;
                             break;
                         case 2:
-                            this.Signals[0]=new short[(int)val*2];
+                            this.Signals[0]=new short[val*2];
                             break;
                         case 3:
-                            this.Signals[1]=new short[(int)val*2];
+                            this.Signals[1]=new short[val*2];
                             break;
                         default:
                             if(iIndex<this.Signals[0].Length) {

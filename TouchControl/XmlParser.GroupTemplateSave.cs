@@ -418,9 +418,9 @@ namespace TouchControl
                 foreach (System.Xml.XmlNode groupInstance in groupNodeArray)
                 {
                     // Get group details from target group
-                    string groupInstanceName = groupInstance.Attributes.GetNamedItem("name").InnerText.ToString();
+                    string groupInstanceName = groupInstance.Attributes.GetNamedItem("name").InnerText;
                     string groupInstancePageDeviceName;
-                    groupInstancePageDeviceName = groupInstance.ParentNode.ParentNode.Attributes.GetNamedItem("name").InnerText.ToString();
+                    groupInstancePageDeviceName = groupInstance.ParentNode.ParentNode.Attributes.GetNamedItem("name").InnerText;
 
                     System.Xml.XmlNode newGroup = touchXML.ImportNode(groupButton, true);
                     newGroup.Attributes.GetNamedItem("index").InnerText = groupInstance.Attributes.GetNamedItem("index").InnerText;

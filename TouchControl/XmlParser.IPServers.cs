@@ -625,7 +625,7 @@ namespace TouchControl
             XmlNodeList n = touchMasterXML.DocumentElement.SelectNodes("ipservers/server[bypass]");
             foreach (XmlNode x in n)
             {
-                XmlNode d = (XmlNode)x.SelectSingleNode("bypass");
+                XmlNode d = x.SelectSingleNode("bypass");
                 if (d != null)
                 {
                     // Every bypass element must carry an enabled attribute, and its server must
@@ -865,7 +865,7 @@ namespace TouchControl
             XmlNodeList n = touchMasterXML.DocumentElement.SelectNodes("ipservers/server[heartbeat]");
             foreach (XmlNode x in n)
             {
-                XmlNode d = (XmlNode)x.SelectSingleNode("heartbeat");
+                XmlNode d = x.SelectSingleNode("heartbeat");
                 // Only heartbeats with enabled exactly "true" are listed. Row layout: name, ip
                 // with the prefix removed, port, port3g, interval, data.
                 if (d != null && d.Attributes.GetNamedItem("enabled").InnerText == "true")
