@@ -29,10 +29,10 @@ namespace TouchControl
             // the separator single, for example "C:\data\" + name and "C:\data" + "\" + name give
             // the same path.
             string configSavePath = Properties.Settings.Default.ConfigDataPath.EndsWith("\\") ? Properties.Settings.Default.ConfigDataPath + exportName : Properties.Settings.Default.ConfigDataPath + "\\" + exportName;
-            string configSavePath2 = Properties.Settings.Default.ConfigDataPath.EndsWith("\\") ? Properties.Settings.Default.ConfigDataPath + "version.txt" : Properties.Settings.Default.ConfigDataPath + "\\" + "version.txt";
+            string versionFilePath = Properties.Settings.Default.ConfigDataPath.EndsWith("\\") ? Properties.Settings.Default.ConfigDataPath + "version.txt" : Properties.Settings.Default.ConfigDataPath + "\\" + "version.txt";
             // Written to disk only so that UpdateFile can place it at the archive root (""
             // directory). It holds Application.ProductVersion.
-            File.WriteAllText(configSavePath2, Application.ProductVersion);
+            File.WriteAllText(versionFilePath, Application.ProductVersion);
             // path must already name an archive, because it is opened with ZipFile.Read rather
             // than created. Every section below reopens and saves it separately. UpdateFile
             // replaces an entry of the same name instead of throwing as AddFile would, so
@@ -44,7 +44,7 @@ namespace TouchControl
                 // add xml config to config folder
                 zip1.UpdateFile(configSavePath, "config");
                 // add version file to base folder
-                zip1.UpdateFile(configSavePath2, "");
+                zip1.UpdateFile(versionFilePath, "");
                 zip1.Save();
             }
 
@@ -52,7 +52,7 @@ namespace TouchControl
             // runs, not when UpdateFile is called. Deleting either file before Save would leave
             // the archive without them.
             File.Delete(configSavePath);
-            File.Delete(configSavePath2);
+            File.Delete(versionFilePath);
 
             // Scripts are added only when the option is ticked and the list has entries. A null or
             // empty list skips this block. Each element is a string array: [0] is stored as the

@@ -286,100 +286,100 @@ namespace TouchControl
             // Only the first server of a type, or the first in a newly created ipservers section,
             // is marked default="true". Every later save through here writes an empty default.
             bool updateDefault = false;
-            XmlNode n = touchMasterXML.DocumentElement.SelectSingleNode("ipservers");
-            if (n == null)
+            XmlNode ipServersNode = touchMasterXML.DocumentElement.SelectSingleNode("ipservers");
+            if (ipServersNode == null)
             {
                 updateDefault = true;
-                n = touchMasterXML.CreateElement("ipservers");
-                touchMasterXML.DocumentElement.AppendChild(n);
+                ipServersNode = touchMasterXML.CreateElement("ipservers");
+                touchMasterXML.DocumentElement.AppendChild(ipServersNode);
             }
 
-            XmlNodeList o = n.SelectNodes("server[@type=\"" + type + "\"]");
-            if (o == null || o.Count == 0)
+            XmlNodeList serversOfType = ipServersNode.SelectNodes("server[@type=\"" + type + "\"]");
+            if (serversOfType == null || serversOfType.Count == 0)
             {
                 updateDefault = true;
             }
-            XmlNode r = (type.ToLower() == "multipeer")
-                ? n.SelectSingleNode("server[@type=\"" + type + "\" and @name=\"" + name + "\" and @ip=\"" + multiPeerId + "\" and @protocol=\"" + (isMPBrowser ? "browse" : "advertise") + "\"]")
-                : n.SelectSingleNode("server[@type=\"" + type + "\" and @name=\"" + name + "\" and @ip=\"" + address + "\" and @port=\"" + port + "\"]");
-            if (r == null)
+            XmlNode serverNode = (type.ToLower() == "multipeer")
+                ? ipServersNode.SelectSingleNode("server[@type=\"" + type + "\" and @name=\"" + name + "\" and @ip=\"" + multiPeerId + "\" and @protocol=\"" + (isMPBrowser ? "browse" : "advertise") + "\"]")
+                : ipServersNode.SelectSingleNode("server[@type=\"" + type + "\" and @name=\"" + name + "\" and @ip=\"" + address + "\" and @port=\"" + port + "\"]");
+            if (serverNode == null)
             {
-                r = touchMasterXML.CreateElement("server");
-                n.AppendChild(r);
+                serverNode = touchMasterXML.CreateElement("server");
+                ipServersNode.AppendChild(serverNode);
             }
-            XmlAttribute s = r.Attributes.GetNamedItem("type") as XmlAttribute;
-            if (s == null)
+            XmlAttribute typeAttr = serverNode.Attributes.GetNamedItem("type") as XmlAttribute;
+            if (typeAttr == null)
             {
-                s = touchMasterXML.CreateAttribute("type");
-                r.Attributes.Append(s);
+                typeAttr = touchMasterXML.CreateAttribute("type");
+                serverNode.Attributes.Append(typeAttr);
             }
-            s.InnerText = type;
-            XmlAttribute t = r.Attributes.GetNamedItem("name") as XmlAttribute;
-            if (t == null)
+            typeAttr.InnerText = type;
+            XmlAttribute nameAttr = serverNode.Attributes.GetNamedItem("name") as XmlAttribute;
+            if (nameAttr == null)
             {
-                t = touchMasterXML.CreateAttribute("name");
-                r.Attributes.Append(t);
+                nameAttr = touchMasterXML.CreateAttribute("name");
+                serverNode.Attributes.Append(nameAttr);
             }
-            t.InnerText = name;
-            XmlAttribute u = r.Attributes.GetNamedItem("ip") as XmlAttribute;
-            if (u == null)
+            nameAttr.InnerText = name;
+            XmlAttribute ipAttr = serverNode.Attributes.GetNamedItem("ip") as XmlAttribute;
+            if (ipAttr == null)
             {
-                u = touchMasterXML.CreateAttribute("ip");
-                r.Attributes.Append(u);
+                ipAttr = touchMasterXML.CreateAttribute("ip");
+                serverNode.Attributes.Append(ipAttr);
             }
             // Multipeer servers store multiPeerId in the ip attribute and "browse" or "advertise"
             // in protocol. They get no port, port3g, default or auth attributes.
             if (type.ToLower() == "multipeer")
             {
-                u.InnerText = multiPeerId;
-                XmlAttribute v = r.Attributes.GetNamedItem("protocol") as XmlAttribute;
-                if (v == null)
+                ipAttr.InnerText = multiPeerId;
+                XmlAttribute protocolAttr = serverNode.Attributes.GetNamedItem("protocol") as XmlAttribute;
+                if (protocolAttr == null)
                 {
-                    v = touchMasterXML.CreateAttribute("protocol");
-                    r.Attributes.Append(v);
+                    protocolAttr = touchMasterXML.CreateAttribute("protocol");
+                    serverNode.Attributes.Append(protocolAttr);
                 }
-                v.InnerText = (isMPBrowser ? "browse" : "advertise");
+                protocolAttr.InnerText = (isMPBrowser ? "browse" : "advertise");
             }
             else
             {
-                u.InnerText = address;
+                ipAttr.InnerText = address;
                 // Only fblistener servers get a multicast attribute.
                 if (type.ToLower() == "fblistener")
                 {
-                    XmlAttribute v1 = r.Attributes.GetNamedItem("multicast") as XmlAttribute;
-                    if (v1 == null)
+                    XmlAttribute multicastAttr = serverNode.Attributes.GetNamedItem("multicast") as XmlAttribute;
+                    if (multicastAttr == null)
                     {
-                        v1 = touchMasterXML.CreateAttribute("multicast");
-                        r.Attributes.Append(v1);
+                        multicastAttr = touchMasterXML.CreateAttribute("multicast");
+                        serverNode.Attributes.Append(multicastAttr);
                     }
-                    v1.InnerText = multicast;
+                    multicastAttr.InnerText = multicast;
                 }
-                XmlAttribute v = r.Attributes.GetNamedItem("port") as XmlAttribute;
-                if (v == null)
+                XmlAttribute portAttr = serverNode.Attributes.GetNamedItem("port") as XmlAttribute;
+                if (portAttr == null)
                 {
-                    v = touchMasterXML.CreateAttribute("port");
-                    r.Attributes.Append(v);
+                    portAttr = touchMasterXML.CreateAttribute("port");
+                    serverNode.Attributes.Append(portAttr);
                 }
-                v.InnerText = port;
-                XmlAttribute w = r.Attributes.GetNamedItem("port3g") as XmlAttribute;
-                if (w == null)
+                portAttr.InnerText = port;
+                XmlAttribute port3gAttr = serverNode.Attributes.GetNamedItem("port3g") as XmlAttribute;
+                if (port3gAttr == null)
                 {
-                    w = touchMasterXML.CreateAttribute("port3g");
-                    r.Attributes.Append(w);
+                    port3gAttr = touchMasterXML.CreateAttribute("port3g");
+                    serverNode.Attributes.Append(port3gAttr);
                 }
-                w.InnerText = port3g;
-                XmlAttribute x = r.Attributes.GetNamedItem("protocol") as XmlAttribute;
-                if (x == null)
+                port3gAttr.InnerText = port3g;
+                XmlAttribute protocolAttr = serverNode.Attributes.GetNamedItem("protocol") as XmlAttribute;
+                if (protocolAttr == null)
                 {
-                    x = touchMasterXML.CreateAttribute("protocol");
-                    r.Attributes.Append(x);
+                    protocolAttr = touchMasterXML.CreateAttribute("protocol");
+                    serverNode.Attributes.Append(protocolAttr);
                 }
-                x.InnerText = protocol;
-                XmlAttribute y = r.Attributes.GetNamedItem("default") as XmlAttribute;
-                if (y == null)
+                protocolAttr.InnerText = protocol;
+                XmlAttribute defaultAttr = serverNode.Attributes.GetNamedItem("default") as XmlAttribute;
+                if (defaultAttr == null)
                 {
-                    y = touchMasterXML.CreateAttribute("default");
-                    r.Attributes.Append(y);
+                    defaultAttr = touchMasterXML.CreateAttribute("default");
+                    serverNode.Attributes.Append(defaultAttr);
                 }
 
                 // Auth attributes are written only for "request" servers. Turning auth off sets
@@ -389,45 +389,45 @@ namespace TouchControl
                 {
                     if (httpAuth)
                     {
-                        XmlAttribute aa = r.Attributes.GetNamedItem("auth") as XmlAttribute;
-                        if (aa == null)
+                        XmlAttribute authAttr = serverNode.Attributes.GetNamedItem("auth") as XmlAttribute;
+                        if (authAttr == null)
                         {
-                            aa = touchMasterXML.CreateAttribute("auth");
-                            r.Attributes.Append(aa);
+                            authAttr = touchMasterXML.CreateAttribute("auth");
+                            serverNode.Attributes.Append(authAttr);
                         }
-                        aa.InnerText = "true";
-                        XmlAttribute ab = r.Attributes.GetNamedItem("authId") as XmlAttribute;
-                        if (ab == null)
+                        authAttr.InnerText = "true";
+                        XmlAttribute authIdAttr = serverNode.Attributes.GetNamedItem("authId") as XmlAttribute;
+                        if (authIdAttr == null)
                         {
-                            ab = touchMasterXML.CreateAttribute("authId");
-                            r.Attributes.Append(ab);
+                            authIdAttr = touchMasterXML.CreateAttribute("authId");
+                            serverNode.Attributes.Append(authIdAttr);
                         }
-                        ab.InnerText = authID;
-                        XmlAttribute ac = r.Attributes.GetNamedItem("authPass") as XmlAttribute;
-                        if (ac == null)
+                        authIdAttr.InnerText = authID;
+                        XmlAttribute authPassAttr = serverNode.Attributes.GetNamedItem("authPass") as XmlAttribute;
+                        if (authPassAttr == null)
                         {
-                            ac = touchMasterXML.CreateAttribute("authPass");
-                            r.Attributes.Append(ac);
+                            authPassAttr = touchMasterXML.CreateAttribute("authPass");
+                            serverNode.Attributes.Append(authPassAttr);
                         }
-                        ac.InnerText = authPass;
+                        authPassAttr.InnerText = authPass;
                     }
                     else
                     {
-                        XmlAttribute aa = r.Attributes.GetNamedItem("auth") as XmlAttribute;
-                        if (aa != null)
+                        XmlAttribute authAttr = serverNode.Attributes.GetNamedItem("auth") as XmlAttribute;
+                        if (authAttr != null)
                         {
-                            aa.InnerText = "false";
+                            authAttr.InnerText = "false";
                         }
                     }
                 }
 
                 if (updateDefault)
                 {
-                    y.InnerText = "true";
+                    defaultAttr.InnerText = "true";
                 }
                 else
                 {
-                    y.InnerText = "";
+                    defaultAttr.InnerText = "";
                 }
 
             }
@@ -435,31 +435,31 @@ namespace TouchControl
             // exist.
             if (heartbeat)
             {
-                XmlNode hb = r.SelectSingleNode("heartbeat");
-                if (hb == null)
+                XmlNode heartbeatNode = serverNode.SelectSingleNode("heartbeat");
+                if (heartbeatNode == null)
                 {
-                    hb = touchMasterXML.CreateElement("heartbeat");
-                    XmlAttribute ht = touchMasterXML.CreateAttribute("enabled");
-                    ht.InnerText = (heartbeat ? "true" : "false");
-                    hb.Attributes.Append(ht);
-                    XmlAttribute hi = touchMasterXML.CreateAttribute("interval");
-                    hi.InnerText = heartbeatInterval.ToString();
-                    hb.Attributes.Append(hi);
-                    hb.InnerText = heartbeatData.Trim();
-                    r.AppendChild(hb);
+                    heartbeatNode = touchMasterXML.CreateElement("heartbeat");
+                    XmlAttribute enabledAttr = touchMasterXML.CreateAttribute("enabled");
+                    enabledAttr.InnerText = (heartbeat ? "true" : "false");
+                    heartbeatNode.Attributes.Append(enabledAttr);
+                    XmlAttribute intervalAttr = touchMasterXML.CreateAttribute("interval");
+                    intervalAttr.InnerText = heartbeatInterval.ToString();
+                    heartbeatNode.Attributes.Append(intervalAttr);
+                    heartbeatNode.InnerText = heartbeatData.Trim();
+                    serverNode.AppendChild(heartbeatNode);
                 }
             }
             if (bypass)
             {
-                XmlNode by = r.SelectSingleNode("bypass");
-                if (by == null)
+                XmlNode bypassNode = serverNode.SelectSingleNode("bypass");
+                if (bypassNode == null)
                 {
-                    by = touchMasterXML.CreateElement("bypass");
-                    XmlAttribute ht = touchMasterXML.CreateAttribute("enabled");
-                    ht.InnerText = (bypass ? "true" : "false");
-                    by.Attributes.Append(ht);
-                    by.InnerText = bypassFeedback.Trim();
-                    r.AppendChild(by);
+                    bypassNode = touchMasterXML.CreateElement("bypass");
+                    XmlAttribute enabledAttr = touchMasterXML.CreateAttribute("enabled");
+                    enabledAttr.InnerText = (bypass ? "true" : "false");
+                    bypassNode.Attributes.Append(enabledAttr);
+                    bypassNode.InnerText = bypassFeedback.Trim();
+                    serverNode.AppendChild(bypassNode);
                 }
             }
             // The proxy attribute encodes both flags as one value: "true" means proxy only,
@@ -467,27 +467,27 @@ namespace TouchControl
             // false, the attribute is left untouched.
             if (proxy || proxyInternal)
             {
-                XmlAttribute p = r.Attributes.GetNamedItem("proxy") as XmlAttribute;
-                if (p == null)
+                XmlAttribute proxyAttr = serverNode.Attributes.GetNamedItem("proxy") as XmlAttribute;
+                if (proxyAttr == null)
                 {
-                    p = touchMasterXML.CreateAttribute("proxy");
-                    r.Attributes.Append(p);
+                    proxyAttr = touchMasterXML.CreateAttribute("proxy");
+                    serverNode.Attributes.Append(proxyAttr);
                 }
                 if (proxy && !proxyInternal)
                 {
-                    p.InnerText = "true";
+                    proxyAttr.InnerText = "true";
                 }
                 else if (!proxy && proxyInternal)
                 {
-                    p.InnerText = "internal";
+                    proxyAttr.InnerText = "internal";
                 }
                 else if (proxy && proxyInternal)
                 {
-                    p.InnerText = "both";
+                    proxyAttr.InnerText = "both";
                 }
                 else
                 {
-                    p.InnerText = "false";
+                    proxyAttr.InnerText = "false";
                 }
             }
 
