@@ -44,7 +44,7 @@ namespace TouchControl
                         // Slide controls never take a background colour and are skipped silently.
                         if (!button.buttonType.ToLower().Contains("slide"))
                         {
-                            button.buttonPack = txtCustomBackgroundColor.Text.StartsWith("#") ? txtCustomBackgroundColor.Text : "#" + txtCustomBackgroundColor.Text;
+                            button.buttonPack = customColor;
                             // buttonPack holds either a pack name or a "#RRGGBB" colour, and a
                             // trailing ")" marks a rounded background. The ")" is stripped before
                             // parsing, and BackColor is set before the marker is appended again
@@ -59,7 +59,7 @@ namespace TouchControl
                 }
                 else
                 {
-                    currentButton.buttonPack = txtCustomBackgroundColor.Text.StartsWith("#") ? txtCustomBackgroundColor.Text : "#" + txtCustomBackgroundColor.Text;
+                    currentButton.buttonPack = customColor;
                     // The normalised value, with its "#", is written back so the box shows what
                     // was stored.
                     txtCustomBackgroundColor.Text = currentButton.buttonPack;
