@@ -1923,16 +1923,10 @@ namespace TouchControl
                             cbSpinnerMMDevice.Items.Add((string)allD[0]);
                         }
                         if (cbSpinnerMMDevice.Items.Count > 0) {
+                            // Selecting the first device fills its button list
+                            // (cbSpinnerMMDevice_SelectedIndexChanged) before the stored device is
+                            // selected below.
                             cbSpinnerMMDevice.SelectedIndex = 0;
-                            // Selecting the first device fills its button list before the stored
-                            // device is selected below.
-                            if (cbSpinnerMMButton.Items.Count == 0)
-                            {
-                                foreach (string[] b in xmlParser.XmlLoadDeviceButtons((string)cbSpinnerMMDevice.Items[0]))
-                                {
-                                    cbSpinnerMMButton.Items.Add((string)b[0]);
-                                }
-                            }
                         }
                         // Min-max layout is "min:max:inc:device^button:style", e.g.
                         // "0:100:5:Amp^Vol:bars". Each part is set in its own try, so a missing or

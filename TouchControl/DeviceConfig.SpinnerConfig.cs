@@ -325,16 +325,9 @@ namespace TouchControl
                 }
                 if (cbSpinnerMMDevice.Items.Count > 0)
                 {
+                    // Selecting the first device fills and selects its button list
+                    // (cbSpinnerMMDevice_SelectedIndexChanged).
                     cbSpinnerMMDevice.SelectedIndex = 0;
-                    if (cbSpinnerMMButton.Items.Count == 0)
-                    {
-                        ArrayList buttons = xmlParser.XmlLoadDeviceButtons((string)cbSpinnerMMDevice.Items[0]);
-                        foreach (string[] s in buttons)
-                        {
-                            cbSpinnerMMButton.Items.Add(s[0]);
-                        }
-                        if (cbSpinnerMMButton.Items.Count > 0) cbSpinnerMMButton.SelectedIndex = 0;
-                    }
                 }
                 tbSpinnerCustomButtons.Enabled = false;
                 cbCustomSpinnerDevice.Items.Clear();
@@ -485,16 +478,9 @@ namespace TouchControl
                 }
                 if (cbCustomSpinnerDevice.Items.Count > 0)
                 {
+                    // Selecting the first device fills and selects its button list
+                    // (cbCustomSpinnerDevice_SelectedIndexChanged).
                     cbCustomSpinnerDevice.SelectedIndex = 0;
-                    if (cbCustomSpinnerButton.Items.Count == 0)
-                    {
-                        ArrayList buttons = xmlParser.XmlLoadDeviceButtons((string)cbCustomSpinnerDevice.Items[0]);
-                        foreach (string[] s in buttons)
-                        {
-                            cbCustomSpinnerButton.Items.Add(s[0]);
-                        }
-                        if (cbCustomSpinnerButton.Items.Count > 0) cbCustomSpinnerButton.SelectedIndex = 0;
-                    }
                 }
                 txtSpinWatcher.Enabled = true;
             }
