@@ -908,6 +908,15 @@ namespace TouchControl
                         }
                         else if (context.Request.RawUrl.ToLower().IndexOf("buttoncommand") > 0)
                         {
+                            // With the web remote protected, only a client that has given the password today may run commands.
+                            if (TouchControl.Properties.Settings.Default.ProtectWebRemote && (htmlRemote == null || !htmlRemote.IsAuthenticated(context.Request.RemoteEndPoint.ToString().Split(':')[0] + ":" + DateTime.Now.ToShortDateString())))
+                            {
+                                context.Response.StatusCode = 403;
+                                context.Response.Close();
+
+                                return;
+                            }
+
                             string commandType = "";
                             string feedBack = "";
                             string cmdResult = "";
@@ -1804,8 +1813,11 @@ namespace TouchControl
                     toolStripStatusLabel1.Text = currentStatusLabelText;
                 }
 
-                // restart the async receive after a failure
-                httpListener.BeginGetContext(new AsyncCallback(ListenerCallback), httpListener);
+                // restart the async receive when the failure came before it was restarted
+                if (context == null && httpListener != null && !listenerAborted)
+                {
+                    httpListener.BeginGetContext(new AsyncCallback(ListenerCallback), httpListener);
+                }
             }
 
             if (this.InvokeRequired)

@@ -26,11 +26,17 @@ namespace TouchControl
         private static readonly object configLock = new object();
         private static Dictionary<string, byte[]> configCache = new Dictionary<string, byte[]>();
 
-        private string testCode = "";
+        // Per thread: the HTTP listener serves requests side by side through one Service.
+        private readonly ThreadLocal<string> testCode = new ThreadLocal<string>(() => "");
+        private readonly ThreadLocal<HttpListenerContext> requestContext = new ThreadLocal<HttpListenerContext>();
         private int irRepeat = 1;
         private ListDictionary socketPool = new ListDictionary();
 
-        internal HttpListenerContext Context { get; set; }
+        internal HttpListenerContext Context
+        {
+            get { return requestContext.Value; }
+            set { requestContext.Value = value; }
+        }
         internal XmlParser Parser { get; set; }
         internal int SockPort { get; set; }
         internal string ServerVersionString { get; set; }
@@ -40,8 +46,8 @@ namespace TouchControl
         /// </summary>
         internal string TestCode
         {
-            get { return testCode; }
-            set { testCode = value; }
+            get { return testCode.Value; }
+            set { testCode.Value = value; }
         }
 
         /// <summary>

@@ -307,6 +307,17 @@ namespace TouchControl.Tests
             f.Events.WaitFor("ask volume\nlegacy\n");
         }
 
+        [Fact]
+        public void TwoCommandsServedSideBySideAnswerTheirOwnRequests()
+        {
+            HttpStatusCode status;
+            System.Threading.Tasks.Task<byte[]> slow = System.Threading.Tasks.Task.Run(() =>
+                Request("executecommand", Encoding.UTF8.GetBytes("sh^touchcontrolargs^-c \"sleep 2; echo slow\""), out status, "x-touchcontrol_commandtype: cmd<"));
+            System.Threading.Thread.Sleep(500);
+            Assert.Equal("fast", Encoding.UTF8.GetString(Request("executecommand", Encoding.UTF8.GetBytes("echo^touchcontrolargs^fast"), out status, "x-touchcontrol_commandtype: cmd<")));
+            Assert.Equal("slow", Encoding.UTF8.GetString(slow.Result));
+        }
+
         [Theory]
         [InlineData("nosuchfunction", HttpStatusCode.NotFound)]
         [InlineData("json/nosuchlist", HttpStatusCode.NotFound)]

@@ -83,6 +83,11 @@ namespace TouchControl.Tests
             Settings.Default.ProtectWebRemote = true;
             Settings.Default.WebRemotePassword = Crypto.Encrypt("s3cret:pw");
 
+            // commands are refused until the password is given
+            HttpStatusCode status;
+            TestProgram.Http("buttoncommand?type=mac&fb=false", "", out status);
+            Assert.Equal(HttpStatusCode.Forbidden, status);
+
             string first = Browser("webremote");
             Assert.Contains("<form name='wrpassform' method='post'>", first);
             Assert.DoesNotContain("locationButton", first);
@@ -92,6 +97,8 @@ namespace TouchControl.Tests
             string remote = Browser("webremote", "wrpass=s3cret%3Apw");
             Assert.Contains("name='locationButton'", remote);
             Assert.Contains("selectActivity(\"Den^Movie\")", remote);
+            TestProgram.Http("buttoncommand?type=mac&fb=false", "", out status);
+            Assert.Equal(HttpStatusCode.OK, status);
         }
 
         [Fact]
