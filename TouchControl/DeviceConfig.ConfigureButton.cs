@@ -2482,7 +2482,7 @@ namespace TouchControl
                                         if (gestureData.Length > 3)
                                             try
                                             {
-                                                nudGPRotateLeftTolerance.Value = (Decimal)Convert.ToInt32(gestureData[3]);
+                                                nudGPRotateRightTolerance.Value = (Decimal)Convert.ToInt32(gestureData[3]);
                                             }
                                             catch
                                             {

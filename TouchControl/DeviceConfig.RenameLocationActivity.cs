@@ -681,11 +681,10 @@ namespace TouchControl
                     button = lstButtons.SelectedItems[0].Text;
                 }
                 xmlParser.XmlSetButtonScript(device, button, script, "", "");
-                // The mode comes from the second column of the selected row in lstButtons, even
-                // when the button came from the layout. "client" in any case gives fbclient, and
+                // The mode comes from the button's type. "client" in any case gives fbclient, and
                 // anything else gives fblistener.
                 xmlParser.XmlUpdateFBButtonRemoteHost(device, button, (string)cbFBClientServerRemoteHost.SelectedItem,
-                    lstButtons.SelectedItems[0].SubItems[1].Text.ToLower() == "client" ? "fbclient" : "fblistener");
+                    xmlParser.XmlGetButtonType(device, button).ToLower() == "client" ? "fbclient" : "fblistener");
                 pnlFBClientServer.SendToBack();
                 this.pnlFBClientServer.Visible = false;
                 txtFBClientServerScript.Text = "";

@@ -664,6 +664,8 @@ namespace TouchControl.Tests
             new[] { "code=TV:TABLE", "@linkActivity=numeric_0-9" }, "Cannot find all numeric buttons 0-9")]
         [InlineData("Pad", new[] { "cbGestureSwipeUp=true", "!btnGestureSwipeUpAction_Click", "+cbSelectGestureDevice=TV", "+cbSelectGestureButton=Power", "!btnConfirmSelectGestureAction_Click" }, "btnConfirmGesturePad_Click",
             new[] { "code=1:gc:TV^Power" }, null)]
+        [InlineData("Pad", new[] { "cbGestureRotateRight=true", "!btnGestureRotateRightAction_Click", "+cbSelectGestureDevice=TV", "+cbSelectGestureButton=Power", "!btnConfirmSelectGestureAction_Click", "nudGPRotateRightTolerance=30", "nudGPRotateLeftTolerance=10" }, "btnConfirmGesturePad_Click",
+            new[] { "code=6:gc:TV^Power:30" }, null)]
         public void ConfiguredCommandIsSavedAndShownAgain(string button, string[] settings, string confirm, string[] stored, string message)
         {
             foreach (string setting in settings.Where(x => x.StartsWith("$")))
@@ -710,6 +712,24 @@ namespace TouchControl.Tests
             }
         }
     
+        [Fact]
+        public void AClientScriptOpenedFromTheLayoutIsSavedWithItsHost()
+        {
+            bench.Start();
+
+            // a double click on the button in the layout opens its editor; no row of the list is selected
+            TestProgram.Ui(() => TestProgram.Window.configureButton("TV", "Client", false));
+            List<string> shown = CommandBench.Click(() =>
+            {
+                CommandBench.Set("txtFBClientServerScript", "onData();");
+                CommandBench.Set("cbFBClientServerRemoteHost", "FBC");
+                CommandBench.Call(TestProgram.Window, "btnConfirmFBClientServerScript_Click");
+            });
+
+            Assert.Empty(shown);
+            Assert.Equal("FBC", bench.Stored("TV", "Client").GetAttribute("remoteHost"));
+        }
+
         [Fact]
         public void SegmentedControlHasNoEditorAndLeavesTheLayoutUsable()
         {
