@@ -168,6 +168,9 @@ namespace TouchControl
                     // closes the panel.
                     if (lstIncludedMacroButtons.SelectedItems[0].Text.StartsWith("!") || lstIncludedMacroButtons.SelectedItems[0].Text.StartsWith("."))
                     {
+                        // Hidden while its values are loaded, also when it is already open for
+                        // another pause, so that loading does not rewrite the item.
+                        pnlMacroPauseCount.Visible = false;
                         if (lstIncludedMacroButtons.SelectedItems[0].Text.StartsWith("! (") || lstIncludedMacroButtons.SelectedItems[0].Text.StartsWith(". ("))
                         {
                             try

@@ -415,7 +415,7 @@ namespace TouchControl
                                     else if (buttonType.ToLower().StartsWith("trans"))
                                         {
                                         string remoteHostName = xmlParser.XmlGetButtonRemoteHostName(command.Substring(command.IndexOf('[') + 1).TrimEnd(']'), command.Substring(0, command.IndexOf(" [")));
-                                        string protocol = xmlParser.XmlGetIPServerProtocol("event", remoteHostName);
+                                        string protocol = xmlParser.XmlGetIPServerProtocol("trans", remoteHostName);
                                         string remoteHost = xmlParser.XmlGetButtonRemoteHost(command.Substring(command.IndexOf('[') + 1).TrimEnd(']'), command.Substring(0, command.IndexOf(" [")));
                                         string remotePort = xmlParser.XmlGetButtonRemotePort(command.Substring(command.IndexOf('[') + 1).TrimEnd(']'), command.Substring(0, command.IndexOf(" [")));
                                         usbString += (protocol.ToLower() == "udp" ? "UDP%" : "") + remoteHost + ":" + remotePort + ":";

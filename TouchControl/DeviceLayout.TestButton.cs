@@ -202,7 +202,7 @@ namespace TouchControl
 
                                                         } else if (buttonFullType.ToLower().StartsWith("trans")) {
                                                             String remoteHostName = xmlParser.XmlGetButtonRemoteHostName(DeviceName, ButtonName);
-                                                            String serverProtocol = xmlParser.XmlGetIPServerProtocol("event", remoteHostName);
+                                                            String serverProtocol = xmlParser.XmlGetIPServerProtocol("trans", remoteHostName);
                                                             String remoteHost = xmlParser.XmlGetButtonRemoteHost(DeviceName, ButtonName);
                                                             String remotePort = xmlParser.XmlGetButtonRemotePort(DeviceName, ButtonName);
                                                             ButtonSend += (serverProtocol.ToLower() == "udp" ? "UDP%" : "") + remoteHost + ":" + remotePort + ":";
@@ -355,7 +355,7 @@ namespace TouchControl
 
 														} else if (buttonFullType.ToLower().StartsWith("trans")) {
 															String remoteHostName = xmlParser.XmlGetButtonRemoteHostName(DeviceName, ButtonName);
-															String serverProtocol = xmlParser.XmlGetIPServerProtocol("event", remoteHostName);
+															String serverProtocol = xmlParser.XmlGetIPServerProtocol("trans", remoteHostName);
 															String remoteHost = xmlParser.XmlGetButtonRemoteHost(DeviceName, ButtonName);
 															String remotePort = xmlParser.XmlGetButtonRemotePort(DeviceName, ButtonName);
 															ButtonSend += (serverProtocol.ToLower() == "udp" ? "UDP%" : "") + remoteHost + ":" + remotePort + ":";
@@ -547,7 +547,7 @@ namespace TouchControl
 
 														} else if (buttonFullType.ToLower().StartsWith("trans")) {
 															String remoteHostName = xmlParser.XmlGetButtonRemoteHostName(DeviceName, ButtonName);
-															String serverProtocol = xmlParser.XmlGetIPServerProtocol("event", remoteHostName);
+															String serverProtocol = xmlParser.XmlGetIPServerProtocol("trans", remoteHostName);
 															String remoteHost = xmlParser.XmlGetButtonRemoteHost(DeviceName, ButtonName);
 															String remotePort = xmlParser.XmlGetButtonRemotePort(DeviceName, ButtonName);
 															ButtonSend += (serverProtocol.ToLower() == "udp" ? "UDP%" : "") + remoteHost + ":" + remotePort + ":";

@@ -189,6 +189,63 @@ namespace TouchControl.Tests
         }
     
         [Fact]
+        public void PressReleaseTestSendsATransStepToItsUdpServerAsADatagram()
+        {
+            using (System.Net.Sockets.UdpClient irt = new System.Net.Sockets.UdpClient(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 0)))
+            {
+                irt.Client.ReceiveTimeout = 10000;
+                TestProgram.Start(new ConfigBuilder().Location("Living Room", 0).Activity("Living Room", "Watch TV")
+                    .Server("trans", "IRT", "127.0.0.1", ((System.Net.IPEndPoint)irt.Client.LocalEndPoint).Port, "UDP")
+                    .Device("TV").Button("TV", "Mute", "trans", "snd tv,mute", "Mute", "IRT").Button("TV", "Evening", "mac", "", "Evening")
+                    .Write());
+                CommandBench.Edit("TV", "Evening");
+                DeviceConfig w = TestProgram.Window;
+
+                CommandBench.Click(() =>
+                {
+                    CommandBench.Set("rbIRButtonPressRelease", "true");
+                    Pick("lstAvailableMacroDevices", "TV");
+                    Pick("lstAvailableMacroButtons", "Mute");
+                    CommandBench.Call(w, "btnMovePressButtonTo_Click");
+                    CommandBench.Call(w, "btnMoveReleaseButtonTo_Click");
+                    CommandBench.Call(w, "btnTestCode_Click");
+                });
+
+                System.Net.IPEndPoint from = null;
+                Assert.Equal("snd tv,mute\n", System.Text.Encoding.UTF8.GetString(irt.Receive(ref from)));
+            }
+        }
+
+        [Fact]
+        public void APauseRightClickedWhileAnotherIsOpenKeepsItsOwnCountAndBlocking()
+        {
+            TestProgram.Start(folder);
+            CommandBench.Edit("TV", "Evening");
+            DeviceConfig w = TestProgram.Window;
+            MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0);
+
+            List<string> shown = CommandBench.Click(() =>
+            {
+                CommandBench.Set("rbIRButtonMacroType", "true");
+                Pick("lstAvailableMacroDevices", "TV");
+                Pick("lstAvailableMacroButtons", "Power");
+                CommandBench.Call(w, "btnMoveMacroButtonTo_Click");
+                CommandBench.Call(w, "btnAddMacroMicroPause_Click");
+                CommandBench.Call(w, "btnAddMacroBigPause_Click");
+                CommandBench.Invoke(w, "lstIncludedMacroButtons_MouseUp", null, right);
+                CommandBench.Set("nudMacroPauseCount", "2");
+                CommandBench.Set("cbMacroPauseBlocking", "true");
+                Pick("lstIncludedMacroButtons", ".");
+                CommandBench.Invoke(w, "lstIncludedMacroButtons_MouseUp", null, right);
+                CommandBench.Call(w, "btnConfirmMacroPauseCount_Click");
+                CommandBench.Call(w, "btnLearnDone_Click");
+            });
+
+            Assert.Empty(shown);
+            Assert.Equal("[{macrostart}{Power [TV]}|{.}|{! (2) X}{macroend}]", StoredCode("Evening"));
+        }
+
+        [Fact]
         public void ScriptStepEditedFromTheMacroEditorKeepsItsScriptWhenTheMacroIsSaved()
         {
             TestProgram.Start(folder);
