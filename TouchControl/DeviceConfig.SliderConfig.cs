@@ -760,7 +760,7 @@ namespace TouchControl
             try
             {
                 // The export folder must already exist. XmlDocument.Save does not create it, so
-                // the exception is reported and the panel closed.
+                // the exception is reported, the panel closed and the form enabled again.
                 string strPath = Properties.Settings.Default.ConfigDataPath.EndsWith(@"\") == true ? Properties.Settings.Default.ConfigDataPath
                     : Properties.Settings.Default.ConfigDataPath + @"\";
                 strPath = strPath + "export\\";
@@ -794,6 +794,8 @@ namespace TouchControl
                 pnlExportDeviceInfo.SendToBack();
                 pnlUploadDevices.Visible = false;
                 pnlUploadDevices.SendToBack();
+                pnlMain.Enabled = true;
+                menuStrip1.Enabled = true;
             }
         }
 

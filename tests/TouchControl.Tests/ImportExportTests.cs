@@ -397,6 +397,16 @@ namespace TouchControl.Tests
         {
             string folder = ConfigBuilder.Standard();
             TestProgram.Start(folder);
+            // without the export folder the save fails with a message and the form can be used again
+            Directory.Delete(Path.Combine(folder, "export"), true);
+            Driver.Click("uploadToolStripMenuItem");
+            TestProgram.Ui(() => Driver.F<ComboBox>("lstUploadDevices").SelectedItem = "Receiver");
+            Task failed = Driver.Start("btnConfirmUploadDevices");
+            Assert.StartsWith("Error saving device export", Driver.Answer("OK", failed));
+            Driver.Finish(failed);
+            Assert.True(TestProgram.Ui(() => Driver.F<Panel>("pnlMain").Enabled && Driver.F<MenuStrip>("menuStrip1").Enabled));
+
+            Directory.CreateDirectory(Path.Combine(folder, "export"));
             Driver.Click("uploadToolStripMenuItem");
             TestProgram.Ui(() => Driver.F<ComboBox>("lstUploadDevices").SelectedItem = "Receiver");
             Driver.Click("btnConfirmUploadDevices");
