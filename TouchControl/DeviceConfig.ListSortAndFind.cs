@@ -486,7 +486,8 @@ namespace TouchControl
                         txtRTDeviceSearch.Visible = false;
                         ArrayList buttons = xmlParser.XmlLoadDeviceButtons(lstAllDevices.SelectedItems[0].Text);
                         loadButtonList(buttons);
-                        lstButtons.Items[0].Selected = true;
+                        if (lstButtons.Items.Count > 0)
+                            lstButtons.Items[0].Selected = true;
                         lstButtons.Focus();
                         resetAllDevicesItems(lstAllDevices.SelectedItems[0].Text);
                         e.Handled = true;
@@ -857,7 +858,7 @@ namespace TouchControl
                 {
                     lstFindButton.SelectedIndex = lstFindButton.SelectedIndex - 15;
                 }
-                else
+                else if (lstFindButton.Items.Count > 0)
                 {
                     lstFindButton.SelectedIndex = 0;
                 }

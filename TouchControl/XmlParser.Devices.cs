@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using static TouchControl.IRC2Wrapper;
@@ -126,6 +127,9 @@ namespace TouchControl
 			// and spin buttons in both documents. Group changes and local macro changes do not add
 			// to it.
 			int mcnt = 0;
+			// A spin code names a device at its start or after '|' or ':', so "SmartTV^" is not a
+			// reference to "TV".
+			string spinDevicePattern = "(^|[|:])" + Regex.Escape(oldName) + "\\^";
 			// If the new name doesn't already exist...
 			if (mnNewNode == null)
 			{
@@ -165,9 +169,9 @@ namespace TouchControl
 							mcnt++;
 						}
 					}
-					else if (s.Contains(oldName + "^"))
+					else if (Regex.IsMatch(s, spinDevicePattern))
 					{
-						s = s.Replace(oldName + "^", newName + "^");
+						s = Regex.Replace(s, spinDevicePattern, "${1}" + newName.Replace("$", "$$") + "^");
 						button.SelectSingleNode("code").InnerText = s;
 						mcnt++;
 					}
@@ -237,9 +241,9 @@ namespace TouchControl
 						mcnt++;
 					}
 				}
-				else if (s.Contains(oldName + "^"))
+				else if (Regex.IsMatch(s, spinDevicePattern))
 				{
-					s = s.Replace(oldName + "^", newName + "^");
+					s = Regex.Replace(s, spinDevicePattern, "${1}" + newName.Replace("$", "$$") + "^");
 					button.SelectSingleNode("code").InnerText = s;
 					mcnt++;
 				}

@@ -121,6 +121,9 @@ namespace TouchControl.Tests
         {
             DeviceConfig w = TestProgram.Start(ConfigBuilder.Standard());
             Press.Handler("findButtonMenuItem_Click");
+            // Page Up with nothing found leaves the empty list as it is
+            Type("txtFindButtonName", "qqq");
+            Assert.Empty(Press.Handler("txtFindButtonName_KeyDown", new KeyEventArgs(Keys.PageUp)));
             Type("txtFindButtonName", "u");
             Assert.Equal(new[] { "Guide [TV]", "Input [Receiver]", "Mute [TV]", "Status [TV]", "To Music [TV]", "Vol Up [Receiver]" },
                 TestProgram.Ui(() => Press.Field<ListBox>("lstFindButton").Items.Cast<string>().OrderBy(s => s).ToArray()));

@@ -130,6 +130,7 @@ namespace TouchControl.Tests
                 .Device("TV").Device("Receiver")
                 .Button("TV", "Power", "cmd", "echo on")
                 .Button("Receiver", "All On", "mac", "{Power [TV]}")
+                .Button("Receiver", "Pick", "spin", "SmartTV^Power|TV^Power|:GRID")
                 .Place("Home", "Watch TV", "TV", "Power", 10, 10).Write();
             DeviceConfig w = TestProgram.Start(folder);
             Pick(w.lstAllDevices, "TV");
@@ -141,6 +142,7 @@ namespace TouchControl.Tests
             Assert.Equal(new[] { "Receiver", "Television" }, Master().Descendants("device").Select(d => (string)d.Attribute("name")).OrderBy(n => n));
             Assert.Equal("Television", (string)Layouts().Descendants("device").Single().Attribute("name"));
             Assert.Equal("{Power [Television]}", (string)MasterButton("Receiver", "All On").Element("code"));
+            Assert.Equal("SmartTV^Power|Television^Power|:GRID", (string)MasterButton("Receiver", "Pick").Element("code"));
             Assert.Equal(new[] { "Receiver", "Television" }, Rows(w.lstAllDevices));
         }
 
@@ -262,6 +264,22 @@ namespace TouchControl.Tests
             Assert.Equal("ce", TestProgram.Ui(() => Press.Field<Control>("txtRTDeviceSearch").Text));
             Press.Handler("lstAllDevices_KeyPress", new KeyPressEventArgs((char)27), sender: w.lstAllDevices);
             Assert.Equal(new[] { "Receiver", "TV" }, Rows(w.lstAllDevices));
+        }
+
+        [Fact]
+        public void EnterOnAFoundDeviceWithoutButtonsRestoresTheList()
+        {
+            DeviceConfig w = TestProgram.Start(new ConfigBuilder().Location("Home", 0).Activity("Home", "Watch TV")
+                .Device("TV").Device("Projector").Button("TV", "Power", "cmd", "echo on").Write());
+            Pick(w.lstAllDevices, "TV");
+            Press.Handler("lstAllDevices_KeyDown", new KeyEventArgs(Keys.P), sender: w.lstAllDevices);
+            Press.Handler("lstAllDevices_KeyPress", new KeyPressEventArgs('p'), sender: w.lstAllDevices);
+            Press.Handler("lstAllDevices_KeyUp", new KeyEventArgs(Keys.P), sender: w.lstAllDevices);
+            Assert.Equal(new[] { "Projector" }, Rows(w.lstAllDevices));
+            Pick(w.lstAllDevices, "Projector");
+
+            Assert.Empty(Press.Handler("lstAllDevices_KeyPress", new KeyPressEventArgs('\r'), sender: w.lstAllDevices));
+            Assert.Equal(new[] { "Projector", "TV" }, Rows(w.lstAllDevices));
         }
 
         [Theory]
