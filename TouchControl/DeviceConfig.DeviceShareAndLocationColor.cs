@@ -365,10 +365,18 @@ namespace TouchControl
             if (e.KeyCode == Keys.Return)
             {
                 // A "#" is added if the user typed bare hex. The button colour is set before the
-                // value is stored, so text that FromHtml cannot parse throws before anything
-                // reaches the XML.
+                // value is stored, so text that FromHtml cannot parse is refused with a message
+                // before anything reaches the XML.
                 this.locationCustomTextBox.Text = this.locationCustomTextBox.Text.StartsWith("#") ? this.locationCustomTextBox.Text : String.Format("#{0}", this.locationCustomTextBox.Text);
-                this.btnLocationColor.BackColor = ColorTranslator.FromHtml(this.locationCustomTextBox.Text);
+                try
+                {
+                    this.btnLocationColor.BackColor = ColorTranslator.FromHtml(this.locationCustomTextBox.Text);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "TouchControl Server", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
                 this.xmlParser.XmlSetLocationColor(this.cbCurrentLocation.Text, this.locationCustomTextBox.Text);
                 // Re-syncs the check marks and upper-cases the shown hex from the stored value.
                 this.configureLocationColorMenu();

@@ -89,6 +89,11 @@ namespace TouchControl.Tests
             Open(w, "Den", null);
             Press.Handler("locationRedMenuItem_Click");
             Assert.Equal("Red", (string)Master().Descendants("location").Single(l => (string)l.Attribute("name") == "Den").Attribute("color"));
+
+            // a custom colour that is not hex is refused with a message
+            TestProgram.Ui(() => Press.Field<ToolStripTextBox>("locationCustomTextBox").Text = "GG0000");
+            Assert.Single(Press.Handler("locationCustomTextBox_KeyDown", new KeyEventArgs(Keys.Return)));
+            Assert.Equal("Red", (string)Master().Descendants("location").Single(l => (string)l.Attribute("name") == "Den").Attribute("color"));
         }
 
         [Fact]
