@@ -186,12 +186,15 @@ namespace TouchControl
         /// <returns>GC feedback</returns>
         internal string SendRemoteEvent(string remoteEvent, bool waitForFeedback, bool isGC, bool isTrans, int fbLen, string fbTerm, int waitTime)
         {
-            // Zero, negative or empty arguments leave the earlier stored value in place rather
-            // than clearing it. Only scriptWait is cleared after use.
+            // The wait, length and terminator apply to this send only. Zero, negative or empty
+            // arguments mean none.
             if (waitTime > 0) scriptWait = waitTime;
             if (fbLen > 0) scriptLen = fbLen;
             if (fbTerm != "") scriptTerm = fbTerm;
-            return SendRemoteEvent(remoteEvent, waitForFeedback, isGC, isTrans);
+            string reply = SendRemoteEvent(remoteEvent, waitForFeedback, isGC, isTrans);
+            scriptLen = -1;
+            scriptTerm = "";
+            return reply;
         }
 
         internal void startReading()

@@ -28,6 +28,18 @@ namespace TouchControl.Tests
         }
 
         [Fact]
+        public void AReplyLengthAskedForOneSendIsNotAskedOfTheNext()
+        {
+            using (LoopbackTcp gc = new LoopbackTcp { Reply = s => s.StartsWith("getstate,1:1") ? "state,1:1,1\r" : "ok\r" })
+            {
+                RemoteSocket socket = new RemoteSocket("127.0.0.1", gc.Port.ToString());
+                Assert.Equal("state,1:1,1\r", socket.SendRemoteEvent("getstate,1:1\r", true, true, false, 8, "", 0));
+                Assert.Equal("ok\r", socket.SendRemoteEvent("getstate,1:2\r", true, true, false));
+                socket.CloseSocket();
+            }
+        }
+
+        [Fact]
         public void EachLineRunsItsCommandAndAWaitingTypeGetsTheFeedback()
         {
             StreamReader reader;
