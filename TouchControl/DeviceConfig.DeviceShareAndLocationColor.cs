@@ -105,13 +105,29 @@ namespace TouchControl
             // In milliseconds, so 8000 is an 8 second limit.
             httprequest.Timeout = 8000;
 
-            Stream requestStream = httprequest.GetRequestStream();
-            // Rewind first so the whole export is sent no matter where the exporter left the
-            // stream position.
-            deviceExport.Seek(0, SeekOrigin.Begin);
-            deviceExport.CopyTo(requestStream);
+            HttpWebResponse httpResponse;
+            try
+            {
+                Stream requestStream = httprequest.GetRequestStream();
+                // Rewind first so the whole export is sent no matter where the exporter left the
+                // stream position.
+                deviceExport.Seek(0, SeekOrigin.Begin);
+                deviceExport.CopyTo(requestStream);
+                requestStream.Close();
 
-            HttpWebResponse httpResponse = (HttpWebResponse)httprequest.GetResponse();
+                httpResponse = (HttpWebResponse)httprequest.GetResponse();
+            }
+            catch (WebException ex)
+            {
+                // An error status arrives as an exception that carries the server's response, which
+                // the status check below reports. A timeout or a failed connection has no response.
+                if (ex.Response == null)
+                {
+                    presentDeviceUploadErrorMessage(ex.Message);
+                    return false;
+                }
+                httpResponse = (HttpWebResponse)ex.Response;
+            }
             StreamReader sr = new StreamReader(httpResponse.GetResponseStream());
 
             // The catalogue answers 201 Created when it replaced a device already published under
@@ -130,6 +146,7 @@ namespace TouchControl
                 // A non-empty body from the server replaces the generic text, so the user sees the
                 // server's own reason.
                 string serverResponse = sr.ReadToEnd();
+                sr.Close();
                 if (serverResponse.Length > 0)
                 {
                     message = serverResponse;
@@ -139,6 +156,9 @@ namespace TouchControl
                 return false;
             }
 
+            // Closing the reader closes the response, which gives the connection back for the
+            // next upload.
+            sr.Close();
             return true;
         }
 

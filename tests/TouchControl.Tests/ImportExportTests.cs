@@ -454,6 +454,21 @@ namespace TouchControl.Tests
             share = Driver.Start("btnShareDevice");
             Assert.Contains("Duplicate device was found and replaced.", Driver.Answer("OK", share));
             Driver.Finish(share);
+            // A third upload still gets a connection: the earlier ones gave theirs back.
+            Driver.Click("shareDeviceMenuItem");
+            TestProgram.Ui(() => Driver.F<TextBox>("txtShareDeviceDescription").Text = "Living room TV");
+            share = Driver.Start("btnShareDevice");
+            Assert.Contains("Duplicate device was found and replaced.", Driver.Answer("OK", share));
+            Driver.Finish(share);
+
+            // Nothing listening: the failure is shown and the panel can be used again.
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + TestProgram.FreePort() + "/");
+            Driver.Click("shareDeviceMenuItem");
+            TestProgram.Ui(() => Driver.F<TextBox>("txtShareDeviceDescription").Text = "Living room TV");
+            share = Driver.Start("btnShareDevice");
+            Assert.Contains("Connection refused", Driver.Answer("OK", share));
+            Driver.Finish(share);
+            Assert.True(TestProgram.Ui(() => Driver.F<Panel>("pnlShareDevice").Enabled));
 
             string shared = Directory.GetFiles(Path.Combine(store, "devices"), "TV.zip", SearchOption.AllDirectories)[0];
             string publisher = Path.GetFileName(Path.GetDirectoryName(shared));
