@@ -972,6 +972,7 @@ namespace TouchControl
                 // The archive is re-serialised directly into the request body.
                 zip.Save(requestStream);
             }
+            requestStream.Close();
 
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
             StreamReader sr = new StreamReader(response.GetResponseStream());
@@ -990,6 +991,7 @@ namespace TouchControl
                 string errorToShow = defaultError;
 
                 string respMessage = sr.ReadToEnd();
+                sr.Close();
                 if (respMessage.Length > 0)
                     errorToShow = respMessage;
 
@@ -997,6 +999,9 @@ namespace TouchControl
                 return false;
             }
 
+            // Closing the reader closes the response, which gives the connection back for the
+            // next upload.
+            sr.Close();
             return true;
         }
 
